@@ -1,0 +1,10 @@
+namespace NORSALIO.WS
+{
+	/// <summary>
+	/// Reacts when a call reports that the server changed.
+	/// </summary>
+	public interface IServerChangeHandler
+	{
+		void HandleServerChange(ServerChangedException e);
+	}
+}

@@ -1,0 +1,10 @@
+namespace NORSALIO.WS
+{
+    using System.Web.Services;
+    using System.ComponentModel;
+    using System.Web.Services.Protocols;
+    using System.Xml.Serialization;
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "2.0.50727.42")]
+    public delegate void SetFolderPermissionListCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
+}

@@ -1,0 +1,13 @@
+using NORSALIO.Common.Distribution;
+
+namespace NORSALIO.Distribution
+{
+    public interface IDistributionManagerProxy
+    {
+        /// <summary>
+        /// A new key creates a distribution. An existing key updates one.
+        /// </summary>
+        void CreateDistribution(NewDistributionKey key, CreateDistributionInfo creationInfo);
+        void UpdateDistribution(DistributionKey key, LocalModificationsInfo modifications, string subject);
+    }
+}

@@ -1,0 +1,15 @@
+using NORSALIO.Distribution.Queue;
+using NORSALIO.Common.Distribution;
+
+namespace NORSALIO.Distribution
+{
+    public interface IDistributionSendHandler
+    {
+        /// <summary>
+        /// Receives tasks from the listener, which selects the handler by the task's key.
+        /// </summary>
+        void Complete(IDistributionTask task);
+        void Error(IDistributionTask task);
+        void Deleted(IDistributionTask task);
+    }
+}

@@ -1,0 +1,16 @@
+using System.Collections.Generic;
+using NORSALIO.Browser.Model;
+using NORSALIO.Common;
+using NORSALIO.Common.Remoting;
+using NORSALIO.TransferManager.Explorer.GUIControllers.Tree;
+
+namespace NORSALIO.TransferManager.Explorer.Utils
+{
+	public interface ISendThruUtil
+	{
+		/// <summary>
+		/// Sends the given entries.
+		/// </summary>
+		void SendTHRU(IList<IModelEntry> data);
+	}
+}

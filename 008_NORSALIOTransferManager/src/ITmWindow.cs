@@ -1,0 +1,10 @@
+namespace NORSALIO.TransferManager
+{
+	/// <summary>
+	/// A window that can be shown with startup parameters.
+	/// </summary>
+	public interface ITmWindow
+	{
+		void Show(TmStartupParams showParams);
+	}
+}

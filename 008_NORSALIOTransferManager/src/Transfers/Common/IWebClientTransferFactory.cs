@@ -1,0 +1,11 @@
+namespace NORSALIO.TransferManager.Transfers.Common
+{
+	/// <summary>
+	/// Creates a web client transfer.
+	/// </summary>
+	public interface IWebClientTransferFactory
+	{
+		WebClientTransfer CreateTransfer();
+	}
+
+}

@@ -1,0 +1,6 @@
+namespace NORSALIO.TransferManager.Transfers.Common.Items {
+	/// <summary>
+	/// Signals that a transfer finished, without carrying a result.
+	/// </summary>
+	public delegate void TransferCompleteDelegate();
+}
