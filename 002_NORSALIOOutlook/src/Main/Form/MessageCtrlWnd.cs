@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using NORSALIO.Outlook; using MSForms = Microsoft.Vbe.Interop.Forms;
+using NORSALIO.Outlook;
 using System.Drawing;
 using NORSALIO.Common.Platform;
 using log4net;

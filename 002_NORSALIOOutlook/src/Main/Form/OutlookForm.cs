@@ -1,6 +1,5 @@
 using System;
 using System.Reflection;
-using MSForms= Microsoft.Vbe.Interop.Forms;
 
 namespace NORSALIO.Outlook.Main.Form
 {

@@ -1,6 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
-using NORSALIO.Outlook; using MSForms = Microsoft.Vbe.Interop.Forms;
+using NORSALIO.Outlook;
 using NORSALIO.Outlook.Main;
 using Microsoft.Office.Interop.Outlook;
 using NORSALIO.Outlook.Main.Extension;

@@ -1,5 +1,4 @@
 using System;
-using MSForms= Microsoft.Vbe.Interop.Forms;
 using log4net;
 
 namespace NORSALIO.Outlook.Main.Form
