@@ -2,7 +2,6 @@ using System;
 
 using System.Windows.Forms;
 
-using Spring.Context;
 using Spring.Objects.Factory.Support;
 using Spring.Objects.Factory.Xml;
 

@@ -4,7 +4,6 @@ using NORSALIO.Common.BugReport;
 using NORSALIO.Common.Remoting;
 using NORSALIO.Config;
 using NORSALIO.Framework;
-using Spring.Context;
 using Spring.Objects.Factory.Config;
 using Spring.Objects.Factory.Support;
 using Spring.Objects.Factory.Xml;

@@ -1,7 +1,6 @@
 using System;
 
 using Spring.Objects.Factory;
-using Spring.Context;
 
 using NORSALIO.WS;
 using NORSALIO.Config;

@@ -8,8 +8,6 @@ using NORSALIO.Common.GUI.IconExtractors.ImageLists;
 using NORSALIO.WS;
 using NORSALIO.Platform;
 using NSPAControls;
-using Spring.Context;
-using Spring.Context.Support;
 
 namespace NORSALIO.TransferManager.Explorer
 {

@@ -7,7 +7,6 @@ using NORSALIO.Common.Utils;
 using NORSALIO.Common.CollectionUtils;
 using NORSALIO.Common.GUI;
 using System.Reflection;
-using Spring.Context;
 using log4net;
 
 namespace NORSALIO.TransferManager.Transfers

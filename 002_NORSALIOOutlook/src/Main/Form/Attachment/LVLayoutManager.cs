@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using NORSALIO.Outlook.Common;
 using MSForms;
-using Spring.Context;
 
 namespace NORSALIO.Outlook.Main.Form.Attachment
 {
