@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Norlanex.Windows.Controls;
+using Trustbridge.Windows.Controls;
 
 using CollectionUtils = NORSALIO.Common.CollectionUtils;
 using UpDownValidator = NORSALIO.Common.GUI.UpDownValidator;
@@ -101,7 +101,7 @@ namespace NORSALIO.TransferManager.Config.GUI
             this.labelMinutes = new System.Windows.Forms.Label();
             this.labelReloadSentThruFolder = new System.Windows.Forms.Label();
             this.numericUpDownReloadInterval = new System.Windows.Forms.NumericUpDown();
-            this.bevelLine = new Norlanex.Windows.Controls.BevelLine();
+            this.bevelLine = new Trustbridge.Windows.Controls.BevelLine();
             this.labelSynchronization = new System.Windows.Forms.Label();
             this.tabControl.SuspendLayout();
             this.sentThruFolderOptionsPage.SuspendLayout();
