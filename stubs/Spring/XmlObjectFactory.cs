@@ -53,6 +53,7 @@ namespace Spring.Objects.Factory.Xml
 			Expect(element, "object", null);
 			ObjectDefinition definition = new ObjectDefinition();
 			definition.Id = Attribute(element, "id");
+			CheckAttributes(element, definition.Id, "id", "type", "singleton", "factory-object", "factory-method");
 			definition.FactoryObject = Attribute(element, "factory-object");
 			definition.FactoryMethod = Attribute(element, "factory-method");
 			definition.Singleton = Attribute(element, "singleton") != "false";
@@ -73,9 +74,9 @@ namespace Spring.Objects.Factory.Xml
 
 			foreach (XmlElement child in Elements(element))
 			{
-				if (child.LocalName == "constructor-arg")
+				if (child.LocalName == "constructor-arg" && CheckAttributes(child, definition.Id, "ref", "value"))
 					definition.ConstructorArgs.Add(ReadValue(child, definition.Id));
-				else if (child.LocalName == "property" && Attribute(child, "name") != null)
+				else if (child.LocalName == "property" && Attribute(child, "name") != null && CheckAttributes(child, definition.Id, "name", "ref", "value"))
 					definition.Properties.Add(new KeyValuePair<string, ObjectValue>(child.GetAttribute("name"), ReadValue(child, definition.Id)));
 				else
 					Expect(child, "constructor-arg> or <property name", definition.Id);
@@ -123,6 +124,17 @@ namespace Spring.Objects.Factory.Xml
 					break;
 			}
 			return value;
+		}
+
+		/// <summary>
+		/// An attribute this reader does not know fails, rather than being silently ignored.
+		/// </summary>
+		private static bool CheckAttributes(XmlElement element, string owner, params string[] known)
+		{
+			foreach (XmlAttribute attribute in element.Attributes)
+				if (attribute.Prefix != "xmlns" && attribute.Name != "xmlns" && Array.IndexOf(known, attribute.Name) < 0)
+					throw new ObjectsException("Object '" + owner + "': attribute " + attribute.Name + " of <" + element.LocalName + "> is not supported");
+			return true;
 		}
 
 		private static void Expect(XmlElement element, string expected, string owner)
