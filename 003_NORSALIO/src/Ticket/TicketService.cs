@@ -38,7 +38,7 @@ namespace NORSALIO.Ticket
 
         public TicketService()
         {
-            this.Url = Properties.Settings.Default.IxtaLin_NORSALIO_Ticket_TicketService;
+            this.Url = Properties.Settings.Default.NORSALIOCommon_NORSALIO_Ticket_TicketService;
             if (IsLocalFileSystemWebService(this.Url))
             {
                 this.UseDefaultCredentials = true;
