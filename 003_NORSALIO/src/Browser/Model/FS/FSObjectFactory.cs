@@ -2,9 +2,8 @@ using System;
 using System.IO;
 using NORSALIO.Common;
 using NORSALIO.Common.Utils;
-using NORSALIO.Platform.ShellDll;
+using static NORSALIO.Platform.ShellDll;
 using NORSALIO.Common.Exceptions;
-using NORSALIO.Platform.ShellDll.NetworkShares;
 
 namespace NORSALIO.Browser.Model.FS
 {
@@ -108,7 +107,7 @@ namespace NORSALIO.Browser.Model.FS
                 if (FSUtils.IsShare(key)) 
                 {
                     // A share is shown only when network data can be read for its item.
-                    NetworkShareType? networkData = FSUtils.GetNetworkData(key.Pidl);
+                    NETRESOURCE? networkData = FSUtils.GetNetworkData(key.Pidl);
                     return networkData.HasValue;
                 }
             }

@@ -8,7 +8,7 @@ using NORSALIO.Common;
 using NORSALIO.Common.CollectionUtils;
 using NORSALIO.Common.GUI;
 using NORSALIO.Common.Utils;
-using NORSALIO.Platform.ShellDll;
+using static NORSALIO.Platform.ShellDll;
 using NORSALIO.Browser;
 using NORSALIO.Browser.View.Utils;
 using Application=System.Windows.Forms.Application;

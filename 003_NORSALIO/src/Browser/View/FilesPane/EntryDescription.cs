@@ -5,7 +5,7 @@ using NORSALIO.Browser.Model.FS;
 using NORSALIO.Browser.Model.THRU;
 using NORSALIO.Common;
 using NORSALIO.Common.ExceptionManagement;
-using NORSALIO.Platform.ShellDll;
+using static NORSALIO.Platform.ShellDll;
 using NORSALIO.Browser.Model.Utils;
 
 namespace NORSALIO.Browser.View.FilesPane

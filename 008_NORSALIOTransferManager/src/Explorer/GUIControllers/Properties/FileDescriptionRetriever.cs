@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using NORSALIO.WS;
 using NORSALIO.Browser.Model.FS;
-using NORSALIO.Platform.ShellDll;
+using static NORSALIO.Platform.ShellDll;
 using NORSALIO.Common.StringUtils;
 
 namespace NORSALIO.TransferManager.Explorer.GUIControllers.Properties
@@ -47,7 +47,7 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers.Properties
 		{
 			get 
 			{
-				string type = FSUtils.GetShellItemInfo( file.Name, SHGFI.SHGFI_TYPENAME ).szTypeName;
+				string type = FSUtils.GetShellItemInfo( file.Name, SHGFI.TYPENAME ).szTypeName;
 				// The shell may have no type name for this name. The fallback is then built from
 				// the extension: it is upper-cased with " file" appended, or is just "File" when
 				// there is no extension.
