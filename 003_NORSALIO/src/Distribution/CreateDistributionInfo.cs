@@ -1,7 +1,6 @@
 using System;
 using NORSALIO.WS;
 using NORSALIO.Common.Distribution;
-using NORSALIO.Common.UI.SecuredContent;
 using NORSALIO.Common.CollectionUtils;
 using NORSALIO.Common;
 using System.Collections.Generic;

@@ -4,7 +4,6 @@ using System.Diagnostics;
 using NORSALIO.Common;
 using NORSALIO.Common.CollectionUtils;
 using NORSALIO.Common.Distribution;
-using NORSALIO.Config.Settings;
 using NORSALIO.Platform;
 
 namespace NORSALIO.Distribution

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using NORSALIO.Common;
 using NORSALIO.Common.Distribution;
 using NORSALIO.Common.Exceptions;
-using NORSALIO.Common.Processing;
 using NORSALIO.Common.Utils;
 using NORSALIO.Distribution.Processing;
 using NORSALIO.WS;

@@ -2,7 +2,6 @@ using System;
 using NORSALIO.WS;
 using NORSALIO.Common;
 using NORSALIO.Common.StringUtils;
-using NORSALIO.Common.UI.SecuredContent;
 using NORSALIO.Common.CollectionUtils;
 using NORSALIO.Platform;
 

@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 
-using NORSALIO.Client.FilesBrowser;
 using NORSALIO.Common;
 using NORSALIO.Common.Utils;
-using NORSALIO.FS;
 using NORSALIO.WS;
 using NORSALIO.WS.Features;
 

@@ -6,7 +6,6 @@ using NORSALIO.Browser.View;
 using NORSALIO.Browser.View.FilesPane;
 using NORSALIO.Browser.View.FoldersPane;
 using NORSALIO.Browser.View.Toolbar;
-using IDropTarget=NORSALIO.Browser.View.IDropTarget;
 using NORSALIO.Common;
 using NORSALIO.Common.Utils;
 using NORSALIO.Browser.ErrorHandler;

@@ -1,8 +1,6 @@
 using Spring.Core;
 
 using NORSALIO.Browser.Model;
-using NORSALIO.Browser.Model.Remote;
-using NORSALIO.Browser.View.FolderTree;
 using NORSALIO.Browser.View.FilesPane;
 using NORSALIO.Common.GUI;
 using NORSALIO.Common.GUI.Actions;

@@ -10,7 +10,6 @@ using NORSALIO.Browser.Model.THRU;
 using NORSALIO.Browser.Model.Utils;
 using NORSALIO.Browser.Utils;
 using NORSALIO.Browser.View.Utils;
-using NORSALIO.Browser.WebService;
 using NORSALIO.Common;
 using NORSALIO.Common.CollectionUtils;
 using NORSALIO.Common.Distribution;

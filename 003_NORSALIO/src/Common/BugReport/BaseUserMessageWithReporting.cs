@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using System.Text;
-using NORSALIO.Common.Properties;
 using NORSALIO.Common.Utils;
 using log4net;
 

@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using NORSALIO.Common.Properties;
 
 namespace NORSALIO.Common.BugReport
 {

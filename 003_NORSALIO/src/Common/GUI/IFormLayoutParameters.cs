@@ -1,7 +1,5 @@
 using System.Windows.Forms;
-using NORSALIO.Serialization;
 using NORSALIO.Common.FSWrappers;
-using NORSALIO.Common.Digest;
 
 namespace NORSALIO.Common.GUI
 {

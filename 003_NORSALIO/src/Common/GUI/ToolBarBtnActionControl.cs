@@ -5,16 +5,16 @@ namespace NORSALIO.Common.GUI
 {
     public class ToolBarBtnActionControl : IActionControl
     {
-        private ToolBpelteRex btn;
+        private ToolBarButton btn;
         private bool disposed = false;
 
-        public ToolBarBtnActionControl(ToolBpelteRex btn)
+        public ToolBarBtnActionControl(ToolBarButton btn)
         {
             this.btn = btn;
-            // ToolBpelteRex has no click event of its own. Clicks come from the parent toolbar, so
+            // ToolBarButton has no click event of its own. Clicks come from the parent toolbar, so
             // Parent must be set at construction.
-            this.btn.Parent.ButtonClick += new ToolBpelteRexClickEventHandler(this.FireBtnClick);
-            // ToolBpelteRex has no IsDisposed, so disposal is tracked through this event.
+            this.btn.Parent.ButtonClick += new ToolBarButtonClickEventHandler(this.FireBtnClick);
+            // ToolBarButton has no IsDisposed, so disposal is tracked through this event.
             this.btn.Disposed += new EventHandler(OnDispose);
         }
 
@@ -36,7 +36,7 @@ namespace NORSALIO.Common.GUI
             }
         }
 
-        private void FireBtnClick(object sender, ToolBpelteRexClickEventArgs e)
+        private void FireBtnClick(object sender, ToolBarButtonClickEventArgs e)
         {
             // The toolbar raises ButtonClick for every button, and only this one fires Action.
             if (e.Button == this.btn)
@@ -52,7 +52,7 @@ namespace NORSALIO.Common.GUI
         public void Free()
         {
             // Parent must still be set here or this throws NullReferenceException.
-            this.btn.Parent.ButtonClick -= new ToolBpelteRexClickEventHandler(this.FireBtnClick);
+            this.btn.Parent.ButtonClick -= new ToolBarButtonClickEventHandler(this.FireBtnClick);
             this.btn.Disposed -= new EventHandler(OnDispose);
         }
 

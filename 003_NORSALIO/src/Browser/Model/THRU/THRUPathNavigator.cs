@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using NORSALIO.Browser.ErrorHandler;
-using NORSALIO.Browser.MainBrowser.Thumbnails;
 using NORSALIO.Common;
 using NORSALIO.WS;
 using NORSALIO.Browser.Model.Utils;

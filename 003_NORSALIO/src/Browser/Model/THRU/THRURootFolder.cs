@@ -1,6 +1,5 @@
 using NORSALIO.Browser.ErrorHandler;
 using NORSALIO.Common;
-using NORSALIO.Common.Debug;
 using NORSALIO.WS;
 using NORSALIO.Browser.Model.Utils;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using NORSALIO.Browser.ErrorHandler;
 using NORSALIO.Common;
-using NORSALIO.Common.Debug;
 using NORSALIO.Common.Utils;
 
 namespace NORSALIO.Browser.Model.Updater

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Drawing;
 using System.Windows.Forms;
-using NORSALIO.Browser.Controller.Settings;
 using NORSALIO.Common;
 using NORSALIO.Common.CollectionUtils;
 using NORSALIO.Common.GUI;
@@ -13,7 +12,6 @@ using NORSALIO.Browser;
 using NORSALIO.Browser.View.Utils;
 using Application=System.Windows.Forms.Application;
 using System.Runtime.CompilerServices;
-using NORSALIO.Common.ExceptionManagement;
 
 namespace NORSALIO.Browser.View.FilesPane
 {

@@ -4,7 +4,6 @@ using NORSALIO.Browser.Model;
 using NORSALIO.Browser.Model.FS;
 using NORSALIO.Browser.Model.THRU;
 using NORSALIO.Common;
-using NORSALIO.Common.ExceptionManagement;
 using NORSALIO.Platform.ShellDll;
 using NORSALIO.Browser.Model.Utils;
 

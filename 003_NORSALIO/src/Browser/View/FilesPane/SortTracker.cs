@@ -1,8 +1,6 @@
 using System;
 using NORSALIO.Common;
 using NORSALIO.Browser.Model;
-using NORSALIO.Common.Config;
-using NORSALIO.Common.Config.Items;
 using NORSALIO.Common.GUI;
 using NORSALIO.Common.GUI.Actions;
 using NORSALIO.Common.GUI.IconExtractors;

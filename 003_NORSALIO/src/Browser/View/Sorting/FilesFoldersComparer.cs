@@ -5,7 +5,6 @@ namespace NORSALIO.Browser.View.Sorting
     using NORSALIO.Browser.Model;
     using NORSALIO.Browser.Model.FS;
     using NORSALIO.Browser.View.FilesPane;
-    using NORSALIO.Browser.View.NavigationTree;
     using NORSALIO.Common;
     using NORSALIO.Common.GUI.Sorting;
     

@@ -6,7 +6,6 @@ namespace NORSALIO.Browser.View.Sorting
     using NORSALIO.Browser.Model.FS;
     using NORSALIO.Browser.Model.Search;
     using NORSALIO.Browser.View.FilesPane;
-    using NORSALIO.Browser.View.NavigationTree;
     using NORSALIO.Common;
     
     internal class FoldersComparer : IComparer<IFolder>

@@ -22,10 +22,10 @@ namespace NORSALIO.Browser.View.Toolbar
 	public class ToolbarControls
 	{
 	    IconComboBox comboBox;
-	    ToolBpelteRex backBtn;
-	    ToolBpelteRex forwardBtn;
+	    ToolBarButton backBtn;
+	    ToolBarButton forwardBtn;
 
-        public ToolbarControls(IconComboBox comboBox, ToolBpelteRex backBtn, ToolBpelteRex forwardBtn)
+        public ToolbarControls(IconComboBox comboBox, ToolBarButton backBtn, ToolBarButton forwardBtn)
 	    {
 	        this.comboBox = comboBox;
 	        this.backBtn = backBtn;
@@ -40,7 +40,7 @@ namespace NORSALIO.Browser.View.Toolbar
 	        }
 	    }
 	    
-	    public ToolBpelteRex BackBtn
+	    public ToolBarButton BackBtn
 	    {
 	        get
 	        {
@@ -48,7 +48,7 @@ namespace NORSALIO.Browser.View.Toolbar
 	        }
 	    }
 	    
-	    public ToolBpelteRex ForwardBtn
+	    public ToolBarButton ForwardBtn
 	    {
 	        get
 	        {
@@ -200,7 +200,7 @@ namespace NORSALIO.Browser.View.Toolbar
             UpdateToolTip(controls.BackBtn, "Back");
         }
         
-        void UpdateToolTip(ToolBpelteRex btn, string prefix)
+        void UpdateToolTip(ToolBarButton btn, string prefix)
         {
             // The first menu entry is treated as the nearest history step, e.g. "Back to Docs"; an
             // empty menu leaves just "Back".

@@ -1,7 +1,6 @@
 using NORSALIO.Platform;
 using System;
 using System.Windows.Forms;
-using NORSALIO.Common.Utils.Objects;
 
 namespace NORSALIO.Common.GUI.Sorting
 {

@@ -1,0 +1,18 @@
+using NORSALIO.Common;
+using NORSALIO.WS;
+
+namespace NORSALIO.Distribution
+{
+    /// <summary>
+    /// A distribution that exists on the server, with the local modifications not yet sent.
+    /// </summary>
+    public interface IDistributionInfo
+    {
+        DistributionKey Key { get; }
+        IServerKey Server { get; }
+        string Subject { get; }
+        UniversalDateTime DateExpires { get; }
+        DistributionAttachments Attachments { get; }
+        LocalModificationsInfo LocalModifications { get; }
+    }
+}
