@@ -117,7 +117,7 @@ namespace NORSALIO.TransferManager.Explorer {
         /// </summary>
         private void CreateActions(IBrowserControlsRegistry controls) {
             loginAction = new SimpleAction(DoLogin);
-            loginAction.AddControls(controls.GetControlsForAction(BrowserActions.Login));
+            loginAction.AddControls(controls.GetControlsForAction(BrowserActions.LOGIN));
             actions.AddAction(loginAction);
 
             exitAction = new SimpleAction(Close);
@@ -127,7 +127,7 @@ namespace NORSALIO.TransferManager.Explorer {
 
             switchFoldersPaneAction = new SimpleAction(SwitchFoldersPane);
             switchFoldersPaneAction.AddControls(
-                controls.GetControlsForAction(BrowserActions.ViewFolders)
+                controls.GetControlsForAction(BrowserActions.SHOW_FOLDERS_PANE)
                 );
             actions.AddAction(switchFoldersPaneAction);
         }
@@ -154,11 +154,11 @@ namespace NORSALIO.TransferManager.Explorer {
         private void SetupUploadMenu(IBrowserControlsRegistry controls) {
             MenuItem uploadFilesMenu = new MenuItem("F&iles to this Folder...");
             uploadMenuItem.MenuItems.Add(uploadFilesMenu);
-            controls.ClassifyControl(BrowserActions.UploadFiles, new MenuActionControl(uploadFilesMenu));
+            controls.ClassifyControl(BrowserActions.UPLOAD_FILES, new MenuActionControl(uploadFilesMenu));
 
             MenuItem uploadFoldersMenu = new MenuItem("&Folders to this Folder...");
             uploadMenuItem.MenuItems.Add(uploadFoldersMenu);
-            controls.ClassifyControl(BrowserActions.UploadFolders, new MenuActionControl(uploadFoldersMenu));
+            controls.ClassifyControl(BrowserActions.UPLOAD_FOLDERS, new MenuActionControl(uploadFoldersMenu));
         }
         #endregion
 
@@ -250,66 +250,66 @@ namespace NORSALIO.TransferManager.Explorer {
 
         #region action controls
         private void ClassifyActionControls(IBrowserControlsRegistry controls) {
-            controls.ClassifyControl(BrowserActions.Refresh, new ToolBarBtnActionControl(refreshButton));
-            controls.ClassifyControl(BrowserActions.Refresh, new MenuActionControl(refreshMenuItem));
+            controls.ClassifyControl(BrowserActions.REFRESH, new ToolBarBtnActionControl(refreshButton));
+            controls.ClassifyControl(BrowserActions.REFRESH, new MenuActionControl(refreshMenuItem));
 
-            controls.ClassifyControl(BrowserActions.GoUp, new ToolBarBtnActionControl(upButton));
-            controls.ClassifyControl(BrowserActions.GoUp, new MenuActionControl(upMenuItem));
+            controls.ClassifyControl(BrowserActions.NAVIGATE_UP, new ToolBarBtnActionControl(upButton));
+            controls.ClassifyControl(BrowserActions.NAVIGATE_UP, new MenuActionControl(upMenuItem));
 
-            controls.ClassifyControl(BrowserActions.GoForth, new ToolBarBtnActionControl(forthButton));
-            controls.ClassifyControl(BrowserActions.GoForth, new MenuActionControl(forthMenuItem));
+            controls.ClassifyControl(BrowserActions.NAVIGATE_FORWARD, new ToolBarBtnActionControl(forthButton));
+            controls.ClassifyControl(BrowserActions.NAVIGATE_FORWARD, new MenuActionControl(forthMenuItem));
 
-            controls.ClassifyControl(BrowserActions.GoBack, new ToolBarBtnActionControl(backButton));
-            controls.ClassifyControl(BrowserActions.GoBack, new MenuActionControl(backMenuItem));
+            controls.ClassifyControl(BrowserActions.NAVIGATE_BACK, new ToolBarBtnActionControl(backButton));
+            controls.ClassifyControl(BrowserActions.NAVIGATE_BACK, new MenuActionControl(backMenuItem));
 
-            controls.ClassifyControl(BrowserActions.ChangeViewType, new ToolBarBtnActionControl(viewsButton));
-            controls.ClassifyControl(BrowserActions.ViewIcons, new MenuActionControl(viewIconsMenuItem));
-            controls.ClassifyControl(BrowserActions.ViewIcons, new MenuActionControl(iconsMenuItem));
+            controls.ClassifyControl(BrowserActions.SWITCH_FILES_PANE_VIEW, new ToolBarBtnActionControl(viewsButton));
+            controls.ClassifyControl(BrowserActions.FILES_PANE_VIEW_ICONS, new MenuActionControl(viewIconsMenuItem));
+            controls.ClassifyControl(BrowserActions.FILES_PANE_VIEW_ICONS, new MenuActionControl(iconsMenuItem));
 
-            controls.ClassifyControl(BrowserActions.ViewDetails, new MenuActionControl(viewDetailsMenuItem));
-            controls.ClassifyControl(BrowserActions.ViewDetails, new MenuActionControl(detailsMenuItem));
+            controls.ClassifyControl(BrowserActions.FILES_PANE_VIEW_DETAILS, new MenuActionControl(viewDetailsMenuItem));
+            controls.ClassifyControl(BrowserActions.FILES_PANE_VIEW_DETAILS, new MenuActionControl(detailsMenuItem));
 
-            controls.ClassifyControl(BrowserActions.ViewList, new MenuActionControl(viewListMenuItem));
-            controls.ClassifyControl(BrowserActions.ViewList, new MenuActionControl(listMenuItem));
+            controls.ClassifyControl(BrowserActions.FILES_PANE_VIEW_LIST, new MenuActionControl(viewListMenuItem));
+            controls.ClassifyControl(BrowserActions.FILES_PANE_VIEW_LIST, new MenuActionControl(listMenuItem));
 
-            controls.ClassifyControl(BrowserActions.ViewFolders, new MenuActionControl(foldersMenuItem));
-            controls.ClassifyControl(BrowserActions.ViewFolders, new ToolBarBtnActionControl(foldersButton));
-            controls.ClassifyControl(BrowserActions.ViewFolders, new NSButtonActionControl(foldersPane.CloseButton));
+            controls.ClassifyControl(BrowserActions.SHOW_FOLDERS_PANE, new MenuActionControl(foldersMenuItem));
+            controls.ClassifyControl(BrowserActions.SHOW_FOLDERS_PANE, new ToolBarBtnActionControl(foldersButton));
+            controls.ClassifyControl(BrowserActions.SHOW_FOLDERS_PANE, new NSButtonActionControl(foldersPane.CloseButton));
 
-            controls.ClassifyControl(BrowserActions.MoveToFolder, new MenuActionControl(moveMenuItem));
-            controls.ClassifyControl(BrowserActions.MoveToFolder, new ToolBarBtnActionControl(moveButton));
+            controls.ClassifyControl(BrowserActions.MOVE, new MenuActionControl(moveMenuItem));
+            controls.ClassifyControl(BrowserActions.MOVE, new ToolBarBtnActionControl(moveButton));
 
-            controls.ClassifyControl(BrowserActions.SelectAll, new MenuActionControl(selectAllMenuItem));
-            controls.ClassifyControl(BrowserActions.InvertSelection, new MenuActionControl(invertSelectionMenuItem));
+            controls.ClassifyControl(BrowserActions.SELECT_ALL, new MenuActionControl(selectAllMenuItem));
+            controls.ClassifyControl(BrowserActions.INVERT_SELECTION, new MenuActionControl(invertSelectionMenuItem));
 
-            controls.ClassifyControl(BrowserActions.Properties, new MenuActionControl(propertiesMenuItem));
+            controls.ClassifyControl(BrowserActions.PROPERTIES, new MenuActionControl(propertiesMenuItem));
 
-            controls.ClassifyControl(BrowserActions.SendThru, new MenuActionControl(sendMenuItem));
-            controls.ClassifyControl(BrowserActions.SendThru, new ToolBarBtnActionControl(sendButton));
+            controls.ClassifyControl(BrowserActions.SEND_THRU, new MenuActionControl(sendMenuItem));
+            controls.ClassifyControl(BrowserActions.SEND_THRU, new ToolBarBtnActionControl(sendButton));
 
-            controls.ClassifyControl(BrowserActions.UploadFiles, new MenuActionControl(uploadFilesMenuItem));
-            controls.ClassifyControl(BrowserActions.UploadFolders, new MenuActionControl(uploadFoldersMenuItem));
-            controls.ClassifyControl(BrowserActions.Upload, new MenuActionControl(uploadMenuItem));
-            controls.ClassifyControl(BrowserActions.Upload, new ToolBarBtnActionControl(uploadButton));
+            controls.ClassifyControl(BrowserActions.UPLOAD_FILES, new MenuActionControl(uploadFilesMenuItem));
+            controls.ClassifyControl(BrowserActions.UPLOAD_FOLDERS, new MenuActionControl(uploadFoldersMenuItem));
+            controls.ClassifyControl(BrowserActions.UPLOAD_DEFAULT, new MenuActionControl(uploadMenuItem));
+            controls.ClassifyControl(BrowserActions.UPLOAD_DEFAULT, new ToolBarBtnActionControl(uploadButton));
 
-            controls.ClassifyControl(BrowserActions.Download, new MenuActionControl(downloadMenuItem));
-            controls.ClassifyControl(BrowserActions.Download, new ToolBarBtnActionControl(downloadButton));
+            controls.ClassifyControl(BrowserActions.DOWNLOAD, new MenuActionControl(downloadMenuItem));
+            controls.ClassifyControl(BrowserActions.DOWNLOAD, new ToolBarBtnActionControl(downloadButton));
 
-            controls.ClassifyControl(BrowserActions.Options, new MenuActionControl(optionsMenuItem));
-            controls.ClassifyControl(BrowserActions.Help, new MenuActionControl(helpMenuItem));
-            controls.ClassifyControl(BrowserActions.About, new MenuActionControl(aboutMenuItem));
+            controls.ClassifyControl(BrowserActions.OPTIONS, new MenuActionControl(optionsMenuItem));
+            controls.ClassifyControl(BrowserActions.HELP, new MenuActionControl(helpMenuItem));
+            controls.ClassifyControl(BrowserActions.HELP_ABOUT, new MenuActionControl(aboutMenuItem));
 
-            controls.ClassifyControl(BrowserActions.Login, new MenuActionControl(loginMenuItem));
-            controls.ClassifyControl(BrowserActions.ViewThruManager, new MenuActionControl(ViewTmMenu));
-            controls.ClassifyControl(BrowserActions.CreateFolder, new MenuActionControl(createFolderMenuItem));
-            controls.ClassifyControl(BrowserActions.RemoveNode, new MenuActionControl(deleteMenuItem));
+            controls.ClassifyControl(BrowserActions.LOGIN, new MenuActionControl(loginMenuItem));
+            controls.ClassifyControl(BrowserActions.VIEW_TRANSFER_MANAGER, new MenuActionControl(ViewTmMenu));
+            controls.ClassifyControl(BrowserActions.CREATE_FOLDER, new MenuActionControl(createFolderMenuItem));
+            controls.ClassifyControl(BrowserActions.DELETE, new MenuActionControl(deleteMenuItem));
 
-            controls.ClassifyControl(BrowserActions.ArrangeIconsBy, new MenuActionControl(arrangeIconsMenuItem));
-            controls.ClassifyControl(BrowserActions.ArrangeIconsByName, new MenuActionControl(arrangeByNameMenuItem));
-            controls.ClassifyControl(BrowserActions.ArrangeIconsBySize, new MenuActionControl(arrangeBySizeMenuItem));
-            controls.ClassifyControl(BrowserActions.ArrangeIconsByType, new MenuActionControl(arrangeByTypeMenuItem));
-            controls.ClassifyControl(BrowserActions.ArrangeIconsByCreationTime, new MenuActionControl(arrangeByCreatedMenuItem));
-            controls.ClassifyControl(BrowserActions.ArrangeIconsByLastModified, new MenuActionControl(arrangeByModifiedMenuItem));
+            controls.ClassifyControl(BrowserActions.ARRANGE_ICONS_BY, new MenuActionControl(arrangeIconsMenuItem));
+            controls.ClassifyControl(BrowserActions.ARRANGE_ICONS_BY_NAME, new MenuActionControl(arrangeByNameMenuItem));
+            controls.ClassifyControl(BrowserActions.ARRANGE_ICONS_BY_SIZE, new MenuActionControl(arrangeBySizeMenuItem));
+            controls.ClassifyControl(BrowserActions.ARRANGE_ICONS_BY_TYPE, new MenuActionControl(arrangeByTypeMenuItem));
+            controls.ClassifyControl(BrowserActions.ARRANGE_ICONS_BY_CREATED_DATE, new MenuActionControl(arrangeByCreatedMenuItem));
+            controls.ClassifyControl(BrowserActions.ARRANGE_ICONS_BY_MODIFIED_DATE, new MenuActionControl(arrangeByModifiedMenuItem));
         }
         #endregion
 

@@ -315,7 +315,7 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers
             this.moveMenuAction.AddControl(new MenuActionControl(moveMenuItem));
             this.moveAction = actions.AddAction(new ArgAction<Selection>(action));
             // Move uses the controls registered under THRU_TO_FOLDER.
-            this.moveAction.AddControls(controls.GetControlsForAction(BrowserActions.THRU_TO_FOLDER));
+            this.moveAction.AddControls(controls.GetControlsForAction(BrowserActions.MOVE));
         }
 
         public void SetupUploadFilesActions(IBrowserControlsRegistry controls,
@@ -358,7 +358,7 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers
             this.downloadAction.AddShortcut(new KeyStroke("Ctrl + PgDn"));
             // Download uses the controls registered under THRU_DOWNLOAD. Ctrl+PgDn pairs with
             // Ctrl+PgUp for uploading files.
-            this.downloadAction.AddControls(controls.GetControlsForAction(BrowserActions.THRU_DOWNLOAD));
+            this.downloadAction.AddControls(controls.GetControlsForAction(BrowserActions.DOWNLOAD));
         }
 
         public void SetupDistributeActions(IBrowserControlsRegistry controls,
@@ -368,7 +368,7 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers
             this.distributeMenuAction = new ArgAction<Selection>(action);
             this.distributeMenuAction.AddControl(new MenuActionControl(distributeMenuItem));
             this.distributeAction = actions.AddAction(new ArgAction<Selection>(action));
-            this.distributeAction.AddControls(controls.GetControlsForAction(BrowserActions.DISTRIBUTE));
+            this.distributeAction.AddControls(controls.GetControlsForAction(BrowserActions.SEND_THRU));
         }
 
         private void CreateMenuItems()

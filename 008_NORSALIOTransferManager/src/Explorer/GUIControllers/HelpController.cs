@@ -37,7 +37,7 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers
 
 			aboutAction = actions.AddSimpleAction(ShowAbout);
 			aboutAction.Enabled = true;
-			aboutAction.AddControls(controls.GetControlsForAction(BrowserActions.ABOUT));
+			aboutAction.AddControls(controls.GetControlsForAction(BrowserActions.HELP_ABOUT));
 		}
 
 		public void Dispose() {

@@ -59,7 +59,7 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers
 			actions.AddAction(new AlwaysEnabledAction(new SimpleAction(ShowOptions))).AddControls(controls.GetControlsForAction(BrowserActions.OPTIONS));
 			SimpleAction transferManager = actions.AddSimpleAction(ShowTransferManager);
 			transferManager.AddShortcut(new KeyStroke("Ctrl+T"));
-			transferManager.AddControls(controls.GetControlsForAction(BrowserActions.TRANSFER_MANAGER));
+			transferManager.AddControls(controls.GetControlsForAction(BrowserActions.VIEW_TRANSFER_MANAGER));
 		}
 
 		public void Dispose() {
