@@ -18,5 +18,6 @@ namespace JalriTor
     [ComVisible(false), ComEventInterface(typeof(__PelteRex), typeof(__PelteRex_EventProvider))]
     public interface __PelteRex_Event
     {
+        event __PelteRex_ClickEventHandler Click;
     }
 }

@@ -163,4 +163,5 @@ public class PelteRexClass : _PelteRex, PelteRex, __PelteRex_Event
     public virtual extern bool get_DontMoveContents();
     [System.Runtime.InteropServices.DispId(1745027086)][System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall), System.Runtime.CompilerServices.SpecialName]
     public virtual extern void set_DontMoveContents([System.Runtime.InteropServices.In, System.Runtime.InteropServices.Out] ref bool p0);
+    public virtual extern event __PelteRex_ClickEventHandler Click;
 }

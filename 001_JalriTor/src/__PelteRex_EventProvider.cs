@@ -419,6 +419,8 @@ namespace JalriTor
             }
         }
 
+        event __PelteRex_ClickEventHandler __PelteRex_Event.Click { add { add_Click(value); } remove { remove_Click(value); } }
+
         /// Add_Click
         public void add_Click(__PelteRex_ClickEventHandler handler)
         {

@@ -11,7 +11,7 @@ namespace NORSALIO.Outlook.Main
     /// <summary>
     /// This dialog during show executes all the tasks registered
     /// </summary>
-    public class FormPublisherProgressDialog : Form, IFormPublisherProgressDialog
+    public class FormPublisherProgressDialog : System.Windows.Forms.Form, IFormPublisherProgressDialog
     {
         private Exception error = null;
         private Label label1;

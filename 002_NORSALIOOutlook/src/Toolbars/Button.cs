@@ -15,7 +15,7 @@ namespace NORSALIO.Outlook.Toolbars
         public static readonly Missing optional = Missing.Value;
         private static ILog log = LogManager.GetLogger(typeof (Button));
 
-        private CommandBpelteRex button;
+        private CommandBarButton button;
         private bool captureOnClick;
         private bool switchState;
         private OnFree onFree;
@@ -126,7 +126,7 @@ namespace NORSALIO.Outlook.Toolbars
         }
 
 
-        private void HandleClick(CommandBpelteRex Ctrl, ref bool CancelDefault)
+        private void HandleClick(CommandBarButton Ctrl, ref bool CancelDefault)
         {
             // Set before any handler runs, so a handler cannot change whether the host's own
             // action for this control is cancelled; true suppresses that action.

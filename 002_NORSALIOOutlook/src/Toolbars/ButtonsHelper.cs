@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using Microsoft.Office.Core;
 using NORSALIO.Common;
-using TC = Norsalio.Integration.Thru.Common;
 using NORSALIO.Outlook.Main;
 using System.Drawing;
 using NORSALIO.Platform.Com;

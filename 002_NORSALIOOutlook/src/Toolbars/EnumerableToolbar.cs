@@ -1,6 +1,5 @@
 using System;
 using Microsoft.Office.Core;
-using TC = Norsalio.Integration.Thru.Common;
 using NORSALIO.Platform.Com;
 
 namespace NORSALIO.Outlook.Toolbars

@@ -53,7 +53,7 @@ namespace NORSALIO.Outlook.Toolbars
 		OnFree OnFree { get; set; }
 
 		/// <summary>
-		/// Occurs when the user clicks a CommandBpelteRex, CommandBarComboBox, or custom command bar control. 
+		/// Occurs when the user clicks a CommandBarButton, CommandBarComboBox, or custom command bar control. 
 		/// This event receives the object for the control that was clicked and a true or false indicating 
 		/// whether the event was canceled in the user interface. This event is not generated for built-in buttons, comboboxes and popup controls.
 		/// </summary>

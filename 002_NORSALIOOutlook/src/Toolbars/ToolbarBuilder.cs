@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Microsoft.Office.Core;
-using TC = Norsalio.Integration.Thru.Common;
 using System.Windows.Forms;
 
 using NORSALIO.Platform.Com;

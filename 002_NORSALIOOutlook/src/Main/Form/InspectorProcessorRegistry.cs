@@ -30,13 +30,18 @@ namespace NORSALIO.Outlook.Main.Form
             IInspectorGuiManagerFactory inspectorGuiFactory,
             IUserMessage userMessage)
         {
-            inspectors = application._Application().Inspectors;
+            inspectors = ((_Application)application).Inspectors;
             this.inspectorProcessorFactory = inspectorProcessorFactory;
             this.inspectorGuiFactory = inspectorGuiFactory;
             this.userMessage = userMessage;
         }
 
         #region IInspectorProcessorRegistryInit Members
+
+        public void Init()
+        {
+            inspectors.NewInspector += OnNewInspector;
+        }
 
         /// <summary>
         /// Creates the processor on first request. If the factory returns null, no entry is stored,
@@ -68,7 +73,7 @@ namespace NORSALIO.Outlook.Main.Form
             object v = "Menu Bar";
             using (new Object<CommandBars>(barsHandle))
             {
-                CommandBar bar = barsHandle._CommandBars()[v];
+                CommandBar bar = barsHandle[v];
                 using (new Object<CommandBar>(bar))
                 {
                     return bar.InstanceId;

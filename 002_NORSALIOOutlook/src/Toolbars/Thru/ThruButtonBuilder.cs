@@ -1,5 +1,4 @@
 using Microsoft.Office.Core;
-using TC = Norsalio.Integration.Thru.Common;
 using System.Xml;
 using System.Windows.Forms;
 using NORSALIO.Platform.Com;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Microsoft.Office.Core;
-using TC = Norsalio.Integration.Thru.Common;
 using NORSALIO.Platform.Com;
 using NORSALIO.Outlook.Main;
 

@@ -33,6 +33,8 @@ namespace Microsoft.Office.Core
 
 		public CommandBar ActiveMenuBar { get { return bars.Find(b => b.IsMenuBar); } }
 
+		public bool DisableCustomize { get; set; }
+
 		public IList<CommandBarClass> All { get { return bars; } }
 
 		public CommandBar Add(object Name = null, object Position = null, object MenuBar = null, object Temporary = null)
@@ -82,6 +84,7 @@ namespace Microsoft.Office.Core
 		public bool Visible { get; set; }
 		public bool Enabled { get; set; } = true;
 		public MsoBarPosition Position { get; set; }
+		public MsoBarProtection Protection { get; set; }
 		public CommandBarControls Controls { get { return controls; } }
 		public CommandBarControlsClass ControlList { get { return controls; } }
 

@@ -26,6 +26,12 @@ namespace Microsoft.Office.Core
 		msoBarPopup = 5, msoBarMenuBar = 6
 	}
 
+	public enum MsoBarProtection
+	{
+		msoBarNoProtection = 0, msoBarNoCustomize = 1, msoBarNoResize = 2, msoBarNoMove = 4,
+		msoBarNoChangeVisible = 8, msoBarNoChangeDock = 16
+	}
+
 	public delegate void _CommandBarButtonEvents_ClickEventHandler(CommandBarButton Ctrl, ref bool CancelDefault);
 
 	public interface _CommandBars : IEnumerable
@@ -33,6 +39,7 @@ namespace Microsoft.Office.Core
 		int Count { get; }
 		CommandBar this[object Index] { get; }
 		CommandBar ActiveMenuBar { get; }
+		bool DisableCustomize { get; set; }
 		CommandBar Add(object Name, object Position, object MenuBar, object Temporary);
 		CommandBarControl FindControl(object Type, object Id, object Tag, object Visible);
 	}
@@ -47,6 +54,7 @@ namespace Microsoft.Office.Core
 		bool Visible { get; set; }
 		bool Enabled { get; set; }
 		MsoBarPosition Position { get; set; }
+		MsoBarProtection Protection { get; set; }
 		CommandBarControls Controls { get; }
 		CommandBarControl FindControl(object Type, object Id, object Tag, object Visible, object Recursive);
 		void Delete();

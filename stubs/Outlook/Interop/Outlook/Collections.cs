@@ -80,6 +80,14 @@ namespace Microsoft.Office.Interop.Outlook
 			item.SetFolder(owner);
 			return item;
 		}
+
+		public event ItemsEvents_ItemAddEventHandler ItemAdd;
+
+		internal void Added(object item)
+		{
+			items.Add(item);
+			if (ItemAdd != null) ItemAdd(item);
+		}
 	}
 
 	public class SelectionClass : OlList<object>, Selection

@@ -29,6 +29,7 @@ namespace Microsoft.Office.Interop.Outlook
 	public delegate void ItemEvents_10_ForwardEventHandler(object Forward, ref bool Cancel);
 	public delegate void ItemEvents_10_AttachmentAddEventHandler(Attachment Attachment);
 	public delegate void ItemEvents_10_PropertyChangeEventHandler(string Name);
+	public delegate void ItemEvents_10_BeforeAttachmentSaveEventHandler(Attachment Attachment, ref bool Cancel);
 
 	public interface _Application
 	{
@@ -92,7 +93,14 @@ namespace Microsoft.Office.Interop.Outlook
 		void Remove(int Index);
 	}
 
-	public interface Items : IEnumerable
+	public delegate void ItemsEvents_ItemAddEventHandler(object Item);
+
+	public interface ItemsEvents_Event
+	{
+		event ItemsEvents_ItemAddEventHandler ItemAdd;
+	}
+
+	public interface Items : IEnumerable, ItemsEvents_Event
 	{
 		int Count { get; }
 		object this[object Index] { get; }
@@ -245,6 +253,7 @@ namespace Microsoft.Office.Interop.Outlook
 		event ItemEvents_10_ForwardEventHandler Forward;
 		event ItemEvents_10_AttachmentAddEventHandler AttachmentAdd;
 		event ItemEvents_10_PropertyChangeEventHandler PropertyChange;
+		event ItemEvents_10_BeforeAttachmentSaveEventHandler BeforeAttachmentSave;
 	}
 
 	public interface MailItem : _MailItem, ItemEvents_10_Event { }

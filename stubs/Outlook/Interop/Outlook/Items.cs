@@ -253,6 +253,18 @@ namespace Microsoft.Office.Interop.Outlook
 		event ItemEvents_10_ForwardEventHandler ItemEvents_10_Event.Forward { add { forward += value; } remove { forward -= value; } }
 		public event ItemEvents_10_AttachmentAddEventHandler AttachmentAdd;
 		public event ItemEvents_10_PropertyChangeEventHandler PropertyChange;
+		public event ItemEvents_10_BeforeAttachmentSaveEventHandler BeforeAttachmentSave;
+
+		/// <summary>host: the user opens (saves) the attachment; BeforeAttachmentSave may cancel. True when it was saved to the path.</summary>
+		public bool SaveAttachment(int index, string path)
+		{
+			Attachment a = attachments[index];
+			bool cancel = false;
+			if (BeforeAttachmentSave != null) BeforeAttachmentSave(a, ref cancel);
+			if (cancel) return false;
+			a.SaveAsFile(path);
+			return true;
+		}
 	}
 
 	public class NoteItemClass : NoteItem

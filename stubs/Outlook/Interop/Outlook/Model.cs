@@ -251,7 +251,7 @@ namespace Microsoft.Office.Interop.Outlook
 			session.Forget(EntryID);
 		}
 
-		internal void Put(MailItemClass item) { items.Add(item); }
+		internal void Put(MailItemClass item) { items.Added(item); }
 
 		internal void Take(MailItemClass item) { items.RemoveItem(item); }
 	}

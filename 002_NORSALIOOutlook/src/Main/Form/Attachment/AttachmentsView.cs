@@ -290,7 +290,7 @@ namespace NORSALIO.Outlook.Main.Form.Attachment
                     isLayingOut = true;
                     // On Outlook 2000 and earlier the other form controls are shifted as well;
                     // later versions only lay out the list.
-                    if (outlookUtils.Version <= OutlookVersion.V_2000)
+                    if (outlookUtils.Version <= OLVersion.UNKNOWN)
                     {
                         layoutManager.DoLayoutAndShiftControls(listViewAdapter, formControls);
                     }

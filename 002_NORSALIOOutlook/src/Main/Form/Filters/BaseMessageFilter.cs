@@ -30,6 +30,28 @@ namespace NORSALIO.Outlook.Main.Form.Filters
             this.userMessage = userMessage;
         }
         
+        /// <summary>
+        /// Watches the inspector's item: added attachments go to AttachmentAdded and saving an
+        /// attachment is refused.
+        /// </summary>
+        public void Attach(_Inspector inspector)
+        {
+            item = (MailItem)inspector.CurrentItem;
+            item.AttachmentAdd += OnAttachmentAdd;
+            item.BeforeAttachmentSave += OnBeforeAttachmentSave;
+            AttachToInspector(inspector);
+            AttachToItem(item);
+        }
+
+        public void Detach()
+        {
+            DetachFromItem(item);
+            DetachFromInspector();
+            item.AttachmentAdd -= OnAttachmentAdd;
+            item.BeforeAttachmentSave -= OnBeforeAttachmentSave;
+            item = null;
+        }
+
         protected virtual void AttachToInspector(_Inspector inspector)
         {
         }
@@ -67,7 +89,7 @@ namespace NORSALIO.Outlook.Main.Form.Filters
 
         private void StripAttachments()
         {
-            if (outlookUtils.Version > OutlookVersion.Outlook2007)
+            if (outlookUtils.Version > OLVersion.OL2007)
             {
                 // The value is deliberately discarded; only the read of Body matters, done for
                 // versions newer than Outlook 2007.

@@ -7,6 +7,7 @@ using OlAttachmentType = Microsoft.Office.Interop.Outlook.OlAttachmentType;
 
 namespace NORSALIO.Outlook.Main.Form.Filters
 {
+    using Attachment = Microsoft.Office.Interop.Outlook.Attachment;
     /// <summary>
     /// Filter for Word-edited mail forms: strips local images and embedded objects from the HTML
     /// body and removes contact-card attachments shortly after they are added.

@@ -3,6 +3,7 @@ using Microsoft.Office.Interop.Outlook;
 
 namespace NORSALIO.Outlook.Main.Form.Filters
 {
+    using Attachment = Microsoft.Office.Interop.Outlook.Attachment;
     public class MessageFilterHelper
     {
         /// <summary>

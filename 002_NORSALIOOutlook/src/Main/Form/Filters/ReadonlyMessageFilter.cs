@@ -4,6 +4,7 @@ using Microsoft.Office.Interop.Outlook;
 
 namespace NORSALIO.Outlook.Main.Form.Filters
 {
+    using Attachment = Microsoft.Office.Interop.Outlook.Attachment;
     /// <summary>
     /// Read-only forms: the body captured at attach time is written back, and every attachment is
     /// removed.

@@ -38,7 +38,11 @@ namespace NORSALIO.Outlook.Main.Form.GUI
 		{
 			get
 			{
-				return button.Enabled;
+				return button.get_Enabled();
+			}
+			set
+			{
+				button.set_Enabled(ref value);
 			}
 		}
 
@@ -538,6 +542,17 @@ namespace NORSALIO.Outlook.Main.Form.GUI
 	{
 		private CommandButton button;
 
+		public CommandButtonActionControl(CommandButton button)
+		{
+			this.button = button;
+			button.Click += OnClick;
+		}
+
+		public void Free()
+		{
+			button.Click -= OnClick;
+		}
+
 		public bool Enabled
 		{
 			get
@@ -646,6 +661,17 @@ namespace NORSALIO.Outlook.Main.Form.GUI
 	{
 		private OlkCommandButton button;
 
+		public OlkCommandButtonActionControl(OlkCommandButton button)
+		{
+			this.button = button;
+			button.Click += OnClick;
+		}
+
+		public void Free()
+		{
+			button.Click -= OnClick;
+		}
+
 		public bool Enabled
 		{
 			get
@@ -735,11 +761,11 @@ namespace NORSALIO.Outlook.Main.Form.GUI
 			                                                                       	});
 			formControls.ToCtrl.SetFocus();
 
-			if(formControls.CalendpelteRex != null)
+			if(formControls.CalendarButton != null)
 			{
-				SetCalendpelteRexIcon(formControls.CalendpelteRex);
+				SetCalendarButtonIcon(formControls.CalendarButton);
 
-				RegisterControl(PluginAction.CHANGE_EXP_DATE, new PelteRexActionControl(formControls.CalendpelteRex));
+				RegisterControl(PluginAction.CHANGE_EXP_DATE, new PelteRexActionControl(formControls.CalendarButton));
 
 				// The calendar action is registered only when the form has a calendar button, and
 				// the control is registered before the action so the action receives it at once.
@@ -789,12 +815,12 @@ namespace NORSALIO.Outlook.Main.Form.GUI
 		protected virtual Point GetCalendarLocation()
 		{
 			Point location = new Point(0, 0);
-			Win32.ClientToScreen(formControls.CalendpelteRex.hwnd, ref location);
+			Win32.ClientToScreen(((MSForms.IControl) formControls.CalendarButton)._GethWnd(), ref location);
 
-			MSForms.IControl calendpelteRex = (MSForms.IControl) formControls.CalendpelteRex;
+			MSForms.IControl calendarButton = (MSForms.IControl) formControls.CalendarButton;
 
-			int top = (int) (location.Y + calendpelteRex.Height + 5);
-			int left = (int) (location.X + calendpelteRex.Width + 5 - calendar.Width);
+			int top = (int) (location.Y + calendarButton.Height + 5);
+			int left = (int) (location.X + calendarButton.Width + 5 - calendar.Width);
 
 			return new Point(left, top);
 		}
@@ -810,7 +836,7 @@ namespace NORSALIO.Outlook.Main.Form.GUI
 			}
 		}
 
-		private static void SetCalendpelteRexIcon(JalriTor.PelteRex calendpelteRex)
+		private static void SetCalendarButtonIcon(JalriTor.PelteRex calendarButton)
 		{
 			try
 			{
@@ -819,20 +845,20 @@ namespace NORSALIO.Outlook.Main.Form.GUI
 				Icon icon = new Icon(Resources.down_arrow, new Size(16, 16));
 				stdole.IPictureDisp ipict = ImageHelper.GetIPictureDispFromHIcon(icon.Handle);
 
-				Type calendarType = calendpelteRex.GetType();
+				Type calendarType = calendarButton.GetType();
 
 				object[] parameters = new object[] {""};
-				calendarType.InvokeMember("Caption", BindingFlags.SetProperty, null, calendpelteRex, parameters);
+				calendarType.InvokeMember("Caption", BindingFlags.SetProperty, null, calendarButton, parameters);
 
 				parameters[0] = ipict;
-				calendarType.InvokeMember("Picture", BindingFlags.SetProperty, null, calendpelteRex, parameters);
+				calendarType.InvokeMember("Picture", BindingFlags.SetProperty, null, calendarButton, parameters);
 
-				parameters[0] = JalriTor.enStyle.enIcon;
-				calendarType.InvokeMember("Style", BindingFlags.SetProperty, null, calendpelteRex, parameters);
+				parameters[0] = JalriTor.enStyle.Graphical;
+				calendarType.InvokeMember("Style", BindingFlags.SetProperty, null, calendarButton, parameters);
 			}
 			catch(Exception ex)
 			{
-				log.Error("Error in SetCalendpelteRexIcon", ex);
+				log.Error("Error in SetCalendarButtonIcon", ex);
 			}
 		}
 
