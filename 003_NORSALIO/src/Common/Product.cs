@@ -16,6 +16,11 @@ namespace NORSALIO.Common
 			get { return "Thru Desktop Plug-In for Microsoft Outlook"; }
 		}
 		
+		public static ProductAddinHosts AddinhostCode
+		{
+			get { return ProductAddinHosts.THRU_OUTLOOK; }
+		}
+		
 		public static string InstallationCorrupted(string error)
 		{
 			return error + "\n" + Name + " installation may have been corrupted.\n\nPlease contact your administrator for more information.";

@@ -32,6 +32,11 @@ namespace NORSALIO.Common
 			get { return new UniversalDateTime(DateTime.Now, true); }
 		}
 
+		public static UniversalDateTime Local(DateTime localTime)
+		{
+			return new UniversalDateTime(localTime, true);
+		}
+
 		public static UniversalDateTime Minimum
 		{
 			get { return minimum; }

@@ -9,6 +9,7 @@ using NORSALIO.Common.StringUtils;
 using NORSALIO.Common.Utils;
 using System.Collections.Generic;
 using NORSALIO.Common.CollectionUtils;
+using Path = System.IO.Path;
 
 namespace NORSALIO.Config {
     /// <summary>

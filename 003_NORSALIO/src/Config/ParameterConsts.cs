@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using NORSALIO.Common;
 using NORSALIO.WS;
+using Utils = NORSALIO.Common.Utils;
 
 namespace NORSALIO.Config {
 	public class ParameterConsts {

@@ -19,6 +19,13 @@ namespace NORSALIO.WS {
         }
 
         /// <summary>
+        /// Same as CreateWebService, with deleted records and denied folders turned into exceptions.
+        /// </summary>
+        public IFTHWebService CreateWebServiceWithExceptions(IServerKey server) {
+            return new NORSALIOWebServiceWithExceptions(CreateWebService(server));
+        }
+
+        /// <summary>
         /// Same as CreateWebService, except that it takes the silent object from the context.
         /// </summary>
         public IFTHWebService CreateSilentWebService(IServerKey server) {

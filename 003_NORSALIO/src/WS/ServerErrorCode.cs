@@ -80,5 +80,9 @@ namespace NORSALIO.WS
         FILE_ALREADY_EXISTS = 1051,
 
         CANNOT_CREATE_FOLDER_WITH_SAME_NAME = 1054,
+
+        // deleted objects, found by the client
+        FOLDER_DELETED = 2001,
+        FILE_DELETED = 2002,
     }
 }

@@ -17,7 +17,7 @@ namespace NORSALIO.WS
         private ManualResetEvent loginEvent = new ManualResetEvent(false);
         private NORSALIOSessionData sessionData = null;
         private SessionState state = SessionState.EXPIRED;
-        private IConnectionParameters cp = ConnectionParameters.Empty;
+        private IConnectionParameters cp = WS.ConnectionParameters.Empty;
         private Exception lastError;
         private bool allowSilentRelogin = true;
 

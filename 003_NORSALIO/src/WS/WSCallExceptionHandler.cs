@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using log4net;
 
-using NORSALIO.Helpers;
 
 namespace NORSALIO.WS {
 

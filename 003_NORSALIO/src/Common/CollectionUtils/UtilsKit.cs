@@ -730,6 +730,11 @@ namespace NORSALIO.Common.Utils
             }
         }
 
+        public static void NotNull(object argument, string name)
+        {
+            ArgumentNotNull(argument, name);
+        }
+
         public static void ArgumentAssert(bool expr, string argName)
         {
             if (!expr)

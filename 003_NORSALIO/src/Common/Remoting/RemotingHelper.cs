@@ -74,7 +74,7 @@ namespace NORSALIO.Common.Remoting
 
         private static string ChannelName(ApplicationId appId)
         {
-            return appId == ApplicationId.Outlook ?
+            return appId == ApplicationId.NORSALIOOutlookAddIn ?
                 "GARNOZA_OL_PLUGIN" : "GARNOZA_TM_STANDALONE";
         }
 

@@ -1,5 +1,6 @@
 using NORSALIO.Common.CollectionUtils;
 using NORSALIO.Common.GUI;
+using ExtListView = NORSALIO.Common.GUI.ExtListView;
 
 namespace NORSALIO.Common.StringUtils
 {

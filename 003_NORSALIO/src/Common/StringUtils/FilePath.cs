@@ -56,7 +56,7 @@ public static class FilePath
     /// </summary>
     public static string CreatePath(IModelEntry entry, IModel model)
     {
-        List<IModelEntry> path = model.PathTo(entry);
+        List<IModelEntry> path = Utils.Path.In(model).To(entry);
         StringBuilder result = new StringBuilder();
 
         foreach (IModelEntry pathItem in path)

@@ -30,6 +30,16 @@ namespace NORSALIO.WS.Features
             }
         }
 
+        /// <summary>
+        /// A server with no stored features gets an empty set with this feature disabled.
+        /// </summary>
+        public void FeatureDisabled(IServerKey key, ServerFeature feature)
+        {
+            ServerFeatures features = GetFeaturesForServer(cpRegistry.GetActualServer(key)) ?? ServerFeatures.Empty();
+            features.DisableFeature(feature);
+            AddOrModify(key, features);
+        }
+
         public ServerFeatures GetFeaturesForServer(IServerKey key)
         {
             lock (cache)

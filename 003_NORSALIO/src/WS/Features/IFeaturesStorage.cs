@@ -18,5 +18,10 @@ namespace NORSALIO.WS.Features {
         /// <param name="key">server key</param>
         /// <returns>server features or <B>null</B> if features are not found</returns>
         ServerFeatures GetFeaturesForServer( IServerKey key );
+
+        /// <summary>
+        /// Marks a feature as no longer supported by a particular server.
+        /// </summary>
+        void FeatureDisabled( IServerKey key, ServerFeature feature );
     }
 }

@@ -1,4 +1,3 @@
-using NORSALIO.Clnt.Environment;
 
 namespace NORSALIO.WS.Login
 {

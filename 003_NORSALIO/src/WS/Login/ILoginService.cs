@@ -1,5 +1,4 @@
 using NORSALIO.Config;
-using NORSALIO.Dialogs;
 using System.Windows.Forms;
 
 namespace NORSALIO.WS.Login

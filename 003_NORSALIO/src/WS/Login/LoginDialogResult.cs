@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using NORSALIO.Clnt.Environment;
 
 namespace NORSALIO.WS.Login
 {

@@ -8,7 +8,6 @@ using NORSALIO.WS.Exceptions.ServerExceptions;
 using NORSALIO.Common;
 using NORSALIO.Common.Utils;
 
-using Spring.Core;
 
 namespace NORSALIO.WS.Exceptions.ServerExceptions
 {
