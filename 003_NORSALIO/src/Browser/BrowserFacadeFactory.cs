@@ -79,7 +79,7 @@ namespace NORSALIO.Browser
 
             // Init receives the complete list of views, so it must run after all of them are
             // built.
-            controller.Init(controls, CollectionUtils.New.List<IBrowserView>(fv, fpv, tv));
+            controller.Init(controls, Common.CollectionUtils.New.List<IBrowserView>(fv, fpv, tv));
             controller.EnableRefreshShortcut(false);
             CreateErrorHandlers(controller, fpv, model);
 
@@ -110,7 +110,7 @@ namespace NORSALIO.Browser
 
             IToolbarView tv = new ToolbarView(model, controller, controller, toolbarControls, iconFactory, selectionTracker);
 
-            controller.Init(controls, CollectionUtils.New.List<IBrowserView>(fv, fpv, tv));
+            controller.Init(controls, Common.CollectionUtils.New.List<IBrowserView>(fv, fpv, tv));
 
             CreateErrorHandlers(controller, fpv, model);
 
@@ -139,7 +139,7 @@ namespace NORSALIO.Browser
 
 			// This variant has no controls registry of its own, so a new empty one is passed. This
 			// is the only Init call that gives the extra true argument.
-			controller.Init(new BrowserControlsRegistry(), CollectionUtils.New.List<IBrowserView>(fpv), true);
+			controller.Init(new BrowserControlsRegistry(), Common.CollectionUtils.New.List<IBrowserView>(fpv), true);
             CreateErrorHandlers(controller, fpv, model);
 
             return new BrowserFacade(model, factory, controller, selectionTracker, fv, fpv, tv);

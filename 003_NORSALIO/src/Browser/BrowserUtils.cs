@@ -44,7 +44,7 @@ namespace NORSALIO.Browser
             set
             {
                 focusedArea = value;
-                CollectionUtils.Fire.Event(FocusedAreaChanged, focusedArea);
+                Common.CollectionUtils.Fire.Event(FocusedAreaChanged, focusedArea);
             }
         }
 
@@ -59,7 +59,7 @@ namespace NORSALIO.Browser
             set
             {
                 selection = value;
-                CollectionUtils.Fire.Event(SelectionChanged, selection);
+                Common.CollectionUtils.Fire.Event(SelectionChanged, selection);
             }
         }
 
@@ -69,7 +69,7 @@ namespace NORSALIO.Browser
         /// </summary>
         void ISelectionChanger.AddToSelection(IModelEntry entry)
         {
-            CollectionUtils.Fire.Event(AddToSelection, entry);
+            Common.CollectionUtils.Fire.Event(AddToSelection, entry);
         }
     }
 
@@ -111,7 +111,7 @@ namespace NORSALIO.Browser
         /// </summary>
         public static Selection Empty
         {
-            get { return new Selection(null, CollectionUtils.New.List<IModelEntry>()); }
+            get { return new Selection(null, Common.CollectionUtils.New.List<IModelEntry>()); }
         }
 
         public override int GetHashCode()

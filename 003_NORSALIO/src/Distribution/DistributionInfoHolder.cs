@@ -8,7 +8,7 @@ namespace NORSALIO.Distribution {
 /// Wraps a DistributionInfo and swaps in a fresh copy on every change, so the held info is replaced
 /// rather than edited in place.
 /// </summary>
-public class DistributionInfoHolder : IDistribution
+public class DistributionInfoHolder : IDistributionInfo
 {
     private DistributionInfo info;
 
@@ -32,6 +32,11 @@ public class DistributionInfoHolder : IDistribution
     public DistributionKey Key
     {
         get { return info.Key; }
+    }
+
+    public IServerKey Server
+    {
+        get { return info.Server; }
     }
 
     public int Id

@@ -122,7 +122,7 @@ namespace NORSALIO.Distribution
                 MessageCollector msgCollector)
         {
             bool canSendPrivateMessages = serverFeatures.Supports(ServerFeature.PROTECTED_MESSAGE);
-            bool existsPrivateMessage = !CollectionUtils.Is.NullOrEmpty(createDistributionInfo.SecureMsg);
+            bool existsPrivateMessage = !Common.CollectionUtils.Is.NullOrEmpty(createDistributionInfo.SecureMsg);
 
             // A private message sent to a server without PROTECTED_MESSAGE throws at once, before
             // any other message is collected.
@@ -135,7 +135,7 @@ namespace NORSALIO.Distribution
 
             // With no attachments, a private message alone is enough, but only when the server
             // supports private messages.
-            if (CollectionUtils.Is.NullOrEmpty(createDistributionInfo.Attachments))
+            if (Common.CollectionUtils.Is.NullOrEmpty(createDistributionInfo.Attachments))
             {
                 if (canSendPrivateMessages)
                 {
@@ -156,7 +156,7 @@ namespace NORSALIO.Distribution
         {
             PrevalidateRecipients(recipients, allowEmptyToField, msgCollector);
 
-            if (!allowEmptyToField && CollectionUtils.Is.NullOrEmpty(recipients.To))
+            if (!allowEmptyToField && Common.CollectionUtils.Is.NullOrEmpty(recipients.To))
             {
                 msgCollector.AddMessage(EMPTY_TO_FIELD);
             }
@@ -205,7 +205,7 @@ namespace NORSALIO.Distribution
             foreach (string email in addresses)
             {
                 if (!EmailValidator.IsValid(email))
-                    notValidEmails.AddMessage(StringUtils.Cut.WithDots(email, 40));
+                    notValidEmails.AddMessage(Common.StringUtils.Cut.WithDots(email, 40));
             }
         }
 
@@ -215,7 +215,7 @@ namespace NORSALIO.Distribution
             {
                 // More than 100 characters fails; such an address may also be listed as not valid.
                 if (email.Length > 100)
-                    tooLongAddresses.AddMessage(StringUtils.Cut.WithDots(email, 40));
+                    tooLongAddresses.AddMessage(Common.StringUtils.Cut.WithDots(email, 40));
             }
         }
 

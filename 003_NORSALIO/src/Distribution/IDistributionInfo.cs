@@ -13,6 +13,5 @@ namespace NORSALIO.Distribution
         string Subject { get; }
         UniversalDateTime DateExpires { get; }
         DistributionAttachments Attachments { get; }
-        LocalModificationsInfo LocalModifications { get; }
     }
 }

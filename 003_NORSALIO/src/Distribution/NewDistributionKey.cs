@@ -1,6 +1,5 @@
 using System;
 
-using Spring.Core;
 
 using NORSALIO.WS;
 

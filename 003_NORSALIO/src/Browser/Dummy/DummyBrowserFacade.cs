@@ -196,13 +196,13 @@ namespace NORSALIO.Browser.Dummy
         public Predicate<IModelEntry> ContentsFilter
         {
             // Accepts every entry; the setter discards any filter assigned.
-            get { return CollectionUtils.Accept.Any<IModelEntry>(); }
+            get { return Common.CollectionUtils.Accept.Any<IModelEntry>(); }
             set { }
         }
 
         public Action<Common.GUI.IControlItem> ItemPostProcessor
         {
-            get { return CollectionUtils.ApplyTo<Common.GUI.IControlItem>.Nothing; }
+            get { return Common.CollectionUtils.ApplyTo<Common.GUI.IControlItem>.Nothing; }
             set { }
         }
 
@@ -257,7 +257,7 @@ namespace NORSALIO.Browser.Dummy
         {
             get
             {
-                return CollectionUtils.Accept.Any<IFolder>();
+                return Common.CollectionUtils.Accept.Any<IFolder>();
             }
             set
             { }
@@ -265,7 +265,7 @@ namespace NORSALIO.Browser.Dummy
 
         public Action<Common.GUI.IControlItem> NodePostProcessor
         {
-            get { return CollectionUtils.ApplyTo<Common.GUI.IControlItem>.Nothing; }
+            get { return Common.CollectionUtils.ApplyTo<Common.GUI.IControlItem>.Nothing; }
             set { }
         }
 

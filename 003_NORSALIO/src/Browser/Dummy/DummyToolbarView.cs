@@ -17,7 +17,7 @@ namespace NORSALIO.Browser.Dummy
 		{
 			get
 			{
-				return CollectionUtils.ApplyTo<IconComboItem>.Nothing;
+				return Common.CollectionUtils.ApplyTo<IconComboItem>.Nothing;
 			}
 			
 			// Assignments are dropped, so the getter keeps returning the do-nothing action.

@@ -68,7 +68,7 @@ namespace NORSALIO.Browser.ErrorHandler
 		/// <param name="position">handler will be added before this handler</param>
 		/// <param name="errorHandler">handler to be inserted</param>
 		public void InsertBefore(IErrorHandler position, IErrorHandler errorHandler)
-		{ CheckHandler(errorHandler); int pos = handlers.FindIndex(CollectionUtils.Equal.To(position));
+		{ CheckHandler(errorHandler); int pos = handlers.FindIndex(Common.CollectionUtils.Equal.To(position));
 			// When the position handler is missing, FindIndex gives -1 and Insert throws
 			// ArgumentOutOfRangeException.
 			handlers.Insert(pos, errorHandler); }

@@ -9,7 +9,7 @@ namespace NORSALIO.Browser.ErrorHandler
 		private List<IBrowserController> controllers;
 		
 		public RootFolderInaccessibleHandler(IBrowserController browserController) : base(false)
-		{ controllers = CollectionUtils.New.List(browserController); }
+		{ controllers = Common.CollectionUtils.New.List(browserController); }
 		
 		public void AddController(IBrowserController controller) { controllers.Add(controller); }
 

@@ -66,7 +66,7 @@ namespace NORSALIO.Browser.ErrorHandler
 				// ErrorHandled fires only from the login callback; if that callback is never
 				// invoked, subscribers are not told.
 				controller.Login(GetNewServer(controller.CurrentServer), delegate {
-					CollectionUtils.Fire.Event(ErrorHandled); });
+					Common.CollectionUtils.Fire.Event(ErrorHandled); });
 			}
 		}
 	}

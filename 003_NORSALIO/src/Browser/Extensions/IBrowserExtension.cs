@@ -1,4 +1,3 @@
-using Spring.Core;
 
 using NORSALIO.Browser.Model;
 using NORSALIO.Browser.View.FilesPane;

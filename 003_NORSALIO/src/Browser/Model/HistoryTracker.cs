@@ -96,10 +96,10 @@ namespace NORSALIO.Browser.Model
             List<IFolder> back = new List<IFolder>();
             // Works on copies, so the current state stays unchanged until the caller assigns the
             // result.
-            CollectionUtils.Copy.From<IFolder>(BackHistory).To(back);
+            Common.CollectionUtils.Copy.From<IFolder>(BackHistory).To(back);
 
             List<IFolder> forward = new List<IFolder>();
-            CollectionUtils.Copy.From<IFolder>(ForwardHistory).To(forward);
+            Common.CollectionUtils.Copy.From<IFolder>(ForwardHistory).To(forward);
 
             if (offset == 0)
             {
@@ -187,7 +187,7 @@ namespace NORSALIO.Browser.Model
             CompactHistory(BackHistory);
             CompactHistory(ForwardHistory);
 
-            CollectionUtils.Fire.Async(invoker).Event(HistoryItemsRemoved);
+            Common.CollectionUtils.Fire.Async(invoker).Event(HistoryItemsRemoved);
         }
 
         protected static void CompactHistory(List<IFolder> history)

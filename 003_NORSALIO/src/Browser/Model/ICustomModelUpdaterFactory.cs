@@ -1,4 +1,3 @@
-using Spring.Core;
 
 using NORSALIO.WS;
 

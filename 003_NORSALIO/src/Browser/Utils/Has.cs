@@ -15,8 +15,6 @@ using NORSALIO.Common.CollectionUtils;
 using NORSALIO.Common.Distribution;
 using NORSALIO.Common.Utils;
 using NORSALIO.WS;
-using Spring.Context;
-using Spring.Context.Support;
 
 namespace NORSALIO.Browser.Utils
 {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 namespace NORSALIO.Distribution.Processing {
     /// <summary>
     /// Forwards each event to every listener in list order. An exception from one listener stops
-    /// delivery to the rest.
+    /// delivery to the rest. A result is true when any listener handled the event.
     /// </summary>
     public class DistributionListenersList : IDistributionListener {
         private List<IDistributionListener> listeners = new List<IDistributionListener>();
@@ -15,20 +15,26 @@ namespace NORSALIO.Distribution.Processing {
             set { listeners = new List<IDistributionListener>(value); }
         }
 
-        public void DistributionCreated(DistributionCreate create) {
-            listeners.ForEach(delegate(IDistributionListener obj) { obj.DistributionCreated(create); });
+        public bool DistributionCreated(DistributionCreate create) {
+            bool handled = false;
+            listeners.ForEach(delegate(IDistributionListener obj) { handled |= obj.DistributionCreated(create); });
+            return handled;
         }
 
-        public void DistributionUpdated(DistributionUpdate update) {
-            listeners.ForEach(delegate(IDistributionListener obj) { obj.DistributionUpdated(update); });
+        public bool DistributionUpdated(DistributionUpdate update) {
+            bool handled = false;
+            listeners.ForEach(delegate(IDistributionListener obj) { handled |= obj.DistributionUpdated(update); });
+            return handled;
         }
 
-        public void DistributionError(IDistributionTask distribution) {
+        public void DistributionError(IDistribution distribution) {
             listeners.ForEach(delegate(IDistributionListener obj) { obj.DistributionError(distribution); });
         }
 
-        public void DistributionDeleted(IDistributionTask distribution) {
-            listeners.ForEach(delegate(IDistributionListener obj) { obj.DistributionDeleted(distribution); });
+        public bool DistributionDeleted(IDistribution distribution) {
+            bool handled = false;
+            listeners.ForEach(delegate(IDistributionListener obj) { handled |= obj.DistributionDeleted(distribution); });
+            return handled;
         }
     }
 }

@@ -44,7 +44,7 @@ namespace NORSALIO.Browser.Model.FS
 		{
 			string[] values = new string[] { Name, Type };
 			// Joins name and type with " : ", for example "a.txt : Text Document".
-			return StringUtils.Smart.Join(CollectionUtils.New.List(values), " : ");
+			return Common.StringUtils.Smart.Join(Common.CollectionUtils.New.List(values), " : ");
 		}
 		
 		public string Path

@@ -70,7 +70,7 @@ namespace NORSALIO.Browser.Model.FS
 		public bool InFileSystem
 		{
 			// Shell items with no path, such as virtual folders, are not in the file system.
-			get { return !CollectionUtils.Is.NullOrEmpty(Path) && !ForbiddenProtocol(Path); }
+			get { return !Common.CollectionUtils.Is.NullOrEmpty(Path) && !ForbiddenProtocol(Path); }
 		}
 
 		private static bool ForbiddenProtocol(string path)

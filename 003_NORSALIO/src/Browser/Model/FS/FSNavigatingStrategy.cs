@@ -37,7 +37,7 @@ namespace NORSALIO.Browser.Model.FS
 			// Return updated folders and files. They probably were deleted in the meantime from the file system,
 			// and those entries shouldn't be returned in this session
 			List<IModelEntry> entries = new List<IModelEntry>(contents.Count);
-			CollectionUtils.Copy.To(entries).From(contents.Values);
+			Common.CollectionUtils.Copy.To(entries).From(contents.Values);
 			
 			// The loaded entries are handed over first, and stale ones are only removed from the
 			// model after that.

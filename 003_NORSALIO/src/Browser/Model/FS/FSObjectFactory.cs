@@ -31,7 +31,7 @@ namespace NORSALIO.Browser.Model.FS
 					return CreateFile(key);
 				}
 				var folderInfo = GetInfo(key);
-				if (!CollectionUtils.Is.NullOrEmpty(key.Path) && folderInfo.DirInfo != null)
+				if (!Common.CollectionUtils.Is.NullOrEmpty(key.Path) && folderInfo.DirInfo != null)
 				{
 					try
 					{
@@ -60,7 +60,7 @@ namespace NORSALIO.Browser.Model.FS
             // null and the folder is still made.
             try
             {
-                if(CollectionUtils.Is.NullOrEmpty(key.Path))
+                if(Common.CollectionUtils.Is.NullOrEmpty(key.Path))
                 {
                     result.DirInfo = null;
                 }
@@ -84,7 +84,7 @@ namespace NORSALIO.Browser.Model.FS
 			{
 				return GetSpecialFolderType(FSUtils.GetSpecialFolders(key));
 			}
-			if (CollectionUtils.Is.NullOrEmpty(key.Path)) { return FileFolderType.Folder; }
+			if (Common.CollectionUtils.Is.NullOrEmpty(key.Path)) { return FileFolderType.Folder; }
 			
 			FolderType type = GetFolderKind(key.Path, info);
 			if (type == FolderType.DISK) { return FileFolderType.Drive; }
@@ -198,7 +198,7 @@ namespace NORSALIO.Browser.Model.FS
 		#region file stuff
 		public FSFile CreateFile(FSObjectKey key)
 		{
-			if (!CollectionUtils.Is.NullOrEmpty(key.Path))
+			if (!Common.CollectionUtils.Is.NullOrEmpty(key.Path))
 			{
 				FileInfo info = new FileInfo(key.Path);
 				// Missing files and shortcut files give null.

@@ -9,7 +9,6 @@ using NORSALIO.Platform;
 
 using System.Collections.Generic;
 using System.ComponentModel;
-using Spring.Context;
 using WinFile = System.IO.File;
 using IO = System.IO;
 namespace NORSALIO.Browser.Model.FS

@@ -2,7 +2,7 @@ using NORSALIO.Browser.Model.FS;
 using NORSALIO.Browser.Model.Search;
 using NORSALIO.Browser.Model.Utils;
 using NORSALIO.Common;
-using NORSALIO.Platform.ShellDll;
+using static NORSALIO.Platform.ShellDll;
 using NORSALIO.WS;
 
 namespace NORSALIO.Browser.Model.THRU

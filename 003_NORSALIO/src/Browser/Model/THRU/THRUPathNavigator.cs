@@ -51,7 +51,7 @@ namespace NORSALIO.Browser.Model.THRU
 				// Built on the first call only; the root placeholder is added to the model as the
 				// first child under the model root.
 				foldersToLoad = GetFoldersToLoad();
-				Model.Add(Model.Root.Key, CollectionUtils.New.List<IModelEntry>(foldersToLoad[0]));
+				Model.Add(Model.Root.Key, Common.CollectionUtils.New.List<IModelEntry>(foldersToLoad[0]));
 			}
 			if (foldersToLoad.Count > 0)
 			{

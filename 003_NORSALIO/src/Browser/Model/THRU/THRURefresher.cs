@@ -19,7 +19,7 @@ namespace NORSALIO.Browser.Model.THRU
 		/// </summary>
 		public THRURefresher(THRUFolder folder, IList<THRUFolder> expandedFolders, IModelUpdate model, IFTHWebService service) : base(service, model, folder.Key)
 		{
-			foldersToLoad = CollectionUtils.New.List<THRUFolder>(folder);
+			foldersToLoad = Common.CollectionUtils.New.List<THRUFolder>(folder);
 			this.expandedFolders = expandedFolders;
 		}
 

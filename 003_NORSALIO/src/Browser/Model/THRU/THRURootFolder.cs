@@ -109,12 +109,12 @@ namespace NORSALIO.Browser.Model.THRU
 			delegate(SsoServerKey key)
 			{
 				serverName = WsUrlUtils.GetServerName(key.TicketServerUrl);
-				if (!CollectionUtils.Is.NullOrEmpty(serverName))
+				if (!Common.CollectionUtils.Is.NullOrEmpty(serverName))
 				{
 					serverName = "via " + serverName;
 				}
 			}));
-			if (!CollectionUtils.Is.NullOrEmpty(serverName)) 
+			if (!Common.CollectionUtils.Is.NullOrEmpty(serverName)) 
 			{
 				result += " (" + serverName + ")";
 			}

@@ -37,9 +37,9 @@ namespace NORSALIO.Browser.Model.Updater
 			bool updateCompletedWithErrors = false;
 			try
 			{
-                CollectionUtils.Fire.Event(BeforeModelUpdate, folder);
+                Common.CollectionUtils.Fire.Event(BeforeModelUpdate, folder);
 				updateInterrupted = false;
-                CollectionUtils.Fire.Event(BeforeModelUpdate, folder);
+                Common.CollectionUtils.Fire.Event(BeforeModelUpdate, folder);
 				// An error event from any updater sets the interrupt flag, so the updaters after
 				// it are skipped.
 				updatersList.ForEach(delegate(IModelUpdater updater) { if (!updateInterrupted) { updater.UpdateModel(); } });
@@ -47,13 +47,13 @@ namespace NORSALIO.Browser.Model.Updater
 			catch (Exception e)
 			{
 				updateCompletedWithErrors = true;
-                CollectionUtils.Fire.Event(ErrorUpdating, new BrowsingErrorArgs(folder, e, folder.Key));
+                Common.CollectionUtils.Fire.Event(ErrorUpdating, new BrowsingErrorArgs(folder, e, folder.Key));
 			}
 			finally
 			{
                 // Always raised, even after an exception, so listeners see every update finish;
                 // errors and interruptions both count as failed.
-                CollectionUtils.Fire.Event(AfterModelUpdate, new UpdateCompletedArgs(updateCompletedWithErrors || updateInterrupted, folder));
+                Common.CollectionUtils.Fire.Event(AfterModelUpdate, new UpdateCompletedArgs(updateCompletedWithErrors || updateInterrupted, folder));
 			}
 		}
 
@@ -74,12 +74,12 @@ namespace NORSALIO.Browser.Model.Updater
 
 		private void OnFirstDataLoaded()
 		{
-            CollectionUtils.Fire.Event(FirstDataLoaded);
+            Common.CollectionUtils.Fire.Event(FirstDataLoaded);
 		}
 
 		private void OnBeforeFolderChange(IFolder newFolder)
 		{
-            CollectionUtils.Fire.Event(BeforeFolderChange, newFolder);
+            Common.CollectionUtils.Fire.Event(BeforeFolderChange, newFolder);
 		}
 
 		private void OnErrorUpdating(BrowsingErrorArgs args)
@@ -87,7 +87,7 @@ namespace NORSALIO.Browser.Model.Updater
 			// Marks the run interrupted before passing the error on, which stops the remaining
 			// updaters.
 			updateInterrupted = true;
-            CollectionUtils.Fire.Event(ErrorUpdating, args);
+            Common.CollectionUtils.Fire.Event(ErrorUpdating, args);
 		}
 	}
 }

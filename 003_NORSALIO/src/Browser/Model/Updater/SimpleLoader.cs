@@ -20,7 +20,7 @@ namespace NORSALIO.Browser.Model.Updater
 		{
 			FireFirstDataLoaded();
 			// An empty list still records the folder as loaded.
-			Model.Add(folder.Key, CollectionUtils.New.List<IModelEntry>());
+			Model.Add(folder.Key, Common.CollectionUtils.New.List<IModelEntry>());
 		}
 
 	}

@@ -22,16 +22,16 @@ namespace NORSALIO.Browser.Model.Updater
 			FireFirstDataLoaded();
 			ChangeFolder(folder);
 			IList<IModelEntry> children = Model.GetChildren(folder);
-			if (CollectionUtils.Is.NullOrEmptyList(children))
+			if (Common.CollectionUtils.Is.NullOrEmptyList(children))
 			{
-				children = CollectionUtils.New.List<IModelEntry>();
+				children = Common.CollectionUtils.New.List<IModelEntry>();
 			}
             int chunkSize = BrowsingConsts.REFRESH_CHUNK_SIZE;
             // The loop runs nChunks + 1 times to cover the remainder; with 250 children and a
             // chunk size of 100 it adds 100, 100 and 50. With no children one empty chunk is still
             // added.
             int nChunks = children.Count / chunkSize;
-            CollectionUtils.Slice.Slicer<IModelEntry> slicer = CollectionUtils.Slice.From(children);
+            Common.CollectionUtils.Slice.Slicer<IModelEntry> slicer = Common.CollectionUtils.Slice.From(children);
             for (int i = 0; i <= nChunks; i++)
             {
                 Model.Add(folder.Key, slicer.Array(i * chunkSize, (i + 1)*chunkSize));

@@ -27,7 +27,7 @@ namespace NORSALIO.Browser.Model.Utils
 		{
             // Subfolders of other types are dropped, not cast, so a mixed list does not throw.
             List<IFolder> adequateSubfolders = new List<IFolder>(subfolders).FindAll(delegate(IFolder f) { return f is FolderType; });
-            return adequateSubfolders.ConvertAll(CollectionUtils.Cast<IFolder>.DownTo<FolderType>());
+            return adequateSubfolders.ConvertAll(Common.CollectionUtils.Cast<IFolder>.DownTo<FolderType>());
         }
 	}
 	

@@ -8,6 +8,7 @@ using NORSALIO.Common.GUI.Actions;
 using NORSALIO.Common.GUI.IconExtractors;
 using NORSALIO.Common.Utils;
 using NORSALIO.Browser.Model;
+using TreeNode = System.Windows.Forms.TreeNode;
 using NORSALIO.Browser.Controller;
 using NORSALIO.Browser.Model.Utils;
 using NORSALIO.Browser.View.Utils;

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 
 using NORSALIO.Browser.Model;
+using TreeNode = System.Windows.Forms.TreeNode;
 using NORSALIO.Browser.Model.THRU;
 using NORSALIO.Common;
 using NORSALIO.Common.GUI;
@@ -237,7 +238,7 @@ internal class ItemsTracker : IDisposable
             return;
         // The nodes are copied before Clear so that their subtrees can still be walked to drop the
         // tracking entries for descendants.
-        List<TreeNode> nodes = CollectionUtils.New.List<TreeNode>(treeNodes);
+        List<TreeNode> nodes = Common.CollectionUtils.New.List<TreeNode>(treeNodes);
         treeNodes.Clear();        
         nodes.ForEach(node =>
         {

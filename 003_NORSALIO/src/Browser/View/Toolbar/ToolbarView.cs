@@ -96,7 +96,7 @@ namespace NORSALIO.Browser.View.Toolbar
             imageList = DotNetImageList.Adapt(controls.ComboBox.ImageList);
             // The default post-processor does nothing, so the decorator can always be called
             // without a null check.
-            DecorateItem = CollectionUtils.ApplyTo<IconComboItem>.Nothing;
+            DecorateItem = Common.CollectionUtils.ApplyTo<IconComboItem>.Nothing;
             contextMenu = new System.Windows.Forms.ContextMenu(new MenuItem[] { new MenuItem("&Copy Path to Clipboard", OnCopyPath) });
             this.selectionTracker = selectionTracker;
         }

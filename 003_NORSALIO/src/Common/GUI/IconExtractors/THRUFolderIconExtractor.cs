@@ -2,7 +2,7 @@ using System.Resources;
 using NORSALIO.Browser.Model.THRU;
 using NORSALIO.Common.GUI.IconExtractors.ImageLists;
 using NORSALIO.Common.Utils;
-using THRU.Common.IO;
+using NORSALIO.Common;
 using System.Windows.Forms;
 using System.Drawing;
 using System;

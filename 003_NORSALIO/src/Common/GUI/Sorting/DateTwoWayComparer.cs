@@ -1,5 +1,5 @@
 using System;
-using THRU.Common.IO;
+using NORSALIO.Common;
 
 namespace NORSALIO.Common.GUI.Sorting
 {

@@ -34,6 +34,11 @@ namespace NORSALIO.Common.GUI.Sorting
         /// Any failure, such as a Tag of another type, is logged and treated as equal so that
         /// sorting carries on.
         /// </summary>
+        public bool CanCompare(object x, object y)
+        {
+            return x is ListViewItem && y is ListViewItem;
+        }
+
         public int Compare(object x, object y)
         {
             try {

@@ -26,6 +26,11 @@ namespace NORSALIO.Common.GUI.Sorting
             comparer.SwitchOrder();
         }
 
+        public bool CanCompare(object x, object y)
+        {
+            return x is TreeNode && y is TreeNode;
+        }
+
         public int Compare(object x, object y)
         {
             TreeNode xNode = (TreeNode) x;
