@@ -75,7 +75,7 @@ namespace NORSALIO.Browser
             // controller's set of expanded subfolders.
             fpv.ExpandedFoldersChanged += controller.SetExpandedSubfolders;
 
-            IToolbarView tv = new ToolbarView(model, controller, controller, toolbarControls, iconFactory, selectionTracker);
+            ToolbarView tv = new ToolbarView(model, controller, controller, toolbarControls, iconFactory, selectionTracker);
 
             // Init receives the complete list of views, so it must run after all of them are
             // built.
@@ -108,7 +108,7 @@ namespace NORSALIO.Browser
 
             fpv.ExpandedFoldersChanged += controller.SetExpandedSubfolders;
 
-            IToolbarView tv = new ToolbarView(model, controller, controller, toolbarControls, iconFactory, selectionTracker);
+            ToolbarView tv = new ToolbarView(model, controller, controller, toolbarControls, iconFactory, selectionTracker);
 
             controller.Init(controls, Common.CollectionUtils.New.List<IBrowserView>(fv, fpv, tv));
 

@@ -4,6 +4,7 @@ using System.Diagnostics;
 using NORSALIO.Common;
 using NORSALIO.Common.CollectionUtils;
 using NORSALIO.Common.Distribution;
+using Match = NORSALIO.Common.Distribution.Match;
 using NORSALIO.Platform;
 
 namespace NORSALIO.Distribution

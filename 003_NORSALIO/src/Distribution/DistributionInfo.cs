@@ -50,6 +50,22 @@ namespace NORSALIO.Distribution
             return new DistributionInfo(server, data, attachments){expirationType = expirationType};
         }
 
+        public NORSALIODistributionData Data
+        {
+            get { return data; }
+        }
+
+        /// <summary>
+        /// A copy of this distribution marked expired at the given date.
+        /// </summary>
+        public DistributionInfo Expire(UniversalDateTime expireDate)
+        {
+            NORSALIODistributionData expired = CopyDistribution.Data(this);
+            expired.DateExpires = expireDate.UniversalTime;
+            expired.IsExpired = true;
+            return Copy(server, expired, attachments);
+        }
+
         public IServerKey Server
         {
             get { return server; }

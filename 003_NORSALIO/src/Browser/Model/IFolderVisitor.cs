@@ -1,6 +1,7 @@
 using NORSALIO.Browser.Model.THRU;
 using NORSALIO.Browser.Model.FS;
 using NORSALIO.Browser.Model.Search;
+using NORSALIO.Browser.Model.Custom;
 
 namespace NORSALIO.Browser.Model
 {
@@ -13,5 +14,6 @@ namespace NORSALIO.Browser.Model
         void Visit (IRootModelFolder rootFolder);
         void Visit (FSFolder folder);
         void Visit (SearchFolder searchFolder);
+        void Visit (CustomFolder customFolder);
     }
 }

@@ -36,6 +36,14 @@ namespace NORSALIO.Browser.Model.FS
 		}
 		
 		/// <summary>
+		/// Name and dates come from the directory; a date the conversion rejects is left at Minimum.
+		/// </summary>
+		public FSFolder(FSObjectKey key, FileFolderType type, DirectoryInfo dirInfo) :
+			this(key, dirInfo.Name, type, SafeGetTime(delegate { return dirInfo.CreationTime; }),
+				SafeGetTime(delegate { return dirInfo.LastWriteTime; }))
+		{}
+
+		/// <summary>
 		/// Dates are left at Minimum when they cannot be read.
 		/// </summary>
 		public FSFolder(FSObjectKey key, string name, FileFolderType type) :

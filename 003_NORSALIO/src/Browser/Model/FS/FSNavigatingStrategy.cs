@@ -19,7 +19,7 @@ namespace NORSALIO.Browser.Model.FS
 		public IFolder Refresh(IFolder folder)
 		{
 			Debug.Assert(folder is FSFolder);
-			return service.RefreshFolder((FSFolder) folder);
+			return (IFolder) service.RefreshFolder((FSFolder) folder);
 		}
 		
 		public void LoadFolder(IModelUpdate model, IFolder folder, Action<LoadFolderEventArgs> dataLoaded)

@@ -25,7 +25,7 @@ namespace NORSALIO.Browser.Model.FS
 		protected override void DoUpdateModel() {
 				if (entryKey == RootEntryKey.INSTANCE){
 					var root = loadingStrategy.GetRoot();
-					Model.Add(entryKey, root);
+					Model.Add(entryKey, Common.CollectionUtils.New.List<IModelEntry>(root));
 					this.entryKey = root.Key;
 				}
 				var folder = (FSFolder)Model.GetEntry(entryKey);

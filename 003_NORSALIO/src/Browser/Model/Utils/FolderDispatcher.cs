@@ -47,6 +47,12 @@ namespace NORSALIO.Browser.Model.Utils
 			Debug.Fail("This method should not be called!");
 		}
 		
+		public void Visit(Custom.CustomFolder customFolder)
+		{
+			// Custom folders have no converter either, so Result keeps its last value.
+			Debug.Fail("This method should not be called!");
+		}
+		
 		public void Visit(FSFolder fsFolder)
 		{
 			result =fsFolderProcessor(fsFolder);

@@ -55,6 +55,10 @@ namespace NORSALIO.Browser.Model.Utils
 		public void Visit(IRootModelFolder rootFolder)
 		{
 		}
+
+		public void Visit(Custom.CustomFolder customFolder)
+		{
+		}
 	}
 
 }

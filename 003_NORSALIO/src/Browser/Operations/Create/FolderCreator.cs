@@ -229,7 +229,7 @@ public class FolderCreator: IFolderCreator
 
 		private void AddFolderToModel(NORSALIOFolderData folder)
 		{
-			explorer.Model.Add(parentFolder.Key, THRUFolder.FromData(folder));
+			explorer.Model.Add(parentFolder.Key, Common.CollectionUtils.New.List<IModelEntry>(THRUFolder.FromData(folder)));
 		}
 
 	} // class NorsalioFolderCreator

@@ -56,7 +56,7 @@ namespace NORSALIO.Browser.View.Toolbar
 	        }
 	    }
 	}
-    internal class ToolbarView: IToolbarView
+    internal class ToolbarView: IToolbarView, IBrowserView, IActionsContainer
     {
         IModel model;
         IBrowser browser;

@@ -1,5 +1,6 @@
 using System.Windows.Forms;
 using NORSALIO.Browser.Model;
+using TreeNode = System.Windows.Forms.TreeNode;
 
 namespace NORSALIO.Common.GUI.Sorting
 {
