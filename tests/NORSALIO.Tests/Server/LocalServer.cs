@@ -1,0 +1,71 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+
+namespace NORSALIO.Tests.Server
+{
+    /// <summary>
+    /// Runs the file-transfer server's stand-in (stubs/NorsalioServer) under mono on 127.0.0.1, on a
+    /// free port, with a temporary data folder and one user; stops it and removes the folder on
+    /// Dispose.
+    /// </summary>
+    public sealed class LocalServer : IDisposable
+    {
+        public const string User = "alice";
+        public const string Password = "secret";
+
+        private readonly Process process;
+        private readonly string dataDir;
+
+        public string SiteUrl { get; private set; }
+
+        public string ServiceUrl
+        {
+            get { return SiteUrl + "WS3/NORSALIOService.asmx"; }
+        }
+
+        public LocalServer()
+        {
+            int port = FreePort();
+            dataDir = Path.Combine(Path.GetTempPath(), "norsalio-server-" + Guid.NewGuid().ToString("N"));
+            SiteUrl = "http://127.0.0.1:" + port + "/";
+            ProcessStartInfo info = new ProcessStartInfo("mono",
+                string.Format("\"{0}\" --port {1} --data \"{2}\" --user {3}:{4}", ServerExe(), port, dataDir, User, Password));
+            info.UseShellExecute = false;
+            info.RedirectStandardOutput = true;
+            process = Process.Start(info);
+            string line = process.StandardOutput.ReadLine();
+            if (line == null || !line.Contains("listening"))
+                throw new InvalidOperationException("The server did not start: " + line);
+        }
+
+        private static int FreePort()
+        {
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port;
+        }
+
+        /// <summary>The server built beside the tests: stubs/NorsalioServer/bin/&lt;configuration&gt;/net48.</summary>
+        private static string ServerExe()
+        {
+            DirectoryInfo output = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\'));
+            string configuration = output.Parent.Name;
+            DirectoryInfo root = output;
+            while (!File.Exists(Path.Combine(root.FullName, "NORSALIO.sln"))) root = root.Parent;
+            return Path.Combine(root.FullName, "stubs", "NorsalioServer", "bin", configuration, "net48", "NorsalioServer.exe");
+        }
+
+        public void Dispose()
+        {
+            if (!process.HasExited) process.Kill();
+            process.WaitForExit();
+            process.Dispose();
+            if (Directory.Exists(dataDir)) Directory.Delete(dataDir, true);
+        }
+    }
+}
