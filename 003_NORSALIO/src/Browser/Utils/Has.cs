@@ -10,14 +10,11 @@ using NORSALIO.Browser.Model.THRU;
 using NORSALIO.Browser.Model.Utils;
 using NORSALIO.Browser.Utils;
 using NORSALIO.Browser.View.Utils;
-using NORSALIO.Browser.WebService;
 using NORSALIO.Common;
 using NORSALIO.Common.CollectionUtils;
 using NORSALIO.Common.Distribution;
 using NORSALIO.Common.Utils;
 using NORSALIO.WS;
-using Spring.Context;
-using Spring.Context.Support;
 
 namespace NORSALIO.Browser.Utils
 {
