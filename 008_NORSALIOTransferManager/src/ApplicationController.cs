@@ -113,8 +113,8 @@ namespace NORSALIO.TransferManager
 		{
 			// Opens on Uploads when uploads are active, and otherwise on Downloads.
 			return TransferQueueUtils.HasActiveItems(uploadQueue)
-				? TransferManagerFormTab.UPLOADS
-				: TransferManagerFormTab.DOWNLOADS;
+				? TransferManagerFormTab.UPLOAD_TAB
+				: TransferManagerFormTab.DOWNLOAD_TAB;
 		}
 
 		private void DisplayExplorerForm()

@@ -6,6 +6,9 @@ using System.Windows.Forms;
 using NORSALIO.Browser;
 using NORSALIO.Browser.Controller;
 using NORSALIO.Browser.Model;
+using NORSALIO.Browser.View.FilesPane;
+using NORSALIO.Browser.View.FoldersPane;
+using NORSALIO.Browser.View.Toolbar;
 using NORSALIO.Common;
 using NORSALIO.Common.GUI;
 using NORSALIO.Common.GUI.Actions;
@@ -146,6 +149,55 @@ namespace NORSALIO.TransferManager.Explorer {
         private IRenamerFactory renamerFactory;
         private ToolTip toolTip;
         private ISearchController searchController;
+
+        /// <summary>
+        /// Builds the browser on the form's controls and joins the controllers to it. Runs on
+        /// Load, after the context has set FileFolderOpController.
+        /// </summary>
+        private void InitControllers() {
+            BrowserControlsRegistry controls = new BrowserControlsRegistry();
+            ClassifyActionControls(controls);
+            SetupUploadMenu(controls);
+            CreateActions(controls);
+
+            IBrowserFacade browser = browserFactory.CreateTMBrowser(model, dropHandler, controls,
+                new FilesPaneControls(listView, controls),
+                new FoldersPaneControls(foldersPane.FoldersTreeView),
+                new ToolbarControls(folderComboBox, backButton, forthButton));
+            explorer.MainForm = this;
+            explorer.BrowserFacade = browser;
+
+            toolsController.Init(controls);
+            helpController.Init(controls);
+            fileFolderOpController.Init(controls);
+            searchController = new SearchController(browser,
+                new SearchControls(searchBox, searchButton, searchPanel, searchPanel.Progress));
+            statusBarController.Init(StatusBar);
+
+            browser.ContextMenuNotify.BeforeShowContextMenu += fileFolderOpController.FillContextMenu;
+            browser.ContextMenuNotify.BeforeShowContextMenu += searchController.FillContextMenu;
+            BrowserActionsPolicy policy = browser.Controller.ActionsPolicy;
+            policy.RegFirstDataLoadedActions(toolsController);
+            policy.RegFirstDataLoadedActions(helpController);
+            policy.RegDataLoadedActions(fileFolderOpController);
+            policy.RegDataLoadedActions(searchController);
+
+            IRenamer filesRenamer = renamerFactory.CreateRenamer();
+            filesRenamer.RenameAction = browser.FilesPaneView.Rename;
+            browser.FilesPaneView.BeforeRename += filesRenamer.OnBeforeRename;
+            browser.FilesPaneView.AfterRename += filesRenamer.OnAfterRename;
+            IRenamer foldersRenamer = renamerFactory.CreateRenamer();
+            foldersRenamer.RenameAction = browser.FoldersPaneView.Rename;
+            browser.FoldersPaneView.BeforeRename += foldersRenamer.OnBeforeRename;
+            browser.FoldersPaneView.AfterRename += foldersRenamer.OnAfterRename;
+
+            shortcutListeners = new List<IShortcutListener> { actions, policy, toolsController, helpController, fileFolderOpController, searchController };
+
+            browser.Controller.StateChanged += OnBrowserStateChanged;
+            model.CurrentFolderChanged += OnCurrentFolderChanged;
+            model.AfterDataUpdate += OnFolderUpdate;
+            LoggedIn = false;
+        }
 
         /// <summary>
         /// Adds a second pair of upload menu entries under the Tools menu's Upload item and
@@ -423,6 +475,7 @@ namespace NORSALIO.TransferManager.Explorer {
 
         #region event handlers
         private void OnLoad(object sender, EventArgs e) {
+            InitControllers();
             // Height is read again here because only Width and Height from the constructor are
             // relied on for the clamping below. Left and Top are set only here, after the size is
             // known.

@@ -223,7 +223,7 @@ namespace NORSALIO.TransferManager.Transfers
         {
             if (uploadInProgress && downloadInProgress) return OverallTransferStatus.UL_AND_DL_IN_PROGRESS;
             if (!uploadInProgress && !downloadInProgress) return OverallTransferStatus.NO_TRANSFER;
-            return uploadInProgress ? OverallTransferStatus.UPLOAD : OverallTransferStatus.DOWNLOAD;
+            return uploadInProgress ? OverallTransferStatus.UPLOAD_IN_PROGRESS : OverallTransferStatus.DOWNLOAD_IN_PROGRESS;
         }
 
         private TmFullStatusInfo GetFullStatus()

@@ -105,13 +105,13 @@ namespace NORSALIO.TransferManager.Transfers
 
         private void ShowDownloadOptions()
         {
-            IOptionsDialog dialog = optionsFactory.CreateOptionsDialog(false);
+            IOptionsDialogController dialog = optionsFactory.CreateOptionsDialog(false);
             dialog.Show(OptionsTab.DOWNLOAD_TAB);
         }
 
         private void ShowUploadOptions()
         {
-            IOptionsDialog dialog = optionsFactory.CreateOptionsDialog(false);
+            IOptionsDialogController dialog = optionsFactory.CreateOptionsDialog(false);
             dialog.Show(OptionsTab.UPLOAD_TAB);
         }
 

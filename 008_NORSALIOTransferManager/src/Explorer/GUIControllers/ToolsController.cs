@@ -46,7 +46,7 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers
 		}
 
 		private void ShowOptions() {
-			IOptionsDialog optionsDialog = optionsFactory.CreateOptionsDialog(false);
+			IOptionsDialogController optionsDialog = optionsFactory.CreateOptionsDialog(false);
 			optionsDialog.Show(OptionsTab.GENERAL_TAB);
 		}
 
