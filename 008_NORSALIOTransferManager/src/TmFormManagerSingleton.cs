@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using NORSALIO.Common.Remoting;
-using NORSALIO.Common.Types;
 using NORSALIO.Common.Utils;
 
 

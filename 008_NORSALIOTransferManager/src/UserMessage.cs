@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using NORSALIO.Common;
 using NORSALIO.Common.BugReport;
-using NORSALIO.Common.Types;
 using NORSALIO.Config;
 
 namespace NORSALIO.TransferManager

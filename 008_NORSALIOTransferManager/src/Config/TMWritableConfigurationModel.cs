@@ -53,6 +53,7 @@ namespace NORSALIO.TransferManager.Config
 		}
 
 		ProxyConfig ITMWritableConfigurationModel.ProxyConfig {
+			get { return base.ProxyConfig; }
 			set { base.ProxyConfig = value; }
 		}
 

@@ -2,33 +2,22 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 
-using NORSALIO.Browser.Control.THRUBrowserControl.ItemBrowser.SentThruBrowser;
 using NORSALIO.Browser.Model.THRU;
 using NORSALIO.Common;
 using NORSALIO.Common.CollectionUtils;
 using NORSALIO.Common.Distribution;
 using NORSALIO.Common.GUI;
 using NORSALIO.Common.GUI.ExtListView;
-using NORSALIO.Common.IconService;
-using NORSALIO.Common.UI.BaseControls;
 using NORSALIO.Common.StringUtils;
-using NORSALIO.Common.THRUBrowserControl.ItemBrowser.SentThruBrowser;
 using NORSALIO.Common.Utils;
 using NORSALIO.Distribution;
 using NORSALIO.Distribution.Manager;
 using NORSALIO.Distribution.Processing;
 using NORSALIO.WS;
-using NORSALIO.Common.THRUBrowserControl.ItemBrowser.UploadThruBrowser;
-using NORSALIO.Common.Security.Credentials;
-using NORSALIO.Common.Controllers;
-using NORSALIO.Common.Controllers.Events;
 using NORSALIO.TransferManager.Distribution.Cache;
 using NORSALIO.TransferManager.Explorer.GUIControllers.SentThru.EditDistributionDetails;
 using NORSALIO.Common.GUI.Actions.ActionControls;
 using NORSALIO.Common.GUI.Actions;
-using NORSALIO.TransferManager.Settings;
-using NORSALIO.Settings;
-using ACCL.Controller;
 
 namespace NORSALIO.TransferManager.Distribution
 {

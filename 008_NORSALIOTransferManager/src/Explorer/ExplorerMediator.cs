@@ -1,5 +1,6 @@
 namespace NORSALIO.TransferManager.Explorer
 {
+	using System.Collections.Generic;
 	using System.ComponentModel;
 
 	using NORSALIO.Browser;
@@ -8,13 +9,11 @@ namespace NORSALIO.TransferManager.Explorer
 	using NORSALIO.Browser.ErrorHandler;
 	using NORSALIO.Browser.Model;
 	using NORSALIO.Browser.Model.THRU;
-	using NORSALIO.Browser.ParamsTool;
 	using NORSALIO.Browser.View.FilesPane;
 	using NORSALIO.Browser.View.FoldersPane;
 	using NORSALIO.Browser.View.Toolbar;
 	using NORSALIO.Common.Utils;
 	using NORSALIO.Common.Exceptions;
-	using NORSALIO.Explorer;
 	using Distribution.Processing;
 	using Utils;
 
@@ -81,6 +80,19 @@ namespace NORSALIO.TransferManager.Explorer
 			IFolder folder = (IFolder)Model.GetEntry(folderKey);
 			if (folder != null)
 				this.Browser.SilentRefresh(folder);
+		}
+
+		/// <summary>
+		/// Adds the entries to the folder when it is loaded in the model, and selects them when
+		/// that folder is the current one.
+		/// </summary>
+		public void AddWithSelection(IModelEntryKey parentFolderKey, List<IModelEntry> entries)
+		{
+			IModelEntry parent = Model.GetEntry(parentFolderKey);
+			if (parent == null) return;
+			Model.Add(parentFolderKey, entries);
+			if (parent.Equals(Model.CurrentFolder))
+				entries.ForEach(SelectionChanger.AddToSelection);
 		}
 
 		#region IBrowserFacade Members

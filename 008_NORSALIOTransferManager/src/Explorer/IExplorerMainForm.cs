@@ -1,4 +1,3 @@
-using NORSALIO.Browser.GUI;
 
 namespace NORSALIO.TransferManager.Explorer
 {

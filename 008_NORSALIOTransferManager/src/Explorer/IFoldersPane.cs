@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using NORSALIO.Common.GUI.Events;
 using NORSALIO.Framework;
 using NSPAControls;
 

@@ -1,5 +1,4 @@
-using NORSALIO.Common.GUI.WaitCursor;
-
+using static NORSALIO.Common.GUI.WaitCursor;
 namespace NORSALIO.TransferManager.Transfers
 {
   

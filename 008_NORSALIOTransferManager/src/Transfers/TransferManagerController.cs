@@ -15,7 +15,6 @@ namespace NORSALIO.TransferManager.Transfers
     using NORSALIO.Distribution;
     using NORSALIO.TransferManager.Distribution.Processing;
     using NORSALIO.Distribution.Queue;
-    using NORSALIO.Common.GUI.Native.WinAPI;
     using NORSALIO.TransferManager.Distribution;
 
     /// <summary>

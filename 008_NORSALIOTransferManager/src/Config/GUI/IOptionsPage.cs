@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using NORSALIO.Common.GUI.Events;
 using NORSALIO.Common.Utils;
 
 namespace NORSALIO.TransferManager.Config.GUI

@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using NORSALIO.Browser;
-using NORSALIO.Browser.GUI;
 using NORSALIO.Common;
 using NORSALIO.WS;
 using NORSALIO.Common.GUI;

@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using NORSALIO.Browser;
-using NORSALIO.Browser.GUI;
 using NORSALIO.Common;
 using NORSALIO.Common.GUI;
 using NORSALIO.Common.GUI.Actions;

@@ -4,7 +4,6 @@ using log4net;
 using NORSALIO.Common;
 using NORSALIO.Common.Exceptions;
 using NORSALIO.Common.Remoting;
-using NORSALIO.Common.Services;
 using NORSALIO.Platform;
 using System.Diagnostics;
 using System.Web.Services.Protocols;
@@ -14,7 +13,6 @@ using System.Runtime.Remoting;
 using System.IO;
 using Microsoft.Win32;
 using NORSALIO.Config;
-using NORSALIO.Common.Inspectors;
 
 
 namespace NORSALIO.TransferManager.Explorer.Utils

@@ -2,9 +2,7 @@ using System.Collections.Generic;
 using NORSALIO.Browser.Model;
 using NORSALIO.Browser.Model.THRU;
 using NORSALIO.Common;
-using NORSALIO.Common.Winterop;
 using NORSALIO.Platform;
-using NORSALIO.TransferManager.Explorer.GUIControllers.Tree;
 using NORSALIO.Common.Remoting;
 
 namespace NORSALIO.TransferManager.Explorer.Utils

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using NORSALIO.Browser.Model;
 using NORSALIO.Common;
 using NORSALIO.Common.Remoting;
-using NORSALIO.TransferManager.Explorer.GUIControllers.Tree;
 
 namespace NORSALIO.TransferManager.Explorer.Utils
 {

@@ -4,8 +4,6 @@ using System.Text;
 using System.Windows.Forms;
 using NORSALIO.Browser.Model.THRU;
 using NORSALIO.Common;
-using NORSALIO.Explorer.EntryController.Controllers;
-using NORSALIO.Explorer.Widgets;
 using NORSALIO.TransferManager.Explorer;
 using NORSALIO.TransferManager.Transfers.Common;
 using NORSALIO.TransferManager.Transfers.Common.ErrorHandling;

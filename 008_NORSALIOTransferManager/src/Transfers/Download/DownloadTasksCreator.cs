@@ -7,7 +7,6 @@ using log4net;
 using NORSALIO.Browser.Model;
 using NORSALIO.WS;
 using NORSALIO.Browser.Model.THRU;
-using NORSALIO.FileSystem;
 using NORSALIO.Browser.Utils;
 using NORSALIO.Common.Utils;
 using NORSALIO.Common.CollectionUtils;

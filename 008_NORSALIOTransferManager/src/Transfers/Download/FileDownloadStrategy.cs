@@ -3,19 +3,12 @@ using NORSALIO.TransferManager.Transfers.Common.Items;
 
 using NORSALIO.TransferManager.Transfers.Common.Queue;
 using NORSALIO.TransferManager.Transfers.Upload;
-using NORSALIO.TransferManager.Transfers.Common.Service;
 
-using NORSALIO.TransferManager.Transfers.Common.Longpath_Service;
 using NORSALIO.Common;
 using System.Diagnostics;
 using NORSALIO.TransferManager.Transfers.Common.ErrorHandling;
 using NORSALIO.Common.Exceptions;
-using NORSALIO.Common.Persister;
-using NORSALIO.Common.Utilities;
-using NORSALIO.TransferManager.Common.Converters;
-using NORSALIO.TransferManager.Lib;
 using NORSALIO.WS;
-using NORSALIO.TransferManager.FileNameExceptionsFilter;
 
 namespace NORSALIO.TransferManager.Transfers.Download
 {

@@ -4,13 +4,10 @@ using NORSALIO.TransferManager.Transfers.Common;
 using NORSALIO.TransferManager.Transfers.Common.DirectoryServices;
 
 using NORSALIO.TransferManager.Transfers.Download.Service;
-using NORSALIO.TransferManager.Transfers.Download.Queue;
 using System.ComponentModel;
 using NORSALIO.WS;
 using NORSALIO.TransferManager.Transfers.Items;
 using NORSALIO.Common;
-using NORSALIO.Common.Persister;
-using NORSALIO.Common.Dialogs;
 using System.Web.Services.Protocols;
 
 namespace NORSALIO.TransferManager.Transfers.Download

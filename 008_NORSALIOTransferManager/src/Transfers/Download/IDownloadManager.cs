@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using NORSALIO.Browser.Control;
 using NORSALIO.Browser.Model;
 
 namespace NORSALIO.TransferManager.Transfers.Download {

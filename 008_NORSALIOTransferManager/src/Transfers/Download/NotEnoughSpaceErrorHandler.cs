@@ -1,7 +1,6 @@
 using System;
 
 using NORSALIO.Common;
-using Persist = NORSALIO.Common.Persister;
 
 using NORSALIO.TransferManager.Transfers.Common;
 using NORSALIO.TransferManager.Transfers.Common.Items;

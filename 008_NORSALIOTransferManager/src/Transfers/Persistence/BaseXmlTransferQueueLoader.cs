@@ -10,11 +10,9 @@ using NORSALIO.WS;
 using NORSALIO.TransferManager.Transfers.Common;
 using NORSALIO.TransferManager.Transfers.Common.Items;
 using NORSALIO.TransferManager.Transfers.Common.Queue;
-using NORSALIO.TransferManager.Transfers.Download.Items;
 using NORSALIO.TransferManager.Transfers.Download.Persistence;
 
 using NORSALIO.TransferManager.Transfers.Download;
-using NORSALIO.TransferManager.Transfers.Upload.Items;
 using NORSALIO.TransferManager.Transfers.Upload.Persistence;
 
 

@@ -10,8 +10,6 @@ using NORSALIO.Common;
 using NORSALIO.TransferManager.Transfers.Common;
 
 using NORSALIO.TransferManager.Transfers.Common.Items;
-using NORSALIO.TransferManager.Lib.Properties;
-using NORSALIO.TransferManager.Transfers.Upload.Queue;
 
 
 namespace NORSALIO.TransferManager.Transfers.Persistence

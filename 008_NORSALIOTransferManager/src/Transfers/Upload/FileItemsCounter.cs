@@ -1,5 +1,4 @@
 using NORSALIO.TransferManager.Transfers.Common.Items;
-using NORSALIO.TransferManager.Transfers.Common.TodoListNodes;
 
 namespace NORSALIO.TransferManager.Transfers.Upload
 {

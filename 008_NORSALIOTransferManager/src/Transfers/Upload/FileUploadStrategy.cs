@@ -5,7 +5,6 @@ namespace NORSALIO.TransferManager.Transfers.Upload
     
 	using NORSALIO.WS;
 	using NORSALIO.Common;
-	using NORSALIO.Common.Base;
 	using NORSALIO.Common.Utils;
 	using NORSALIO.TransferManager.Transfers.Common;
 	using NORSALIO.TransferManager.Transfers.Common.Items;

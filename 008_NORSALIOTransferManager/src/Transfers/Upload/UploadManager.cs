@@ -9,7 +9,6 @@ using NORSALIO.TransferManager.Transfers.Common.GUI;
 using NORSALIO.TransferManager.Transfers.Common.Items;
 using NORSALIO.TransferManager.Transfers.Common.Queue;
 using NORSALIO.TransferManager.Transfers.Items;
-using NORSALIO.TransferManager.Transfers.Upload.Model;
 using NORSALIO.WS;
 using NORSALIO.WS.Exceptions;
 using log4net;

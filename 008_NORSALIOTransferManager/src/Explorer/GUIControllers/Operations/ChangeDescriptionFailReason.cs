@@ -1,4 +1,3 @@
-using NORSALIO.Browser.Exceptions;
 using NORSALIO.Common;
 
 namespace NORSALIO.TransferManager.Explorer.GUIControllers.Operations

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using NORSALIO.Common.GUI;
 using NORSALIO.Browser.Model;
-using NORSALIO.Browser.Model.Searchable;
 
 namespace NORSALIO.TransferManager.Explorer.GUIControllers.Operations
 {

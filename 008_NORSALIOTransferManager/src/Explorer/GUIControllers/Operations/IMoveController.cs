@@ -1,5 +1,4 @@
 using NORSALIO.Browser;
-using NORSALIO.TransferManager.Explorer.GUIControllers.Tree;
 
 namespace NORSALIO.TransferManager.Explorer.GUIControllers.Operations
 {

@@ -1,4 +1,3 @@
-using NORSALIO.Browser.Exceptions;
 
 namespace NORSALIO.TransferManager.Explorer.GUIControllers.Operations
 {

@@ -1,5 +1,4 @@
 using System;
-using NORSALIO.Browser.Exceptions;
 using NORSALIO.Browser.Model;
 
 namespace NORSALIO.TransferManager.Explorer.GUIControllers.Properties

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Web.Services.Protocols;
 using NORSALIO.Browser.Controller;
-using NORSALIO.Browser.GUI;
 using NORSALIO.Browser.Model;
 using NORSALIO.Browser.Model.THRU;
 using NORSALIO.Browser.Utils;

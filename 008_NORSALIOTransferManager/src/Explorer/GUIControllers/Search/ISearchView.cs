@@ -3,7 +3,6 @@ using NORSALIO.Browser.Model.Search;
 using NORSALIO.Browser.Model.THRU;
 using NORSALIO.Browser.View;
 using NORSALIO.Common.GUI;
-using NORSALIO.Common.GUI.Utils;
 
 namespace NORSALIO.TransferManager.Explorer.GUIControllers.Search
 {

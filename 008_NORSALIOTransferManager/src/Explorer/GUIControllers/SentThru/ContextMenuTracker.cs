@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using NORSALIO.Common.GUI;
 using NORSALIO.Common.GUI.Actions.ActionControls;
 using NORSALIO.Common.CollectionUtils;
-using NORSALIO.Common.GUI.Command;
 
 namespace NORSALIO.TransferManager.Explorer.GUIControllers.SentThru
 {

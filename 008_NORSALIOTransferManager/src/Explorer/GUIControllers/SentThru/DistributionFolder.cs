@@ -5,13 +5,10 @@ using NORSALIO.Common.GUI;
 using log4net;
 using NORSALIO.TransferManager.Distribution;
 using NORSALIO.TransferManager;
-using NORSALIO.TransferManager.Explorer.Logic.Settings;
 using System.Diagnostics;
 using System.ComponentModel;
-using NORSALIO.Tags;
 using NORSALIO.TransferManager.Distribution.Cache;
 using NORSALIO.TransferManager.Explorer.GUIControllers.SentThru.PreviewPane;
-using NORSALIO.TransferManager.Explorer.GUIControllers.Dialogs;
 using Preview = NORSALIO.TransferManager.Explorer.GUIControllers.SentThru.PreviewPane.PreviewPane;
 using System.Drawing;
 

@@ -4,17 +4,9 @@ using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
 using NORSALIO.Common.GUI;
-using NORSALIO.Common.GUI.BrowserControls;
-using NORSALIO.Common.GUI.ContextMenu;
 using NORSALIO.Common.GUI.ExtListView;
 using NORSALIO.Common.GUI.IconExtractors;
-using NORSALIO.Common.GUI.IconExtractors.FileIconExtraction;
 using NORSALIO.Common.GUI.IconExtractors.ImageLists;
-using NORSALIO.Common.GUI.PopupText;
-using NORSALIO.Common.GUI.SlideCaption;
-using NORSALIO.Common.GUI.Utilities;
-using NORSALIO.Common.GUI.Utilities.Sorting;
-using NORSALIO.Common.GUI.WaitGlyph.WebBrowser;
 
 namespace NORSALIO.TransferManager.Explorer.GUIControllers.SentThru
 {

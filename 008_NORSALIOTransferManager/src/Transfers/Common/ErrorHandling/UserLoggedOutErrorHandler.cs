@@ -15,9 +15,9 @@ namespace NORSALIO.TransferManager.Transfers.Common.ErrorHandling
     public class UserLoggedOutErrorHandler : IErrorHandler, IErrorHandlerPrototype
     {
         private const int FILE_FOLDER_LIST_LIMIT = 10;
-        private IMainTransferQueue uploadQueue;
-        private IMainTransferQueue downloadQueue;
-        private IFTHWebServiceFactory serviceFactory;
+        protected IMainTransferQueue uploadQueue;
+        protected IMainTransferQueue downloadQueue;
+        protected IFTHWebServiceFactory serviceFactory;
 
         public UserLoggedOutErrorHandler(
                 IFTHWebServiceFactory serviceFactory,
@@ -56,6 +56,7 @@ namespace NORSALIO.TransferManager.Transfers.Common.ErrorHandling
                         if (!ex1.IsLoginCanceled)
                             throw;
                         StopTransfersForServer(item.Server);
+                        ProcessError(ex1, item);
                     }
                 }
             }
@@ -156,7 +157,14 @@ namespace NORSALIO.TransferManager.Transfers.Common.ErrorHandling
             return IsCorrectUserNotLoggedInException(error as UserNotLoggedInException);
         }
 
-        public IErrorHandler CreateInstance()
+        /// <summary>
+        /// Runs for the failing item once the transfers of its server are stopped.
+        /// </summary>
+        protected virtual void ProcessError(Exception error, IModifiableTransferItem item)
+        {
+        }
+
+        public virtual IErrorHandler CreateInstance()
         {
             // The new handler shares the same factory and queues as this one.
             return new UserLoggedOutErrorHandler(serviceFactory, downloadQueue, uploadQueue);

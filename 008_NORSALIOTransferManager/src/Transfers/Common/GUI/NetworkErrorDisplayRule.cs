@@ -1,7 +1,6 @@
 using System;
 using NORSALIO.TransferManager.Config;
 using NORSALIO.TransferManager.Transfers.Common.Items;
-using NORSALIO.TransferManager.Transfers.Utils;
 
 namespace NORSALIO.TransferManager.Transfers.Common.GUI
 {

@@ -6,7 +6,6 @@ using NORSALIO.Browser.Utils;
 using NORSALIO.Common;
 using NORSALIO.Common.GUI;
 using NORSALIO.TransferManager.Transfers.Common.Items;
-using NORSALIO.TransferManager.Transfers.Utils;
 
 namespace NORSALIO.TransferManager.Transfers.Common.GUI
 {

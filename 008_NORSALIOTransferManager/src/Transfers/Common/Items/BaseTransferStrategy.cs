@@ -2,7 +2,6 @@ using System;
 using NORSALIO.TransferManager.Transfers.Common.Items;
 using NORSALIO.TransferManager.Transfers.Upload;
 using NORSALIO.WS;
-using NORSALIO.WS.FS;
 using log4net;
 using System.Diagnostics;
 

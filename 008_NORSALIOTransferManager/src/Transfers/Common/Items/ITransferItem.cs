@@ -1,5 +1,6 @@
 using System;
 using NORSALIO.Common;
+using Utils = NORSALIO.Common.Utils;
 using NORSALIO.WS;
 
 namespace NORSALIO.TransferManager.Transfers.Common.Items {

@@ -1,5 +1,6 @@
 using System;
 using NORSALIO.Common;
+using Utils = NORSALIO.Common.Utils;
 
 namespace NORSALIO.TransferManager.Transfers.Common.Items {
 	/// <summary>

@@ -29,9 +29,9 @@ namespace NORSALIO.TransferManager.Transfers.Common.Items
         /// Each call creates a new service bound to the item's current server, destination folder
         /// and local path, so those values must be set before the call.
         /// </summary>
-        public Upload.Service.IUploadService GetUploadService(ITransferItem item)
+        public IUploadService GetUploadService(ITransferItem item)
         {
-            Upload.Service.IUploadService service = new Upload.Service.UploadService(
+            IUploadService service = new Upload.Service.UploadService(
                 item.Server,
                 item.DestinationFolderId, 
                 item.LocalPath, 
@@ -45,7 +45,7 @@ namespace NORSALIO.TransferManager.Transfers.Common.Items
         /// <summary>
         /// Downloads are addressed by the item's Id rather than by a path.
         /// </summary>
-        public Download.Service.ITransferService GetDownloadService(ITransferItem item)
+        public ITransferService GetDownloadService(ITransferItem item)
         {
             return new Download.Service.DownloadService(
                 item.Server,

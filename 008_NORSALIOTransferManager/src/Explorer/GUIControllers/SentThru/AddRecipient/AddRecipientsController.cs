@@ -108,7 +108,7 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers.SentThru.AddRecipient
 			return RecipientAddresses.FilterDuplicates( emailsList );
 		}
 
-		private static string MatchedEmail( Match m )
+		private static string MatchedEmail( System.Text.RegularExpressions.Match m )
 		{
 			// An empty result here is removed by the RemoveAll in GetEmailsList.
 			if( m.Groups.Count < 2 )

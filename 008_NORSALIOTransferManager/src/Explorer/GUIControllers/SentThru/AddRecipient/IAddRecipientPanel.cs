@@ -1,6 +1,6 @@
 using System;
 using NORSALIO.Common.GUI.ModelessPanel;
-using NORSALIO.Distribution.RecipientUtils;
+using static NORSALIO.Distribution.RecipientUtils;
 
 namespace NORSALIO.TransferManager.Explorer.GUIControllers.SentThru.AddRecipient
 {

@@ -1,6 +1,6 @@
 using System;
 using System.Drawing;
-using NORSALIO.Distribution.RecipientUtils;
+using static NORSALIO.Distribution.RecipientUtils;
 using NORSALIO.WS;
 
 namespace NORSALIO.TransferManager.Explorer.GUIControllers.SentThru.AddRecipient

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
-using NORSALIO.Distribution.RecipientUtils;
+using static NORSALIO.Distribution.RecipientUtils;
 using NORSALIO.TransferManager.Explorer.GUIControllers.SentThru.AddRecipient;
 using NORSALIO.WS;
 

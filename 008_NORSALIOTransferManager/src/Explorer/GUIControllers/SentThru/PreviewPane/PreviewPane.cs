@@ -11,7 +11,6 @@ using NORSALIO.Distribution;
 using NORSALIO.WS;
 using NORSALIO.Common.GUI;
 using NORSALIO.Common.GUI.Actions.ActionControls;
-using NORSALIO.Common.GUI.ListViewPositioners;
 using NORSALIO.Common.GUI.IconExtractors.ImageLists;
 
 namespace NORSALIO.TransferManager.Explorer.GUIControllers.SentThru.PreviewPane
