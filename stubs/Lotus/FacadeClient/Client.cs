@@ -6,7 +6,7 @@ using System.IO;
 
 using NORSALIO.ComFacade;
 using NORSALIO.ComFacade.Config;
-using NORSALIO.Config;
+using NORSALIO.Config.GUI;
 
 namespace Lotus.FacadeClient {
 	public class Client {
