@@ -36,6 +36,14 @@ namespace NORSALIO.Browser.Model.FS
 		}
 		
 		/// <summary>
+		/// Name and dates come from the directory; a date the conversion rejects is left at Minimum.
+		/// </summary>
+		public FSFolder(FSObjectKey key, FileFolderType type, DirectoryInfo dirInfo) :
+			this(key, dirInfo.Name, type, SafeGetTime(delegate { return dirInfo.CreationTime; }),
+				SafeGetTime(delegate { return dirInfo.LastWriteTime; }))
+		{}
+
+		/// <summary>
 		/// Dates are left at Minimum when they cannot be read.
 		/// </summary>
 		public FSFolder(FSObjectKey key, string name, FileFolderType type) :
@@ -70,7 +78,7 @@ namespace NORSALIO.Browser.Model.FS
 		public bool InFileSystem
 		{
 			// Shell items with no path, such as virtual folders, are not in the file system.
-			get { return !CollectionUtils.Is.NullOrEmpty(Path) && !ForbiddenProtocol(Path); }
+			get { return !Common.CollectionUtils.Is.NullOrEmpty(Path) && !ForbiddenProtocol(Path); }
 		}
 
 		private static bool ForbiddenProtocol(string path)

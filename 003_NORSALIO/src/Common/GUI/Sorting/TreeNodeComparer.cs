@@ -1,5 +1,6 @@
 using System.Windows.Forms;
 using NORSALIO.Browser.Model;
+using TreeNode = System.Windows.Forms.TreeNode;
 
 namespace NORSALIO.Common.GUI.Sorting
 {
@@ -24,6 +25,11 @@ namespace NORSALIO.Common.GUI.Sorting
         public void SwitchOrder()
         {
             comparer.SwitchOrder();
+        }
+
+        public bool CanCompare(object x, object y)
+        {
+            return x is TreeNode && y is TreeNode;
         }
 
         public int Compare(object x, object y)
