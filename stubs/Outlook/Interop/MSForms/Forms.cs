@@ -105,16 +105,16 @@ namespace MSForms
 
 		public void Add(IControl control) { items.Add(control); }
 
-		/// <summary>Adds a control that is not an MSForms control (an ActiveX control on the page).</summary>
+		/// <summary>Adds a control that is not an MSForms control (an ActiveX control on the page), in a site of the name given.</summary>
 		public void AddObject(string name, object control)
 		{
 			items.Add(new Named(name, control));
 		}
 
+		/// <summary>Every control as an IControl; an ActiveX control comes as its site on the page (Item gives the control itself).</summary>
 		public IEnumerator GetEnumerator()
 		{
-			foreach (object o in items)
-				yield return o is Named ? ((Named)o).Value : o;
+			return items.ToArray().GetEnumerator();
 		}
 
 		private class Named : Control

@@ -105,10 +105,10 @@ namespace Microsoft.Office.Interop.Outlook
 
 		public event ExplorersEvents_NewExplorerEventHandler NewExplorer;
 
-		internal void Opened(Explorer explorer)
+		internal void Opened(Explorer explorer, bool raise)
 		{
 			items.Add(explorer);
-			if (NewExplorer != null) NewExplorer(explorer);
+			if (raise && NewExplorer != null) NewExplorer(explorer);
 		}
 	}
 

@@ -424,7 +424,7 @@ namespace Microsoft.Office.Interop.Outlook
 			foreach (string raw in File.ReadAllLines(path))
 			{
 				int colon = raw.IndexOf(':');
-				if (colon < 0) continue;
+				if (colon < 0 || raw.StartsWith("#")) continue;
 				string key = raw.Substring(0, colon).Trim(), value = raw.Substring(colon + 1).Trim();
 				switch (key)
 				{

@@ -85,14 +85,25 @@ namespace Microsoft.Office.Interop.Outlook
 		public event ApplicationEvents_10_OptionsPagesAddEventHandler OptionsPagesAdd;
 		public event ApplicationEvents_10_ItemSendEventHandler ItemSend;
 
+		/// <summary>host side: an inspector window is shown (after NewInspector, as Outlook shows it).</summary>
+		public event Action<InspectorClass> InspectorShown;
+
+		internal void Shown(InspectorClass inspector)
+		{
+			if (InspectorShown != null) InspectorShown(inspector);
+		}
+
 		// host: windows and dialogs
 
-		/// <summary>host: opens an explorer on the folder (Inbox when null) and raises NewExplorer.</summary>
-		public ExplorerClass OpenExplorer(MAPIFolder folder)
+		/// <summary>
+		/// host: opens an explorer on the folder (Inbox when null). NewExplorer is raised for
+		/// every explorer but the one Outlook opens while starting.
+		/// </summary>
+		public ExplorerClass OpenExplorer(MAPIFolder folder, bool raiseNewExplorer = true)
 		{
 			var explorer = new ExplorerClass(this, folder ?? session.GetDefaultFolder(OlDefaultFolders.olFolderInbox));
 			activeExplorer = explorer;
-			explorers.Opened(explorer);
+			explorers.Opened(explorer, raiseNewExplorer);
 			return explorer;
 		}
 

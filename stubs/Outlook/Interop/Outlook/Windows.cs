@@ -197,7 +197,13 @@ namespace Microsoft.Office.Interop.Outlook
 
 		void _Inspector.Activate() { if (activate != null) activate(); }
 
-		public void Display(object Modal = null) { Visible = true; ((_Inspector)this).Activate(); }
+		public void Display(object Modal = null)
+		{
+			bool shown = Visible;
+			Visible = true;
+			if (!shown) app.Shown(this);
+			((_Inspector)this).Activate();
+		}
 
 		/// <summary>Closes the window: the item saves (olSave) or drops its changes, Close is raised and the window goes.</summary>
 		void _Inspector.Close(OlInspectorClose SaveMode)

@@ -1,0 +1,49 @@
+// Stand-in for the Outlook host: starts the Application stand-in with a small mailbox, loads the
+// add-in registered as THRU.OutlookAddIn as Outlook does, and shows the explorer window.
+// Arguments: [--version 11|12] [--user address] (Outlook 2007 and user@example.com by default).
+using System;
+using System.Windows.Forms;
+using Microsoft.Office.Interop.Outlook;
+
+namespace OutlookHost
+{
+	public static class Program
+	{
+		[STAThread]
+		public static int Main(string[] args)
+		{
+			string version = "12.0.0.6423", user = "user@example.com";
+			for (int i = 0; i + 1 < args.Length; i += 2)
+			{
+				if (args[i] == "--version") version = args[i + 1] + ".0.0.6423";
+				else if (args[i] == "--user") user = args[i + 1];
+			}
+			System.Windows.Forms.Application.EnableVisualStyles();
+			var app = NewApplication(version, user);
+			var host = new AddinHost(app);
+			try
+			{
+				host.Start();
+			}
+			catch (Exception e)
+			{
+				MessageBox.Show(e.ToString(), "The add-in did not start");
+				if (app.ActiveExplorer() == null) app.OpenExplorer(null, false);
+			}
+			System.Windows.Forms.Application.Run(new ExplorerWindow(host, (ExplorerClass)app.ActiveExplorer()));
+			return 0;
+		}
+
+		/// <summary>The application with an address book of a few people and a list.</summary>
+		public static ApplicationClass NewApplication(string version, string user)
+		{
+			var app = new ApplicationClass(version, user);
+			var alice = new AddressEntryClass("Alice Adams", "alice@example.com", "SMTP", OlDisplayType.olUser);
+			var bob = new AddressEntryClass("Bob Brown", "bob@example.com", "SMTP", OlDisplayType.olUser);
+			app.AddressBook.Entries.Add(alice);
+			app.AddressBook.Entries.Add(bob);
+			app.AddressBook.Entries.Add(new AddressEntryClass("Team", "team@example.com", "SMTP", OlDisplayType.olDistList, alice, bob));
+			return app;
+		}
+	}
+}
