@@ -174,7 +174,7 @@ namespace NORSALIO.Config.GUI {
 			NORSALIOAssert.NotNull(startPage, "StartPage");
 
 			foreach (IOptionsPage page in pages) {
-                page.LoadInfo(new ConfigInfo(config, cpRegistry.GetCurrentCP()));
+                page.LoadInfo(new ConfigInfo(config, cpRegistry.GetDefaultCP()));
 			}
 
 			dialog.ApplyEnabled = false;
