@@ -148,6 +148,8 @@ namespace NORSALIO.Platform
 			int GetDefaultColumn(uint dwRes, out uint pSort, out uint pDisplay);
 			[PreserveSig]
 			int GetDefaultColumnState(uint iColumn, out uint pcsFlags);
+			[PreserveSig]
+			int GetDetailsEx(IntPtr pidl, ref SHCOLUMNID pscid, out Win32.VARIANTARG pv);
 		}
 
 		[ComImport, InterfaceType(ComInterfaceType.InterfaceIsIUnknown), Guid("000214F2-0000-0000-C000-000000000046")]

@@ -35,6 +35,15 @@ namespace NORSALIO.Common.CollectionUtils
 		}
 
 		/// <summary>
+		/// A missing key is ignored; returns true only when the key was there.
+		/// </summary>
+		public static bool Remove<Key, Value>( Dictionary<Key,Value> map, Key key )
+		{
+			Debug.Assert( key != null && map != null );
+			return map.Remove( key );
+		}
+
+		/// <summary>
 		/// Only updates existing keys; a missing key is ignored and nothing is added.
 		/// </summary>
 		public static void ChangeValue<Key, Value>( Dictionary<Key, Value> map, Key key, Value value )

@@ -632,6 +632,15 @@ namespace NORSALIO.Common.Utils
 
     public static class Bind
     {
+        public static Action<ArgType> Second<ArgType, SecondArgType>
+            (BinaryAction<ArgType, SecondArgType> action, SecondArgType secondArg)
+        {
+            return delegate(ArgType arg)
+            {
+                action(arg, secondArg);
+            };
+        }
+
         public static Converter<ArgType, ResultType> Second<ArgType, SecondArgType, ResultType>
             (BinaryConverter<ArgType, SecondArgType, ResultType> converter, SecondArgType secondArg)
         {

@@ -21,7 +21,7 @@ namespace NORSALIO.Common.GUI
                 log.Debug("Move item to: " + location);
                 // LVM_SETITEMPOSITION takes y in the high word and x in the low word of lParam, so
                 // each must fit in 16 bits.
-                Platform.Win32.SendMessage(item.ListView.Handle, (int)ListViewMessages.LVM_SETITEMPOSITION, item.Index, (location.Y << 16) | location.X);
+                NORSALIO.Platform.Win32.SendMessage(item.ListView.Handle, (int)ListViewMessages.LVM_SETITEMPOSITION, item.Index, (location.Y << 16) | location.X);
             }
             catch (Exception ex) {
                 // Failures are logged and not rethrown, so one bad item does not stop the layout
