@@ -1,0 +1,96 @@
+using System;
+using Microsoft.Win32;
+using NORSALIO.Common;
+using NORSALIO.Config;
+using NORSALIO.WS;
+using Xunit;
+
+namespace NORSALIO.Tests.Core
+{
+    /// <summary>
+    /// Settings go to the user's registry (Mono's emulation) under a key of the test's own, removed
+    /// afterwards.
+    /// </summary>
+    public class ConfigTests : IDisposable
+    {
+        private readonly string key = @"Software\NORSALIO.Tests\" + Guid.NewGuid().ToString("N");
+
+        private class Model : ConfigurationModel, IWritableConfigurationModel
+        {
+            public void ApplyChanges() { }
+            public void DiscardChanges() { }
+        }
+
+        private class Sync : IConfigSync
+        {
+            public int Written;
+            public void NotifyConfigModelWritten() { Written++; }
+        }
+
+        private class Store : WinRegistryCPStore
+        {
+            public Store(string key) { connectionsKeyName = key + @"\Connections"; }
+        }
+
+        private class Loader : ConfigurationModelLoader
+        {
+            public Loader(IPropertyStorerRegistry storers, IConfigurationModelUtil util, string key) : base(storers, util) { targetRegKey = key; }
+        }
+
+        private class Writer : ConfigurationModelWriter
+        {
+            public Writer(IPropertyStorerRegistry storers, IConfigurationModelUtil util, IConfigSync sync, string key) : base(storers, util, sync) { targetRegKey = key; }
+        }
+
+        public void Dispose()
+        {
+            Registry.CurrentUser.DeleteSubKeyTree(key, false);
+        }
+
+        [Fact]
+        public void ModelIsWrittenAndLoadedBackThroughTheStorers()
+        {
+            IAppConfigStorage storage = new RegistryAppConfigStorage();
+            IPropertyStorerRegistry storers = new WinRegistryPropertyStorerRegistry(storage);
+            IConfigurationModelUtil util = new ConfigurationModelUtil(new PropertiesUtil(), new RegistryPropertiesMap());
+            Sync sync = new Sync();
+
+            Model saved = new Model();
+            saved.AuthenticationMode = ThruAuthMode.SINGLE_SIGN_ON;
+            saved.TicketServerUrl = "http://tickets.example.org/";
+            saved.ConnectionParametersNotEditable = true;
+            saved.ProxyConfig = new ProxyConfig(ProxyConfig.ProxyType.CONFIGURED_PROXY, "proxy.example.org", 8080, true, "bob", "pw");
+            new Writer(storers, util, sync, key).SaveConfigurationModel(saved, storage);
+            Assert.Equal(1, sync.Written);
+
+            Model loaded = new Model();
+            new Loader(storers, util, key).LoadConfigurationModel(loaded);
+            Assert.Equal(ThruAuthMode.SINGLE_SIGN_ON, loaded.AuthenticationMode);
+            Assert.Equal("http://tickets.example.org/", loaded.TicketServerUrl);
+            Assert.True(loaded.ConnectionParametersNotEditable);
+            Assert.Equal(saved.ProxyConfig, loaded.ProxyConfig);
+            // Nothing stored for the outbox: its declared default applies.
+            Assert.Equal("", loaded.OutboxFolderPath);
+        }
+
+        [Fact]
+        public void DefaultServerParametersAreStoredAndFoundByTheNextRegistry()
+        {
+            Model model = new Model();
+            Store store = new Store(key);
+            CPRegistry first = new CPRegistry(store, model, new ThruServerUrlRegistry());
+
+            // No scheme given: https is assumed; the key is the server's name.
+            ConnectionParameters cp = new ConnectionParameters("files.example.org", "alice", "secret");
+            Assert.Equal("https://files.example.org", cp.ConnectionUrl);
+            Assert.Equal("https://files.example.org/WS3/NORSALIOService.asmx", cp.WebServiceUrl);
+            first.UpdateConnectionParameters(ServerKeys.Default, cp);
+
+            CPRegistry next = new CPRegistry(store, model, new ThruServerUrlRegistry());
+            Assert.Equal(cp, next.GetDefaultCP());
+            Assert.True(next.IsDefault(ServerKey.Test("files.example.org")));
+            // A password change alone is no login change.
+            Assert.False(new ConnectionParameters("https://files.example.org", "alice", "new").LoginDataChanged(cp));
+        }
+    }
+}
