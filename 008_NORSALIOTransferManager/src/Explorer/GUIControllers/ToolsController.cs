@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using NORSALIO.Browser;
-using NORSALIO.Browser.GUI;
 using NORSALIO.Common;
 using NORSALIO.Common.GUI;
 using NORSALIO.Common.GUI.Actions;
@@ -46,7 +45,7 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers
 		}
 
 		private void ShowOptions() {
-			IOptionsDialog optionsDialog = optionsFactory.CreateOptionsDialog(false);
+			IOptionsDialogController optionsDialog = optionsFactory.CreateOptionsDialog(false);
 			optionsDialog.Show(OptionsTab.GENERAL_TAB);
 		}
 
