@@ -1,3 +1,5 @@
+using NORSALIO.WS.Exceptions.ServerExceptions;
+
 namespace NORSALIO.WS
 {
 
@@ -19,6 +21,7 @@ namespace NORSALIO.WS
         UNKNOWN_SERVER_ERROR = 0,
 
         // invalid account or password
+        [ExceptionType(typeof(AccessDeniedServerException))]
         ACCESS_DENIED = 1,               // any case of access denied
         /// <summary>
         /// Codes 2 to 5 narrow down the general access-denied code 1.
@@ -66,9 +69,11 @@ namespace NORSALIO.WS
         USER_GROUP_NOT_EXISTS = 108,
         AGREEMENT_NOT_EXISTS = 109,
         USER_INVITATION_NOT_EXISTS = 109,
+        [ExceptionType(typeof(DistributionNotExistsServerException))]
         DISTRIBUTION_NOT_EXISTS = 111,
 
         // capability error
+        [ExceptionType(typeof(ProtectedMessageNotSupportedServerException))]
         PROTECTED_MESSAGE_NOT_SUPPORTED = 112,
 
         // login error

@@ -5,9 +5,6 @@ using System.Runtime.Serialization;
 using NORSALIO.WS;
 using NORSALIO.WS.Exceptions.ServerExceptions;
 
-using NORSALIO.Common;
-using NORSALIO.Common.Utils;
-
 
 namespace NORSALIO.WS.Exceptions.ServerExceptions
 {
