@@ -6,6 +6,7 @@ using NORSALIO.Common;
 using NORSALIO.Common.Remoting;
 using NORSALIO.Config;
 using NORSALIO.TransferManager.Explorer;
+using ApplicationId = NORSALIO.Common.Remoting.ApplicationId;
 
 namespace NORSALIO.TransferManager
 {
@@ -21,7 +22,7 @@ namespace NORSALIO.TransferManager
             // Configuration is refreshed before logging is set up, since the logging setup may
             // read it.
             new ConfigFileUpdater(new RegistryAppConfigStorage()).UpdateConfigFromFile();
-            LoggingUtils.ConfigureLoggingEngine(ApplicationType.TransferManager);
+            LoggingUtils.ConfigureLoggingEngine(ApplicationType.TRANSFER_MANAGER);
             var tmInit = new TransferManagerStartup();
             var cmdArgs = new TmStartupParams(args);
             log.DebugFormat("Starting Transfer Manager version {0}", Product.Version);

@@ -7,6 +7,7 @@ using NORSALIO.Framework;
 using Spring.Objects.Factory.Config;
 using Spring.Objects.Factory.Support;
 using Spring.Objects.Factory.Xml;
+using ApplicationId = NORSALIO.Common.Remoting.ApplicationId;
 
 namespace NORSALIO.TransferManager
 {

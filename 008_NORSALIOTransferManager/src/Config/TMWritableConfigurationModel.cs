@@ -1,5 +1,6 @@
 using NORSALIO.Common;
 using NORSALIO.Config;
+using CollectionUtils = NORSALIO.Common.CollectionUtils;
 
 namespace NORSALIO.TransferManager.Config
 {

@@ -228,10 +228,10 @@ namespace NORSALIO.TransferManager.Explorer {
         /// </summary>
         private void OnBrowserStateChanged(BrowserState state) {
             switch (state) {
-                case BrowserState.Connected:
+                case BrowserState.LOGGED_IN:
                     LoggedIn = true;
                     break;
-                case BrowserState.NotConnected:
+                case BrowserState.LOGGED_OUT:
                     LoggedIn = false;
                     break;
             }

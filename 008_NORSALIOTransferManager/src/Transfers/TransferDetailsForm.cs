@@ -8,6 +8,7 @@ namespace NORSALIO.TransferManager.Transfers
     using System;
     using System.Drawing;
     using System.Windows.Forms;
+    using CollectionUtils = NORSALIO.Common.CollectionUtils;
 
     /// <summary>
     /// Dialog listing the files and sub-folders of one folder transfer, with the source folder and

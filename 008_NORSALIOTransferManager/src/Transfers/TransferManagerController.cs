@@ -16,6 +16,7 @@ namespace NORSALIO.TransferManager.Transfers
     using NORSALIO.TransferManager.Distribution.Processing;
     using NORSALIO.Distribution.Queue;
     using NORSALIO.TransferManager.Distribution;
+    using CollectionUtils = NORSALIO.Common.CollectionUtils;
 
     /// <summary>
     /// Controls the main window and its tray icon, asks for confirmation before aborting active

@@ -12,6 +12,7 @@ using NORSALIO.Common.Utils;
 using NORSALIO.TransferManager.Config.GUI;
 using NORSALIO.TransferManager.Transfers.Common.GUI;
 using log4net;
+using CollectionUtils = NORSALIO.Common.CollectionUtils;
 
 namespace NORSALIO.TransferManager.Transfers
 {
@@ -117,8 +118,8 @@ namespace NORSALIO.TransferManager.Transfers
 
         private void BindImageLists()
         {
-            BindImageList.To(downloadListView, transferImages);
-            BindImageList.To(uploadListView, transferImages);
+            BindImageList.To(downloadListView, transferImages, transferImages);
+            BindImageList.To(uploadListView, transferImages, transferImages);
         }
 
         private void ClassifyControls()

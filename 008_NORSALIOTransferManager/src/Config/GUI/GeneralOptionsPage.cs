@@ -154,13 +154,13 @@ namespace NORSALIO.TransferManager.Config.GUI
 
         public ThruAuthMode CurrentAuthMode
         {
-            get { return ssoPanel.Visible ? ThruAuthMode.SSO : ThruAuthMode.Username; }
+            get { return ssoPanel.Visible ? ThruAuthMode.SINGLE_SIGN_ON : ThruAuthMode.PASSWORD_BASED; }
             set
             {
                 // Only SSO and Username show a panel. Any other value hides both, and the getter
                 // then reports Username.
-                ssoPanel.Visible = value == ThruAuthMode.SSO;
-                passwordControls.Visible = value == ThruAuthMode.Username;
+                ssoPanel.Visible = value == ThruAuthMode.SINGLE_SIGN_ON;
+                passwordControls.Visible = value == ThruAuthMode.PASSWORD_BASED;
             }
         }
 

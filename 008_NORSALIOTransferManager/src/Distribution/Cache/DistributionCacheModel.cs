@@ -5,6 +5,7 @@ using NORSALIO.Common;
 using NORSALIO.Common.Utils;
 using NORSALIO.Distribution;
 using NORSALIO.WS.Login;
+using CollectionUtils = NORSALIO.Common.CollectionUtils;
 
 namespace NORSALIO.TransferManager.Distribution.Cache
 {

@@ -514,7 +514,7 @@ internal class Msg
 									string outboxPath)
 						{
 									var whatHappened = new List<string>();
-									if (e.NeededPermissions.HasFlag(NORSALIOPermissions.DATA))
+									if (e.NeededPermissions.HasFlag(NORSALIOPermissions.CREATE))
 									{
 												whatHappened.Add("upload to this folder");
 									}

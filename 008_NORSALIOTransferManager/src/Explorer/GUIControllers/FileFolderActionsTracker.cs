@@ -89,7 +89,7 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers
 
         private void AppendDistributeAction(ContextMenuArgs args)
         {
-            args.MenuTemplate.SetItem(BrowserContextMenuItemType.DISTRIBUTE, this.distributeMenuItem);
+            args.MenuTemplate.SetItem(BrowserContextMenuItemType.SEND_THRU, this.distributeMenuItem);
             this.distributeMenuAction.Arg = args.Selection;
             this.distributeMenuAction.Enabled = addinUtil.CanDistribute(args.Selection.SelectedItems);
         }
@@ -218,7 +218,7 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers
             this.deleteAction.Arg = selection.SelectedItems;
             // Delete stays disabled while the bookmarks tree has focus, even if the selection
             // could be deleted, so the Del shortcut does not act on the selection from there.
-            this.deleteAction.Enabled = focusedArea != FocusedArea.BOOKMARKS_TREE && CanDelete.Items(selection.SelectedItems);
+            this.deleteAction.Enabled = focusedArea != FocusedArea.OTHER && CanDelete.Items(selection.SelectedItems);
         }
 
         private void UpdateRenameAction(Selection selection)

@@ -87,7 +87,7 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers
 		public void Dispose() {
 			explorer.SelectionProvider.FocusedAreaChanged -= ExplorerFocusedAreaChanged;
 			explorer.SelectionProvider.SelectionChanged -= ExplorerSelectionChanged;
-			actions.Dispose();
+			actions.EnableActions(false);
 		}
 
 		private void ExplorerSelectionChanged(Selection selection) {
@@ -158,10 +158,10 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers
 			HandleServerChange(delegate {
 			                   	// Rename is passed to whichever pane has focus; with any other
 			                   	// focused area nothing happens.
-			                   	if (explorer.SelectionProvider.FocusedArea == FocusedArea.Files) {
+			                   	if (explorer.SelectionProvider.FocusedArea == FocusedArea.FILES_PANE) {
 			                        explorer.FilesPaneView.Rename(entry);
 			                    }
-			                    else if (explorer.SelectionProvider.FocusedArea == FocusedArea.Folders) {
+			                    else if (explorer.SelectionProvider.FocusedArea == FocusedArea.FOLDERS_PANE) {
 			                    	explorer.FoldersPaneView.Rename(entry);
 			                    }
 			                   });

@@ -60,7 +60,7 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers
 		}
 
 		private void ShowHelp() {
-			helpUtil.ShowHelpPage(HelpChapters.NORSALIO_USER_MANUAL);
+			helpUtil.ShowHelpPage(HelpChapters.GENERAL);
 		}
 	}
 }

@@ -32,7 +32,7 @@ namespace NORSALIO.TransferManager.Explorer.Utils
 
             public AddinState State
             {
-                get { return AddinState.NotConfigured; }
+                get { return AddinState.FAILED_TO_START; }
             }
             public void CreateNewDistribution(System.Collections.Generic.IList<NORSALIO.Common.Distribution.IAttachment> attachments, NORSALIO.WS.IServerKey server)
             {
@@ -114,13 +114,13 @@ namespace NORSALIO.TransferManager.Explorer.Utils
             {
                 // State is read from the same remote object on each pass; the loop ends on Ready
                 // or when the shared budget runs out, and never fetches a new object.
-                while (remotedAddin.State != AddinState.Ready && _timeout > 0)
+                while (remotedAddin.State != AddinState.STARTED && _timeout > 0)
                 {
                     System.Threading.Thread.Sleep(second);
                     _timeout--;
                 }
 
-                if (remotedAddin.State == AddinState.Ready)
+                if (remotedAddin.State == AddinState.STARTED)
                 {
                     return remotedAddin;
                 }
@@ -140,7 +140,7 @@ namespace NORSALIO.TransferManager.Explorer.Utils
         {
             log.Debug("Starting addin if needed");
             IAddin addin = GetAddin();
-            if (addin == null || addin.State == AddinState.NotConfigured)
+            if (addin == null || addin.State == AddinState.FAILED_TO_START)
             {
                 if (!StartAddinProcess(OUTLOOK_START_TIMEOUT))
                 {
@@ -160,7 +160,7 @@ namespace NORSALIO.TransferManager.Explorer.Utils
             IAddin addin = StartAddin();
             // NotConfigured after a start means the fallback came back; one more start is tried
             // only if the host process is still seen running.
-            if(addin.State == AddinState.NotConfigured)
+            if(addin.State == AddinState.FAILED_TO_START)
             {
                 if (WaitForAddinToEnd(NOTFUN_TRIES, NOTFUN_INTERVAL))
                 {
@@ -170,7 +170,7 @@ namespace NORSALIO.TransferManager.Explorer.Utils
                     throw new AddinNotLoadedException();
             }
             // Throws when the second attempt also fails to reach Ready.
-            if (addin.State != AddinState.Ready)
+            if (addin.State != AddinState.STARTED)
                 throw new AddinNotLoadedException();
 
 

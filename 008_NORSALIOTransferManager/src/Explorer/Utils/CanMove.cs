@@ -134,13 +134,13 @@ namespace NORSALIO.TransferManager.Explorer.Utils {
 		public static bool HaveDeletePermission(THRUFolder folder) {
 			if (folder == null)
 				return false;
-			return PermissionUtil.HasPermission(folder, NORSALIOPermissions.Delete);
+			return PermissionUtil.HasPermission(folder, NORSALIOPermissions.DELETE);
 		}
 
 		public static bool HaveCreatePermission(THRUFolder folder) {
 			if (folder == null)
 				return false;
-			return PermissionUtil.HasPermission(folder, NORSALIOPermissions.Create);
+			return PermissionUtil.HasPermission(folder, NORSALIOPermissions.CREATE);
 		}
 	}
 }

@@ -163,7 +163,7 @@ namespace NORSALIO.TransferManager.Explorer.Utils
 			}
 			if (addin != null)
 			{
-				while (addin.State == AddinState.Loading && currentDelay > 0)
+				while (addin.State == AddinState.STARTING && currentDelay > 0)
 				{
 					Thread.Sleep(second);
 					currentDelay--;
@@ -265,7 +265,7 @@ namespace NORSALIO.TransferManager.Explorer.Utils
 		{
 			log.Debug("Starting Outlook");
 			IAddin addin = StartAddin();
-			if (addin.State == AddinState.NotLoaded)
+			if (addin.State == AddinState.NOT_LOADED)
 			{
 				log.Debug("Waiting for outlook");
 				// True here means Outlook was still running at the last of up to 10 one-second
@@ -281,7 +281,7 @@ namespace NORSALIO.TransferManager.Explorer.Utils
 					throw new AddinNotLoadedException();
 				}
 			}
-			if (addin.State != AddinState.Connected)
+			if (addin.State != AddinState.STARTED)
 			{
 				throw new AddinNotLoadedException();
 			}
@@ -297,7 +297,7 @@ namespace NORSALIO.TransferManager.Explorer.Utils
 
 			public AddinState State
 			{
-				get { return AddinState.NotLoaded; }
+				get { return AddinState.NOT_LOADED; }
 			}
 
 			public void CreateNewDistribution(System.Collections.Generic.IList<IAttachment> attachments, IServerKey server)

@@ -39,10 +39,10 @@ namespace NORSALIO.TransferManager.Explorer.Utils
 				IAddin addin = addinUtil.StartAddin();
 				switch (addin.State)
 				{
-					case AddinState.NotLoaded:
-					case AddinState.NotConnectedToTHRU:
+					case AddinState.NOT_LOADED:
+					case AddinState.FAILED_TO_START:
 						throw new AddinNotLoadedException();
-					case AddinState.Connected:
+					case AddinState.STARTED:
 						DoSendTHRU(data, addin);
 						break;
 					default:

@@ -192,7 +192,7 @@ namespace NORSALIO.TransferManager.Transfers.Common
 		/// <returns></returns>
 		public static bool IsUploadable(THRUFolder folder)
 		{
-			return PermissionUtil.HasPermission(folder, NORSALIOPermissions.UPLOAD);
+			return PermissionUtil.HasPermission(folder, NORSALIOPermissions.CREATE);
 		}
 
 		/// <summary>

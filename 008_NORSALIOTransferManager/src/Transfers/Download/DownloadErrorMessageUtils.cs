@@ -20,6 +20,13 @@ namespace NORSALIO.TransferManager.Transfers.Download
             Show.Error("Files and folders cannot be downloaded to the selected folder.\nPlease select another folder to download to.\n\nPlease contact your administrator for more information.");
         }
 
+        public void ShowDirectoryNotFoundErrorMessage(ITransferItem item)
+        {
+            Show.Error(ApplicationController.TransferManagerFormHandler, string.Format(
+                "Download of the following item has been interrupted\r\nbecause its destination folder could not be found.\r\n\r\n{0}",
+                item.RemotePath));
+        }
+
         /// <summary>
         /// A file with a parent is reported as a folder error naming both the folder and the file.
         /// A file without a parent is reported as a file error, and a folder as a folder error.

@@ -19,6 +19,11 @@ namespace NORSALIO.TransferManager.Transfers.Download
 		private readonly long requiredSpace;
 		private readonly IList<DownloadTask> downloadTasks;
 
+		public NotEnoughSpaceException(long availableSpace, long requiredSpace)
+			: this(availableSpace, requiredSpace, null)
+		{
+		}
+
 		public NotEnoughSpaceException(long availableSpace, long requiredSpace, IList<DownloadTask> downloadTasks)
 		{
 			this.availableSpace = availableSpace;

@@ -6,6 +6,7 @@ using NORSALIO.TransferManager.Transfers.Upload;
 
 using NORSALIO.Common;
 using System.Diagnostics;
+using FileVersionInfo = NORSALIO.TransferManager.Transfers.Common.Items.FileVersionInfo;
 using NORSALIO.TransferManager.Transfers.Common.ErrorHandling;
 using NORSALIO.Common.Exceptions;
 using NORSALIO.WS;

@@ -25,5 +25,7 @@ namespace NORSALIO.TransferManager.Transfers.Download {
 		void HandleTransferAddError(string error, string pathToFolder);
 		
 		void ShowUserLoggedOutErrorMessage();
+
+		void ShowDirectoryNotFoundErrorMessage(ITransferItem item);
 	}
 }

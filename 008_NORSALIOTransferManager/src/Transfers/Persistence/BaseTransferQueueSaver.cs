@@ -10,7 +10,7 @@ namespace NORSALIO.TransferManager.Transfers.Persistence
     /// <summary>
     /// Base class for saving a transfer queue to an XML file.
     /// </summary>
-    public abstract class BaseTransferQueueSaver : ITransferItemVisitor
+    public abstract class BaseTransferQueueSaver : ITransferItemVisitor, ITransferQueueSaver
     {
         /// <summary>
         /// Valid only during SaveTransferQueue. The visit methods write to it, so they must be

@@ -22,6 +22,8 @@ using NORSALIO.TransferManager.Transfers.Common.ErrorHandling;
 using NORSALIO.TransferManager.Transfers.Common.GUI;
 using NORSALIO.TransferManager.Transfers.Common.Items;
 using NORSALIO.TransferManager.Transfers.Common.Queue;
+using CollectionUtils = NORSALIO.Common.CollectionUtils;
+using StringUtils = NORSALIO.Common.StringUtils;
 
 namespace NORSALIO.TransferManager.Transfers.Upload
 {
@@ -164,7 +166,7 @@ namespace NORSALIO.TransferManager.Transfers.Upload
         {
             string status = StatusDescription(item);
             string distribution = GetDistributionInformation(item);
-            return string.Format(FILE_TOOLTIP_MESSAGE, status, distribution, item.LocalPath, Path.Combine(item.DestinationPath, item.Name));
+            return string.Format(FILE_TOOLTIP_MESSAGE, status, distribution, item.LocalPath, System.IO.Path.Combine(item.DestinationPath, item.Name));
         }
 
         private string GetDistributionInformation(ITransferItem item)

@@ -118,14 +118,14 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers.Operations
 
 					private static bool HasRenamePermission(THRUFolder folder)
 					{
-								return PermissionUtil.HasPermission(folder, NORSALIOPermissions.RENAME)
-											|| PermissionUtil.HasPermission(folder, NORSALIOPermissions.DATA);
+								return PermissionUtil.HasPermission(folder, NORSALIOPermissions.MODIFY)
+											|| PermissionUtil.HasPermission(folder, NORSALIOPermissions.CREATE);
 					}
 
 					private static bool HasRenamePermission(THRUFile file)
 					{
-								return PermissionUtil.HasPermission(file, NORSALIOPermissions.RENAME)
-											|| PermissionUtil.HasPermission(file, NORSALIOPermissions.DATA);
+								return PermissionUtil.HasPermission(file, NORSALIOPermissions.MODIFY)
+											|| PermissionUtil.HasPermission(file, NORSALIOPermissions.CREATE);
 					}
 		}
 		internal class CanViewProperties

@@ -28,7 +28,7 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers.Operations {
                 int errorCode = WSExceptions.ExtractExceptionId(e);
                 // Only an access-denied fault gets its own reason; every other SOAP fault falls
                 // through to the generic exception that wraps the original.
-                if (errorCode != WSExceptions.AccessDeniedError) {
+                if (errorCode != (int)ServerErrorCode.ACCESS_DENIED) {
                 } else throw new ChangeDescriptionException("", ChangeDescriptionFailReason.BAD_PERMISSIONS, newDescription, changeItem);
                 throw new ChangeDescriptionException(e, newDescription, changeItem);
             } catch (UserNotLoggedInException) {

@@ -90,7 +90,7 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers.Operations {
                     int errorCode = WSExceptions.ExtractExceptionId(e);
                     // Only access-denied returns false so it joins the grouped report; other
                     // errors are shown at once and count as handled.
-                    if (errorCode == WSExceptions.AccessDeniedError) {
+                    if (errorCode == (int)ServerErrorCode.ACCESS_DENIED) {
                         result = false;
                     } else {
                         messageUtil.ShowUnrecognizedError(path, e.Message, wasFolder);

@@ -75,15 +75,15 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers.Operations {
             } catch (SoapException e) {
                 RestoreOriginalName(toRename, oldName);
                 switch (WSExceptions.ExtractExceptionId(e)) {
-                    case WSExceptions.AccessDeniedError:
+                    case (int)ServerErrorCode.ACCESS_DENIED:
                         throw new RenameException(AccessDeniedMsg(toRename), RenameFailReason.BAD_PERMISSIONS, newName, toRename);
-                    case WSExceptions.CannotRenameError:
+                    case (int)ServerErrorCode.CANNOT_RENAME_FOLDER:
                         // A server refusal to rename is shown with the access-denied text but
                         // keeps its own reason.
                         throw new RenameException(AccessDeniedMsg(toRename), RenameFailReason.CANNOT_RENAME, newName, toRename);
                     // Both name-collision faults map to NAME_IS_NOT_UNIQUE.
-                    case WSExceptions.FileWithNameAlreadyExists:
-                    case WSExceptions.FilePathAlreadyExists:
+                    case (int)ServerErrorCode.FILE_ALREADY_EXISTS:
+                    case (int)ServerErrorCode.FOLDER_ALREADY_EXISTS:
                         throw new RenameException(NameNotUniqueMsg(newName, toRename), RenameFailReason.NAME_IS_NOT_UNIQUE, newName, toRename);
                     default:
                         throw new RenameException(e, newName, toRename);

@@ -19,6 +19,7 @@ using NORSALIO.TransferManager.Explorer.Utils;
 using NORSALIO.WS;
 using NORSALIO.WS.Exceptions;
 using log4net;
+using StringUtils = NORSALIO.Common.StringUtils;
 
 namespace NORSALIO.TransferManager.Explorer.GUIControllers.Operations
 {

@@ -58,7 +58,7 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers.Operations
             // Reads the folder again from the server rather than trusting the cached data, since
             // permissions may have changed since the tree was loaded.
             NORSALIOFolderData folderData = service.GetFolder(folder.Data.FolderID);
-            if (!PermissionUtil.HasPermission(THRUFolder.FromData(folderData), NORSALIOPermissions.FolderCreate))
+            if (!PermissionUtil.HasPermission(THRUFolder.FromData(folderData), NORSALIOPermissions.CREATE))
             {
                 throw new FolderNotAvailableException();
             }

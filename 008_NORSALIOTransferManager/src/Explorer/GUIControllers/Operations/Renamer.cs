@@ -10,6 +10,7 @@ using NORSALIO.Common;
 using NORSALIO.Common.Utils;
 using NORSALIO.WS;
 using NORSALIO.WS.Exceptions;
+using CollectionUtils = NORSALIO.Common.CollectionUtils;
 
 namespace NORSALIO.TransferManager.Explorer.GUIControllers.Operations
 {

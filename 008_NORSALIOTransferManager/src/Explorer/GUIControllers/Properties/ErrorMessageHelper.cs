@@ -94,9 +94,9 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers.Properties
             // message.
             switch (ServerError.FromSoap(e).ErrorCode)
             {
-                case ServerErrorCode.NO_SUCH_FILE:
-                case ServerErrorCode.NO_SUCH_FOLDER:
-                case ServerErrorCode.INVALID_FILE_NAME:
+                case ServerErrorCode.FILE_DOES_NOT_EXISTS:
+                case ServerErrorCode.FOLDER_DOES_NOT_EXISTS:
+                case ServerErrorCode.INVALID_FILE_OR_FOLDER_NAME:
                     Show.Error(DeletedMessage(content));
                     break;
                 default:

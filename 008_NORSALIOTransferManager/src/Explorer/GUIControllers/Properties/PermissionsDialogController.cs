@@ -10,6 +10,7 @@ using NORSALIO.Browser.Model.FS;
 using NORSALIO.Common;
 using NORSALIO.Common.GUI.Sorting;
 using NORSALIO.Common.Utils;
+using CollectionUtils = NORSALIO.Common.CollectionUtils;
 
 namespace NORSALIO.TransferManager.Explorer.GUIControllers.Properties
 {
@@ -28,13 +29,13 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers.Properties
 
 		static PermissionsDialogController()
 		{
-			permissionsSubitems.Add( NORSALIOPermissions.Read, 2 );
-			permissionsSubitems.Add( NORSALIOPermissions.Create, 3 );
-			permissionsSubitems.Add( NORSALIOPermissions.Delete, 4 );
-			permissionsSubitems.Add( NORSALIOPermissions.Modify, 5 );
-			permissionsSubitems.Add( NORSALIOPermissions.Download, 6 );
-			permissionsSubitems.Add( NORSALIOPermissions.Distribute, 7 );
-			permissionsSubitems.Add( NORSALIOPermissions.Manage, 8 );
+			permissionsSubitems.Add( NORSALIOPermissions.READ, 2 );
+			permissionsSubitems.Add( NORSALIOPermissions.CREATE, 3 );
+			permissionsSubitems.Add( NORSALIOPermissions.DELETE, 4 );
+			permissionsSubitems.Add( NORSALIOPermissions.MODIFY, 5 );
+			permissionsSubitems.Add( NORSALIOPermissions.DOWNLOAD, 6 );
+			permissionsSubitems.Add( NORSALIOPermissions.DISTRIBUTE, 7 );
+			permissionsSubitems.Add( NORSALIOPermissions.MANAGE, 8 );
 		}
 		
 		// Arguments
@@ -165,13 +166,13 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers.Properties
 			sorter = new ListViewSorter(dialog.ListView, listView.AscendingSortingIconIndex, listView.DescendingSortingIconIndex);
 			// Column Index values are only valid after AddColumns, so registration must follow it.
 			sorter.RegisterComparer(col2.Index, new UserGroupComparer(loader));
-			sorter.RegisterComparer(col3.Index, new PermissionComparer(NORSALIOPermissions.Read));
-			sorter.RegisterComparer(col4.Index, new PermissionComparer(NORSALIOPermissions.Create));
-			sorter.RegisterComparer(col5.Index, new PermissionComparer(NORSALIOPermissions.Delete));
-			sorter.RegisterComparer(col6.Index, new PermissionComparer(NORSALIOPermissions.Modify));
-			sorter.RegisterComparer(col7.Index, new PermissionComparer(NORSALIOPermissions.Download));
-			sorter.RegisterComparer(col8.Index, new PermissionComparer(NORSALIOPermissions.Distribute));
-			sorter.RegisterComparer(col9.Index, new PermissionComparer(NORSALIOPermissions.Manage));
+			sorter.RegisterComparer(col3.Index, new PermissionComparer(NORSALIOPermissions.READ));
+			sorter.RegisterComparer(col4.Index, new PermissionComparer(NORSALIOPermissions.CREATE));
+			sorter.RegisterComparer(col5.Index, new PermissionComparer(NORSALIOPermissions.DELETE));
+			sorter.RegisterComparer(col6.Index, new PermissionComparer(NORSALIOPermissions.MODIFY));
+			sorter.RegisterComparer(col7.Index, new PermissionComparer(NORSALIOPermissions.DOWNLOAD));
+			sorter.RegisterComparer(col8.Index, new PermissionComparer(NORSALIOPermissions.DISTRIBUTE));
+			sorter.RegisterComparer(col9.Index, new PermissionComparer(NORSALIOPermissions.MANAGE));
 			
 			// Rows start sorted by user or group name, A to Z.
 			sorter.SetSortingColumn(col2.Index, SortOrder.Ascending);

@@ -6,6 +6,7 @@ using NORSALIO.Browser.Model.THRU;
 using NORSALIO.WS;
 using NORSALIO.Common;
 using NORSALIO.Common.Utils;
+using CollectionUtils = NORSALIO.Common.CollectionUtils;
 
 namespace NORSALIO.TransferManager.Explorer.GUIControllers.Properties
 {

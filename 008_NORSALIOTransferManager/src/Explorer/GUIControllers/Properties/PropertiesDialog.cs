@@ -167,6 +167,20 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers.Properties
 		}
 
 		/// <summary>
+		/// Brings the dialog back from the task bar before a window it owns is shown.
+		/// </summary>
+		public void RestoreWindow()
+		{
+			if (WindowState == FormWindowState.Minimized) WindowState = FormWindowState.Normal;
+			Activate();
+		}
+
+		public void ShowError(string message, Exception e)
+		{
+			NORSALIO.Common.Show.Error(this, NORSALIO.Common.Show.FormatMessage(message, e));
+		}
+
+		/// <summary>
 		/// Hands a changed name or description to the change handler; returns false when a part
 		/// could not be saved.
 		/// </summary>

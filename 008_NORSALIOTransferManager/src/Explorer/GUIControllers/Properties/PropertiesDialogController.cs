@@ -11,6 +11,7 @@ using NORSALIO.Common.Utils;
 using NORSALIO.WS;
 using NORSALIO.TransferManager.Explorer.GUIControllers.Operations;
 using NORSALIO.WS.Exceptions;
+using CollectionUtils = NORSALIO.Common.CollectionUtils;
 
 namespace NORSALIO.TransferManager.Explorer.GUIControllers.Properties {
     /// <summary>
@@ -143,8 +144,8 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers.Properties {
             dialog.Type = retriever.Type;
             dialog.Location = retriever.FullPath;
 
-            bool canEditDesc = PermissionUtil.HasPermission(folder, NORSALIOPermissions.NORSALIO_PERMISSION_MODIFY)
-                || PermissionUtil.HasPermission(folder, NORSALIOPermissions.NORSALIO_PERMISSION_CREATE);
+            bool canEditDesc = PermissionUtil.HasPermission(folder, NORSALIOPermissions.MODIFY)
+                || PermissionUtil.HasPermission(folder, NORSALIOPermissions.CREATE);
             
             // Name editing is allowed only for common folders, while description editing needs
             // only Modify or Create.
@@ -152,7 +153,7 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers.Properties {
             // With nothing but Show permission, no loaders or sub-controllers are created, so
             // logController and permissionsController stay null and their buttons are disabled by
             // InitPermissionControls.
-            bool canLoadData = PermissionUtil.HasPermissionBesides(folder, NORSALIOPermissions.NORSALIO_PERMISSION_SHOW);
+            bool canLoadData = PermissionUtil.HasPermissionBesides(folder, NORSALIOPermissions.SHOW);
             if (canLoadData) {
                 logController = new TransactionLogDialogController(dialog, folder, service, exec);
                 permissionsController = new PermissionsDialogController(dialog, folder, service, exec);
@@ -190,11 +191,11 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers.Properties {
             dialog.Location = retriever.FullPath;
 
             bool canEditDesc = 
-                PermissionUtil.HasPermission(file, NORSALIOPermissions.NORSALIO_PERMISSION_MODIFY)
-                || PermissionUtil.HasPermission(file, NORSALIOPermissions.NORSALIO_PERMISSION_CREATE);
+                PermissionUtil.HasPermission(file, NORSALIOPermissions.MODIFY)
+                || PermissionUtil.HasPermission(file, NORSALIOPermissions.CREATE);
             
             dialog.Initialize(canEditDesc, canEditDesc);
-            bool canLoadData = PermissionUtil.HasPermissionBesides(file, NORSALIOPermissions.NORSALIO_PERMISSION_SHOW);
+            bool canLoadData = PermissionUtil.HasPermissionBesides(file, NORSALIOPermissions.SHOW);
             if (canLoadData) {
                 propertiesLoader = new AdditionalPropertiesLoader(exec, dialog, retriever, HandleLoadError);
                 propertiesLoader.LoadProperties();

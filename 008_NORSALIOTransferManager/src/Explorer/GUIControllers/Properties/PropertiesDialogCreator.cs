@@ -5,6 +5,7 @@ using NORSALIO.Browser.Model.THRU;
 using NORSALIO.Common.GUI.IconExtractors;
 using NORSALIO.Common.Utils;
 using NORSALIO.WS;
+using CollectionUtils = NORSALIO.Common.CollectionUtils;
 
 namespace NORSALIO.TransferManager.Explorer.GUIControllers.Properties {
     

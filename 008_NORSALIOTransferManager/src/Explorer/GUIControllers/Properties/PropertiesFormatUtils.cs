@@ -28,19 +28,19 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers.Properties {
         /// The array order sets the display order of the permission names in FormatPermissions.
         /// </summary>
         private static PermissionDesc[] permissions = new PermissionDesc[] {
-			new PermissionDesc(NORSALIOPermissions.NORSALIO_PERMISSION_SHOW, "Show"),
-			new PermissionDesc(NORSALIOPermissions.NORSALIO_PERMISSION_READ,"Read"),
-			new PermissionDesc(NORSALIOPermissions.NORSALIO_PERMISSION_CREATE,"Create"),
-			new PermissionDesc(NORSALIOPermissions.NORSALIO_PERMISSION_DELETE,"Delete"),
-			new PermissionDesc(NORSALIOPermissions.NORSALIO_PERMISSION_MODIFY,"Modify"),
-			new PermissionDesc(NORSALIOPermissions.NORSALIO_PERMISSION_DOWNLOAD,"Download"),
-			new PermissionDesc(NORSALIOPermissions.NORSALIO_PERMISSION_DISTRIBUTE,"Distribute"),
-			new PermissionDesc(NORSALIOPermissions.NORSALIO_PERMISSION_MANAGE,"Manage"),			
+			new PermissionDesc(NORSALIOPermissions.SHOW, "Show"),
+			new PermissionDesc(NORSALIOPermissions.READ,"Read"),
+			new PermissionDesc(NORSALIOPermissions.CREATE,"Create"),
+			new PermissionDesc(NORSALIOPermissions.DELETE,"Delete"),
+			new PermissionDesc(NORSALIOPermissions.MODIFY,"Modify"),
+			new PermissionDesc(NORSALIOPermissions.DOWNLOAD,"Download"),
+			new PermissionDesc(NORSALIOPermissions.DISTRIBUTE,"Distribute"),
+			new PermissionDesc(NORSALIOPermissions.MANAGE,"Manage"),			
 		};
 
         public static string FormatPermissions(THRUFolder folder) {
             // Full permission short-circuits the list to a single label.
-            if (PermissionUtil.HasPermission(folder, NORSALIOPermissions.NORSALIO_PERMISSION_FULL)) {
+            if (PermissionUtil.HasPermission(folder, (NORSALIOPermissions)255)) {
                 return "Full Control";
             } else {
                 

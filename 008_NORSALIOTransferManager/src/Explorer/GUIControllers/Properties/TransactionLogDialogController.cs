@@ -13,6 +13,7 @@ using NORSALIO.Browser.Model;
 using NORSALIO.Browser.Model.THRU;
 using NORSALIO.Browser.Model.Utils;
 using System;
+using CollectionUtils = NORSALIO.Common.CollectionUtils;
 
 namespace NORSALIO.TransferManager.Explorer.GUIControllers.Properties
 {

@@ -10,6 +10,7 @@ using FILE_LOG = NORSALIO.WS.NORSALIOFileSystemLogItemData;
 using NORSALIO.Browser.Model;
 using NORSALIO.Browser.Model.Utils;
 using NORSALIO.Browser.Model.THRU;
+using CollectionUtils = NORSALIO.Common.CollectionUtils;
 
 namespace NORSALIO.TransferManager.Explorer.GUIControllers.Properties
 {

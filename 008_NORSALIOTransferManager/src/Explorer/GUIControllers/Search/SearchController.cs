@@ -15,6 +15,7 @@ using NORSALIO.Common.GUI;
 using NORSALIO.Common.GUI.Actions;
 
 using System.Windows.Forms;
+using CollectionUtils = NORSALIO.Common.CollectionUtils;
 
 namespace NORSALIO.TransferManager.Explorer.GUIControllers.Search
 {
@@ -48,7 +49,7 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers.Search
 			fpv.NodePostProcessor			+= searchView.UpdateSearchNode;
 			
 			errorHandler					= new SearchErrorHandler(browser.FoldersPaneView, StopSearch);
-			ServerChangedErrorHandler sceh	= new ServerChangedErrorHandler(browser.Controller);
+			ServerChangedErrorHandler sceh	= new ServerChangedErrorHandler(browser.Controller, false);
 			// After a server-change error is handled, the last search is rerun only if it had
 			// found nothing yet.
 			sceh.ErrorHandled				+= delegate { if(lastSearchFolder != null && lastSearchFolder.Matched == 0) Search(lastSearchFolder.SearchString); };

@@ -10,6 +10,7 @@ using NORSALIO.Common.Main;
 using NORSALIO.Config;
 using NORSALIO.TransferManager.Config;
 using Properties;
+using CollectionUtils = NORSALIO.Common.CollectionUtils;
 
 namespace NORSALIO.TransferManager.Explorer.GUIControllers.SentThru
 {
@@ -63,9 +64,9 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers.SentThru
       return (SentThruFolder)model.GetEntry(SentThruFolderKey.Instance);
     }
 
-    public override HelpChapters HelpChapter
+    public override NORSALIO.Common.Main.HelpChapters HelpChapter
     {
-      get { return HelpChapters.SENT_THRU; }
+      get { return NORSALIO.Common.Main.HelpChapters.SENTTHRU; }
     }
 
     public override bool FileFolderActionsSupported

@@ -6,6 +6,7 @@ using NORSALIO.Common;
 using NORSALIO.Common.GUI;
 using NORSALIO.Common.GUI.Attachment;
 using NORSALIO.Common.Utils;
+using CollectionUtils = NORSALIO.Common.CollectionUtils;
 
 namespace NORSALIO.TransferManager.Explorer.GUIControllers.SentThru
 {

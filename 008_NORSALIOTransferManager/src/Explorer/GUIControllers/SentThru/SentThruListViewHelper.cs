@@ -8,6 +8,7 @@ using NORSALIO.Common.GUI.IconExtractors;
 using NORSALIO.Common.GUI.IconExtractors.ImageLists;
 using NORSALIO.WS;
 using Properties;
+using CollectionUtils = NORSALIO.Common.CollectionUtils;
 
 namespace NORSALIO.TransferManager.Explorer.GUIControllers.SentThru
 {

@@ -5,7 +5,10 @@ using System.Text;
 using NORSALIO.Browser.Utils;
 using NORSALIO.Common;
 using NORSALIO.Common.GUI;
+using NORSALIO.Distribution;
 using NORSALIO.TransferManager.Transfers.Common.Items;
+using CollectionUtils = NORSALIO.Common.CollectionUtils;
+using StringUtils = NORSALIO.Common.StringUtils;
 
 namespace NORSALIO.TransferManager.Transfers.Common.GUI
 {

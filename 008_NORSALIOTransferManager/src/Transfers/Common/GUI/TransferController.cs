@@ -10,6 +10,7 @@ using NORSALIO.TransferManager.Transfers.Common.Items;
 using NORSALIO.TransferManager.Transfers.Common.Queue;
 using NORSALIO.TransferManager.Config;
 using Timer = System.Windows.Forms.Timer;
+using CollectionUtils = NORSALIO.Common.CollectionUtils;
 
 namespace NORSALIO.TransferManager.Transfers.Common.GUI
 {

@@ -21,6 +21,8 @@ namespace NORSALIO.TransferManager.Transfers.Common.Queue {
 		List<ITransferItem> FindItems(TransferItemSearchCriteria criteria);
 		
 		IList<ITransferItem> GetItemsWithStatus(IList<TransferStatus> statuses);
+
+		IList<ITransferItem> GetItemsWithStatus(params TransferStatus[] statuses);
 		
 		void AbortAll();
 

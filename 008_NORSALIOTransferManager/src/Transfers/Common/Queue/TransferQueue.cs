@@ -170,6 +170,11 @@ namespace NORSALIO.TransferManager.Transfers.Common.Queue
             }
         }
 
+        public IList<ITransferItem> GetItemsWithStatus(params TransferStatus[] statuses)
+        {
+            return GetItemsWithStatus((IList<TransferStatus>)statuses);
+        }
+
         public IList<ITransferItem> GetItemsWithStatus(IList<TransferStatus> statuses)
         {
             TransferItemsRetriever retriever = new TransferItemsRetriever(statuses);

@@ -7,6 +7,7 @@ using NORSALIO.Common;
 using NORSALIO.Common.CollectionUtils;
 using NORSALIO.Distribution;
 using RecipientType = NORSALIO.Distribution.RecipientUtils.RecipientType;
+using CollectionUtils = NORSALIO.Common.CollectionUtils;
 
 namespace NORSALIO.TransferManager.Explorer.GUIControllers.SentThru.AddRecipient
 {

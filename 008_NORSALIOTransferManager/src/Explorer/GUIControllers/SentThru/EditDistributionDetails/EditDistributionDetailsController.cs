@@ -305,7 +305,7 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers.SentThru.EditDistribu
 
         private void ThruHelp()
         {
-            helpUtil.ShowHelpPage(HelpChapters.DETAILS);
+            helpUtil.ShowHelpPage(HelpChapters.EDITEMAIL);
         }
 
         private void TryToCloseForm()

@@ -12,6 +12,7 @@ using NORSALIO.WS;
 using NORSALIO.Common.GUI;
 using NORSALIO.Common.GUI.Actions.ActionControls;
 using NORSALIO.Common.GUI.IconExtractors.ImageLists;
+using CollectionUtils = NORSALIO.Common.CollectionUtils;
 
 namespace NORSALIO.TransferManager.Explorer.GUIControllers.SentThru.PreviewPane
 {

@@ -1,5 +1,6 @@
 using NORSALIO.Common;
 using NORSALIO.Distribution;
+using CollectionUtils = NORSALIO.Common.CollectionUtils;
 
 namespace NORSALIO.TransferManager.Explorer.GUIControllers.SentThru.PreviewPane
 {
