@@ -13,7 +13,7 @@ using NORSALIO.Outlook.Common;
 using NORSALIO.Outlook.Common.Hook;
 using NORSALIO.Outlook.Main;
 using NORSALIO.Outlook.Main.Form;
-using NORSALIO.Platform.Com;
+using NORSALIO.Platform;
 using NORSALIO.WS;
 using Outlook2007;
 using Spring.Objects.Factory.Xml;
@@ -108,7 +108,7 @@ namespace NORSALIO.Outlook
 			IItemUtils itemUtils = locator.GetObject<IItemUtils>();
 			_MailItem item = itemUtils.CreateNORSALIOItem();
 			// The COM wrapper is disposed when the block ends, after Display has returned.
-			using (new Object<_MailItem>(item))
+			using (Com.Object(item))
 			{
 				digitizer.SetDistributionServer(item, server);
 				digitizer.SaveAttachments(item, attachments);

@@ -1,5 +1,5 @@
 using System;
-using NORSALIO.Platform.Com;
+using NORSALIO.Platform;
 
 namespace NORSALIO.Outlook
 {
@@ -18,7 +18,7 @@ namespace NORSALIO.Outlook
 		/// </summary>
 		public void Dispose()
 		{
-			new Object<Microsoft.Office.Interop.Outlook.Application>(app).Dispose();
+			Com.Object(app).Dispose();
 			app = null;
 		}
 	}

@@ -1,7 +1,7 @@
 using System;
 using NORSALIO.Common.Outlook;
 using Microsoft.Office.Interop.Outlook;
-using NORSALIO.Platform.Com;
+using NORSALIO.Platform;
 using NORSALIO.Outlook.Common;
 
 namespace NORSALIO.Outlook.Common
@@ -39,7 +39,7 @@ namespace NORSALIO.Outlook.Common
             // The Outlook reference is released only when the lookup asked for it.
             if (release)
             {
-                new Object<Application>(outlook).Dispose();
+                Com.Object(outlook).Dispose();
             }
 
             outlook = null;

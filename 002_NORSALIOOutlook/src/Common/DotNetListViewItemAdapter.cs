@@ -4,8 +4,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using log4net;
 using NORSALIO.Platform;
-using NORSALIO.Platform.Util;
-using NORSALIO.Platform.Com;
 
 namespace NORSALIO.Outlook.Common
 {

@@ -3,7 +3,7 @@ using stdole;
 using Office2007;
 using NORSALIO.Outlook.Main.Config;
 using NORSALIO.Outlook.Main.Form;
-using NORSALIO.Outlook.Main.Properties;
+using Properties;
 using Microsoft.Office.Interop.Outlook;
 using NORSALIO.Platform;
 using Outlook = Microsoft.Office.Interop.Outlook;

@@ -8,7 +8,6 @@ using System.ComponentModel;
 using NORSALIO.Common;
 using NORSALIO.Common.GUI;
 using NORSALIO.Common.Remoting;
-using NORSALIO.Common.Security;
 using NORSALIO.Outlook.Main.Config;
 using NORSALIO.Platform;
 using log4net;

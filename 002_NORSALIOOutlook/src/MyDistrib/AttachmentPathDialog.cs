@@ -10,8 +10,6 @@ using NORSALIO.Distribution;
 using NORSALIO.Common;
 using NORSALIO.Common.Utils;
 using NORSALIO.Common.StringUtils;
-using NORSALIO.Common.IconExtractors;
-using NORSALIO.Common.OutlookInterop;
 using NORSALIO.Common.GUI.IconExtractors;
 using NORSALIO.Common.Distribution;
 using NORSALIO.Common.GUI.IconExtractors.ImageLists;

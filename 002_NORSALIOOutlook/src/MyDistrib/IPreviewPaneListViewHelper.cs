@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using NORSALIO.Common.Distribution;
-using NORSALIO.Common.GUI.IconExtractors.Extractors;
 using NORSALIO.Common.GUI.IconExtractors.ImageLists;
 
 namespace NORSALIO.Outlook.MyDistrib

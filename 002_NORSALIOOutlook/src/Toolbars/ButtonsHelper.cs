@@ -3,7 +3,7 @@ using Microsoft.Office.Core;
 using NORSALIO.Common;
 using NORSALIO.Outlook.Main;
 using System.Drawing;
-using NORSALIO.Platform.Com;
+using NORSALIO.Platform;
 
 namespace NORSALIO.Outlook.Toolbars
 {

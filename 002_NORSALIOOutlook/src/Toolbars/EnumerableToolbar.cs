@@ -1,6 +1,6 @@
 using System;
 using Microsoft.Office.Core;
-using NORSALIO.Platform.Com;
+using NORSALIO.Platform;
 
 namespace NORSALIO.Outlook.Toolbars
 {

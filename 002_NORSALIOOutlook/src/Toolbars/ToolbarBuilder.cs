@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using Microsoft.Office.Core;
 using System.Windows.Forms;
 
-using NORSALIO.Platform.Com;
+using NORSALIO.Platform;
 using NORSALIO.Outlook.Main;
 
 namespace NORSALIO.Outlook.Toolbars

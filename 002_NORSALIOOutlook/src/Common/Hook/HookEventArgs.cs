@@ -1,8 +1,7 @@
 using System;
 using log4net;
 using System.Windows.Forms;
-using NORSALIO.Platform.Util;
-using NORSALIO.Platform.Com;
+using NORSALIO.Platform;
 
 namespace NORSALIO.Outlook.Common.Hook
 {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using NORSALIO.Browser.FolderBrowser;
 using NORSALIO.Browser.Model;
 using NORSALIO.WS;
 using NORSALIO.Browser.Utils;

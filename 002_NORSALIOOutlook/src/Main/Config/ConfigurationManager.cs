@@ -1,6 +1,5 @@
 using NORSALIO.Config;
 using NORSALIO.Common;
-using NORSALIO.Util;
 using System.Collections.Generic;
 using System.IO;
 using System;
@@ -237,6 +236,7 @@ namespace NORSALIO.Outlook.Main.Config
 
         public new ProxyConfig ProxyConfig
         {
+            get { return base.ProxyConfig; }
             set { base.ProxyConfig = value; }
         }
 

@@ -1,5 +1,6 @@
 using System;
 using NORSALIO.WS;
+using NORSALIO.Browser;
 
 namespace NORSALIO.Outlook.Main.Config
 {

@@ -3,6 +3,7 @@ using NORSALIO.Common;
 using NORSALIO.Common.Distribution;
 using NORSALIO.Common.GUI.Actions;
 using NORSALIO.Outlook.Common;
+using ISafeCall = NORSALIO.Outlook.Common.ISafeCall;
 using NORSALIO.Outlook.Main.Form.Attachment;
 using NORSALIO.Outlook.Main.Form.Filters;
 using NORSALIO.Outlook.Main.Form.GUI;
@@ -111,7 +112,7 @@ namespace NORSALIO.Outlook.Main.Form
 			get { return messageFilter; }
 		}
 
-		public override IFeatured Features
+		public override NORSALIO.Common.IFeatured Features
 		{
 			get { return protectedMsgController; }
 		}

@@ -1,12 +1,8 @@
 #region
 
 using System;
-using NORSALIO.Common.Util;
 using NORSALIO.Outlook.MyDistrib.Folder;
-using NORSALIO.Outlook.Office;
-using NORSALIO.Outlook.Util;
 using NORSALIO.Platform;
-using NORSALIO.Platform.Com;
 using Microsoft.Office.Core;
 using Microsoft.Office.Interop.Outlook;
 using _Inspectors=Microsoft.Office.Interop.Outlook.Inspectors;
@@ -26,7 +22,7 @@ namespace NORSALIO.Outlook.Main.Form
                 return InspectorType.UNSUPPORTED;
             }
             object item = inspector.CurrentItem;
-            using (new Object<object>(item))
+            using (Com.Object(item))
             {
                 if (item is MailItem)
                 {

@@ -5,7 +5,6 @@ using NORSALIO.Common;
 using NORSALIO.Common.CollectionUtils;
 using NORSALIO.Outlook.Main.Form.GUI;
 using NORSALIO.Platform;
-using NORSALIO.Platform.Com;
 using log4net;
 using Microsoft.Office.Core;
 using Microsoft.Office.Interop.Outlook;
@@ -71,10 +70,10 @@ namespace NORSALIO.Outlook.Main.Form
         {
             CommandBars barsHandle = inspector.CommandBars;
             object v = "Menu Bar";
-            using (new Object<CommandBars>(barsHandle))
+            using (Com.Object(barsHandle))
             {
                 CommandBar bar = barsHandle[v];
-                using (new Object<CommandBar>(bar))
+                using (Com.Object(bar))
                 {
                     return bar.InstanceId;
                 }
@@ -108,8 +107,8 @@ namespace NORSALIO.Outlook.Main.Form
             object item = inspector.CurrentItem;
             if (item is NoteItem)
             {
-                new Object<object>(item).Dispose();
-                new Object<Inspector>(inspector).Dispose();
+                Com.Object(item).Dispose();
+                Com.Object(inspector).Dispose();
                 return;
             }
 
@@ -131,7 +130,7 @@ namespace NORSALIO.Outlook.Main.Form
             {
                 // On any failure the inspector wrapper is disposed and the error is shown to the
                 // user instead of being rethrown.
-                new Object<Inspector>(inspector).Dispose();
+                Com.Object(inspector).Dispose();
                 userMessage.ShowError(ex);
             }
         }

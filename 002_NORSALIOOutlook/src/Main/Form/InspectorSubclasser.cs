@@ -5,7 +5,6 @@ using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using NORSALIO.Common;
 using NORSALIO.Common.CollectionUtils;
-using NORSALIO.Common.Data.Meta;
 using NORSALIO.Common.Utils;
 using log4net;
 

@@ -7,7 +7,7 @@ using NORSALIO.Common;
 using NORSALIO.Common.Distribution;
 using NORSALIO.Distribution;
 using NORSALIO.Outlook.Common;
-using NORSALIO.Platform.Com;
+using NORSALIO.Platform;
 using MSOUTLOOK = Microsoft.Office.Interop.Outlook;
 using NORSALIO.Outlook.Main.Form.Filters;
 
@@ -137,7 +137,7 @@ namespace NORSALIO.Outlook.Main.Form
 		public MSOUTLOOK._MailItem MoveToDrafts(MSOUTLOOK._MailItem mailItem)
 		{
 			MSOUTLOOK.MAPIFolder folder = GetActualDrafts();
-			using (new Object<MSOUTLOOK.MAPIFolder>(folder))
+			using (Com.Object(folder))
 			{
 				return MoveToFolder(folder, mailItem);
 			}
@@ -151,7 +151,7 @@ namespace NORSALIO.Outlook.Main.Form
 		private MSOUTLOOK.MAPIFolder GetActualDrafts()
 		{
 			MSOUTLOOK._MailItem item = CreateNORSALIOItem();
-			using (new Object<MSOUTLOOK._MailItem>(item))
+			using (Com.Object(item))
 			{
 				try
 				{
@@ -266,7 +266,7 @@ namespace NORSALIO.Outlook.Main.Form
 			if (CollectionUtils.Is.NullOrEmpty(entryId))
 				return null;
 			MSOUTLOOK.NameSpace session = application.Session;
-			using (new Object<MSOUTLOOK.NameSpace>(session))
+			using (Com.Object(session))
 			{
 				try
 				{
@@ -296,7 +296,7 @@ namespace NORSALIO.Outlook.Main.Form
 				Redemption.RDOMail rdoMail = rdoObjectsAccessor.GetRdoItem(item);
 				if (rdoMail != null)
 				{
-					using (new Object<Redemption.RDOMail>(rdoMail))
+					using (Com.Object(rdoMail))
 					{
 						rdoMail.Delete();
 					}
@@ -317,7 +317,7 @@ namespace NORSALIO.Outlook.Main.Form
 			MSOUTLOOK._MailItem item = FindItemByEntryId(entryId);
 			if (item != null)
 			{
-				using (new Object<MSOUTLOOK._MailItem>(item))
+				using (Com.Object(item))
 				{
 					DeleteItem(item);
 				}
@@ -334,10 +334,10 @@ namespace NORSALIO.Outlook.Main.Form
 			// The THRU folder is validated even though the new item is created in Drafts.
 			folderLookup.GetTHRUFolder().Validate();
 			MSOUTLOOK.MAPIFolder parent = folderLookup.GetDraftsFolder();
-			using (new Object<MSOUTLOOK.MAPIFolder>(parent))
+			using (Com.Object(parent))
 			{
 				MSOUTLOOK.Items items = parent.Items;
-				using (new Object<MSOUTLOOK.Items>(items))
+				using (Com.Object(items))
 				{
 					MSOUTLOOK._MailItem item = CreateNewItem(items, "IPM.Note.THRU Message");
 					item.ExpiryTime = DefaultExpirationDate.LocalTime;
@@ -351,10 +351,10 @@ namespace NORSALIO.Outlook.Main.Form
 			folderLookup.GetTHRUFolder().Validate();
 			MSOUTLOOK.MAPIFolder folder = folderLookup.GetTHRUFolder().Folder;
 			MSOUTLOOK.Items items = folder.Items;
-			using (new Object<MSOUTLOOK.Items>(items))
+			using (Com.Object(items))
 			{
 				MSOUTLOOK._MailItem item = CreateNewItem(items, "IPM.Note.Edit THRU Message");
-				using(new Object<MSOUTLOOK._MailItem>(item))
+				using(Com.Object(item))
 				{
 					return FillAndMove(item, distribution, folder);
 				}
@@ -486,7 +486,7 @@ namespace NORSALIO.Outlook.Main.Form
 		{
 			MSOUTLOOK.FormDescription formDescription = item.FormDescription;
 			string version;
-			using (new Object<MSOUTLOOK.FormDescription>(formDescription))
+			using (Com.Object(formDescription))
 			{
 				version = formDescription.Version;
 				if (!NORSALIO.Common.Product.Version.Equals(version))

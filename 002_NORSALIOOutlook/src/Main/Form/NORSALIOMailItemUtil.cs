@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using NORSALIO.Distribution;
-using NORSALIO.Sms;
 using Microsoft.Office.Interop.Outlook;
 using NORSALIO.Platform;
 using NORSALIO.Common.Distribution;

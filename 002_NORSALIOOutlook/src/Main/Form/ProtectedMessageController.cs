@@ -3,15 +3,10 @@ using System.Runtime.InteropServices;
 using NORSALIO.Outlook;
 using NORSALIO.Outlook.Main;
 using Microsoft.Office.Interop.Outlook;
-using NORSALIO.Outlook.Main.Extension;
 using NORSALIO.Common; using Message = System.Windows.Forms.Message;
-using NORSALIO.Outlook.Main.Mail;
 using NORSALIO.Common.Platform;
-using NORSALIO.Common.Resources;
 using NORSALIO.WS;
 using NORSALIO.WS.Features;
-using NORSALIO.Common.Config.Option;
-using NORSALIO.Common.Platform.Control;
 using System.Collections.Generic;
 using NORSALIO.Outlook.Common;
 

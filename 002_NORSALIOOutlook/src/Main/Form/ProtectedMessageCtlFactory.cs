@@ -1,5 +1,4 @@
 using System;
-using NORSALIO.Common.Config.Option;
 using NORSALIO.Outlook.Common;
 
 namespace NORSALIO.Outlook.Main.Form

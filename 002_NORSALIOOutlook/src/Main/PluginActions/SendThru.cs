@@ -10,6 +10,7 @@ namespace NORSALIO.Outlook.Main.PluginActions
 	using NORSALIO.Platform;
 	using NORSALIO.Outlook.Main.Form;
 	using NORSALIO.Outlook.Main.Form.Filters;
+	using IMessageFilter = NORSALIO.Outlook.Main.Form.Filters.IMessageFilter;
 	using NORSALIO.Outlook.Common;
 	using NORSALIO.Outlook.Main.Config;
 	using NORSALIO.WS;

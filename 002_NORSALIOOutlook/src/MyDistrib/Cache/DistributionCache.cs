@@ -7,7 +7,6 @@ using NORSALIO.Common.Utils;
 using NORSALIO.Distribution;
 using NORSALIO.WS;
 using NORSALIO.Common.Distribution;
-using NORSALIO.Protected;
 using log4net;
 
 namespace NORSALIO.Outlook.MyDistrib.Cache

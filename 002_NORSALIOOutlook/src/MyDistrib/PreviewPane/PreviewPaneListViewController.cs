@@ -10,6 +10,7 @@ using System.ComponentModel;
 using NORSALIO.Common;
 using NORSALIO.Common.Utils;
 using NORSALIO.Outlook.Common;
+using DotNetListViewAdapter = NORSALIO.Outlook.Common.DotNetListViewAdapter;
 
 #endregion
 

@@ -5,8 +5,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Windows.Forms;
 
-using NORSALIO.Common.IconExtractors;
-using NORSALIO.Common.OutlookInterop;
 using NORSALIO.Outlook;
 using NORSALIO.Common;
 using NORSALIO.Common.StringUtils;
@@ -17,9 +15,6 @@ using NORSALIO.Common.Distribution;
 using NORSALIO.Common.GUI;
 using NORSALIO.Common.GUI.IconExtractors;
 using NORSALIO.Common.GUI.IconExtractors.ImageLists;
-using NORSALIO.Common.GUI.IconExtractors.Filters;
-using NORSALIO.Common.Distribution.Params;
-using NORSALIO.Common.Distribution.Attachments;
 using NORSALIO.Common.Utils;
 
 #endregion

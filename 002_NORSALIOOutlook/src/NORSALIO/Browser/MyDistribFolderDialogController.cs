@@ -9,6 +9,8 @@ using NORSALIO.Common.CollectionUtils;
 using NORSALIO.Common.StringUtils;
 using NORSALIO.Common.Utils;
 using NORSALIO.WS;
+using NORSALIO.Browser.Model.THRU;
+using NORSALIO.Outlook.Main.Config;
 
 namespace NORSALIO.Browser
 {

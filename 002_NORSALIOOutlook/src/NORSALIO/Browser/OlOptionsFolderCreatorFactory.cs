@@ -1,5 +1,6 @@
 using NORSALIO.Browser.Operations.Create;
 using NORSALIO.WS;
+using NORSALIO.Outlook.Main.Config;
 
 namespace NORSALIO.Browser
 {

@@ -26,9 +26,8 @@ using NORSALIO.Outlook.MyDistrib.Cache;
 using NORSALIO.Outlook.Common;
 using NORSALIO.Outlook.Distribution;
 using NORSALIO.Outlook.MyDistrib;
-using NORSALIO.Platform.Com;
+using NORSALIO.Platform;
 
-using AttachmentType = NORSALIO.Common.Distribution.AttachmentType;
 using IAttachment = NORSALIO.Common.Distribution.IAttachment;
 
 namespace NORSALIO.Distribution

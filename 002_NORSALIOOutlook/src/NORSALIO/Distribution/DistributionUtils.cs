@@ -169,7 +169,7 @@ namespace NORSALIO.Distribution
             if (server.IsDefault)
                 currentServer = cpRegistry.GetActualServer(server);
 
-            if (attachment.Type == AttachmentType.File)
+            if (attachment.Type == FileFolderType.File)
                 return GetFilePath(currentServer, attachment.Id);
             else
                 return GetFolderPath(currentServer, attachment.Id);

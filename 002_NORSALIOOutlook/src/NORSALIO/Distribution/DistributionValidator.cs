@@ -6,7 +6,6 @@ using NORSALIO.Common.Distribution;
 using NORSALIO.Outlook.Common;
 using NORSALIO.Outlook.Main;
 using NORSALIO.Outlook.Main.Form;
-using NORSALIO.Platform.Util;
 using NORSALIO.WS;
 using NORSALIO.WS.Features;
 using Microsoft.Office.Interop.Outlook;

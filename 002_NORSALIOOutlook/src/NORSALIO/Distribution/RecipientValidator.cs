@@ -4,7 +4,6 @@ using NORSALIO.Common.Distribution;
 using Microsoft.Office.Interop.Outlook;
 using NORSALIO.Outlook.Common;
 using NORSALIO.Outlook.Main.Form;
-using NORSALIO.Platform.Util;
 
 namespace NORSALIO.Distribution
 {

@@ -5,7 +5,7 @@ using Microsoft.Office.Interop.Outlook;
 using NORSALIO.Distribution.Manager;
 using NORSALIO.Distribution.Queue;
 using log4net;
-using NORSALIO.Platform.Com;
+using NORSALIO.Platform;
 using NORSALIO.Outlook.Main.Form;
 using NORSALIO.WS;
 
@@ -42,17 +42,19 @@ namespace NORSALIO.Distribution
             using (queue)
             {
                 MAPIFolder folder = folderLookup.GetTHRUFolder().Folder;
-                using (Object<Items> items = new Object<Items>(folder.Items))
+                Items items = folder.Items;
+                using (Com.Object(items))
                 {
                     // Outlook collections are 1-based, hence i starts at 1 and runs through Count.
-                    for (int i = 1; i <= items.Com.Count; i++)
+                    for (int i = 1; i <= items.Count; i++)
                     {
                         // Each item is wrapped so that its COM reference is released on every
                         // iteration, not at the end of the loop.
-                        using (Object<object> item = new Object<object>(items.Com[i]))
+                        object item = items[i];
+                        using (Com.Object(item))
                         {
                             // Non-mail items in the folder are ignored.
-                            _MailItem mailItem = item.Com as _MailItem;
+                            _MailItem mailItem = item as _MailItem;
                             if (mailItem != null)
                             {
                                 if (NORSALIO.Outlook.MyDistrib.Folder.ItemIs.NewThru(mailItem))

@@ -1,7 +1,7 @@
 using Microsoft.Office.Core;
 using System.Xml;
 using System.Windows.Forms;
-using NORSALIO.Platform.Com;
+using NORSALIO.Platform;
 using NORSALIO.Outlook.Main;
 
 namespace NORSALIO.Outlook.Toolbars.Thru

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using Microsoft.Office.Core;
-using NORSALIO.Platform.Com;
+using NORSALIO.Platform;
 using NORSALIO.Outlook.Main;
 
 using NORSALIO.Common.Utils;

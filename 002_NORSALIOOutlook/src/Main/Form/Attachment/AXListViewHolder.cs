@@ -6,6 +6,11 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using NORSALIO.Common.GUI;
 using NORSALIO.Outlook.Common;
+using IListViewAdapter = NORSALIO.Outlook.Common.IListViewAdapter;
+using IListViewItemsAdapter = NORSALIO.Outlook.Common.IListViewItemsAdapter;
+using IListViewItemAdapter = NORSALIO.Outlook.Common.IListViewItemAdapter;
+using DotNetListViewItemsAdapterBase = NORSALIO.Outlook.Common.DotNetListViewItemsAdapterBase;
+using DotNetListViewEnumeratorBase = NORSALIO.Outlook.Common.DotNetListViewEnumeratorBase;
 using log4net;
 
 namespace NORSALIO.Outlook.Main.Form.Attachment

@@ -11,7 +11,6 @@ using NORSALIO.Distribution;
 using NORSALIO.Outlook.MyDistrib;
 using NORSALIO.Outlook.MyDistrib.Cache;
 using NORSALIO.Platform;
-using NORSALIO.Security.Exceptions;
 using NORSALIO.WS;
 using NORSALIO.WS.Exceptions;
 using Action = System.Action;
@@ -28,7 +27,7 @@ namespace NORSALIO.Outlook.Main.Form.Attachment
         private readonly IFTHWebService service;
         private readonly IDistributionUtils distUtils;
         private IAttachmentsView view;
-        private readonly Actions.Actions actions = new Actions.Actions();
+        private readonly Actions actions = new Actions();
         protected readonly Dictionary<AttachmentActionType, IAction> actionList = new Dictionary<AttachmentActionType, IAction>();
         private SimpleAction remove;
         private SimpleAction restore;

@@ -1,13 +1,7 @@
 using System;
 using NORSALIO.Common;
-using NORSALIO.Outlook.Main.Email;
-using NORSALIO.Outlook.Main.Form.Subject;
 using Microsoft.Office.Interop.Outlook;
-using NORSALIO.Outlook.Constants;
-using NORSALIO.Common.I18N;
-using NORSALIO.Common.OutlookComAddIn;
 using NORSALIO.Platform;
-using NORSALIO.Util;
 using log4net;
 using Exception = System.Exception;
 

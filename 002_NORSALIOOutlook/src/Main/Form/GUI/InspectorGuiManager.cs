@@ -11,6 +11,7 @@ using NORSALIO.Common.GUI;
 using NORSALIO.Common.Utils;
 using NORSALIO.Framework;
 using NORSALIO.Outlook.Common;
+using ISafeCall = NORSALIO.Outlook.Common.ISafeCall;
 using NORSALIO.Outlook.Common.Hook;
 using NORSALIO.Outlook.Main.Config;
 using NORSALIO.Outlook.Main.Form.Attachment;

@@ -6,10 +6,8 @@ namespace NORSALIO.Outlook.Main.Form.Attachment.Browser {
 	using System.ComponentModel;
 	using NORSALIO.Browser.Model;
     using NORSALIO.Common;
-    using NORSALIO.Outlook.Distribution.Model;
 	using NORSALIO.Common.GUI;
 	using NORSALIO.Browser;
-	using NORSALIO.Outlook.Distribution.Deprecated;
 	using NORSALIO.Browser.ErrorHandler;
 	using NORSALIO.Common.Utils;
     using NORSALIO.Common.Distribution;
@@ -18,7 +16,6 @@ namespace NORSALIO.Outlook.Main.Form.Attachment.Browser {
     using NORSALIO.Browser.View;
     using NORSALIO.Browser.View.Utils;
     using NORSALIO.Common.Platform;
-    using NORSALIO.Common.Exception;
     using NORSALIO.Browser.View.Toolbar;
     using NORSALIO.Browser.View.FilesPane;
     using NORSALIO.Browser.View.FoldersPane;
