@@ -7,6 +7,7 @@ namespace NORSALIO.Outlook.Main
 	
 	using NORSALIO.Common;
 	using NORSALIO.Common.Remoting;
+	using ApplicationId = NORSALIO.Common.Remoting.ApplicationId;
 	using NORSALIO.Common.Utils;
 	using NORSALIO.Framework;
 	using NORSALIO.Distribution;

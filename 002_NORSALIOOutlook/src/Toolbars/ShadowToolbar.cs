@@ -52,7 +52,7 @@ namespace NORSALIO.Outlook.Toolbars
                 CommandBar bar = bars[originalBarName];
                 // The COM wrapper releases the looked-up bar when the block ends, even if hiding
                 // throws.
-                using (new NORSALIO.Platform.Com.Object<CommandBar>(bar))
+                using (NORSALIO.Platform.Com.Object(bar))
                 {
                     if (bar != null && bar.Visible)
                     {
@@ -76,7 +76,7 @@ namespace NORSALIO.Outlook.Toolbars
         {
             builder.Dispose();
             // Releases the COM bar; clearing the field makes a later Show build a new one.
-            new NORSALIO.Platform.Com.Object<CommandBar>(toolbar).Dispose();
+            NORSALIO.Platform.Com.Object(toolbar).Dispose();
             toolbar = null;
 
         }

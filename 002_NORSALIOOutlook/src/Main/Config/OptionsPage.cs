@@ -120,7 +120,7 @@ namespace NORSALIO.Outlook.Main.Config {
         #region Validation
 
         static void DisplayError( string error ) {
-            Show.Error( error );
+            NORSALIO.Common.Show.Error( error );
         }
 
         private bool ValidateUserInput( Action<List<Pair<string,string>>> additionalSetup) {

@@ -149,7 +149,7 @@ namespace NORSALIO.Outlook.Main.Form
 		protected virtual void OnGuiInitialized()
 		{
 			features = GetSupportedFeatures();
-			NORSALIO.Common.FeaturesProcessor.UpdateProvidedFeatures(features, protectedMsgController);
+			FeaturesProcessor.UpdateProvidedFeatures(features, protectedMsgController);
 		}
 
 		protected virtual void OnAttachmentsChanged(List<IAttachment> was, List<IAttachment> current)

@@ -57,7 +57,7 @@ namespace NORSALIO.Outlook.Main.Form
         private static bool UnsupportedInspector(_Inspector inspector, OLVersion olVersion)
         {
             return inspector.EditorType == OlEditorType.olEditorWord &&
-                olVersion < OLVersion.MIN_CBOX_11;
+                olVersion < OLVersion.OL2003;
         }
     }
 }

@@ -103,7 +103,7 @@ namespace NORSALIO.Outlook.Main.Form
 				// date-only and passed to CorrectDateTime.
 				if(savedDateTime - savedDateTime.Date == TimeSpan.Zero)
 				{
-					Item.ExpiryTime = DistributionUtils.CorrectDateTime(Item.ExpiryTime);
+					Item.ExpiryTime = NORSALIO.Distribution.DistributionUtils.CorrectDateTime(Item.ExpiryTime);
 				}
 
 				// Attachments are written before Item.Save so they are part of the saved item.

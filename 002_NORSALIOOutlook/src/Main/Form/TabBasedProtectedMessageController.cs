@@ -4,6 +4,7 @@ using NORSALIO.Common.Utils;
 using NORSALIO.Outlook.Common;
 using NORSALIO.Platform;
 using MSForms;
+using Safe = NORSALIO.Common.Utils.Safe;
 
 namespace NORSALIO.Outlook.Main.Form
 {
@@ -33,7 +34,7 @@ namespace NORSALIO.Outlook.Main.Form
       // absent.
       if (layoutManager != null) return;
 
-      UserForm protectedMsgTab = GetTab(TabIndex.NewTab);
+      UserForm protectedMsgTab = GetTab(PROTECTED_MSG_TAB);
       if (protectedMsgTab != null)
       {
         CreateLayoutManager(protectedMsgTab);
@@ -66,10 +67,10 @@ namespace NORSALIO.Outlook.Main.Form
       Safe.Dispose(layoutManager);
       layoutManager = null;
 
-      WithTab(TabIndex.NewTab, DisableProtectedMessageTab);
-      RemoveTab(TabIndex.NewTab);
+      WithTab(PROTECTED_MSG_TAB, DisableProtectedMessageTab);
+      RemoveTab(PROTECTED_MSG_TAB);
       // Focus goes back to the To field once the protected tab is gone.
-      WithTab(TabIndex.MailMessage, SetFocusOnToField);
+      WithTab(MAIL_MSG_TAB, SetFocusOnToField);
     }
 
     private static void DisableProtectedMessageTab(UserForm protectedMsgTab)

@@ -237,7 +237,7 @@ namespace NORSALIO.Browser
           {
             path = FilePathUtil.CreatePath(selectedFolder, model);
           }
-          OnClose.Event(new FoldersDialogArgs(result, path));
+          Fire.Event(OnClose, new FoldersDialogArgs(result, path));
         } else
         {
            // No folder is selected; the first top-level folder is selected instead.
@@ -279,7 +279,7 @@ namespace NORSALIO.Browser
       {
         dialog.Close();
       }
-      OnClose.Event(new FoldersDialogArgs(DialogResult.Cancel, null));
+      Fire.Event(OnClose, new FoldersDialogArgs(DialogResult.Cancel, null));
       isShown = false;
     }
 

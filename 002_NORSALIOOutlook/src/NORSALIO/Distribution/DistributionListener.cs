@@ -217,10 +217,10 @@ namespace NORSALIO.Distribution
                 {
                     // Both COM wrappers are released on leaving, including when a COMException is
                     // thrown.
-                    using (Object<_MailItem> item_obj = mailItem)
+                    using (Com.Object(mailItem))
                     {
                         _MailItem mailItemInDrafts = itemUtils.MoveToDrafts(mailItem);
-                        using (Object<_MailItem> copy_obj = mailItemInDrafts)
+                        using (Com.Object(mailItemInDrafts))
                         {
                             openDraft = UpdateItem(mailItemInDrafts, create);
                             itemUtils.SetPropertyValue(mailItemInDrafts, "distributionStatus", NORSALIOItemStatus.EDITED);

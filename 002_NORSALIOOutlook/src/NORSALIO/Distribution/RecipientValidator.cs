@@ -66,7 +66,7 @@ namespace NORSALIO.Distribution
         {
             // The session is wrapped so its COM reference is released once the check is done.
             NameSpace session = item.Session;
-            using(new NORSALIO.Platform.Com.Object<NameSpace>(session))
+            using(NORSALIO.Platform.Com.Object(session))
             {
                 // An Exchange entry cannot resolve offline, so the message explains why.
                 if (entry.IsExchangeEntry && session.Offline)

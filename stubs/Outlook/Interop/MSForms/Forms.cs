@@ -57,6 +57,7 @@ namespace MSForms
 	public class TextBox : Control
 	{
 		public string Text { get; set; } = "";
+		public bool Locked { get; set; }
 		public object Value { get { return Text; } set { Text = Convert.ToString(value); } }
 	}
 

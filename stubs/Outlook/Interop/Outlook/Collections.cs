@@ -139,6 +139,11 @@ namespace Microsoft.Office.Interop.Outlook
 			items.Add(page);
 			return page;
 		}
+
+		public void Remove(object Index)
+		{
+			items.Remove(Get(Index));
+		}
 	}
 
 	public class AttachmentsClass : OlList<Attachment>, Attachments

@@ -62,8 +62,8 @@ namespace Microsoft.Office.Interop.Outlook
 		object MAPIOBJECT { get; }
 		bool Offline { get; }
 		MAPIFolder GetDefaultFolder(OlDefaultFolders FolderType);
-		MAPIFolder GetFolderFromID(string EntryIDFolder, object EntryIDStore);
-		object GetItemFromID(string EntryIDItem, object EntryIDStore);
+		MAPIFolder GetFolderFromID(string EntryIDFolder, object EntryIDStore = null);
+		object GetItemFromID(string EntryIDItem, object EntryIDStore = null);
 	}
 
 	public interface NameSpace : _NameSpace { }
@@ -197,6 +197,7 @@ namespace Microsoft.Office.Interop.Outlook
 		int Count { get; }
 		object this[object Index] { get; }
 		object Add(object Name);
+		void Remove(object Index);
 	}
 
 	public interface _MailItem

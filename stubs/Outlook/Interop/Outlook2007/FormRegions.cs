@@ -56,6 +56,7 @@ namespace Outlook2007
 	public class OlkTextBox : MSForms.Control
 	{
 		public string Text { get; set; }
+		public bool Locked { get; set; }
 	}
 
 	/// <summary>Outlook's own button on a form region; PerformClick raises Click as a user's click would.</summary>

@@ -76,6 +76,7 @@ namespace Redemption
 		string Name { get; }
 		string Address { get; }
 		string EntryID { get; }
+		string SMTPAddress { get; }
 	}
 
 	public interface RDORecipient
@@ -89,6 +90,9 @@ namespace Redemption
 	public interface RDORecipients : IEnumerable
 	{
 		int Count { get; }
+		RDORecipient Item(object Index);
+		RDORecipient Add(object Name);
+		bool ResolveAll(bool ShowDialog = false, object ParentWndHandle = null);
 	}
 
 	public interface IRDOMail
@@ -98,9 +102,9 @@ namespace Redemption
 		RDORecipients Recipients { get; }
 		void Save();
 		void Delete();
-		object Reply();
-		object ReplyAll();
-		object Forward();
+		RDOMail Reply();
+		RDOMail ReplyAll();
+		RDOMail Forward();
 	}
 
 	public interface RDOMail : IRDOMail { }
@@ -197,6 +201,8 @@ namespace Redemption
 		public string Address { get { return inner.Address; } }
 		public string ID { get { return inner.ID; } }
 		public string EntryID { get { return inner.ID; } }
+		/// <summary>The SMTP address; an Exchange entry's address stands for it here.</summary>
+		public string SMTPAddress { get { return inner.Address; } }
 		public string Type { get { return inner.Type; } }
 		public int DisplayType { get { return (int)inner.DisplayType; } }
 		public object Members { get { return inner.MemberList.Count == 0 ? null : new Entries(inner.MemberList); } }
@@ -222,9 +228,9 @@ namespace Redemption
 		public void Save() { inner.Save(); }
 		public void Delete() { inner.Delete(); }
 		/// <summary>Replies made through Redemption raise none of Outlook's item events.</summary>
-		public object Reply() { return new Mail(Answer("RE: ", false)); }
-		public object ReplyAll() { return new Mail(Answer("RE: ", true)); }
-		public object Forward()
+		public RDOMail Reply() { return new Mail(Answer("RE: ", false)); }
+		public RDOMail ReplyAll() { return new Mail(Answer("RE: ", true)); }
+		public RDOMail Forward()
 		{
 			var f = Draft("FW: ");
 			return new Mail(f);
@@ -254,6 +260,16 @@ namespace Redemption
 		private readonly Microsoft.Office.Interop.Outlook.Recipients inner;
 		public RdoRecipients(Microsoft.Office.Interop.Outlook.Recipients inner) { this.inner = inner; }
 		public int Count { get { return inner.Count; } }
+		public RDORecipient Item(object Index) { return new Recipient(inner[Index]); }
+		/// <summary>Adds a recipient by name, or a copy of another recipient (its name and type).</summary>
+		public RDORecipient Add(object Name)
+		{
+			var other = Name as RDORecipient;
+			Microsoft.Office.Interop.Outlook.Recipient added = inner.Add(other != null ? other.Name : Convert.ToString(Name));
+			if (other != null) added.Type = other.Type;
+			return new Recipient(added);
+		}
+		public bool ResolveAll(bool ShowDialog = false, object ParentWndHandle = null) { return inner.ResolveAll(); }
 		public IEnumerator GetEnumerator() { foreach (Microsoft.Office.Interop.Outlook.Recipient r in inner) yield return new Recipient(r); }
 	}
 

@@ -11,6 +11,7 @@ using IListViewItemsAdapter = NORSALIO.Outlook.Common.IListViewItemsAdapter;
 using IListViewItemAdapter = NORSALIO.Outlook.Common.IListViewItemAdapter;
 using DotNetListViewItemsAdapterBase = NORSALIO.Outlook.Common.DotNetListViewItemsAdapterBase;
 using DotNetListViewEnumeratorBase = NORSALIO.Outlook.Common.DotNetListViewEnumeratorBase;
+using DotNetListViewItemAdapter = NORSALIO.Outlook.Common.DotNetListViewItemAdapter;
 using log4net;
 
 namespace NORSALIO.Outlook.Main.Form.Attachment

@@ -207,8 +207,8 @@ namespace NORSALIO.Outlook.Main.Form.Attachment
         {
             // Only remote attachments are tied to a server; a list holding only local files
             // accepts attachments from any server.
-            if (Browser.Utils.Has.RemoteAttachments(model.GetAttachments()) && ServerChanged(server)) {
-                var textToShow = Browser.Utils.FileFolderMessage.Format("Distribution contains {0} from THRU server at:\n{1}\nNow you are working with THRU server at:\n{2}\n\nProbably somebody has reconfigured THRU Ticket authentication server.\n\nPlease attach files or folders from the new server or\ncontact your administrator for more information.", 
+            if (NORSALIO.Browser.Utils.Has.RemoteAttachments(model.GetAttachments()) && ServerChanged(server)) {
+                var textToShow = NORSALIO.Browser.Utils.FileFolderMessage.Format("Distribution contains {0} from THRU server at:\n{1}\nNow you are working with THRU server at:\n{2}\n\nProbably somebody has reconfigured THRU Ticket authentication server.\n\nPlease attach files or folders from the new server or\ncontact your administrator for more information.", 
                                                                         model.GetAttachments(),
                                                                         service.Server,
                                                                         server);

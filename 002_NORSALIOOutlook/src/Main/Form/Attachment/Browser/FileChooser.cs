@@ -337,9 +337,9 @@ namespace NORSALIO.Outlook.Main.Form.Attachment.Browser {
         }
 
         private void BindImageLists() {
-            filesList.To(contentsIL, contentsILBig);
-            foldersTree.To(tvImageList);
-            navigationComboBox.To(cbxImageList);
+            BindImageList.To(filesList, contentsIL, contentsILBig);
+            BindImageList.To(foldersTree, tvImageList);
+            BindImageList.To(navigationComboBox, cbxImageList);
         }
 
 		private void InitFileExtComboBox() {
@@ -386,7 +386,7 @@ namespace NORSALIO.Outlook.Main.Form.Attachment.Browser {
         /// Assumes every combo item is a RegExFilesFilter, since the cast would fail otherwise.
         /// </summary>
         private void FilterChanged(object sender, EventArgs e) {
-            BrowserController.RegExFilesFilter filter = (BrowserController.RegExFilesFilter)ftypeComboBox.SelectedItem;
+            NORSALIO.Common.GUI.BrowserController.RegExFilesFilter filter = (NORSALIO.Common.GUI.BrowserController.RegExFilesFilter)ftypeComboBox.SelectedItem;
             explorer.FilesPaneView.ContentsFilter = filter.Filter;
         }
 
