@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using Microsoft.Win32;
 using NORSALIO.Common;
 using NORSALIO.Config;
@@ -42,9 +43,52 @@ namespace NORSALIO.Tests.Core
             public Writer(IPropertyStorerRegistry storers, IConfigurationModelUtil util, IConfigSync sync, string key) : base(storers, util, sync) { targetRegKey = key; }
         }
 
+        private class FileUpdater : ConfigFileUpdater
+        {
+            public FileUpdater(IAppConfigStorage storage, string key) : base(storage)
+            {
+                mainRegistryKey = key;
+                connectionsKey = key + @"\Connections";
+            }
+        }
+
         public void Dispose()
         {
             Registry.CurrentUser.DeleteSubKeyTree(key, false);
+            Registry.LocalMachine.DeleteSubKeyTree(key, false);
+        }
+
+        /// <summary>
+        /// THRU.config in the installation folder (HKLM) goes to the user's settings; a file that
+        /// lacks values is written again from the settings.
+        /// </summary>
+        [Fact]
+        public void ConfigFileGoesToTheSettingsAndAnIncompleteFileIsRewritten()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "norsalio-config-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            try
+            {
+                string file = Path.Combine(dir, ConfigFileUpdater.FILE_NAME);
+                File.WriteAllText(file, "[THRUConfiguration]\r\nTHRUServerUrl=files.example.org\r\nDisableCPEdit=true\r\n");
+                Registry.LocalMachine.CreateSubKey(key).SetValue("InstallationPath", dir);
+                IAppConfigStorage storage = new RegistryAppConfigStorage();
+                FileUpdater updater = new FileUpdater(storage, key);
+
+                updater.UpdateConfigFromFile();
+
+                Assert.Equal("files.example.org", storage.GetParam(new AppParam(key + @"\Connections", "DefaultServer"), ""));
+                Assert.Equal("https://files.example.org/", storage.GetParam(new AppParam(key + @"\Connections\files.example.org", "ServerURL"), ""));
+                Assert.Equal("True", storage.GetParam(new AppParam(key, "DisableCPEdit"), ""));
+                string rewritten = File.ReadAllText(file);
+                Assert.Contains("THRUServerUrl=https://files.example.org/", rewritten);
+                Assert.Contains("DisableCPEdit=True", rewritten);
+                Assert.False(updater.ConfigFileUpdated(file));
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
         }
 
         [Fact]
