@@ -131,7 +131,7 @@ namespace NORSALIO.Common.Outlook
 
 		private const string ADDIN_PROGID = "GARNOZAAddinShim.Connect";
 
-		public static IConnect GetGARNOZAAddin(Microsoft.Office.Interop.Outlook.Application outlook)
+		public static IConnect GetTHRUAddin(Microsoft.Office.Interop.Outlook.Application outlook)
 		{
 			if (outlook == null)
 				return null;

@@ -26,16 +26,21 @@ namespace NORSALIO.Outlook.Common.BugReporter
 
             // Session, Drafts folder and the new item are each held in a using block, so each is
             // disposed when Send ends, innermost first.
-            using (NORSALIO.Platform.Com.Object<NameSpace> outlookNamespace = app.Session)
-            using (NORSALIO.Platform.Com.Object<MAPIFolder> drafts = outlookNamespace.Ref.GetDefaultFolder(OlDefaultFolders.olFolderDrafts))
-            using (NORSALIO.Platform.Com.Object<MailItem> mailItem = (MailItem)drafts.Ref.Items.Add("IPM.Note"))
+            NameSpace outlookNamespace = app.Session;
+            using (NORSALIO.Platform.Com.Object(outlookNamespace))
             {
-                mailItem.Ref.To = emailAddress;
-                mailItem.Ref.Subject = emailSubject;
-                mailItem.Ref.Body = emailBody;
+            MAPIFolder drafts = outlookNamespace.GetDefaultFolder(OlDefaultFolders.olFolderDrafts);
+            using (NORSALIO.Platform.Com.Object(drafts))
+            {
+            MailItem mailItem = (MailItem)drafts.Items.Add("IPM.Note");
+            using (NORSALIO.Platform.Com.Object(mailItem))
+            {
+                mailItem.To = emailAddress;
+                mailItem.Subject = emailSubject;
+                mailItem.Body = emailBody;
                 // Display(false) opens the draft without blocking. The user sends it, or discards
                 // it.
-                mailItem.Ref.Display(false);
+                mailItem.Display(false);
 
                 if(attachmentPaths != null)
                 {
@@ -43,9 +48,11 @@ namespace NORSALIO.Outlook.Common.BugReporter
                     {
                         // Each file is attached as a copy (olByValue) at position 1, with its full
                         // path as the display name.
-                        mailItem.Ref.Attachments.Add(path, OlAttachmentType.olByValue, 1, path);
+                        mailItem.Attachments.Add(path, OlAttachmentType.olByValue, 1, path);
                     }
                 }
+            }
+            }
             }
         }
 
