@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Generic;
+using NORSALIO.Browser.Model;
+using NORSALIO.Browser.Utils;
 
 namespace NORSALIO.Common.Exceptions
 {
@@ -8,5 +11,14 @@ namespace NORSALIO.Common.Exceptions
     [Serializable]
     public class AddinNotLoadedException : Exception
     {
+        /// <summary>
+        /// The message shown when the selected entries cannot be sent because the mail add-in is
+        /// not there.
+        /// </summary>
+        public string FormatSendTHRUMessage(IList<IModelEntry> entries)
+        {
+            return FileFolderMessage.Format(
+                "The selected {0} cannot be sent: the THRU add-in of the mail program is not loaded.", entries);
+        }
     }
 }

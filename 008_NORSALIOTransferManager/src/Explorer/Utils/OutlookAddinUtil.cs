@@ -204,7 +204,7 @@ namespace NORSALIO.TransferManager.Explorer.Utils
 			if (IsAddinInstalled() && attachments.Count > 0)
 			{
 				ret = true;
-				NORSALIO.Browser.Utils.Has perm = NORSALIO.Browser.Utils.Has.Permission(NORSALIOPermissions.PERMISSION_SEND);
+				NORSALIO.Browser.Utils.Has perm = NORSALIO.Browser.Utils.Has.Permission(NORSALIOPermissions.DISTRIBUTE);
 				foreach (IModelEntry entry in attachments)
 				{
 					entry.Accept(perm);

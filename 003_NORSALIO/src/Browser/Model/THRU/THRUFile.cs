@@ -38,6 +38,14 @@ namespace NORSALIO.Browser.Model.THRU
 			get { return data; }
 		}
 
+		/// <summary>
+		/// Takes the file's data as the server returns it now.
+		/// </summary>
+		public void UpdateData(NORSALIOFileData data)
+		{
+			this.data = data;
+		}
+
 		public override string Name
 		{
 			get { return data.Name; }
