@@ -56,11 +56,12 @@ namespace NORSALIO.Common.BugReport
         {
             string outlookPlugins = "Installed Outlook plug-ins: \n\n";
 
-            using (NORSALIO.Platform.Com.Object<Microsoft.Office.Core.COMAddIns> plugins = (app).COMAddIns)
+            Microsoft.Office.Core.COMAddIns plugins = (app).COMAddIns;
+            using (NORSALIO.Platform.Com.Object(plugins))
             {
-                foreach (Microsoft.Office.Core.COMAddIn plugin in plugins.Ref)
+                foreach (Microsoft.Office.Core.COMAddIn plugin in plugins)
                 {
-                    using (NORSALIO.Platform.Com.Object<Microsoft.Office.Core.COMAddIn> obj = plugin)
+                    using (NORSALIO.Platform.Com.Object(plugin))
                     {
                         outlookPlugins += plugin.Description + "\n";
                         outlookPlugins += "    Status: ";

@@ -31,7 +31,7 @@ namespace NORSALIO.Common.BugReport
 			InitializeComponent();
 			// The system error icon is made transparent and then turned into a bitmap, because the
 			// picture box shows an Image rather than an Icon.
-			Icon icon = IconExtractorUtil.MakeTransparent(Platform.Win32.GetStandardErrorIcon());
+			Icon icon = IconExtractorUtil.MakeTransparent(NORSALIO.Platform.Win32.GetStandardErrorIcon());
 			Bitmap bitmap = Bitmap.FromHicon( icon.Handle );
 			errorImage.Image = bitmap;
 		}
