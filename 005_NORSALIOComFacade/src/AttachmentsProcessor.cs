@@ -149,7 +149,7 @@ namespace NORSALIO.ComFacade
         {
             // Other key types give an empty URL, which only feeds the error text.
             return serverKey is SsoServerKey
-                ? ((SsoServerKey) serverKey).GarnozaServerUrl
+                ? ((SsoServerKey) serverKey).ThruServerUrl
                 : "";
         }
 
@@ -166,7 +166,7 @@ namespace NORSALIO.ComFacade
             IServerKey actualServer1 = cpRegistry.GetActualServer(serverKey);
             List<NORSALIO.Common.Distribution.IAttachment> attachedRemoteFiles = attachments.GetAttachments().FindAll(IsRemoteAttachment);
             // A default server or a list without remote files accepts any server.
-            if (!Server.IsDefault && ServerKeys.ServerChanged(Server, actualServer1)
+            if (!Server.IsDefault && !Server.Equals(actualServer1)
                 && attachedRemoteFiles.Count > 0)
             {
                 var serverA = GetServerUrlFromSsoServerKey(Server);

@@ -1,6 +1,5 @@
 using NORSALIO.Distribution;
 using NORSALIO.Framework;
-using NORSALIO.Logging;
 
 namespace NORSALIO.ComFacade {
 	/// <summary>

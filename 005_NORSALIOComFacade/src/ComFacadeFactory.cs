@@ -8,8 +8,10 @@ using NORSALIO.ComFacade.Config;
 using NORSALIO.Config;
 using NORSALIO.Config.GUI;
 using NORSALIO.Distribution;
+using NORSALIO.Distribution.Processing;
 using NORSALIO.Framework;
 using Spring.Objects.Factory.Xml;
+using ApplicationId = NORSALIO.Common.Remoting.ApplicationId;
 
 namespace NORSALIO.ComFacade {
 	/// <summary>
@@ -39,7 +41,7 @@ namespace NORSALIO.ComFacade {
 			invoker.Init();
 			globalErrorHandler = new GlobalErrorHandler((IUserMessage)globalCtx.GetObject("UserMessage"));
 
-			remotingChannel = RemotingHelper.RegisterIpcChannel(ApplicationId.Outlook);
+			remotingChannel = RemotingHelper.RegisterIpcChannel(ApplicationId.NORSALIOOutlookAddIn);
 
 			facadeCtx = Context.Load("NORSALIO.ComFacade.ComFacadeContext.xml", globalCtx);
 			locator = (ServiceLocator)globalCtx.GetObject("ServiceLocator");

@@ -24,13 +24,13 @@ namespace NORSALIO.ComFacade {
 		
 		/// <summary>
 		/// Registers this instance with the remoting singleton during construction, so it becomes
-		/// reachable before any listener subscribes; State stays NotInitialized until the first
+		/// reachable before any listener subscribes; State stays NotConfigured until the first
 		/// Subscribe.
 		/// </summary>
 		public DistributionNotifier(IDistributionErrorHandler errorHandler,
 			IGuiThreadInvokerInit invoker, IServiceLocator locator) : base(errorHandler) {
 			
-			state = AddinState.NotInitialized;
+			state = AddinState.NotConfigured;
 			this.locator = locator;
 			
 			AddinRemotingSingleton.Startup(this, invoker);
@@ -40,10 +40,10 @@ namespace NORSALIO.ComFacade {
 		#region IAddin
 		/// <summary>
 		/// Marks the add-in as shut down before stopping remoting, so a State read during shutdown
-		/// already reports ShutDown.
+		/// already reports Disposed.
 		/// </summary>
 		public void Dispose() {
-			state = AddinState.ShutDown;
+			state = AddinState.Disposed;
 			AddinRemotingSingleton.Shutdown();
 		}
 		
@@ -58,26 +58,26 @@ namespace NORSALIO.ComFacade {
 		
 		/// <summary>
 		/// Duplicate subscriptions are ignored, so each listener gets each event once. Any
-		/// successful subscribe moves the state to Initialized, even after a shutdown.
+		/// successful subscribe moves the state to Ready, even after a shutdown.
 		/// </summary>
 		public void Subscribe(IDistributionEventsListener listener) {
 			NORSALIOAssert.NotNull(listener,  "listener");
 			if (!listeners.Contains(listener)) {
 				listeners.Add(listener);
 			}
-			state = AddinState.Initialized;
+			state = AddinState.Ready;
 		}
 		
 		/// <summary>
 		/// Releases the COM reference even when the listener was not registered. Once the last
-		/// listener leaves, the add-in reports ShutDown.
+		/// listener leaves, the add-in reports Disposed.
 		/// </summary>
 		public void Unsubscribe(IDistributionEventsListener listener) {
 			NORSALIOAssert.NotNull(listener,  "listener");
 			listeners.Remove(listener);
 			Com.FullRelease(listener);
 			if (listeners.Count == 0) {
-				state = AddinState.ShutDown;
+				state = AddinState.Disposed;
 			}
 		}
 
@@ -85,7 +85,7 @@ namespace NORSALIO.ComFacade {
 
 		#region Handlers
 		protected override void ClientSpecificCompleteHandler(DistributionCreate task) {
-			FireComplete(task.Key.ItemId);
+			FireComplete(task.Info.EntryId);
 		}
 		
 		/// <summary>
@@ -95,13 +95,13 @@ namespace NORSALIO.ComFacade {
 		protected override void ClientSpecificErrorHandler(DistributionCreate task) {
 			IAssignableAttachmentsProcessor potentiallyRecoveredAttachments = locator.GetObject<IAssignableAttachmentsProcessor>();
 			potentiallyRecoveredAttachments.SetAttachmentsAndServerKey(task.Info.Attachments, task.Key.Server);
-			FireFailed(task.Key.ItemId,
+			FireFailed(task.Info.EntryId,
 				potentiallyRecoveredAttachments.GetId(),
 				task.AssociatedFolder.ToString());
 		}
 		
 		protected override void ClientSpecificDeletedHandler(DistributionCreate task) {
-			FireDeleted(task.Key.ItemId);
+			FireDeleted(task.Info.EntryId);
 		}
 		#endregion
 		

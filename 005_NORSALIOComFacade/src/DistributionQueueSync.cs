@@ -23,7 +23,7 @@ namespace NORSALIO.ComFacade {
 		/// </summary>
 		public bool IsDistributionPosted(string distID) {
 			NORSALIOAssert.NotNull(distID, "distID");
-			List<IDistributionTask> taskList = queue.FindAll(DistributionStatus.Complete);
+			List<IDistribution> taskList = new List<IDistribution>(queue.FindAll(DistributionStatus.POSTED));
 			return taskList.Find(PostedDistributionById(distID)) != null;
 		}
 		
@@ -32,8 +32,8 @@ namespace NORSALIO.ComFacade {
 		/// </summary>
 		public void RemovePostedDistribution(string distID) {
 			NORSALIOAssert.NotNull(distID, "distID");
-			List<IDistributionTask> taskList = queue.FindAll(DistributionStatus.Complete);
-			IDistributionTask task = taskList.Find(PostedDistributionById(distID));
+			List<IDistribution> taskList = new List<IDistribution>(queue.FindAll(DistributionStatus.POSTED));
+			IDistribution task = taskList.Find(PostedDistributionById(distID));
 			if (task != null) {
 				queue.Dequeue(task);
 			}
@@ -47,11 +47,11 @@ namespace NORSALIO.ComFacade {
 		}
 		
 		#region Predicates
-		private static Predicate<IDistributionTask> PostedDistributionById(string distID) {
-			return delegate(IDistributionTask task) {
-				if (task.Key is NewDistributionKey) {
-					NewDistributionKey key = (NewDistributionKey) task.Key;
-					return key.ItemId.Equals(distID);
+		private static Predicate<IDistribution> PostedDistributionById(string distID) {
+			return delegate(IDistribution task) {
+				if (task is DistributionCreate) {
+					CreateDistributionInfo key = ((DistributionCreate) task).Info;
+					return key.EntryId.Equals(distID);
 				}
 				return false;
 			};

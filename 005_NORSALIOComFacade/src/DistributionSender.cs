@@ -71,18 +71,19 @@ namespace NORSALIO.ComFacade {
 			}
 		}
 
-		private static CreateDistributionInfo GetDistributionInfo(string[] toRecipients, string[] ccRecipients,
+		private static CreateDistributionInfo GetDistributionInfo(IServerKey server, string[] toRecipients, string[] ccRecipients,
 			string[] bccRecipients, string subject, string message, string privateMessage, bool notify,
 			string password, string expirationDate, int associatedFolderId,
             List<IAttachment> attachmentsList) {
 			RecipientAddresses recipientAddresses = new RecipientAddresses(toRecipients,
-				ccRecipients, bccRecipients, null);
+				ccRecipients, bccRecipients);
 			List<NORSALIO.Common.Distribution.IAttachment> attachments =
                 attachmentsList.ConvertAll<NORSALIO.Common.Distribution.IAttachment>(GetSource);
 			// The expiration is parsed with the current culture as local time and moved to the end
 			// of that day. A badly formatted date raises FormatException, which Process reports.
 			UniversalDateTime expiration = UniversalDateTime.Local(DateTime.Parse(expirationDate)).ToDayEnd();
 			return new CreateDistributionInfo(
+				server,
 				recipientAddresses,
 				subject,
 				message,
@@ -107,11 +108,11 @@ namespace NORSALIO.ComFacade {
 			string serializedServerKey, string associatedFolderId, object lotusAttachments) {
 			
 			NORSALIOAssert.NotNull(distId, "distId");
-			NORSALIOAssert.Argument(!CollectionUtils.Is.NullOrEmpty(distId), "distId");
+			NORSALIOAssert.Argument(!Common.CollectionUtils.Is.NullOrEmpty(distId), "distId");
 			
 			// The message text passed here differs from the parameter name.
 			NORSALIOAssert.NotNull(expirationDate, "expirationNull");
-			NORSALIOAssert.Argument(!CollectionUtils.Is.NullOrEmpty(expirationDate), "expirationDate");
+			NORSALIOAssert.Argument(!Common.CollectionUtils.Is.NullOrEmpty(expirationDate), "expirationDate");
 
 			// Filtering comes first because it may ask the user to confirm. A refusal ends the
 			// send with false before the server is contacted.
@@ -126,7 +127,7 @@ namespace NORSALIO.ComFacade {
 				int folderId = GetActualAssociatedFolderId(associatedFolderId, resolved);
 				List<IAttachment> attachments = AttachmentsWithCorrectStatusFromObject(lotusAttachments, folderId);
 					
-				CreateDistributionInfo distInfo = GetDistributionInfo(toRecipients,
+				CreateDistributionInfo distInfo = GetDistributionInfo(resolved, toRecipients,
 					ccRecipients, bccRecipients, subject, message, privateMessage,
 					notify, password, expirationDate, folderId, attachments);
 				NewDistributionKey distKey = new NewDistributionKey(resolved, distId);
@@ -140,15 +141,16 @@ namespace NORSALIO.ComFacade {
 			string serializedServerKey, string associatedFolderId, object lotusAttachments) {
 			
 			NORSALIOAssert.NotNull(expirationDate, "expirationNull");
-			NORSALIOAssert.Argument(!CollectionUtils.Is.NullOrEmpty(expirationDate), "expirationDate");
+			NORSALIOAssert.Argument(!Common.CollectionUtils.Is.NullOrEmpty(expirationDate), "expirationDate");
 			
 			return Process(delegate {
 				IServerKey key = ServerKeys.Deserialize(serializedServerKey);
+				IServerKey resolved = cpRegistry.GetActualServer(key);
 				List<IAttachment> attachments = AttachmentsFromObject(lotusAttachments);
-				CreateDistributionInfo distInfo = GetDistributionInfo(toRecipients,
+				CreateDistributionInfo distInfo = GetDistributionInfo(resolved, toRecipients,
 					ccRecipients, bccRecipients, subject, "", privateMessage,
 					notify, password, expirationDate, -1, attachments);
-				Validate(distInfo, cpRegistry.GetActualServer(key));
+				Validate(distInfo, resolved);
 				return true;
 			}, lotusAttachments);
 		}
@@ -180,7 +182,7 @@ namespace NORSALIO.ComFacade {
 			object[] attArr = (object[])lotusAttachments;
 			if (attArr != null) {
 				List<object> attList = new List<object>(attArr);
-                return attList.ConvertAll<IAttachment>(CollectionUtils.Cast<object>.DownTo<IAttachment>());
+                return attList.ConvertAll<IAttachment>(Common.CollectionUtils.Cast<object>.DownTo<IAttachment>());
 			}
 			return new List<IAttachment>();
 		}
@@ -210,12 +212,12 @@ namespace NORSALIO.ComFacade {
 					PathResolver pathResolver = new PathResolver(webService);
 					DistributionFolderUtil folderUtil = new DistributionFolderUtil();
 					String actualOutboxPath = folderUtil.IdentifyOutbox(config, webService);
-					List<NORSALIOFolderData> actualOutboxParentPath = pathResolver.ResolvePath(actualOutboxPath);
-					NORSALIOFolderData actualOutbox = CollectionUtils.Last.Element(actualOutboxParentPath);
+					List<NORSALIOFolderData> actualOutboxParentPath = pathResolver.ResolveFolder(actualOutboxPath);
+					NORSALIOFolderData actualOutbox = Common.CollectionUtils.Last.Element(actualOutboxParentPath);
 					int actualOutboxId = actualOutbox.FolderID;
 					
 					String associatedFolderPath = webService.GetFolderPath(folderId);
-					List<NORSALIOFolderData> associatedFolderParentPath = pathResolver.ResolvePath(associatedFolderPath);
+					List<NORSALIOFolderData> associatedFolderParentPath = pathResolver.ResolveFolder(associatedFolderPath);
 					int associatedFolderParentId = -1;
 					if (associatedFolderParentPath.Count > 1) {
 						NORSALIOFolderData associatedFolderParent = associatedFolderParentPath[associatedFolderParentPath.Count - 2];

@@ -43,7 +43,7 @@ Do you want to continue sending this distribution?";
 				if (filter.LocalImagesDetected) sentences.Add("local images");
 				if (filter.EmbededObjectsDetected) sentences.Add("embedded objects");
 				
-				string objects = StringUtils.Smart.Concatenate(sentences);
+				string objects = Common.StringUtils.Smart.Concatenate(sentences);
 				string message2 = string.Format(IMAGES_AND_ATTACHMENTS_DETECTED_MSG_TEMPLATE, objects);
 				// FilteringSucceeded holds only the outcome of the latest call; callers must read
 				// it right after FilterMessage.
@@ -52,12 +52,12 @@ Do you want to continue sending this distribution?";
 			else filteringSucceeded = true;
 			
 			// Null or empty messages are returned as they are, to avoid calling Trim on null.
-			if (CollectionUtils.Is.NullOrEmpty(message)) return message;
+			if (Common.CollectionUtils.Is.NullOrEmpty(message)) return message;
 			return message.Trim();
 		}
 
 		protected virtual bool ShowConfirm(string message, string caption, MessageBoxIcon icon) {
-			return Show.Confirm(message, caption, icon);
+			return Show.Confirm(message, caption, icon) == DialogResult.Yes;
 		}
 	}
 }

@@ -24,7 +24,7 @@ namespace NORSALIO.ComFacade {
 			try {
 				NORSALIOSessionData sessionInfo = webService.GetSessionData();
 				IServerKey serverKey = cpRegistry.GetActualServer(webService.Server);
-				string serverName = ServerKeys.GetServerName(serverKey);
+				string serverName = WsUrlUtils.GetServerName(serverKey.ToString());
 				// SSO servers get a prefix before the name is checked for emptiness, so their
 				// display string is never empty.
 				if (serverKey is SsoServerKey) serverName = "Thru Server " + serverName;

@@ -15,6 +15,9 @@ namespace NORSALIO.Common
         STARTING,
         STARTED,
         FAILED_TO_START,
-        NOT_LOADED
+        NOT_LOADED,
+        NotConfigured,
+        Ready,
+        Disposed
     }
 }

@@ -37,6 +37,15 @@ namespace NORSALIO.Common
 			return new UniversalDateTime(localTime, true);
 		}
 
+		/// <summary>
+		/// The last second of this value's local day, as a local time.
+		/// </summary>
+		public UniversalDateTime ToDayEnd()
+		{
+			DateTime local = LocalTime;
+			return new UniversalDateTime(new DateTime(local.Year, local.Month, local.Day, 23, 59, 59), true);
+		}
+
 		public static UniversalDateTime Minimum
 		{
 			get { return minimum; }

@@ -1,10 +1,10 @@
 using System;
+using System.Diagnostics;
 using System.Runtime.InteropServices;
 using System.Text;
 using NORSALIO.Common;
 using NORSALIO.Common.BugReport;
 using resources;
-using SystemInformation = NORSALIO.Common.BugReport.SystemInformation;
 
 namespace NORSALIO.ComFacade.BugReport
 {
@@ -17,9 +17,9 @@ namespace NORSALIO.ComFacade.BugReport
         private static readonly string alertText = Strings.UserMessageAlertText;
         private static readonly string alertTitle = Strings.UserMessageAlertTitle;
         /// <summary>
-        /// The subject takes the product edition, e.g. an edition "Pro" gives "Pro addin report".
+        /// The subject takes the product name, e.g. a name "Pro" gives "Pro addin report".
         /// </summary>
-        private static readonly string emailSubject = Product.Edition + " addin report";
+        private static readonly string emailSubject = Product.Name + " addin report";
         private static readonly string address = "support@vendor.example";
         private static readonly string instructions = Strings.UserMessageReportInstructions;
 
@@ -79,13 +79,14 @@ namespace NORSALIO.ComFacade.BugReport
 
         private static string GenerateBodyMessage()
         {
-            String addinHostVersion = SystemInformation.GetAddinHostVersionFromExecutable();
+            FileVersionInfo host = Process.GetCurrentProcess().MainModule.FileVersionInfo;
+            String addinHostVersion = host.ProductName + ": " + host.ProductVersion;
             var builder = new StringBuilder(Strings.UserMessageBodyTextStart);
             // Windows version and host version share one line, then "edition: version", then the
             // details heading.
             builder
-                .Append(SystemInformation.GetWindowsVersion()).AppendLine(addinHostVersion)
-                .Append(Product.Edition)
+                .Append("Windows: " + Environment.OSVersion.VersionString + "\n").AppendLine(addinHostVersion)
+                .Append(Product.Name)
                 .Append(": ")
                 .AppendLine(Product.Version)
                 .AppendLine("Details:\n");

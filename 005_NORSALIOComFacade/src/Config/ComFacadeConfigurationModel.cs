@@ -6,25 +6,18 @@ using NORSALIO.Config;
 
 namespace NORSALIO.ComFacade.Config {
 	/// <summary>
-	/// Settings of the COM facade: the common settings plus the default expiration and the
-	/// installation folder. Defaults come from DefaultConfigValueAttribute.
+	/// Settings of the COM facade: the common settings plus the default expiration. Defaults come
+	/// from DefaultConfigValueAttribute.
 	/// </summary>
 	public class ComFacadeSettings : ConfigurationModel {
 		public const int DEFAULT_EXPIRATION_INTERVAL = 7;
 
 		private int expirationInterval = DEFAULT_EXPIRATION_INTERVAL;
-		private string installationPath = "";
 
 		[DefaultConfigValue(DEFAULT_EXPIRATION_INTERVAL)]
 		public int DefaultExpirationInterval {
 			get { return expirationInterval; }
 			set { expirationInterval = value; }
-		}
-
-		[DefaultConfigValue("")]
-		public string InstallationPath {
-			get { return installationPath; }
-			set { installationPath = value; }
 		}
 	}
 
@@ -46,9 +39,6 @@ namespace NORSALIO.ComFacade.Config {
 			util.CopyProperties(innerModel, this);
 		}
 
-		public new ProxyConfig ProxyConfig {
-			set { base.ProxyConfig = value; }
-		}
 
 		string IWritableConfigurationModel.TicketServerUrl {
 			set { base.TicketServerUrl = value; }
@@ -61,7 +51,6 @@ namespace NORSALIO.ComFacade.Config {
 	public class ComFacadeRegistryPropertiesMap : RegistryPropertiesMap {
 		public ComFacadeRegistryPropertiesMap() {
 			AssociatePropertyWithKey("DefaultExpirationInterval", new PropertyKey("", "DefaultExpirationInterval"));
-			AssociatePropertyWithKey("InstallationPath", new PropertyKey("", "InstallationPath", true));
 		}
 	}
 }

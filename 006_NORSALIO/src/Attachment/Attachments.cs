@@ -28,19 +28,19 @@ namespace NORSALIO.Attachment
 
             att.Clear();
 
-            CollectionUtils.Copy.From(backUp).To(att);
+            Common.CollectionUtils.Copy.From(backUp).To(att);
 
             // Removed fires before Added, so listeners see the old items leave before the restored
             // ones arrive.
-            CollectionUtils.Fire.Event(removedHandlers, previous);
-            CollectionUtils.Fire.Event(addedHandlers, restored);
+            Common.CollectionUtils.Fire.Event(removedHandlers, previous);
+            Common.CollectionUtils.Fire.Event(addedHandlers, restored);
         }
 
         public void SaveState()
         {
             // Replaces the snapshot; calling SaveState twice keeps only the latest contents.
             backUp.Clear();
-            CollectionUtils.Copy.From(att).To(backUp);
+            Common.CollectionUtils.Copy.From(att).To(backUp);
         }
 
         public int Add(List<IAttachment> attachments)
@@ -51,7 +51,7 @@ namespace NORSALIO.Attachment
             if (attachments.Count > 0)
             {
                 att.AddRange(attachments);
-                CollectionUtils.Fire.Event(addedHandlers, attachments);
+                Common.CollectionUtils.Fire.Event(addedHandlers, attachments);
             }
             return attachments.Count;
         }
@@ -91,7 +91,7 @@ namespace NORSALIO.Attachment
 
             if (removed.Count > 0)
             {
-                CollectionUtils.Fire.Event(removedHandlers, removed);
+                Common.CollectionUtils.Fire.Event(removedHandlers, removed);
             }
             return removed.Count;
         }
@@ -102,7 +102,7 @@ namespace NORSALIO.Attachment
             if (att.Remove(attachment))
             {
                 removed.Add(attachment);
-                CollectionUtils.Fire.Event(removedHandlers, removed);
+                Common.CollectionUtils.Fire.Event(removedHandlers, removed);
                 return true;
             }
             return false;
@@ -116,7 +116,7 @@ namespace NORSALIO.Attachment
             if (removed.Count > 0)
             {
                 att.Clear();
-                CollectionUtils.Fire.Event(removedHandlers, removed);
+                Common.CollectionUtils.Fire.Event(removedHandlers, removed);
             }
             return removed.Count;
         }

@@ -40,7 +40,7 @@ namespace NORSALIO.Attachment {
       CreateActions();
 
       FilesPaneControls filesPaneControls = new FilesPaneControls(
-        filesPaneLayoutPanel, filesList, registry);
+        filesList, registry);
       ToolbarControls toolbarControls = new ToolbarControls(
         navigationComboBox, backButton, forthButton);
       FoldersPaneControls foldersPaneControls =
@@ -73,10 +73,10 @@ namespace NORSALIO.Attachment {
 
     private void FillContextMenu(ContextMenuArgs args) {
       insertContextMenuItem.DefaultItem = IsDefaultInsert(args);
-      args.MenuTemplate.SetItem(BrowserContextMenuItemType.Insert,
+      args.MenuTemplate.SetItem(BrowserContextMenuItemType.INSERT,
         insertContextMenuItem);
       if (UseInsertAndKeepOpenAction) {
-        args.MenuTemplate.SetItem(BrowserContextMenuItemType.InsertKeepOpen,
+        args.MenuTemplate.SetItem(BrowserContextMenuItemType.INSERT_AND_KEEP_OPEN,
           insertAndKeepOpenContextMenuItem);
       }
       bool distributable = Can.Distribute(args.Selection.SelectedItems);
@@ -92,7 +92,7 @@ namespace NORSALIO.Attachment {
     private static bool IsDefaultInsert(ContextMenuArgs args) {
       // Insert becomes the default context item only in the files pane; folder-tree menus never
       // get it as default.
-      if (args.Area == FocusedArea.Files) {
+      if (args.Area == FocusedArea.FILES_PANE) {
         MenuItem[] menuItems = args.MenuTemplate.Items;
         foreach (MenuItem item in menuItems) {
           // Another item already claims the default (bold) slot, so Insert must not compete with
@@ -108,7 +108,7 @@ namespace NORSALIO.Attachment {
     }
 
     private void CustomizeErrorHandlers(ErrorHandlersChain handlers, ICPRegistry conParamsRegistry) {
-      handlers.FindHandler<ServerChangedErrorHandler>().NewServerObtainer +=
+      handlers.FindHandler<ServerChangedErrorHandler>().NewServerObtainer =
         conParamsRegistry.GetActualServer;
       // Pushed to the front so the root-folder check runs before every handler already in the
       // chain.
@@ -118,26 +118,26 @@ namespace NORSALIO.Attachment {
 
     private BrowserControlsRegistry ClassifyControls() {
       BrowserControlsRegistry registry = new BrowserControlsRegistry();
-      registry.ClassifyControl(BrowserActions.Back,
-        new ToolBarButtonActionControl(backButton));
+      registry.ClassifyControl(BrowserActions.NAVIGATE_BACK,
+        new ToolBarBtnActionControl(backButton));
       // A drop-down button needs its own menu object; back and forth each get an empty one for the
       // browser to fill.
       backButton.DropDownMenu = new ContextMenu();
-      registry.ClassifyControl(BrowserActions.Forth,
-        new ToolBarButtonActionControl(forthButton));
+      registry.ClassifyControl(BrowserActions.NAVIGATE_FORWARD,
+        new ToolBarBtnActionControl(forthButton));
       forthButton.DropDownMenu = new ContextMenu();
-      registry.ClassifyControl(BrowserActions.Up,
-        new ToolBarButtonActionControl(upButton));
-      registry.ClassifyControl(BrowserActions.Refresh,
-        new ToolBarButtonActionControl(refreshButton));
+      registry.ClassifyControl(BrowserActions.NAVIGATE_UP,
+        new ToolBarBtnActionControl(upButton));
+      registry.ClassifyControl(BrowserActions.REFRESH,
+        new ToolBarBtnActionControl(refreshButton));
 
-      registry.ClassifyControl(BrowserActions.ViewsDropDown,
-        new ToolBarButtonActionControl(viewModeButton));
-      registry.ClassifyControl(BrowserActions.ViewAsDetails,
+      registry.ClassifyControl(BrowserActions.SWITCH_FILES_PANE_VIEW,
+        new ToolBarBtnActionControl(viewModeButton));
+      registry.ClassifyControl(BrowserActions.FILES_PANE_VIEW_DETAILS,
         new MenuActionControl(viewModeDetailsMenuItem));
-      registry.ClassifyControl(BrowserActions.ViewAsIcons,
+      registry.ClassifyControl(BrowserActions.FILES_PANE_VIEW_ICONS,
         new MenuActionControl(viewModeIconsMenuItem));
-      registry.ClassifyControl(BrowserActions.ViewAsList,
+      registry.ClassifyControl(BrowserActions.FILES_PANE_VIEW_LIST,
         new MenuActionControl(viewModeListMenuItem));
 
       return registry;
@@ -218,7 +218,7 @@ namespace NORSALIO.Attachment {
       string attachmentName = fnameTextBox.Text;
       // On focus the lookup runs only if there is text, so entering an empty box keeps the list
       // selection.
-      if (!CollectionUtils.Is.NullOrEmpty(attachmentName))
+      if (!Common.CollectionUtils.Is.NullOrEmpty(attachmentName))
         ChangeSelectionByAttachmentName(attachmentName);
     }
 
@@ -766,7 +766,7 @@ namespace NORSALIO.Attachment {
     private ArgAction<Selection> insertAndKeepOpenAction;
     private ArgAction<Selection> insertMenuAction;
     private ArgAction<Selection> insertAndKeepOpenMenuAction;
-    private ArgAction<HelpChapters> openHelpPage;
+    private ArgAction<NORSALIO.Common.HelpChapters> openHelpPage;
     private bool useInsertAndKeepOpenAction = true;
     readonly private MenuItem insertContextMenuItem = new MenuItem("In&sert");
     readonly private MenuItem insertAndKeepOpenContextMenuItem =

@@ -16,20 +16,20 @@ namespace NORSALIO.Distribution
             this.errorHandler = errorHandler;
         }
 
-        public void Complete(IDistributionTask task)
+        public void Complete(IDistribution task)
         {
             // Throws before any hook runs if the task is not a DistributionCreate.
             ClientSpecificCompleteHandler(TaskCreate(task));
         }
 
-        public void Error(IDistributionTask task)
+        public void Error(IDistribution task)
         {
             // The error handler decides when and whether to call ClientSpecificErrorHandler. It
             // gets the hook as a callback rather than having it called here.
             errorHandler.CreationError(TaskCreate(task), ClientSpecificErrorHandler);
         }
 
-        public void Deleted(IDistributionTask task)
+        public void Deleted(IDistribution task)
         {
             ClientSpecificDeletedHandler(TaskCreate(task));
         }
@@ -38,7 +38,7 @@ namespace NORSALIO.Distribution
         protected abstract void ClientSpecificErrorHandler   (DistributionCreate task);
         protected abstract void ClientSpecificDeletedHandler (DistributionCreate task);
 
-        private static DistributionCreate TaskCreate(IDistributionTask task)
+        private static DistributionCreate TaskCreate(IDistribution task)
         {
             // An update task routed here is a wiring error. The assertion rejects it rather than
             // letting the cast fail later.

@@ -7,7 +7,7 @@ namespace NORSALIO.Distribution
 {
     /// <summary>
     /// Receives the outcome of each distribution and forwards it to the send handler chosen for
-    /// that task's key.
+    /// that task's kind.
     /// </summary>
     public class DistributionListener : IDistributionListener, IDisposable
     {
@@ -24,21 +24,23 @@ namespace NORSALIO.Distribution
             DistributionListenerSingleton.Startup(this, invoker);
         }
 
-        public void DistributionCreated(DistributionCreate create)
+        public bool DistributionCreated(DistributionCreate create)
         {
-            GetHandler(create.Key).Complete(create);
+            GetHandler(create).Complete(create);
+            return true;
         }
 
-        public void DistributionUpdated(DistributionUpdate update)
+        public bool DistributionUpdated(DistributionUpdate update)
         {
             // Updates reuse Complete. The handler for an existing key must accept
             // DistributionUpdate tasks.
-            GetHandler(update.Key).Complete(update);
+            GetHandler(update).Complete(update);
+            return true;
         }
 
-        public void DistributionError(IDistributionTask distribution)
+        public void DistributionError(IDistribution distribution)
         {
-            GetHandler(distribution.Key).Error(distribution);
+            GetHandler(distribution).Error(distribution);
             // The handler is notified first. A server change is then passed on so the wider client
             // can react to the moved server.
             if (distribution.Error is ServerChangedException)
@@ -47,14 +49,15 @@ namespace NORSALIO.Distribution
             }
         }
 
-        public void DistributionDeleted(IDistributionTask distribution)
+        public bool DistributionDeleted(IDistribution distribution)
         {
-            GetHandler(distribution.Key).Deleted(distribution);
+            GetHandler(distribution).Deleted(distribution);
+            return true;
         }
 
-        private IDistributionSendHandler GetHandler(IDistributionKey key)
+        private IDistributionSendHandler GetHandler(IDistribution distribution)
         {
-            return sendHandlerFactory.Create(key);
+            return sendHandlerFactory.Create(distribution);
         }
 
         public void Dispose()

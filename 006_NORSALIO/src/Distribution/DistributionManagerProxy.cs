@@ -43,15 +43,16 @@ namespace NORSALIO.Distribution
             // Checks for a server change before queuing anything, so a distribution is never
             // handed to the manager for a server that has moved.
             CheckServerChange(key.Server);
-            MakeRemoteCall(manager => manager.CreateDistribution(new DistributionCreate(key, creationInfo)));
+            creationInfo.EntryId = key.ItemId;
+            MakeRemoteCall(manager => manager.CreateDistribution(creationInfo));
         }
 
-        public void UpdateDistribution(DistributionKey key, LocalModificationsInfo modifications, string subject)
+        public void UpdateDistribution(IDistributionInfo info)
         {
-            CheckServerChange(key.Server);
+            CheckServerChange(info.Server);
             MakeRemoteCall(delegate(IDistributionManager manager) 
             {
-                manager.UpdateDistribution(new DistributionUpdate(key, modifications, subject));
+                manager.UpdateDistribution(info);
             });
         }
 

@@ -48,7 +48,7 @@ namespace NORSALIO.Distribution
             // the remote side.
             try
             {
-                queue.Peek(DistributionStatus.Queued);
+                queue.Peek(DistributionStatus.PENDING);
             }
             catch (RemotingException)
             {
@@ -58,27 +58,27 @@ namespace NORSALIO.Distribution
             }
         }
 
-        public IDistributionTask Peek(DistributionStatus status)
+        public IDistribution Peek(DistributionStatus status)
         {
             return Queue.Peek(status);
         }
 
-        public void Dequeue(IDistributionTask distribution)
+        public void Dequeue(IDistribution distribution)
         {
             Queue.Dequeue(distribution);
         }
 
-        public void Enqueue(IDistributionTask distribution)
+        public void Enqueue(IDistribution distribution)
         {
             Queue.Enqueue(distribution);
         }
 
-        public List<IDistributionTask> FindAll(DistributionStatus status)
+        public IList<IDistribution> FindAll(DistributionStatus status)
         {
             return Queue.FindAll(status);
         }
 
-        public List<IDistributionTask> FindAll(Predicate<IDistributionTask> predicate)
+        public IList<IDistribution> FindAll(Predicate<IDistribution> predicate)
         {
             return Queue.FindAll(predicate);
         }
@@ -91,12 +91,12 @@ namespace NORSALIO.Distribution
             }
         }
 
-        public IDistributionTask Find(IDistributionKey key)
+        public IDistribution Find(DistributionKey key)
         {
             return Queue.Find(key);
         }
 
-        public IEnumerator<IDistributionTask> GetEnumerator()
+        public IEnumerator<IDistribution> GetEnumerator()
         {
             return Queue.GetEnumerator();
         }

@@ -4,8 +4,9 @@ using NORSALIO.Common.Utils;
 namespace NORSALIO.Distribution
 {
     /// <summary>
-    /// Picks the handler type by the kind of key. NewDistributionKey gives NewDistroHandler and
-    /// DistributionKey gives ExistingDistroHandler. Both are resolved through the service locator.
+    /// Picks the handler type by the kind of distribution. DistributionCreate gives NewDistroHandler
+    /// and DistributionUpdate gives ExistingDistroHandler. Both are resolved through the service
+    /// locator.
     /// </summary>
     public class DistributionSendHandlerFactory<NewDistroHandler, ExistingDistroHandler> : IDistributionSendHandlerFactory
         where NewDistroHandler : IDistributionSendHandler
@@ -20,17 +21,17 @@ namespace NORSALIO.Distribution
             this.locator = locator;
         }
 
-        public IDistributionSendHandler Create(IDistributionKey key)
+        public IDistributionSendHandler Create(IDistribution distribution)
         {
             // A new visitor is made per call, because it holds the result of that one dispatch.
             DistributionWaitCreator creator = new DistributionWaitCreator(locator);
 
-            key.Accept(creator);
-            // Stays null if the key type calls neither Visit overload.
+            distribution.Accept(creator);
+            // Stays null if the distribution type calls neither Visit overload.
             return creator.Listener;
         }
 
-        private class DistributionWaitCreator : IDistributionKeyVisitor
+        private class DistributionWaitCreator : IDistributionVisitor
         {
             private IServiceLocator locator;
             private IDistributionSendHandler listener = null;
@@ -40,12 +41,12 @@ namespace NORSALIO.Distribution
                 this.locator = locator;
             }
 
-            public void Visit(DistributionKey key)
+            public void Visit(DistributionUpdate update)
             {
                 listener = locator.GetObject<ExistingDistroHandler>();
             }
 
-            public void Visit(NewDistributionKey key)
+            public void Visit(DistributionCreate create)
             {
                 listener = locator.GetObject<NewDistroHandler>();
             }

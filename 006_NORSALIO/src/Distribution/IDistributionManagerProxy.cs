@@ -8,6 +8,6 @@ namespace NORSALIO.Distribution
         /// A new key creates a distribution. An existing key updates one.
         /// </summary>
         void CreateDistribution(NewDistributionKey key, CreateDistributionInfo creationInfo);
-        void UpdateDistribution(DistributionKey key, LocalModificationsInfo modifications, string subject);
+        void UpdateDistribution(IDistributionInfo info);
     }
 }

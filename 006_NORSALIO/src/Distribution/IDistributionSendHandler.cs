@@ -8,8 +8,8 @@ namespace NORSALIO.Distribution
         /// <summary>
         /// Receives tasks from the listener, which selects the handler by the task's key.
         /// </summary>
-        void Complete(IDistributionTask task);
-        void Error(IDistributionTask task);
-        void Deleted(IDistributionTask task);
+        void Complete(IDistribution task);
+        void Error(IDistribution task);
+        void Deleted(IDistribution task);
     }
 }

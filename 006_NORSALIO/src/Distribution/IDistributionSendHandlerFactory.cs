@@ -8,6 +8,6 @@ namespace NORSALIO.Distribution
         /// <summary>
         /// The handler type depends on whether the key is new or existing.
         /// </summary>
-        IDistributionSendHandler Create(IDistributionKey key);
+        IDistributionSendHandler Create(IDistribution distribution);
     }
 }

@@ -1,6 +1,5 @@
 using NORSALIO.Common.CollectionUtils;
 using NORSALIO.Common.Utils;
-using NORSALIO.Exceptions;
 using NORSALIO.WS;
 using NORSALIO.WS.Features;
 

@@ -72,15 +72,15 @@ namespace NORSALIO.TM
         {
             // An empty path throws FileNotFoundException, which is an IOException. The manager
             // proxy reports it as a corrupted installation.
-            if (config.InstallationPath == "") throw new FileNotFoundException("Installation path not found");
+            if (PathUtil.InstallationPath() == "") throw new FileNotFoundException("Installation path not found");
 
-            string executable = Path.Combine(config.InstallationPath, TM_EXECUTABLE);
+            string executable = Path.Combine(PathUtil.InstallationPath(), TM_EXECUTABLE);
             try
             {
                 Process p = Process.Start(executable, args);
                 if (wait)
                 {
-                    using (WaitCursor.ForApplication())
+                    using (WaitCursor.ForOL())
                     {
                         // Waits for the process's message loop before polling. This throws if the
                         // process has no GUI.

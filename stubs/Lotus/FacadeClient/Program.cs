@@ -2,8 +2,6 @@
 // facade's factory by its ProgId, as the Notes add-in does, and calls each job of the factory
 // through the COM interfaces, with the input typed on its console.
 using System;
-using System.Collections.Generic;
-using System.Reflection;
 using System.Runtime.InteropServices;
 
 using NORSALIO.ComFacade;
@@ -24,19 +22,17 @@ namespace Lotus.FacadeClient {
 		}
 
 		/// <summary>
-		/// Resolves the ProgId as COM does: through the registry where the class is registered,
-		/// else through the ProgId the facade's assembly declares (what regasm registers).
+		/// Resolves the ProgId to the class the facade's assembly declares for it (what regasm
+		/// registers; Mono has no COM activation) and creates it as the COM runtime would.
 		/// </summary>
 		public static IComFacadeFactory CreateFactory(string progId) {
-			Type type = Type.GetTypeFromProgID(progId);
-			if (type == null) {
-				foreach (Type t in typeof(IComFacadeFactory).Assembly.GetTypes()) {
-					ProgIdAttribute attr = (ProgIdAttribute)Attribute.GetCustomAttribute(t, typeof(ProgIdAttribute));
-					if (attr != null && attr.Value == progId) type = t;
+			foreach (Type t in typeof(IComFacadeFactory).Assembly.GetTypes()) {
+				ProgIdAttribute attr = (ProgIdAttribute)Attribute.GetCustomAttribute(t, typeof(ProgIdAttribute));
+				if (attr != null && attr.Value == progId) {
+					return (IComFacadeFactory)Activator.CreateInstance(t);
 				}
 			}
-			if (type == null) throw new COMException("Class not registered: " + progId);
-			return (IComFacadeFactory)Activator.CreateInstance(type);
+			throw new COMException("Class not registered: " + progId);
 		}
 	}
 }

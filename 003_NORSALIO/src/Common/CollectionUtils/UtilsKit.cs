@@ -744,6 +744,20 @@ namespace NORSALIO.Common.Utils
             ArgumentNotNull(argument, name);
         }
 
+        public static void Argument(bool expr, string argName)
+        {
+            ArgumentAssert(expr, argName);
+        }
+
+        public static void Argument(bool expr, string argName, string message)
+        {
+            if (!expr)
+            {
+                log.Error("Illegal argument: " + argName + ": " + message);
+                throw new ArgumentException(message, argName);
+            }
+        }
+
         public static void ArgumentAssert(bool expr, string argName)
         {
             if (!expr)

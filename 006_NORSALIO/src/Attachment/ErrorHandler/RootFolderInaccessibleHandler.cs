@@ -40,7 +40,7 @@ namespace NORSALIO.Attachment.ErrorHandler
                         view.MarkError(thruFolder);
                         // The predicate accepts everything, so this appears to rely on Find.All
                         // selecting entries of type FSFolder among the root children.
-                        List<FSFolder> folders = CollectionUtils.Find.All<FSFolder, IModelEntry>(model.GetChildren(model.Root), c => { return true; });
+                        List<FSFolder> folders = Common.CollectionUtils.Find.All<FSFolder, IModelEntry>(model.GetChildren(model.Root), c => { return true; });
                         if (folders.Count > 0)
                             browser.Navigate(folders[0], c => view.UpdateView());
                     });
