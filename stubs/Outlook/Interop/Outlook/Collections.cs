@@ -80,6 +80,14 @@ namespace Microsoft.Office.Interop.Outlook
 			item.SetFolder(owner);
 			return item;
 		}
+
+		public event ItemsEvents_ItemAddEventHandler ItemAdd;
+
+		internal void Added(object item)
+		{
+			items.Add(item);
+			if (ItemAdd != null) ItemAdd(item);
+		}
 	}
 
 	public class SelectionClass : OlList<object>, Selection
@@ -97,10 +105,10 @@ namespace Microsoft.Office.Interop.Outlook
 
 		public event ExplorersEvents_NewExplorerEventHandler NewExplorer;
 
-		internal void Opened(Explorer explorer)
+		internal void Opened(Explorer explorer, bool raise)
 		{
 			items.Add(explorer);
-			if (NewExplorer != null) NewExplorer(explorer);
+			if (raise && NewExplorer != null) NewExplorer(explorer);
 		}
 	}
 
