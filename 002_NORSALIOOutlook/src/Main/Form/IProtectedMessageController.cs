@@ -6,7 +6,7 @@ namespace NORSALIO.Outlook.Main.Form
     /// <summary>
     /// Handles the protected message text in an inspector.
     /// </summary>
-    public interface IProtectedMessageController : IFeatured, NORSALIO.WS.Features.IFeatured
+    public interface IProtectedMessageController : IFeatured
     {
         void Init(_Inspector inspector);
         string ProtectedMessage { get; }
