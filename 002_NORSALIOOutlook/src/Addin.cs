@@ -47,7 +47,7 @@ namespace NORSALIO.Outlook
 		/// </summary>
 		public Addin(Application app, IUserMessage userMessage)
 		{
-			state = AddinState.Loading;
+			state = AddinState.STARTING;
 			globalErrorHandler = new GlobalErrorHandler(userMessage);
 			// Init must run before the locator is read here and before AddinInit is built, since
 			// both depend on the contexts it loads.
@@ -90,12 +90,12 @@ namespace NORSALIO.Outlook
 
 		public void Started()
 		{
-			state = AddinState.Ready;
+			state = AddinState.STARTED;
 		}
 
 		public void ErrorStarting()
 		{
-			state = AddinState.Failure;
+			state = AddinState.FAILED_TO_START;
 		}
 
 		/// <summary>

@@ -428,13 +428,13 @@ namespace NORSALIO.Outlook.Main
             // The help action opens the inbox chapter while the THRU folder is shown and the base
             // chapter otherwise.
             gui.ThruFolderSelected = true;
-            actions.ShowHelp.Arg = HelpChapters.INBOX;
+            actions.ShowHelp.Arg = HelpChapters.SENTTHRU;
         }
 
         private void OnTHRUFolderDeselected()
         {
             gui.ThruFolderSelected = false;
-            actions.ShowHelp.Arg = HelpChapters.BASE;
+            actions.ShowHelp.Arg = HelpChapters.GENERAL;
         }
 
         private static ILog log = LogManager.GetLogger(typeof(ExplorerProcessor));

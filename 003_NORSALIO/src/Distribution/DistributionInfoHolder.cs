@@ -118,6 +118,16 @@ public class DistributionInfoHolder : IDistributionInfo
         return info.GetHashCode();
     }
 
+    public LocalModificationsInfo LocalModifications
+    {
+        get { return info.LocalModifications; }
+    }
+
+    public void DiscardModifications()
+    {
+        info.DiscardModifications();
+    }
+
     /// <summary>
     /// Two holders are equal when their wrapped infos are equal, which matches GetHashCode using
     /// the info's hash.

@@ -13,5 +13,16 @@ namespace NORSALIO.Distribution
         string Subject { get; }
         UniversalDateTime DateExpires { get; }
         DistributionAttachments Attachments { get; }
+        int Id { get; }
+        int UserId { get; }
+        UniversalDateTime DateSent { get; }
+        string Message { get; }
+        string Password { get; }
+        bool Notify { get; }
+        string SecureMessage { get; }
+        THRURecipients Recipients { get; }
+        bool Collected { get; }
+        LocalModificationsInfo LocalModifications { get; }
+        void DiscardModifications();
     }
 }

@@ -15,7 +15,7 @@ namespace NORSALIO.Outlook.Distribution.Utils
         /// One shared visitor is reused by every call, so its Yes value reflects only the most
         /// recent Accept.
         /// </summary>
-        private static Has canDistribute = Has.Permission(NORSALIOPermissions.ADD_DISTRIBUTION);
+        private static Has canDistribute = Has.Permission(NORSALIOPermissions.DISTRIBUTE);
 
         public static bool Distribute(IModelEntry entry)
         {

@@ -268,8 +268,8 @@ namespace NORSALIO.Outlook.Main.Config {
         }
 
         private void SaveInputValues(){
-            prevUrl = Url.Text.Trim().TrimEndSlashes();
-            prevTicketUrl = TicketServerUrl.Text.Trim().TrimEndSlashes();
+            prevUrl = WsUrlUtils.TrimEndSlashes(Url.Text.Trim());
+            prevTicketUrl = WsUrlUtils.TrimEndSlashes(TicketServerUrl.Text.Trim());
             prevName = Username.Text.Trim();
             prevPwd = Password.Text.Trim();
             prevInterval = (int) Interval.Value;
@@ -279,13 +279,13 @@ namespace NORSALIO.Outlook.Main.Config {
         private bool IsServerChanged() {
             // The earlier isServerChanged is OR'ed in so a server change stays remembered after
             // the text is edited further.
-            return TicketServerUrl.Text.Trim().TrimEndSlashes() != prevTicketUrl.TrimEndSlashes() ||
-                   Url.Text.Trim().TrimEndSlashes() != prevUrl.TrimEndSlashes() || isServerChanged;
+            return WsUrlUtils.TrimEndSlashes(TicketServerUrl.Text.Trim()) != WsUrlUtils.TrimEndSlashes(prevTicketUrl) ||
+                   WsUrlUtils.TrimEndSlashes(Url.Text.Trim()) != WsUrlUtils.TrimEndSlashes(prevUrl) || isServerChanged;
         }
 
         private bool IsDirty() {
-            bool ticketUrlDiffers = TicketServerUrl.Text.Trim().TrimEndSlashes() != prevTicketUrl.TrimEndSlashes();
-            bool urlDiffers = Url.Text.Trim().TrimEndSlashes() != prevUrl.TrimEndSlashes();
+            bool ticketUrlDiffers = WsUrlUtils.TrimEndSlashes(TicketServerUrl.Text.Trim()) != WsUrlUtils.TrimEndSlashes(prevTicketUrl);
+            bool urlDiffers = WsUrlUtils.TrimEndSlashes(Url.Text.Trim()) != WsUrlUtils.TrimEndSlashes(prevUrl);
             bool userDiffers = Username.Text.Trim() != prevName;
             bool pwdDiffers = Password.Text.Trim() != prevPwd;
             bool intervalDiffers = Interval.Value != prevInterval;
@@ -421,8 +421,8 @@ namespace NORSALIO.Outlook.Main.Config {
 
 	    public ThruAuthMode CurrentAuthMode {
 		    set {
-			    ssoPanel.Visible = value == ThruAuthMode.kerberos;
-			    passwordControls.Visible = value == ThruAuthMode.passwords;
+			    ssoPanel.Visible = value == ThruAuthMode.SINGLE_SIGN_ON;
+			    passwordControls.Visible = value == ThruAuthMode.PASSWORD_BASED;
 		    }
 	    }
 
@@ -430,7 +430,7 @@ namespace NORSALIO.Outlook.Main.Config {
 		    get { return Url.Text; }
             // Trailing slashes are dropped on the way in so loaded values match the slash-free
             // baselines used for change detection.
-            set { Url.Text = value.TrimEndSlashes(); }
+            set { Url.Text = WsUrlUtils.TrimEndSlashes(value); }
 	    }
 
 	    public string UsernameTxt {
@@ -445,7 +445,7 @@ namespace NORSALIO.Outlook.Main.Config {
 
 	    public string TicketServerUrlTxt {
 		    get { return TicketServerUrl.Text; }
-		    set { TicketServerUrl.Text = value.TrimEndSlashes(); }
+		    set { TicketServerUrl.Text = WsUrlUtils.TrimEndSlashes(value); }
 	    }
 
         /// <summary>

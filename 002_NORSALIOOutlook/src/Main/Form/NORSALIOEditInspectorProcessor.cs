@@ -46,7 +46,7 @@ namespace NORSALIO.Outlook.Main.Form
 			saveThruAndClose.Arg = this;
 			ThruGuiManager.RegisterAction(PluginAction.SAVE_THRU_AND_CLOSE, saveThruAndClose);
 			ThruGuiManager.RegisterAction(PluginAction.VIEW_SOURCE, new SimpleAction(new NoArgsAction(ViewSource)));
-			ShowHelp.Arg = HelpChapters.USING_THRU;
+			ShowHelp.Arg = HelpChapters.EDITEMAIL;
 			// Kept so that a cleared expiry date can be restored on save.
 			savedExpiryTime = Item.ExpiryTime;
 			
@@ -75,7 +75,7 @@ namespace NORSALIO.Outlook.Main.Form
 		protected override ServerFeatures GetSupportedFeatures()
 		{
 			ServerFeatures features = ServerFeatures.Empty();
-			features.ModifyFeature(ServerFeature.PROTECTED_AREA, HasProtectedMessage);
+			features.ModifyFeature(ServerFeature.PROTECTED_MESSAGE, HasProtectedMessage);
 			return features;
 		}
 

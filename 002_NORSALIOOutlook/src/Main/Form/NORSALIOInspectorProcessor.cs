@@ -107,7 +107,7 @@ namespace NORSALIO.Outlook.Main.Form
 			attachFilesAndFolders.Arg = this;
 			ThruGuiManager.RegisterAction(PluginAction.SEND_THRU, sendThru);
 			ThruGuiManager.RegisterAction(PluginAction.ATTACH_FILES, attachFilesAndFolders);
-			ShowHelp.Arg = HelpChapters.CREATE_DISTRIBUTION;
+			ShowHelp.Arg = HelpChapters.NEWEMAIL;
 			
 			// An item that is already sending is shown for viewing only, with Send THRU disabled.
 			if(NORSALIOItemStatus.SENDING == ProcessorUtils.GetDistributionStatus(Item))
@@ -168,7 +168,7 @@ namespace NORSALIO.Outlook.Main.Form
 			base.OnGuiInitialized();
 			if(!NORSALIO.Common.CollectionUtils.Is.NullOrEmpty(ProtectedMessage))
 			{
-				Features.EnableFeature(ServerFeature.PROTECTED_AREA);
+				Features.EnableFeature(ServerFeature.PROTECTED_MESSAGE);
 			}
 		}
 		

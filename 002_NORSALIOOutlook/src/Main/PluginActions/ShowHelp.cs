@@ -14,7 +14,7 @@ namespace NORSALIO.Outlook.Main.PluginActions
 		public ShowHelp(IHelpUtil util)
 		{
 			this.util = util;
-			Arg = HelpChapters.C0;
+			Arg = HelpChapters.GENERAL;
 		}
 		
 		protected override void PerformAction(HelpChapters chapter)

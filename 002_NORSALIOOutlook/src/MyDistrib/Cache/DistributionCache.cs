@@ -157,7 +157,7 @@ namespace NORSALIO.Outlook.MyDistrib.Cache
 		    
             NORSALIOFolderData[] folders = service.GetDistributionFolders(info.Id);
 		    NORSALIOFileData[] files = service.GetDistributionFiles(info.Id);
-		    // Folders come first, then files. Files are always marked FileNotConfirmed whatever
+		    // Folders come first, then files. Files are always marked as files whatever
 		    // the server says.
 		    List<IAttachment> attachments = new List<IAttachment>(folders.Length + files.Length);
 		    
@@ -168,7 +168,7 @@ namespace NORSALIO.Outlook.MyDistrib.Cache
 
 		    foreach (NORSALIOFileData f in files)
 		    {
-                attachments.Add(new RemoteAttachment(FileFolderType.FileNotConfirmed, f.Name, f.FileID));
+                attachments.Add(new RemoteAttachment(FileFolderType.File, f.Name, f.FileID));
 		    }
             
             info.Attachments.AsList = attachments;

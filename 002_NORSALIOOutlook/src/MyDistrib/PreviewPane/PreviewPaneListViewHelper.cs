@@ -74,7 +74,7 @@ namespace NORSALIO.Outlook.MyDistrib.PreviewPane {
       //
       if (rec.Collected)
         return RecipientMarkIcons.COLLECTED_RECIPIENT;
-      else if (!rec.Collected && (expirationType != DistributionExpirationType.None))
+      else if (!rec.Collected && (expirationType != DistributionExpirationType.NOT_EXPIRED))
         return RecipientMarkIcons.UNCOLLECTED_RECIPIENT;
       else
         return RecipientMarkIcons.COMMON_RECIPIENT;

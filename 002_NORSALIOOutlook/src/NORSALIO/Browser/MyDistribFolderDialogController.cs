@@ -116,7 +116,7 @@ namespace NORSALIO.Browser
         new NORSALIO.Browser.BrowserControlsRegistry();
       
       foldersDialog.CreateButton.Visible = true;
-      register.ClassifyControl(NORSALIO.Browser.BrowserActions.CreateFolder, 
+      register.ClassifyControl(NORSALIO.Browser.BrowserActions.CREATE_FOLDER, 
         new NORSALIO.Common.GUI.BtnActionControl(foldersDialog.CreateButton));
 
       
@@ -170,8 +170,8 @@ namespace NORSALIO.Browser
     /// </summary>
     private static bool IsDisabled(Model.THRU.THRUFolder folder)
     {
-      return !PermissionUtil.HasPermission(folder, NORSALIOPermissions.CreateDistribution)
-        || !PermissionUtil.HasPermission(folder, NORSALIOPermissions.Read);
+      return !PermissionUtil.HasPermission(folder, NORSALIOPermissions.DISTRIBUTE)
+        || !PermissionUtil.HasPermission(folder, NORSALIOPermissions.READ);
     }
 
     private FoldersDialog CreateDialog()

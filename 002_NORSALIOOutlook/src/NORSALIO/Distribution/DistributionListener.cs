@@ -317,7 +317,7 @@ namespace NORSALIO.Distribution
                     ServerFeatures features = featuresStorage.GetFeaturesForServer(server);
                     if (features != null)
                     {
-                        features.DisableFeature(ServerFeature.ProtectedMessages);
+                        features.DisableFeature(ServerFeature.PROTECTED_MESSAGE);
                     }
                 }
             }

@@ -200,17 +200,17 @@ namespace NORSALIO.Outlook.Main.Form.Attachment
             {
                 DotNetImageList il = DotNetImageList.Adapt(ListView.SmallImageList);
                 IIconExtractor extractor = iconsFactory.CreateExtractor(attachment, il);
-                // LocalAttachment is listed before IAttachment. ACCEPTED gets the red ball,
-                // INITIAL gets the plain file icon, and any other status gets the green ball.
+                // LocalAttachment is listed before IAttachment. UPLOAD_FAILED gets the red ball,
+                // NOT_UPLOADED gets the plain file icon, and any other status gets the green ball.
                 // Non-local attachments always get the green ball.
                 TypeSwitch.On(attachment)
                         .Case<LocalAttachment>(att =>
                                                    {
-                                                       if (att.Status == LocalAttachmentStatus.ACCEPTED)
+                                                       if (att.Status == LocalAttachmentStatus.UPLOAD_FAILED)
                                                            iconIndex =
                                                                extractor.ExtractIcon(RED_BALL, RED_BALL_ICON);
                                                        else if (att.Status ==
-                                                                LocalAttachmentStatus.INITIAL)
+                                                                LocalAttachmentStatus.NOT_UPLOADED)
                                                            iconIndex = extractor.ExtractIcon();
                                                        else
                                                            iconIndex =

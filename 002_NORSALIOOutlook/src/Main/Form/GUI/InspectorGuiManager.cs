@@ -741,7 +741,7 @@ namespace NORSALIO.Outlook.Main.Form.GUI
 
 		public byte[] GetProtectedMessageRegion()
 		{
-			if(Processor.Features != null && Processor.Features.IsEnabled(ServerFeature.PROTECTED_FOLDERS))
+			if(Processor.Features != null && Processor.Features.IsEnabled(ServerFeature.PROTECTED_MESSAGE))
 			{
 				return Resources.PrivateMessageRegion;
 			}

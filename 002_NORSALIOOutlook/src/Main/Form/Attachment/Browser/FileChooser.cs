@@ -147,7 +147,7 @@ namespace NORSALIO.Outlook.Main.Form.Attachment.Browser {
 		/// already claims the default. In any other area it is never the default.
 		/// </summary>
 		private static bool IsDefaultInsert(ContextMenuArgs args) {
-		    if (args.Area == FocusedArea.CONTENTS) {
+		    if (args.Area == FocusedArea.FILES_PANE) {
 				foreach (MenuItem menuItem in args.MenuTemplate.Items) {
 						if (menuItem.DefaultItem) {
 							return false;
@@ -171,24 +171,24 @@ namespace NORSALIO.Outlook.Main.Form.Attachment.Browser {
         private BrowserControlsRegistry ClassifyControls() {
             BrowserControlsRegistry result = new BrowserControlsRegistry();
             
-            result.ClassifyControl(BrowserActions.GO_BACK, new ToolBarBtnActionControl(backButton));
+            result.ClassifyControl(BrowserActions.NAVIGATE_BACK, new ToolBarBtnActionControl(backButton));
             
             // Empty drop-down menus give the history buttons their arrow. The browser is expected
             // to fill them.
             backButton.DropDownMenu = new ContextMenu();
 
-            result.ClassifyControl(BrowserActions.GO_FORWARD, new ToolBarBtnActionControl(forthButton));
+            result.ClassifyControl(BrowserActions.NAVIGATE_FORWARD, new ToolBarBtnActionControl(forthButton));
             
             forthButton.DropDownMenu = new ContextMenu();
 
-            result.ClassifyControl(BrowserActions.GO_UP, new ToolBarBtnActionControl(upButton));
+            result.ClassifyControl(BrowserActions.NAVIGATE_UP, new ToolBarBtnActionControl(upButton));
             result.ClassifyControl(BrowserActions.REFRESH, new ToolBarBtnActionControl(refreshButton));
 
-            result.ClassifyControl(BrowserActions.DROP_DOWN_CHANGE_VIEW, new ToolBarBtnActionControl(viewModeButton));
+            result.ClassifyControl(BrowserActions.SWITCH_FILES_PANE_VIEW, new ToolBarBtnActionControl(viewModeButton));
 
-            result.ClassifyControl(BrowserActions.CHANGE_VIEW_DETAILS, new MenuActionControl(viewModeDetailsMenuItem));
-            result.ClassifyControl(BrowserActions.CHANGE_VIEW_IMAGES, new MenuActionControl(viewModeIconsMenuItem));
-			result.ClassifyControl(BrowserActions.CHANGE_VIEW_LIST, new MenuActionControl(viewModeListMenuItem));
+            result.ClassifyControl(BrowserActions.FILES_PANE_VIEW_DETAILS, new MenuActionControl(viewModeDetailsMenuItem));
+            result.ClassifyControl(BrowserActions.FILES_PANE_VIEW_ICONS, new MenuActionControl(viewModeIconsMenuItem));
+			result.ClassifyControl(BrowserActions.FILES_PANE_VIEW_LIST, new MenuActionControl(viewModeListMenuItem));
 
             return result; 
         }
