@@ -1,6 +1,7 @@
 namespace NORSALIO.Outlook.Main
 {
 	using Microsoft.Office.Interop.Outlook;
+	using NORSALIO.Common.Remoting;
 	using NORSALIO.Outlook.Main.Compatibility;
 
 	/// <summary>
@@ -45,7 +46,7 @@ namespace NORSALIO.Outlook.Main
 			if (explorers != null)
 				explorers.FirstExplorerCreated -= FinishStartup;
 			locator.GetObject<NORSALIO.Common.IScheduler>().Stop();
-			global::System.Runtime.Remoting.Channels.ChannelServices.UnregisterChannel(remotingChannel);
+			RemotingHelper.Unregister(remotingChannel);
 			app = null;
 		}
 	}

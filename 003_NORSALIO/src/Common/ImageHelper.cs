@@ -18,7 +18,15 @@ namespace NORSALIO.Common
 
         static public stdole.IPictureDisp GetIPictureDispFromPicture(Image image)
         {
-            return (stdole.IPictureDisp) AxHost.GetIPictureDispFromPicture(image);
+            try
+            {
+                return (stdole.IPictureDisp) AxHost.GetIPictureDispFromPicture(image);
+            }
+            catch (System.NotImplementedException)
+            {
+                // Mono's Windows Forms makes no OLE pictures: the control goes without one.
+                return null;
+            }
         }
         
         static public Image GetPictureFromIPictureDisp(stdole.IPictureDisp picture)

@@ -57,7 +57,9 @@ namespace Microsoft.Office.Interop.Outlook
 			foreach (MAPIFolder f in items)
 				if (string.Equals(f.Name, Name, StringComparison.OrdinalIgnoreCase))
 					throw new COMException("Cannot create the folder.", unchecked((int)0x80040604));
-			var folder = new MAPIFolderClass(owner.NameSpace, owner, Name, Type is OlDefaultFolders || Type == null ? owner.DefaultItemType : (OlItemType)Convert.ToInt32(Type));
+			// The type is a default folder kind or a folder class such as "IPF.Note"; either way the
+			// new folder holds mail, as its parent does.
+			var folder = new MAPIFolderClass(owner.NameSpace, owner, Name, owner.DefaultItemType);
 			items.Add(folder);
 			return folder;
 		}

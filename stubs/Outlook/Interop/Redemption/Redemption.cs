@@ -135,6 +135,7 @@ namespace Redemption
 		}
 	}
 
+	[ProgId("Redemption.ThruSafeMailItem")]
 	public class ThruSafeMailItem : SafeMailItem
 	{
 		public object Item { get; set; }
@@ -156,6 +157,7 @@ namespace Redemption
 		}
 	}
 
+	[ProgId("Redemption.ThruSafeInspector")]
 	public class ThruSafeInspector : SafeInspector
 	{
 		public object Item { get; set; }
@@ -163,6 +165,7 @@ namespace Redemption
 		public object HTMLEditor { get { return ((_Inspector)Item).HTMLEditor; } }
 	}
 
+	[ProgId("Redemption.ThruMAPIUtils")]
 	public class ThruMAPIUtils : MAPIUtils
 	{
 		public void Cleanup() { }
@@ -284,6 +287,7 @@ namespace Redemption
 	}
 
 	/// <summary>An RDO session: bound to Outlook's session through MAPIOBJECT, it finds folders, messages and address entries by id.</summary>
+	[ProgId("Redemption.ThruRDOSession")]
 	public class ThruRDOSession : RDOSession
 	{
 		private NameSpaceClass session;
