@@ -13,6 +13,7 @@ namespace OutlookHost
 		{
 			panel.SuspendLayout();
 			panel.Controls.Clear();
+			int height = 0;
 			foreach (CommandBarClass bar in bars.All)
 			{
 				if (!bar.Visible) continue;
@@ -20,14 +21,17 @@ namespace OutlookHost
 				strip.Name = bar.Name;
 				strip.Dock = DockStyle.Top;
 				foreach (CommandBarControlClass control in bar.ControlList.All)
-					if (control.Visible) strip.Items.Add(Item(control, afterClick));
+					if (control.Visible) strip.Items.Add(Item(control, afterClick, bar.IsMenuBar));
 				panel.Controls.Add(strip);
 				strip.BringToFront();
+				height += strip.PreferredSize.Height;
 			}
+			panel.Height = height;
 			panel.ResumeLayout();
 		}
 
-		private static ToolStripItem Item(CommandBarControlClass control, Action afterClick)
+		/// <summary>A popup is a menu; a button is a menu entry in a menu and a tool button on a toolbar.</summary>
+		private static ToolStripItem Item(CommandBarControlClass control, Action afterClick, bool inMenu)
 		{
 			var popup = control as CommandBarPopupClass;
 			if (popup != null)
@@ -37,16 +41,17 @@ namespace OutlookHost
 					if (inner.Visible)
 					{
 						if (inner.BeginGroup && menu.DropDownItems.Count > 0) menu.DropDownItems.Add(new ToolStripSeparator());
-						menu.DropDownItems.Add(Item(inner, afterClick));
+						menu.DropDownItems.Add(Item(inner, afterClick, true));
 					}
 				return menu;
 			}
 			var button = (CommandBarButtonClass)control;
-			ToolStripItem item = new ToolStripMenuItem(control.Caption.Length > 0 ? control.Caption : control.TooltipText);
+			string text = control.Caption.Length > 0 ? control.Caption : control.TooltipText;
+			bool down = button.State == MsoButtonState.msoButtonDown;
+			ToolStripItem item = inMenu ? (ToolStripItem)new ToolStripMenuItem(text) { Checked = down } : new ToolStripButton(text) { Checked = down };
 			item.ToolTipText = control.TooltipText;
 			item.Enabled = control.Enabled;
 			item.Tag = control;
-			((ToolStripMenuItem)item).Checked = button.State == MsoButtonState.msoButtonDown;
 			item.Click += delegate { button.Execute(); afterClick(); };
 			return item;
 		}

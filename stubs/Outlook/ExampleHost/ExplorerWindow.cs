@@ -13,7 +13,7 @@ namespace OutlookHost
 	{
 		private readonly AddinHost host;
 		private readonly ExplorerClass explorer;
-		private readonly Panel bars = new Panel { Dock = DockStyle.Top, AutoSize = true };
+		private readonly Panel bars = new Panel { Dock = DockStyle.Top };
 		private readonly TreeView folders = new TreeView { Dock = DockStyle.Left, Width = 200, HideSelection = false, Name = "Folders" };
 		private readonly ListView items = new ListView { Dock = DockStyle.Fill, View = View.Details, FullRowSelect = true, Name = "Items" };
 		private readonly Label webView = new Label { Dock = DockStyle.Top, AutoSize = true, Name = "WebView" };
@@ -44,14 +44,26 @@ namespace OutlookHost
 			Activated += delegate { explorer.SetActive(true); RefreshView(); };
 			Deactivate += delegate { explorer.SetActive(false); };
 			FormClosing += OnClosing;
+			// The add-in builds its buttons and folders once the message loop runs.
+			Shown += delegate { BeginInvoke(new System.Action(RefreshView)); };
 			host.Application.InspectorShown += ShowInspector;
 			RefreshView();
 		}
 
 		public ExplorerClass Explorer { get { return explorer; } }
 
+		private int shownFolders = -1;
+
+		private static int CountFolders(Folders list)
+		{
+			int n = 0;
+			foreach (MAPIFolder f in list) n += 1 + CountFolders(f.Folders);
+			return n;
+		}
+
 		private void FillFolders()
 		{
+			shownFolders = CountFolders(((NameSpaceClass)host.Application.Session).Root.Folders);
 			folders.Nodes.Clear();
 			foreach (MAPIFolder f in ((NameSpaceClass)host.Application.Session).Root.Folders)
 				folders.Nodes.Add(Node(f));
@@ -173,6 +185,7 @@ namespace OutlookHost
 		{
 			if (quitting) return;
 			Text = explorer.Caption;
+			if (shownFolders != CountFolders(((NameSpaceClass)host.Application.Session).Root.Folders)) FillFolders();
 			BarsView.Show(bars, explorer.Bars, RefreshView);
 			MAPIFolder folder = explorer.CurrentFolder;
 			webView.Text = folder.WebViewOn ? "Folder home page: " + folder.WebViewURL : "";

@@ -14,7 +14,7 @@ namespace OutlookHost
 		private readonly AddinHost host;
 		private readonly InspectorClass inspector;
 		private readonly MailItemClass item;
-		private readonly Panel bars = new Panel { Dock = DockStyle.Top, AutoSize = true };
+		private readonly Panel bars = new Panel { Dock = DockStyle.Top };
 		private readonly FlowLayoutPanel ribbon = new FlowLayoutPanel { Dock = DockStyle.Top, AutoSize = true, Name = "Ribbon" };
 		private readonly List<KeyValuePair<RibbonButton, Button>> ribbonButtons = new List<KeyValuePair<RibbonButton, Button>>();
 		private readonly List<System.Action> refreshers = new List<System.Action>();

@@ -1,6 +1,7 @@
 // Stand-in for the Outlook host: starts the Application stand-in with a small mailbox, loads the
 // add-in registered as THRU.OutlookAddIn as Outlook does, and shows the explorer window.
-// Arguments: [--version 11|12] [--user address] (Outlook 2007 and user@example.com by default).
+// Arguments: [--version 11|12] [--user address] [--log] (Outlook 2007 and user@example.com by
+// default; --log writes the add-in's log to the console).
 using System;
 using System.Windows.Forms;
 using Microsoft.Office.Interop.Outlook;
@@ -13,10 +14,11 @@ namespace OutlookHost
 		public static int Main(string[] args)
 		{
 			string version = "12.0.0.6423", user = "user@example.com";
-			for (int i = 0; i + 1 < args.Length; i += 2)
+			for (int i = 0; i < args.Length; i++)
 			{
-				if (args[i] == "--version") version = args[i + 1] + ".0.0.6423";
-				else if (args[i] == "--user") user = args[i + 1];
+				if (args[i] == "--version" && i + 1 < args.Length) version = args[++i] + ".0.0.6423";
+				else if (args[i] == "--user" && i + 1 < args.Length) user = args[++i];
+				else if (args[i] == "--log") log4net.Config.BasicConfigurator.Configure();
 			}
 			System.Windows.Forms.Application.EnableVisualStyles();
 			var app = NewApplication(version, user);

@@ -395,6 +395,8 @@ namespace Microsoft.Office.Interop.Outlook
 			var published = new FormDescriptionClass(app, Template ?? new FormTemplate(MessageClass)) { Name = Name, Version = Version };
 			published.MessageClass = MessageClass;
 			published.Template.MessageClass = MessageClass;
+			published.Template.Name = Name;
+			published.Template.Version = Version;
 			app.Publish(published);
 		}
 	}

@@ -276,14 +276,26 @@ namespace Redemption
 		public IEnumerator GetEnumerator() { foreach (Microsoft.Office.Interop.Outlook.Recipient r in inner) yield return new Recipient(r); }
 	}
 
+	/// <summary>
+	/// A folder of the store. The mailbox's top folder (Outlook's root of the folder list) sits in
+	/// the store's root folder, as in MAPI; the root has no parent.
+	/// </summary>
 	internal class Folder : RDOFolder
 	{
 		private readonly MAPIFolderClass inner;
 		public Folder(MAPIFolderClass inner) { this.inner = inner; }
-		public string Name { get { return inner.Name; } }
-		public string EntryID { get { return inner.EntryID; } }
-		public RDOFolder Parent { get { var p = inner.Parent as MAPIFolderClass; return p == null ? null : new Folder(p); } }
-		public rdoFolderKind FolderKind { get { return inner.Parent is MAPIFolderClass ? rdoFolderKind.fkGeneric : rdoFolderKind.fkRoot; } }
+		public string Name { get { return inner == null ? "Root" : inner.Name; } }
+		public string EntryID { get { return inner == null ? "ROOT" : inner.EntryID; } }
+		public RDOFolder Parent
+		{
+			get
+			{
+				if (inner == null) return null;
+				var p = inner.Parent as MAPIFolderClass;
+				return new Folder(p);
+			}
+		}
+		public rdoFolderKind FolderKind { get { return inner == null ? rdoFolderKind.fkRoot : rdoFolderKind.fkGeneric; } }
 	}
 
 	/// <summary>An RDO session: bound to Outlook's session through MAPIOBJECT, it finds folders, messages and address entries by id.</summary>
