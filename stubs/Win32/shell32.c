@@ -60,3 +60,65 @@ int32_t SHGetFolderPathW(void *hwndOwner, int32_t nFolder, void *hToken, uint32_
 	}
 	return to_utf16(path, pszPath);
 }
+
+/*
+ * SHGetDesktopFolder hands out the desktop's IShellFolder. Only its lifetime (IUnknown) is
+ * served: the Windows shell namespace it would browse does not exist here, so each IShellFolder
+ * method answers E_NOTIMPL.
+ */
+#include <string.h>
+
+#define E_NOTIMPL ((int32_t)0x80004001)
+#define E_NOINTERFACE ((int32_t)0x80004002)
+
+typedef struct { uint32_t d1; uint16_t d2, d3; uint8_t d4[8]; } guid_t;
+typedef struct shell_folder { void **vtbl; int32_t refs; } shell_folder;
+
+static const guid_t IID_IUnknown = { 0x00000000, 0x0000, 0x0000, { 0xC0, 0, 0, 0, 0, 0, 0, 0x46 } };
+static const guid_t IID_IShellFolder = { 0x000214E6, 0x0000, 0x0000, { 0xC0, 0, 0, 0, 0, 0, 0, 0x46 } };
+
+static int32_t folder_query_interface(shell_folder *self, const guid_t *iid, void **out)
+{
+	if (memcmp(iid, &IID_IUnknown, sizeof(guid_t)) != 0 && memcmp(iid, &IID_IShellFolder, sizeof(guid_t)) != 0) {
+		*out = NULL;
+		return E_NOINTERFACE;
+	}
+	self->refs++;
+	*out = self;
+	return S_OK;
+}
+
+static uint32_t folder_add_ref(shell_folder *self)
+{
+	return (uint32_t)++self->refs;
+}
+
+static uint32_t folder_release(shell_folder *self)
+{
+	int32_t refs = --self->refs;
+	if (refs == 0) free(self);
+	return (uint32_t)refs;
+}
+
+static int32_t folder_not_implemented(void)
+{
+	return E_NOTIMPL;
+}
+
+static void *folder_vtbl[13] = {
+	(void *)folder_query_interface, (void *)folder_add_ref, (void *)folder_release,
+	(void *)folder_not_implemented, (void *)folder_not_implemented, (void *)folder_not_implemented,
+	(void *)folder_not_implemented, (void *)folder_not_implemented, (void *)folder_not_implemented,
+	(void *)folder_not_implemented, (void *)folder_not_implemented, (void *)folder_not_implemented,
+	(void *)folder_not_implemented
+};
+
+int32_t SHGetDesktopFolder(shell_folder **ppshf)
+{
+	shell_folder *folder = malloc(sizeof(shell_folder));
+	if (folder == NULL) return E_FAIL;
+	folder->vtbl = folder_vtbl;
+	folder->refs = 1;
+	*ppshf = folder;
+	return S_OK;
+}
