@@ -3,6 +3,7 @@ using NORSALIO.ComFacade;
 using NORSALIO.ComFacade.Config;
 using NORSALIO.Common;
 using NORSALIO.Common.Remoting;
+using NORSALIO.Tests.Server;
 using NORSALIO.WS;
 using Xunit;
 using DistributionAttachment = NORSALIO.Common.Distribution.IAttachment;
@@ -55,7 +56,7 @@ namespace NORSALIO.Tests.ComFacade
         {
             IAttachmentsProcessor processor = host.Factory.GetAttachmentsProcessor();
             string info = processor.GetSessionInfoRetriever().GetUserNameAndServerURL("");
-            Assert.EndsWith(" / 127.0.0.1", info);
+            Assert.Equal(LocalServer.User + " / " + new System.Uri(host.Server.SiteUrl).Authority, info);
         }
 
         [Fact]
