@@ -1,0 +1,58 @@
+using System;
+using Microsoft.Win32;
+using NORSALIO.Config;
+using NORSALIO.WS;
+
+namespace NORSALIO.Tests.Server
+{
+    /// <summary>
+    /// A web service of the programs' context signed in to a server stand-in of its own, as the
+    /// registry of the context gets the server's parameters; Dispose stops the server and takes
+    /// the parameters out of the user's registry again.
+    /// </summary>
+    public sealed class SignedInService : IDisposable
+    {
+        private class Model : ConfigurationModel, IWritableConfigurationModel
+        {
+            public void ApplyChanges() { }
+            public void DiscardChanges() { }
+        }
+
+        private readonly LocalServer server = new LocalServer();
+        private readonly Model config = new Model();
+        private readonly FTHWSContext context;
+        private readonly ConnectionParameters cp;
+
+        public SignedInService()
+        {
+            context = new FTHWSContext(null, FTHWSConsts.TransferManagerAppId, config);
+            cp = new ConnectionParameters(server.SiteUrl, LocalServer.User, LocalServer.Password);
+            // A server the registry has read once can take new parameters.
+            context.CPRegistry.GetConnectionParameters(cp.Server);
+            context.CPRegistry.UpdateConnectionParameters(cp.Server, cp);
+            Service = context.NORSALIOWebServiceFactory.CreateSilentWebService(cp.Server);
+        }
+
+        public IFTHWebService Service { get; private set; }
+
+        /// <summary>The programs' settings, as the context reads them.</summary>
+        public IConfigurationModel Config
+        {
+            get { return config; }
+        }
+
+        /// <summary>The user's home folder, under the root.</summary>
+        public NORSALIOFolderData Home
+        {
+            get { return Service.GetFolderByName(Service.GetRootFolder().FolderID, LocalServer.User); }
+        }
+
+        public void Dispose()
+        {
+            context.Dispose();
+            server.Dispose();
+            Registry.CurrentUser.OpenSubKey(@"Software\THRU\Client\Connections", true)
+                .DeleteSubKeyTree(cp.Server.ToString(), false);
+        }
+    }
+}
