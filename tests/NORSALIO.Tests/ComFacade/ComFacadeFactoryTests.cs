@@ -1,8 +1,14 @@
+using System;
 using System.Collections.Generic;
+using System.Windows.Forms;
+using log4net.Appender;
+using log4net.Config;
 using NORSALIO.ComFacade;
 using NORSALIO.ComFacade.Config;
 using NORSALIO.Common;
 using NORSALIO.Common.Remoting;
+using NORSALIO.Distribution;
+using NORSALIO.Distribution.Processing;
 using NORSALIO.Tests.Server;
 using NORSALIO.WS;
 using Xunit;
@@ -57,6 +63,74 @@ namespace NORSALIO.Tests.ComFacade
             IAttachmentsProcessor processor = host.Factory.GetAttachmentsProcessor();
             string info = processor.GetSessionInfoRetriever().GetUserNameAndServerURL("");
             Assert.Equal(LocalServer.User + " / " + new System.Uri(host.Server.SiteUrl).Authority, info);
+        }
+
+        private class Listener : IDistributionEventsListener
+        {
+            public readonly List<string> Events = new List<string>();
+            public void Complete(string distributionID) { Events.Add("complete " + distributionID); }
+            public void Failed(string distributionID, string attachmentsProcessorId, string associatedFolderId) { Events.Add("failed " + distributionID); }
+            public void Deleted(string distributionID) { Events.Add("deleted " + distributionID); }
+            public void CreateDistribution(string attachmentsProcessorId) { Events.Add("create " + attachmentsProcessorId); }
+        }
+
+        /// <summary>
+        /// As the Transfer Manager calls the add-in: through the add-in's remoting channel.
+        /// </summary>
+        [Fact]
+        public void TransferManagersCallsReachTheSubscribedListener()
+        {
+            Listener listener = new Listener();
+            host.Factory.GetDistributionNotifier().Subscribe(listener);
+            RemoteObjectLocator addin = new RemoteObjectLocator(NORSALIO.Common.Remoting.ApplicationId.NORSALIOOutlookAddIn);
+            Assert.Equal(AddinState.Ready, addin.GetObject<IAddin>("Addin").State);
+
+            CreateDistributionInfo info = new CreateDistributionInfo(ServerKeys.Default, new RecipientAddresses(new[] { "bob@example.org" },
+                new string[0], new string[0]), "subject", "", UniversalDateTime.Now, false, "", "", Remote("a.txt"), -1);
+            info.EntryId = "item-1";
+            addin.GetObject<IDistributionListener>("DistributionListener").DistributionCreated(new DistributionCreate(info));
+            addin.GetObject<IAddin>("Addin").CreateNewDistribution(Remote("b.txt"), ServerKeys.Default);
+            host.Factory.GetDistributionNotifier().Unsubscribe(listener);
+
+            Assert.Equal("complete item-1", listener.Events[0]);
+            string processorId = listener.Events[1].Substring("create ".Length);
+            IAttachment[] attachments = (IAttachment[])host.Factory.GetAttachmentsProcessorById(processorId).GetAttachments();
+            Assert.Equal("b.txt", attachments[0].GetDisplayName());
+        }
+
+        /// <summary>
+        /// Runs the call with each message box it shows closed; the box's text is read from the
+        /// log, where Show writes it first.
+        /// </summary>
+        private static string MessageShownBy(Func<bool> call, out bool result)
+        {
+            MemoryAppender log = new MemoryAppender();
+            BasicConfigurator.Configure(log);
+            Timer closer = new Timer { Interval = 200 };
+            closer.Tick += delegate
+            {
+                foreach (Form form in new List<Form>(System.Linq.Enumerable.Cast<Form>(Application.OpenForms)))
+                    if (form.Modal) form.Close();
+            };
+            closer.Start();
+            result = call();
+            closer.Dispose();
+            return string.Join("\n", System.Linq.Enumerable.Select(log.GetEvents(), e => e.RenderedMessage));
+        }
+
+        [Fact]
+        public void ValidationOfABadAddressGivesTheValidatorsMessage()
+        {
+            IDistributionSender sender = host.Factory.GetDistributionSender();
+            Assert.False(sender.ValidateEmail("bob"));
+            IAttachmentsProcessor processor = host.Factory.GetAttachmentsProcessor();
+            ((IAssignableAttachmentsProcessor)processor).SetAttachmentsAndServerKey(Remote("a.txt"), ServerKeys.Default);
+            bool valid;
+            string shown = MessageShownBy(() => sender.ValidateDistribution(new[] { "bob" }, new string[0], new string[0], "subject", "",
+                false, "", DateTime.Today.AddDays(3).ToString(), ServerKeys.Serialize(ServerKeys.Default), "",
+                processor.GetAttachments()), out valid);
+            Assert.False(valid);
+            Assert.Contains("The following email addresses are not valid", shown);
         }
 
         [Fact]
