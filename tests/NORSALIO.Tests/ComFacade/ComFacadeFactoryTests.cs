@@ -9,6 +9,8 @@ using NORSALIO.Common;
 using NORSALIO.Common.Remoting;
 using NORSALIO.Distribution;
 using NORSALIO.Distribution.Processing;
+using NORSALIO.Distribution.Queue;
+using NORSALIO.Platform;
 using NORSALIO.Tests.Server;
 using NORSALIO.WS;
 using Xunit;
@@ -131,6 +133,37 @@ namespace NORSALIO.Tests.ComFacade
                 processor.GetAttachments()), out valid);
             Assert.False(valid);
             Assert.Contains("The following email addresses are not valid", shown);
+        }
+
+        /// <summary>
+        /// Without a Transfer Manager the facade reads the user's queue file, as the proxy falls
+        /// back to it.
+        /// </summary>
+        [Fact]
+        public void PostedDistributionIsFoundAndRemoved()
+        {
+            string file = System.IO.Path.Combine(UserData.UserDataPath, "DistributionQueue.dat");
+            byte[] previous = System.IO.File.Exists(file) ? System.IO.File.ReadAllBytes(file) : null;
+            try
+            {
+                CreateDistributionInfo info = new CreateDistributionInfo(ServerKeys.Default, new RecipientAddresses(new[] { "bob@example.org" },
+                    new string[0], new string[0]), "subject", "", UniversalDateTime.Now, false, "", "", Remote("a.txt"), -1);
+                info.EntryId = "posted-1";
+                using (DistributionQueueLoader queue = new DistributionQueueLoader(new UserData(), "DistributionQueue.dat"))
+                    queue.Enqueue(new DistributionCreate(info) { Status = DistributionStatus.POSTED });
+
+                IDistributionQueueSync sync = host.Factory.GetDistributionQueueSync();
+                Assert.True(sync.IsDistributionPosted("posted-1"));
+                Assert.False(sync.IsDistributionPosted("other"));
+                sync.RemovePostedDistribution("posted-1");
+                Assert.False(sync.IsDistributionPosted("posted-1"));
+                sync.Free();
+            }
+            finally
+            {
+                if (previous == null) System.IO.File.Delete(file);
+                else System.IO.File.WriteAllBytes(file, previous);
+            }
         }
 
         [Fact]
