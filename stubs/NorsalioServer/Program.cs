@@ -78,14 +78,13 @@ namespace NorsalioServer
 		}
 
 		/// <summary>Runs an action on the state alone, then saves the state.</summary>
-		private bool InLock(Action action)
+		private void InLock(Action action)
 		{
 			lock (gate)
 			{
 				action();
 				store.Save();
 			}
-			return true;
 		}
 
 		private void Serve(HttpListenerContext context)

@@ -66,7 +66,7 @@ namespace NorsalioServer
 		/// <summary>
 		/// Answers one SOAP request. Returns the HTTP status (200, or 500 with a fault).
 		/// </summary>
-		public int Handle(string soapAction, Stream input, Stream output, string clientIP, Func<Action, bool> inLock)
+		public int Handle(string soapAction, Stream input, Stream output, string clientIP, Action<Action> inLock)
 		{
 			Operation op;
 			string action = (soapAction ?? "").Trim('"');
