@@ -123,6 +123,11 @@ namespace Spring.Objects.Factory.Support
 				? Construct(definition, resolved)
 				: CallFactoryMethod(definition, resolved);
 
+			// A singleton is known before its properties are set, so two singletons may refer to
+			// each other through properties, as in Spring.
+			if (definition.Singleton)
+				singletons[definition.Id] = instance;
+
 			foreach (KeyValuePair<string, ObjectValue> property in definition.Properties)
 				SetProperty(definition, instance, property.Key, property.Value);
 			return instance;

@@ -2,7 +2,7 @@ using NORSALIO.Distribution;
 
 namespace NORSALIO.TransferManager.Distribution.Processing
 {
-	public class NotUploadedDistributionTaskVisitor : IDistributionTaskVisitor
+	public class NotUploadedDistributionTaskVisitor : IDistributionVisitor
 	{
         private IDistributionUploadManager uploadManager;
         private IAttachmentValidator validator;
@@ -18,7 +18,7 @@ namespace NORSALIO.TransferManager.Distribution.Processing
 		public void Visit(DistributionCreate create)
 		{
             // Validation comes first, so a failing check throws before any upload starts.
-            validator.Validate(create, true);
+            validator.Validate(create.Info, true);
 			uploadManager.StartUpload(create);
 		}
 

@@ -12,7 +12,7 @@ namespace NORSALIO.TransferManager.Distribution.Processing
 	/// Sends ready tasks to the server. Status and listener calls are reached only if the server
 	/// call returns; any exception propagates to the caller.
 	/// </summary>
-	public class PendingDistributionTaskVisitor : IDistributionTaskVisitor
+	public class PendingDistributionTaskVisitor : IDistributionVisitor
 	{
         private IDistributionListener distributionListener;
         private IFTHWebServiceFactory serviceFactory;

@@ -12,23 +12,23 @@ namespace NORSALIO.TransferManager.Distribution.Processing
 	/// tick of a GUI-thread timer. A task the visitor fails on is put in the ERROR status. A next
 	/// processor, when given, is started and stopped with this one.
 	/// </summary>
-	public class DistributionTaskProcessor : IDistributionProcessor
+	public class DistributionProcessor : IDistributionProcessor
 	{
-		private static readonly ILog log = LogManager.GetLogger(typeof(DistributionTaskProcessor));
+		private static readonly ILog log = LogManager.GetLogger(typeof(DistributionProcessor));
 		private const int INTERVAL = 1000;
 
 		private readonly IDistributionQueue queue;
 		private readonly DistributionStatus status;
-		private readonly IDistributionTaskVisitor visitor;
+		private readonly IDistributionVisitor visitor;
 		private readonly IDistributionProcessor next;
 		private readonly Timer timer = new Timer();
 
-		public DistributionTaskProcessor(IDistributionQueue queue, DistributionStatus status, IDistributionTaskVisitor visitor)
+		public DistributionProcessor(IDistributionQueue queue, DistributionStatus status, IDistributionVisitor visitor)
 			: this(queue, status, visitor, null)
 		{
 		}
 
-		public DistributionTaskProcessor(IDistributionQueue queue, DistributionStatus status, IDistributionTaskVisitor visitor,
+		public DistributionProcessor(IDistributionQueue queue, DistributionStatus status, IDistributionVisitor visitor,
 			IDistributionProcessor next)
 		{
 			this.queue = queue;
@@ -58,7 +58,7 @@ namespace NORSALIO.TransferManager.Distribution.Processing
 			timer.Stop();
 			try
 			{
-				((IDistributionTask)distribution).Accept(visitor);
+				distribution.Accept(visitor);
 			}
 			catch (Exception ex)
 			{
