@@ -37,6 +37,19 @@ namespace NORSALIO.Common
 			return new UniversalDateTime(localTime, true);
 		}
 
+		public static UniversalDateTime UTC(DateTime universalTime)
+		{
+			return new UniversalDateTime(universalTime, false);
+		}
+
+		/// <summary>
+		/// The last second (23:59:59) of this local day.
+		/// </summary>
+		public UniversalDateTime ToDayEnd()
+		{
+			return Local(LocalTime.Date.AddDays(1).AddSeconds(-1));
+		}
+
 		public static UniversalDateTime Minimum
 		{
 			get { return minimum; }

@@ -1,10 +1,11 @@
 using System;
 using NORSALIO.WS;
+using NORSALIO.WS.Login;
 
 namespace NORSALIO.Distribution
 {
     [Serializable]
-    public partial class DistributionKey
+    public partial class DistributionKey : IDistributionKey
     {
         [Serializable]
         private class CreatedDistDescriptor : IDistributionDescriptor
@@ -16,6 +17,11 @@ namespace NORSALIO.Distribution
             {
                 this.userId = userId;
                 this.distId = distId;
+            }
+
+            public int UserId
+            {
+                get { return userId; }
             }
 
             /// <summary>
@@ -102,6 +108,23 @@ namespace NORSALIO.Distribution
         public IServerKey Server
         {
             get { return server; }
+        }
+
+        /// <summary>
+        /// The owner of a created distribution; a new one has no user yet.
+        /// </summary>
+        public Account Account
+        {
+            get
+            {
+                CreatedDistDescriptor created = descriptor as CreatedDistDescriptor;
+                return created == null ? Account.Unknown : new Account(server, created.UserId);
+            }
+        }
+
+        public void Accept(IDistributionKeyVisitor visitor)
+        {
+            visitor.Visit(this);
         }
 
         public override bool Equals(object obj)

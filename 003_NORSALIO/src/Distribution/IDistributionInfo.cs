@@ -13,5 +13,14 @@ namespace NORSALIO.Distribution
         string Subject { get; }
         UniversalDateTime DateExpires { get; }
         DistributionAttachments Attachments { get; }
+        int Id { get; }
+        UniversalDateTime DateSent { get; }
+        bool IsExpired { get; }
+        string Message { get; }
+        string Password { get; }
+        bool Notify { get; }
+        string SecureMessage { get; }
+        THRURecipients Recipients { get; }
+        bool Collected { get; }
     }
 }

@@ -36,14 +36,14 @@ namespace NORSALIO.TransferManager.Distribution
 
 		#region IDownloadUtils Members
 
-		public NORSALIO.Common.UniversalDateTime ExpireNow(IDistribution distribution)
+		public NORSALIO.Common.UniversalDateTime ExpireNow(IDistributionInfo distribution)
 		{
 			// The expiry moment comes from the server, not the local clock, and is wrapped as UTC.
 			DateTime now = GetWS(distribution.Key.Server).ExpireDistributionsNow(new int[] { distribution.Id });
 			return Common.UniversalDateTime.UTC(now);
 		}
 
-		public void DeleteDistribution(IDistribution info)
+		public void DeleteDistribution(IDistributionInfo info)
 		{
 			try
 			{
@@ -54,7 +54,7 @@ namespace NORSALIO.TransferManager.Distribution
 			}
 		}
 
-		public List<IAttachment> LoadAttachments(IDistribution distribution)
+		public List<IAttachment> LoadAttachments(IDistributionInfo distribution)
 		{
 			IFTHWebService WS = GetWS(distribution.Key.Server);
 			NORSALIOFolderData[] folders = WS.GetDistributionFolders(distribution.Id);
@@ -76,7 +76,7 @@ namespace NORSALIO.TransferManager.Distribution
 			return attachments;
 		}
 
-		public NORSALIODistributionData Reload(IDistribution distribution)
+		public NORSALIODistributionData Reload(IDistributionInfo distribution)
 		{
 			return GetWS(distribution.Key.Server).GetDistribution(distribution.Id);
 		}

@@ -10,21 +10,21 @@ namespace NORSALIO.TransferManager.Distribution
     /// </summary>
     public interface IDistributionUtils
     {
-        void DeleteDistribution(IDistribution info);
+        void DeleteDistribution(IDistributionInfo info);
 
         /// <summary>
         /// Returns the expiry time the distribution ends up with.
         /// </summary>
-        NORSALIO.Common.UniversalDateTime ExpireNow(IDistribution distribution);
+        NORSALIO.Common.UniversalDateTime ExpireNow(IDistributionInfo distribution);
 
         /// <summary>
         /// Fetches the attachment list of the distribution.
         /// </summary>
-        List<IAttachment> LoadAttachments(IDistribution distribution);
+        List<IAttachment> LoadAttachments(IDistributionInfo distribution);
 
         /// <summary>
         /// Gets fresh distribution data from the service.
         /// </summary>
-        NORSALIODistributionData Reload(IDistribution distribution);
+        NORSALIODistributionData Reload(IDistributionInfo distribution);
     }
 }

@@ -5,8 +5,10 @@ namespace NORSALIO.TransferManager.Distribution
     /// <summary>
     /// A sent distribution that can be edited, refreshed, expired or deleted.
     /// </summary>
-    public interface ISentDistribution : IDistributionUpdate, NORSALIO.Distribution.IDistribution
+    public interface ISentDistribution : IDistributionUpdate, IDistributionInfo
     {
+        new DistributionKey Key { get; }
+
         /// <summary>
         /// Each bool method returns whether the operation succeeded or was started.
         /// </summary>

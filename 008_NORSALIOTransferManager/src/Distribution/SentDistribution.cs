@@ -77,7 +77,7 @@ namespace NORSALIO.TransferManager.Distribution
         /// </summary>
         public bool LoadFullInfo()
 		{
-			return PerformAction(DistributionOperations.Receive, LoadAttachments);
+			return PerformAction(DistributionOperations.REFRESH, LoadAttachments);
 		}
 
 		private void LoadAttachments()
@@ -94,7 +94,7 @@ namespace NORSALIO.TransferManager.Distribution
 		{
             // The entry leaves the model only after the server delete returns or reports the
             // distribution already gone.
-            return PerformAction(DistributionOperations.Delete, () => {
+            return PerformAction(DistributionOperations.DELETE, () => {
 				distributionUtils.DeleteDistribution(this);
                 model.Remove(this);
 			});
@@ -102,7 +102,7 @@ namespace NORSALIO.TransferManager.Distribution
 
 		public bool ExpireNow()
 		{
-            return PerformAction(DistributionOperations.ExpireNow, () => {
+            return PerformAction(DistributionOperations.EXPIRE, () => {
 				// The server decides the expiry moment; an open editor is given the same date.
 				UniversalDateTime expireAt = distributionUtils.ExpireNow(this);
 				this.DateExpires = expireAt;
@@ -208,7 +208,7 @@ namespace NORSALIO.TransferManager.Distribution
 
 		public bool Refresh()
 		{
-			return PerformAction(DistributionOperations.Receive, 
+			return PerformAction(DistributionOperations.REFRESH, 
 				() => 
 					{ 
 						// Reloads data and attachments unconditionally, unlike LoadAttachments.
@@ -260,6 +260,26 @@ namespace NORSALIO.TransferManager.Distribution
 			localModifications = LocalModificationsInfo.Empty(this);
 			isBeingEdited = false;
 		}
+
+		#region IDistribution Members
+		// A sent distribution is no queued task: status and error are only kept, it takes no visitor.
+		private DistributionStatus status;
+		private Exception error;
+
+		DistributionStatus IDistribution.Status { get { return status; } set { status = value; } }
+
+		Exception IDistribution.Error { get { return error; } set { error = value; } }
+
+		string IDistribution.NotEmptySubject
+		{
+			get { return Is.NullOrEmpty(Subject) ? "Untitled" : Subject; }
+		}
+
+		void IDistribution.Accept(IDistributionVisitor visitor)
+		{
+			throw new NotSupportedException();
+		}
+		#endregion
 
 		private bool PerformAction(DistributionOperations operation, NoArgsAction action)
 		{

@@ -66,5 +66,24 @@ namespace NORSALIO.Common.CollectionUtils
 		{
 			return new Finder<ElemType>( list );
 		}
+	
+		/// <summary>
+		/// First: the items of newItems missing from oldItems; Second: the items of oldItems
+		/// missing from newItems.
+		/// </summary>
+		public static Pair<List<T>, List<T>> Difference<T>( IEnumerable<T> oldItems, IEnumerable<T> newItems )
+		{
+			List<T> oldList = new List<T>( oldItems );
+			List<T> newList = new List<T>( newItems );
+			return new Pair<List<T>, List<T>>( Subtract( newList, oldList ), Subtract( oldList, newList ) );
+		}
+
+		/// <summary>
+		/// The items of list that are not in removed, in list order.
+		/// </summary>
+		public static List<T> Subtract<T>( List<T> list, List<T> removed )
+		{
+			return list.FindAll( delegate( T item ) { return !removed.Contains( item ); } );
+		}
 	}
 }

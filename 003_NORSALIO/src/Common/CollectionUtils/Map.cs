@@ -44,6 +44,17 @@ namespace NORSALIO.Common.CollectionUtils
 		}
 
 		/// <summary>
+		/// Replaces the value of an existing key; returns false, adding nothing, when the key is
+		/// missing.
+		/// </summary>
+		public static bool Update<Key, Value>( Dictionary<Key, Value> map, Key key, Value value )
+		{
+			if ( !map.ContainsKey( key ) ) return false;
+			map[ key ] = value;
+			return true;
+		}
+
+		/// <summary>
 		/// Only updates existing keys; a missing key is ignored and nothing is added.
 		/// </summary>
 		public static void ChangeValue<Key, Value>( Dictionary<Key, Value> map, Key key, Value value )

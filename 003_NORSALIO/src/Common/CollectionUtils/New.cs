@@ -18,6 +18,16 @@ namespace NORSALIO.Common.CollectionUtils
 			return newList;
 		}
 
+		public static List<ElementType> Values<ElementType>( ICollection<ElementType> values )
+		{
+			return new List<ElementType>( values );
+		}
+
+		public static Pair<First, Second> Pair<First, Second>( First first, Second second )
+		{
+			return new Pair<First, Second>( first, second );
+		}
+
 		public static List<ElementType> List<ElementType>( params ElementType [] objects )
 		{
 			return new List<ElementType>( objects );

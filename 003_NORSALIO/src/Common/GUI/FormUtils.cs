@@ -44,6 +44,20 @@ namespace NORSALIO.Common.GUI
 			}
 		}
 
+		/// <summary>
+		/// Records the form's maximized state, and its size while it is neither maximized nor
+		/// minimized.
+		/// </summary>
+		public static void UpdateFormLayoutState(Form form, FormLayoutState state)
+		{
+			state.Maximized = form.WindowState == FormWindowState.Maximized;
+			if (form.WindowState == FormWindowState.Normal)
+			{
+				state.Width = form.Width;
+				state.Height = form.Height;
+			}
+		}
+
 		public static bool CanUseHandle(Form form)
 		{
 			return form != null && !form.IsDisposed;

@@ -189,7 +189,7 @@ namespace NORSALIO.TransferManager.Distribution.Cache
             if (selectedDistro != null && selectedDistro.Key.Account.Equals(account) && !distributions.Contains(selectedDistro))
             {
                 Exception e = new NORSALIO.WS.Exceptions.ServerExceptions.DistributionNotExistsServerException("", 111, null);
-                model.Error(new DistributionErrorArgs<ISentDistribution>(DistributionOperations.Remove, selectedDistro, e));
+                model.Error(new DistributionErrorArgs<ISentDistribution>(DistributionOperations.DELETE, selectedDistro, e));
             }
 
             // Replaces the whole cache and its owner in one step; views receive removed, added and
@@ -239,27 +239,30 @@ namespace NORSALIO.TransferManager.Distribution.Cache
 
         #region IDistributionListener Members
 
-        public void DistributionCreated(DistributionCreate create)
+        public bool DistributionCreated(DistributionCreate create)
         {
             // The model ignores this if the distribution's account is not the current owner.
             model.Add(distributionFactory.CreateDistribution(create.Created));
+            return true;
         }
 
-        public void DistributionUpdated(DistributionUpdate update)
+        public bool DistributionUpdated(DistributionUpdate update)
         {
             ISentDistribution distribution = model.GetDistribution(update.Key);
             if (distribution != null)
                 distribution.Refresh();
+            return distribution != null;
         }
 
-        public void DistributionError(IDistributionTask distribution)
+        public void DistributionError(IDistribution distribution)
         { }
 
-        public void DistributionDeleted(IDistributionTask distribution)
+        public bool DistributionDeleted(IDistribution distribution)
         {
             ISentDistribution sentThru = model.GetDistribution(distribution.Key);
             if (sentThru != null)
                 model.Remove(sentThru);
+            return sentThru != null;
         }
         #endregion
 

@@ -55,7 +55,7 @@ namespace NORSALIO.TransferManager.Distribution.Cache
         private void OnCPChanged(IConnectionParameters newParams, IConnectionParameters oldParams)
         {
             // Changes to non-current parameter sets are ignored.
-            if (cpRegistry.GetCurrentCP().Equals(newParams))
+            if (cpRegistry.GetDefaultCP().Equals(newParams))
                 CheckCP(newParams, oldParams);
         }
         

@@ -51,7 +51,10 @@ namespace NORSALIO.TransferManager.Distribution.Cache
         {
             Distribution removed;
             lock (cache)
-                removed = CollectionUtils.Map.Remove(cache, distribution.Key);
+            {
+                removed = CollectionUtils.Map.Get(cache, distribution.Key);
+                CollectionUtils.Map.Remove(cache, distribution.Key);
+            }
             // A key that is not present raises no event.
             if (removed != null)
                 FireRemoved(CollectionUtils.New.List(removed));

@@ -18,7 +18,7 @@ namespace NORSALIO.TransferManager.Distribution.Processing
 		public void Visit(DistributionCreate create)
 		{
             // Validation comes first, so a failing check throws before any upload starts.
-            validator.Validate(create, true);
+            validator.Validate(create.Info, true);
 			uploadManager.StartUpload(create);
 		}
 

@@ -54,7 +54,7 @@ namespace NORSALIO.TransferManager.Distribution.Processing
 
 			IFTHWebService ws = GetService(create.Key.Server);
 			// Runs after the service is obtained but before attachment ids are collected.
-			validator.Validate(create, false);
+			validator.Validate(create.Info, false);
 
 			// Remote and local attachments are both passed by Id, remote ones first, then local.
 			List<int> folderIds = create.RemoteFolders.ConvertAll<int>(GetAtachmentId);

@@ -45,8 +45,8 @@ namespace NORSALIO.TransferManager.Distribution.Sorting
             else
             {
                 // Date columns read the distribution from Tag, not the displayed text.
-                IDistribution distributionX = x.Tag as IDistribution;
-                IDistribution distributionY = y.Tag as IDistribution;
+                IDistributionInfo distributionX = x.Tag as IDistributionInfo;
+                IDistributionInfo distributionY = y.Tag as IDistributionInfo;
                 if (distributionX != null && distributionY != null)
                 {
                     if (column == DistributionListViewColumnIds.SENT_IDX)
@@ -60,7 +60,7 @@ namespace NORSALIO.TransferManager.Distribution.Sorting
                     }
                 }
             }
-            // Unknown columns, or items whose Tag is not an IDistribution, compare as equal.
+            // Unknown columns, or items whose Tag is not an IDistributionInfo, compare as equal.
             return 0;
         }
 

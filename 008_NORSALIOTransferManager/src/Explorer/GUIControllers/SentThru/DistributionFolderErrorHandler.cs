@@ -138,7 +138,7 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers.SentThru
 
     private void LoadingError(DistributionErrorArgs<ISentDistribution> errorArgs)
     {
-      if (errorArgs.Operation == DistributionOperations.DETAILS_LOAD)
+      if (errorArgs.Operation == DistributionOperations.REFRESH)
       {
         Show.Error(ERROR_LOADING_DISTRO, errorArgs.Error);
       }
@@ -152,7 +152,7 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers.SentThru
       if (previewPane.DisplayedDistribution.Equals(errorArgs.Distro))
       {
         previewPane.Show(new DistributionErrorArgs<ISentDistribution>(
-            DistributionOperations.DETAILS_LOAD, errorArgs.Distro, errorArgs.Error));
+            DistributionOperations.REFRESH, errorArgs.Distro, errorArgs.Error));
       }
     }
 

@@ -79,7 +79,7 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers.SentThru
                 }
                 // Reached when nothing has focus, for example right after a selection was set in
                 // code; the first selected item then stands in.
-                if (listView.HasSelection)
+                if (listView.SelectedCount > 0)
                 {
                     return GetData(listView.SelectedItems[0]);
                 }
@@ -94,7 +94,7 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers.SentThru
         {
             get
             {
-                return listView.SelectedItems.ConvertAll<ISentDistribution>(GetData);
+                return new List<IconedListViewItem>(listView.SelectedItems).ConvertAll<ISentDistribution>(GetData);
             }
         }
 
@@ -116,7 +116,7 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers.SentThru
 
                 // The selection is captured before the new items go in, because sorting reorders
                 // the rows and the old selection would otherwise be lost or end up on other rows.
-                List<IconedListViewItem> selection = listView.SelectedItems;
+                List<IconedListViewItem> selection = new List<IconedListViewItem>(listView.SelectedItems);
                 
                 // Items are appended unsorted and only sorted afterwards; an empty batch skips
                 // both the sort and the selection restore.
@@ -286,7 +286,7 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers.SentThru
             }
 
             // If there are no sorting column, then sort on date sent (bof node sent)
-            ExtColumnHeader columnDateTimeSent = listView.ExtColumns[(int)DistributionListViewColumnIds.DateSent];
+            ExtColumnHeader columnDateTimeSent = listView.ExtColumns[DistributionListViewColumnIds.SENT_IDX];
             // The default is descending by date sent, newest first, applied only when no column
             // sort was restored and the date column exists.
             if (sorter.Comparer.Comparers.Count == 0 && columnDateTimeSent != null)
@@ -348,7 +348,7 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers.SentThru
         public bool IsSelectedDistro(System.Predicate<ISentDistribution> predicate)
         {
             NORSALIOAssert.NotNull(predicate, "predicate");
-            return listView.SelectedItems.Find(
+            return System.Array.Find(listView.SelectedItems,
                 delegate(IconedListViewItem item) 
                 { 
                     return predicate(GetData(item)); 

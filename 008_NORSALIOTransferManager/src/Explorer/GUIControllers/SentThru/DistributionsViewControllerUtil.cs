@@ -7,6 +7,7 @@ using NORSALIO.Common.GUI.ExtListView;
 using NORSALIO.Common.GUI.IconExtractors.ImageLists;
 using NORSALIO.Distribution;
 using NORSALIO.TransferManager.Distribution;
+using NORSALIO.TransferManager.Distribution.Sorting;
 using NORSALIO.WS;
 
 namespace NORSALIO.TransferManager.Explorer.GUIControllers.SentThru
@@ -58,12 +59,12 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers.SentThru
 		        for (int i = 0; i < DistributionsList.NUM_COLUMNS; ++i) item.SubItems.Add("");
 		    }
 		    
-		    item.SubItems[(int)DistributionListViewColumnIds.Subject].Text = distro.Subject;
+		    item.SubItems[DistributionListViewColumnIds.SUBJECT_IDX].Text = distro.Subject;
 		    // Dates are converted to local time and written in the general "G" format of the
 		    // current culture.
-		    item.SubItems[(int)DistributionListViewColumnIds.DateSent].Text = distro.DateSent.LocalTime.ToString("G");
-		    item.SubItems[(int)DistributionListViewColumnIds.DateExpires].Text = distro.DateExpires.LocalTime.ToString("G");
-		    item.SubItems[(int)DistributionListViewColumnIds.SentTo].Text = GetRecipientsDesc(distro);		    
+		    item.SubItems[DistributionListViewColumnIds.SENT_IDX].Text = distro.DateSent.LocalTime.ToString("G");
+		    item.SubItems[DistributionListViewColumnIds.EXPIRES_IDX].Text = distro.DateExpires.LocalTime.ToString("G");
+		    item.SubItems[DistributionListViewColumnIds.TO_IDX].Text = GetRecipientsDesc(distro);		    
 		    
 		    UpdateIcons(distro, item, imageList);
 		    
@@ -136,7 +137,7 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers.SentThru
             return null;
         }
         
-        private static string GetRecipientsDesc(IDistribution data)
+        private static string GetRecipientsDesc(IDistributionInfo data)
         {
             // Separators are added only when there are several recipients: "a@x" for one and "a@x;
             // b@y;" for two, where the trailing space is trimmed but the last semicolon stays.
@@ -155,10 +156,10 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers.SentThru
         public void RestoreSelection(IList<IconedListViewItem> allItems, IList<IconedListViewItem> selected)
 		{
             // Get a hashtable of current distributions
-            Dictionary<IDistribution, IconedListViewItem> ht = new Dictionary<IDistribution, IconedListViewItem>();
+            Dictionary<IDistributionInfo, IconedListViewItem> ht = new Dictionary<IDistributionInfo, IconedListViewItem>();
             foreach (IconedListViewItem item in selected)
             {
-                IDistribution distro = (IDistribution)item.Tag;
+                IDistributionInfo distro = (IDistributionInfo)item.Tag;
                 // Dictionary.Add throws if the same distribution object is selected twice;
                 // matching is by the distribution's own equality, not by Id.
                 ht.Add(distro, item);
@@ -168,7 +169,7 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers.SentThru
             IconedListViewItem toRestore;
             foreach (IconedListViewItem item in allItems)
             {
-                IDistribution dist = (IDistribution)item.Tag;
+                IDistributionInfo dist = (IDistributionInfo)item.Tag;
                 if (ht.ContainsKey(dist))
                 {
                     toRestore = item;

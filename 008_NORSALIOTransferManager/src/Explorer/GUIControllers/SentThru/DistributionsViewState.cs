@@ -95,7 +95,7 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers.SentThru
             // Restore selected ids
             foreach (IconedListViewItem item in view.Items)
             {
-                IDistribution distro = (IDistribution)item.Tag;
+                IDistributionInfo distro = (IDistributionInfo)item.Tag;
                 
                 // The focused id wins over the selected list; -1 means no focus was saved.
                 if (distro.Id == focusedDistroId)
@@ -120,7 +120,7 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers.SentThru
         private static int FocusedDistroId(IExtListView view)
         {
             IconedListViewItem focusedItem = view.FocusedItem;
-            if (focusedItem != null) return ((IDistribution)focusedItem.Tag).Id;
+            if (focusedItem != null) return ((IDistributionInfo)focusedItem.Tag).Id;
             return -1;
         }
 
@@ -130,13 +130,13 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers.SentThru
         private static List<int> SelectedDistroIds(IExtListView view)
         {
             List<int> ids = new List<int>();
-            IDistribution distro;
+            IDistributionInfo distro;
             foreach (IconedListViewItem item in view.Items)
             {
                 // A focused row counts as selected, so it comes back selected after a restore.
                 if (item.Selected || item.Focused)
                 {
-                    distro = (IDistribution)item.Tag;
+                    distro = (IDistributionInfo)item.Tag;
                     if (!ids.Contains(distro.Id))
                     {
                         ids.Add(distro.Id);

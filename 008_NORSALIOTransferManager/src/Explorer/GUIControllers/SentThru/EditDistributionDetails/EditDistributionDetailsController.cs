@@ -101,7 +101,7 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers.SentThru.EditDistribu
             form.AttachmentsListViewController.LayoutEnabled = layoutState;
         }
 
-        private void SetupForm(IDistribution distro)
+        private void SetupForm(IDistributionInfo distro)
         {
             //setup expiration date, attachments, recipients
             form.RecipientsToController.SetupItems(distro.Recipients.To, distro.IsExpired);
@@ -227,7 +227,7 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers.SentThru.EditDistribu
             }
         }
 
-        public LocalModificationsInfo GetLocalModificationsInfo(IDistribution distro)
+        public LocalModificationsInfo GetLocalModificationsInfo(IDistributionInfo distro)
         {
             NORSALIOAssert.NotNull(distro, "distro");
             RecipientAddresses formAddresses = new RecipientAddresses(ConvertNORSALIORecipientDataListToStringList(form.RecipientsToController.Get()),
@@ -257,7 +257,7 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers.SentThru.EditDistribu
         /// Returns attachments of the delivery that are no longer in the list, using Contains and
         /// so the attachment's Equals.
         /// </summary>
-        private static List<IAttachment> GetRemovedAttachments(IDistribution info, IList<IAttachment> savedAttachments)
+        private static List<IAttachment> GetRemovedAttachments(IDistributionInfo info, IList<IAttachment> savedAttachments)
         {
             List<IAttachment> removedAttachments = new List<IAttachment>();
             foreach (IAttachment attachment in info.Attachments)

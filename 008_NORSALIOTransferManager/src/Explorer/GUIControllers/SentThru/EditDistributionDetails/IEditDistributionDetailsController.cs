@@ -14,7 +14,7 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers.SentThru.EditDistribu
         /// <summary>
         /// Local changes made in the editor to the given distribution.
         /// </summary>
-        LocalModificationsInfo GetLocalModificationsInfo(IDistribution distro);
+        LocalModificationsInfo GetLocalModificationsInfo(IDistributionInfo distro);
 
         /// <summary>
         /// False when closing was refused.

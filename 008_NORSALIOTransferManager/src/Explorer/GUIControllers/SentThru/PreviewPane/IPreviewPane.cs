@@ -34,12 +34,12 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers.SentThru.PreviewPane
     {
         void Init(PreviewPaneLayoutControls layoutControls);
 
-        void UpdateLayout(IDistribution info);
+        void UpdateLayout(IDistributionInfo info);
 
         /// <summary>
         /// Shows the error message in place of the distribution details.
         /// </summary>
-        void UpdateLayoutOnError(IDistribution info, string errorMessage);
+        void UpdateLayoutOnError(IDistributionInfo info, string errorMessage);
     }
 
     /// <summary>

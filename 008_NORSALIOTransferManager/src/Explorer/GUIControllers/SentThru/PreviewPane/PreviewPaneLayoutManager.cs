@@ -16,7 +16,7 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers.SentThru.PreviewPane
       controls = layoutControls;
     }
 
-    public void UpdateLayout(IDistribution info)
+    public void UpdateLayout(IDistributionInfo info)
     {
       // With no distribution the whole foreground panel is hidden and the other sections keep
       // their state.
@@ -40,7 +40,7 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers.SentThru.PreviewPane
       }
     }
 
-    public void UpdateLayoutOnError(IDistribution info, string errorMessage)
+    public void UpdateLayoutOnError(IDistributionInfo info, string errorMessage)
     {
       // Lays out the normal sections first, which hides the error panel, then shows it again.
       UpdateLayout(info);

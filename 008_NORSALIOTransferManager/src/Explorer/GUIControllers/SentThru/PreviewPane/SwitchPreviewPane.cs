@@ -37,8 +37,9 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers.SentThru.PreviewPane
       SyncMenuItemChecks();
     }
 
-    protected override void ControlAdded(IActionControl control)
+    public override void AddControl(IActionControl control)
     {
+      base.AddControl(control);
       // Controls added later get the current check state at once.
       SyncMenuItemCheck(control);
     }
