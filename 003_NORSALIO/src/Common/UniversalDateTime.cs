@@ -43,11 +43,12 @@ namespace NORSALIO.Common
 		}
 
 		/// <summary>
-		/// The last second (23:59:59) of this local day.
+		/// The last second of this value's local day, as a local time.
 		/// </summary>
 		public UniversalDateTime ToDayEnd()
 		{
-			return Local(LocalTime.Date.AddDays(1).AddSeconds(-1));
+			DateTime local = LocalTime;
+			return new UniversalDateTime(new DateTime(local.Year, local.Month, local.Day, 23, 59, 59), true);
 		}
 
 		public static UniversalDateTime Minimum
