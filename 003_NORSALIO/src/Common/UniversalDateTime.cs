@@ -37,6 +37,11 @@ namespace NORSALIO.Common
 			return new UniversalDateTime(localTime, true);
 		}
 
+		public static UniversalDateTime UTC(DateTime universalTime)
+		{
+			return new UniversalDateTime(universalTime, false);
+		}
+
 		/// <summary>
 		/// The last second of this value's local day, as a local time.
 		/// </summary>
