@@ -124,8 +124,8 @@ namespace Spring.Objects.Factory.Support
 				: CallFactoryMethod(definition, resolved);
 
 			// A singleton is known before its properties are set, so two singletons may refer to
-			// each other through properties, as in Spring.
-			if (definition.Singleton)
+			// each other through properties, as in Spring. A nested object has no id and is not shared.
+			if (definition.Singleton && definition.Id != null)
 				singletons[definition.Id] = instance;
 
 			foreach (KeyValuePair<string, ObjectValue> property in definition.Properties)
