@@ -1,6 +1,9 @@
 /*
  * Stand-in for shell32.dll under Mono: only the entry points a job reaches.
  *
+ * SHGetDesktopFolder: there is no shell namespace; the desktop folder is reported as not
+ * available (E_NOTIMPL).
+ *
  * SHGetFolderPathW gives the all-users folders as Windows lays them out, under the folders the
  * PUBLIC and ALLUSERSPROFILE variables name (as on Windows); where they are unset, under
  * /home/Public and under /usr/share (the folder Mono gives for common application data).
@@ -59,4 +62,16 @@ int32_t SHGetFolderPathW(void *hwndOwner, int32_t nFolder, void *hToken, uint32_
 		return E_INVALIDARG;
 	}
 	return to_utf16(path, pszPath);
+}
+
+#define E_NOTIMPL ((int32_t)0x80004001)
+
+/*
+ * The shell's namespace (IShellFolder objects) does not exist here: the desktop folder is
+ * reported as not available, and the caller gets no object.
+ */
+int32_t SHGetDesktopFolder(void **ppshf)
+{
+	if (ppshf != NULL) *ppshf = NULL;
+	return E_NOTIMPL;
 }

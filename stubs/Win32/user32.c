@@ -1,0 +1,43 @@
+/*
+ * Stand-in for user32.dll under Mono: only the entry points the Transfer Manager reaches on its
+ * start, login and browsing paths, for the core's own P/Invoke declarations.
+ *
+ * Under Mono the windows belong to its Windows Forms driver, not to a Windows window manager:
+ * messages sent to a window handle are not delivered (0 is returned), window-state requests
+ * report that nothing was done, and icon handles need no freeing.
+ */
+#include <stdint.h>
+
+/* SendMessage in every declared form: the message is not delivered. */
+intptr_t SendMessage(void *hWnd, uint32_t msg, intptr_t wParam, intptr_t lParam) { return 0; }
+intptr_t SendMessageW(void *hWnd, uint32_t msg, intptr_t wParam, intptr_t lParam) { return 0; }
+intptr_t SendMessageA(void *hWnd, uint32_t msg, intptr_t wParam, intptr_t lParam) { return 0; }
+
+/* Icons made by Mono's System.Drawing own no Windows icon resource. */
+int32_t DestroyIcon(void *hIcon) { return 1; }
+
+/* No window manager to ask: the window is not brought forward or locked. */
+int32_t SetForegroundWindow(void *hWnd) { return 0; }
+int32_t LockWindowUpdate(void *hWndLock) { return 0; }
+
+/* No key is reported as down. */
+int16_t GetKeyState(int32_t nVirtKey) { return 0; }
+int16_t GetAsyncKeyState(int32_t vKey) { return 0; }
+
+/* The window's state is not known here: it is reported as not minimized, and show, restore
+   and flash requests are not carried out. */
+int32_t IsIconic(void *hWnd) { return 0; }
+int32_t ShowWindow(void *hWnd, int32_t nCmdShow) { return 0; }
+int32_t ShowWindowAsync(void *hWnd, int32_t nCmdShow) { return 0; }
+int32_t FlashWindow(void *hWnd, int32_t bInvert) { return 0; }
+
+/* Minimizing to the tray: no system setting, taskbar window or window rectangle is found, so
+   no animation is drawn. */
+int32_t SystemParametersInfo(uint32_t uiAction, uint32_t uiParam, void *pvParam, uint32_t fWinIni) { return 0; }
+int32_t SystemParametersInfoW(uint32_t uiAction, uint32_t uiParam, void *pvParam, uint32_t fWinIni) { return 0; }
+int32_t SystemParametersInfoA(uint32_t uiAction, uint32_t uiParam, void *pvParam, uint32_t fWinIni) { return 0; }
+void *FindWindow(const void *lpClassName, const void *lpWindowName) { return 0; }
+void *FindWindowW(const void *lpClassName, const void *lpWindowName) { return 0; }
+void *FindWindowA(const void *lpClassName, const void *lpWindowName) { return 0; }
+int32_t GetWindowRect(void *hWnd, void *lpRect) { return 0; }
+int32_t DrawAnimatedRects(void *hWnd, int32_t idAni, const void *lprcFrom, const void *lprcTo) { return 0; }
