@@ -5,7 +5,7 @@ namespace NORSALIO.Distribution {
 	/// Carries the failed operation, the distribution and the exception; all three are fixed at
 	/// construction.
 	/// </summary>
-	public class DistributionErrorArgs<Distribution> : EventArgs where Distribution : IDistribution {
+	public class DistributionErrorArgs<Distribution> : EventArgs where Distribution : IDistributionInfo {
 		private readonly DistributionOperations operation;
 		private readonly Distribution distribution;
 		private readonly Exception error;

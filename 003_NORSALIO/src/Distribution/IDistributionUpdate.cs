@@ -5,7 +5,7 @@ namespace NORSALIO.Distribution
 	/// <summary>
 	/// Represents a common distribution interface.
 	/// </summary>
-	public interface IDistributionUpdate: IDistribution
+	public interface IDistributionUpdate: IDistributionInfo
 	{
 		/// <summary>
 		/// Refreshes this distribution with data returned by the server.

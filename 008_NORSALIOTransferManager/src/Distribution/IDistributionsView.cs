@@ -7,7 +7,7 @@ namespace NORSALIO.TransferManager.Distribution
     /// Receives batched cache changes; every call carries a list, never one item at a time.
     /// </summary>
     public interface IDistributionsView<Distribution>
-        where Distribution : NORSALIO.Distribution.IDistribution
+        where Distribution : NORSALIO.Distribution.IDistributionInfo
     {
         void Add(IList<Distribution> distributions);
 

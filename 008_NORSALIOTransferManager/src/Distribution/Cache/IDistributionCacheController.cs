@@ -11,7 +11,7 @@ namespace NORSALIO.TransferManager.Distribution.Cache
     public interface IDistributionCacheController<Distribution> : IDistributionListener,
         IServerChangeHandler,
         IDistributionCacheInvalidate
-        where Distribution : NORSALIO.Distribution.IDistribution
+        where Distribution : NORSALIO.Distribution.IDistributionInfo
     {
         /// <summary>
         /// A registered view receives Add, Remove, Update and Error calls until it is unregistered.
