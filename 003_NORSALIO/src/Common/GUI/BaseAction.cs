@@ -70,7 +70,13 @@ namespace NORSALIO.Common.GUI
             associatedControls.Add(control);
             control.Attach();
             control.Enabled = enabled;
+            ControlAdded(control);
         }
+
+        /// <summary>
+        /// Runs after a control has been added and given the action's state.
+        /// </summary>
+        protected virtual void ControlAdded(IActionControl control) { }
 
         public void AddControls(IList<IActionControl> controls)
         {
