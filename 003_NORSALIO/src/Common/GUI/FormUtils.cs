@@ -23,6 +23,24 @@ namespace NORSALIO.Common.GUI
 			form.Activate();
 		}
 
+		/// <summary>
+		/// Takes the form's size and maximized state into the state; a minimized form leaves it as
+		/// it was, and a maximized one keeps the size it had before.
+		/// </summary>
+		public static void UpdateFormLayoutState(IFormLayoutParameters form, FormLayoutState state)
+		{
+			if (form.WindowState == FormWindowState.Minimized)
+			{
+				return;
+			}
+			state.Maximized = form.WindowState == FormWindowState.Maximized;
+			if (!state.Maximized)
+			{
+				state.Width = form.Width;
+				state.Height = form.Height;
+			}
+		}
+
 		public static void Minimize(Form form)
 		{
 			if (CanUseHandle(form))
