@@ -4,22 +4,23 @@ using NORSALIO.WS;
 namespace NORSALIO.Distribution
 {
     /// <summary>
-    /// A distribution that exists on the server, as the lists, the preview and the editors show it.
+    /// A distribution that exists on the server, with the local modifications not yet sent.
     /// </summary>
     public interface IDistributionInfo
     {
         DistributionKey Key { get; }
         IServerKey Server { get; }
-        int Id { get; }
         string Subject { get; }
+        UniversalDateTime DateExpires { get; }
+        DistributionAttachments Attachments { get; }
+        int Id { get; }
+        UniversalDateTime DateSent { get; }
+        bool IsExpired { get; }
         string Message { get; }
         string Password { get; }
+        bool Notify { get; }
         string SecureMessage { get; }
-        UniversalDateTime DateSent { get; }
-        UniversalDateTime DateExpires { get; }
-        bool IsExpired { get; }
-        bool Collected { get; }
         THRURecipients Recipients { get; }
-        DistributionAttachments Attachments { get; }
+        bool Collected { get; }
     }
 }

@@ -1,8 +1,8 @@
 namespace NORSALIO.Common.GUI
 {
 	/// <summary>
-	/// A form's remembered size and maximized state; Changed tells whether a value changed since
-	/// ResetChanged.
+	/// The remembered size and maximized state of a form; Changed tells whether a setter changed a
+	/// value since ResetChanged.
 	/// </summary>
 	public class FormLayoutState
 	{

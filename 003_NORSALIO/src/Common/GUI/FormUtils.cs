@@ -23,24 +23,6 @@ namespace NORSALIO.Common.GUI
 			form.Activate();
 		}
 
-		/// <summary>
-		/// Takes the form's size and maximized state into the state; a minimized form leaves it as
-		/// it was, and a maximized one keeps the size it had before.
-		/// </summary>
-		public static void UpdateFormLayoutState(IFormLayoutParameters form, FormLayoutState state)
-		{
-			if (form.WindowState == FormWindowState.Minimized)
-			{
-				return;
-			}
-			state.Maximized = form.WindowState == FormWindowState.Maximized;
-			if (!state.Maximized)
-			{
-				state.Width = form.Width;
-				state.Height = form.Height;
-			}
-		}
-
 		public static void Minimize(Form form)
 		{
 			if (CanUseHandle(form))
@@ -59,6 +41,20 @@ namespace NORSALIO.Common.GUI
 					System.Threading.Thread.Sleep(300);
 					Win32.FlashWindow(form.Handle, true);
 				}
+			}
+		}
+
+		/// <summary>
+		/// Records the form's maximized state, and its size while it is neither maximized nor
+		/// minimized.
+		/// </summary>
+		public static void UpdateFormLayoutState(Form form, FormLayoutState state)
+		{
+			state.Maximized = form.WindowState == FormWindowState.Maximized;
+			if (form.WindowState == FormWindowState.Normal)
+			{
+				state.Width = form.Width;
+				state.Height = form.Height;
 			}
 		}
 

@@ -12,7 +12,7 @@ namespace NORSALIO.TransferManager.Distribution.Processing
 	/// Sends ready tasks to the server. Status and listener calls are reached only if the server
 	/// call returns; any exception propagates to the caller.
 	/// </summary>
-	public class PendingDistributionTaskVisitor : IDistributionTaskVisitor
+	public class PendingDistributionTaskVisitor : IDistributionVisitor
 	{
         private IDistributionListener distributionListener;
         private IFTHWebServiceFactory serviceFactory;
@@ -54,7 +54,7 @@ namespace NORSALIO.TransferManager.Distribution.Processing
 
 			IFTHWebService ws = GetService(create.Key.Server);
 			// Runs after the service is obtained but before attachment ids are collected.
-			validator.Validate(create, false);
+			validator.Validate(create.Info, false);
 
 			// Remote and local attachments are both passed by Id, remote ones first, then local.
 			List<int> folderIds = create.RemoteFolders.ConvertAll<int>(GetAtachmentId);
