@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using NORSALIO.Common;
+using NORSALIO.Common.Exceptions;
 using NORSALIO.Config;
 using NORSALIO.WS;
 using NORSALIO.WS.Exceptions;
@@ -28,15 +29,23 @@ namespace NORSALIO.Distribution
 
         /// <summary>
         /// Resolves the path from the root, creating the folders that are missing; returns the last.
+        /// A server error on the way gives OutboxCreationException.
         /// </summary>
         public NORSALIOFolderData CreateOutbox(string outboxPath, IFTHWebService service)
         {
             List<string> names = PathResolver.GetPathComponents(outboxPath);
-            NORSALIOFolderData folder = service.GetRootFolder();
-            // The first component names the root itself.
-            for (int i = 1; i < names.Count; i++)
-                folder = GetOrCreate(folder.FolderID, names[i], service);
-            return folder;
+            try
+            {
+                NORSALIOFolderData folder = service.GetRootFolder();
+                // The first component names the root itself.
+                for (int i = 1; i < names.Count; i++)
+                    folder = GetOrCreate(folder.FolderID, names[i], service);
+                return folder;
+            }
+            catch (ServerError e)
+            {
+                throw new OutboxCreationException(e);
+            }
         }
 
         /// <summary>
@@ -67,9 +76,17 @@ namespace NORSALIO.Distribution
 
         private static int HomeFolderId(IFTHWebService service)
         {
-            NORSALIOUserData user = service.GetUser(service.GetSessionData().UserID);
+            NORSALIOUserData user;
+            try
+            {
+                user = service.GetUser(service.GetSessionData().UserID);
+            }
+            catch (ServerError e)
+            {
+                throw new NoHomeFolderException(e);
+            }
             if (user.HomeFolderID == null)
-                throw new FolderNotAvailableException();
+                throw new NoHomeFolderException(null);
             return user.HomeFolderID.Value;
         }
 

@@ -108,6 +108,11 @@ public class DistributionInfoHolder : IDistributionInfo
         set { info = DistributionInfo.Copy(info.Key.Server, info.Data, value); }
     }
 
+    public LocalModificationsInfo LocalModifications
+    {
+        get { return info.LocalModifications; }
+    }
+
     public override string ToString()
     {
         return info.ToString();

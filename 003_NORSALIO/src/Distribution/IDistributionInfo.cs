@@ -22,5 +22,6 @@ namespace NORSALIO.Distribution
         string SecureMessage { get; }
         THRURecipients Recipients { get; }
         bool Collected { get; }
+        LocalModificationsInfo LocalModifications { get; }
     }
 }

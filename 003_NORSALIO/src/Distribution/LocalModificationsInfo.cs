@@ -156,6 +156,22 @@ namespace NORSALIO.Distribution
         }
 
         /// <summary>
+        /// The edit form's status line: empty while nothing is modified.
+        /// </summary>
+        public string StatusBarMessage()
+        {
+            return NotEmpty ? "This distribution is modified, but modifications are not saved to Thru server." : "";
+        }
+
+        /// <summary>
+        /// The list of modifications (ToString); empty while nothing is modified.
+        /// </summary>
+        public string ToolTipMessage()
+        {
+            return NotEmpty ? ToString() : "";
+        }
+
+        /// <summary>
         /// Each recipient or attachment line appears only when its helper returns non-null; a blank
         /// line separates the expiry line from any content lines.
         /// </summary>

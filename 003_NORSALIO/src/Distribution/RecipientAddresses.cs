@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using NORSALIO.Common;
 using NORSALIO.Common.CollectionUtils;
 using NORSALIO.Common.StringUtils;
+using NORSALIO.WS;
 
 namespace NORSALIO.Distribution
 {
@@ -67,6 +68,44 @@ namespace NORSALIO.Distribution
             {
                 return bcc;
             }
+        }
+
+        /// <summary>
+        /// The addresses of this set that are not among the sent recipients of the same type.
+        /// </summary>
+        public RecipientAddresses GetAddedRecipients(THRURecipients sent)
+        {
+            return new RecipientAddresses(Added(to, sent.To), Added(cc, sent.Cc), Added(bcc, sent.Bcc));
+        }
+
+        /// <summary>
+        /// The sent recipients whose address is no longer in this set under the same type.
+        /// </summary>
+        public THRURecipients GetRemovedRecipients(THRURecipients sent)
+        {
+            return new THRURecipients(Removed(to, sent.To), Removed(cc, sent.Cc), Removed(bcc, sent.Bcc));
+        }
+
+        /// <summary>
+        /// Keeps the first of equal addresses, in list order.
+        /// </summary>
+        public static List<string> FilterDuplicates(List<string> addresses)
+        {
+            List<string> result = new List<string>();
+            foreach (string address in addresses)
+                if (!result.Contains(address))
+                    result.Add(address);
+            return result;
+        }
+
+        private static List<string> Added(List<string> addresses, List<NORSALIORecipientData> sent)
+        {
+            return addresses.FindAll(delegate(string address) { return !sent.Exists(delegate(NORSALIORecipientData r) { return address.Equals(r.Email); }); });
+        }
+
+        private static List<NORSALIORecipientData> Removed(List<string> addresses, List<NORSALIORecipientData> sent)
+        {
+            return sent.FindAll(delegate(NORSALIORecipientData r) { return !addresses.Contains(r.Email); });
         }
 
         public override string ToString()

@@ -47,5 +47,16 @@ namespace NORSALIO.TransferManager.Config
 		int DownloadRestartDelay { get; }
 
 		bool OverrideExistingFilesOnDownload { get; }
+
+		//Sent THRU settings
+		bool DistPreviewPaneStatus { get; }
+
+		int DistCacheReloadInterval { get; }
+
+		int EditFormWidth { get; }
+
+		int EditFormHeight { get; }
+
+		bool EditFormMaximized { get; }
 	}
 }

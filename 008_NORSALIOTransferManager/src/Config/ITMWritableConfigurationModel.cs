@@ -48,5 +48,16 @@ namespace NORSALIO.TransferManager.Config
 		new int DownloadRestartDelay { get; set; }
 
 		new bool OverrideExistingFilesOnDownload { get; set; }
+
+		//Sent THRU settings
+		new bool DistPreviewPaneStatus { get; set; }
+
+		new int DistCacheReloadInterval { get; set; }
+
+		new int EditFormWidth { get; set; }
+
+		new int EditFormHeight { get; set; }
+
+		new bool EditFormMaximized { get; set; }
 	}
 }

@@ -28,6 +28,11 @@ namespace NORSALIO.TransferManager.Config
 		private int downloadMaxRestartRetries;
 		private int downloadRestartDelay;
 		private Boolean overrideExistingFilesOnDownload;
+		private bool distPreviewPaneStatus;
+		private int distCacheReloadInterval;
+		private int editFormWidth;
+		private int editFormHeight;
+		private bool editFormMaximized;
 
 
 		/// <summary>
@@ -147,6 +152,47 @@ namespace NORSALIO.TransferManager.Config
 		{
 			get{ return overrideExistingFilesOnDownload; }
 			set{ overrideExistingFilesOnDownload = value; }
+		}
+
+		[DefaultConfigValueAttribute(true)]
+		public bool DistPreviewPaneStatus
+		{
+			get{ return distPreviewPaneStatus; }
+			set{ distPreviewPaneStatus = value; }
+		}
+
+		/// <summary>
+		/// Minutes between background reloads of the sent distributions.
+		/// </summary>
+		[DefaultConfigValueAttribute(5)]
+		public int DistCacheReloadInterval
+		{
+			get{ return distCacheReloadInterval; }
+			set{ distCacheReloadInterval = value; }
+		}
+
+		/// <summary>
+		/// Size of the edit distribution details window; the default is its designed size.
+		/// </summary>
+		[DefaultConfigValueAttribute(700)]
+		public int EditFormWidth
+		{
+			get{ return editFormWidth; }
+			set{ editFormWidth = value; }
+		}
+
+		[DefaultConfigValueAttribute(590)]
+		public int EditFormHeight
+		{
+			get{ return editFormHeight; }
+			set{ editFormHeight = value; }
+		}
+
+		[DefaultConfigValueAttribute(false)]
+		public bool EditFormMaximized
+		{
+			get{ return editFormMaximized; }
+			set{ editFormMaximized = value; }
 		}
 	}
 }

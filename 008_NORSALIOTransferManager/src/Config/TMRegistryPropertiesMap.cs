@@ -37,6 +37,11 @@ namespace NORSALIO.TransferManager.Config
 			AssociatePropertyWithKey("DownloadMaxRestartRetries", new ExplorerPropertyKey( TransferManagerRegistryKeys.DOWNLOAD_MAX_RESTART_RETRIES_KEY ) );
 			AssociatePropertyWithKey("DownloadRestartDelay", new ExplorerPropertyKey( TransferManagerRegistryKeys.DOWNLOAD_RESTART_RETRY_DELAY_KEY ) );
 			AssociatePropertyWithKey("OverrideExistingFilesOnDownload", new ExplorerPropertyKey( TransferManagerRegistryKeys.OVERRIDE_FILES_ON_DOWNLOAD_KEY ) );
+			AssociatePropertyWithKey("DistPreviewPaneStatus", new ExplorerPropertyKey( TransferManagerRegistryKeys.DIST_PREVIEW_PANE_KEY ) );
+			AssociatePropertyWithKey("DistCacheReloadInterval", new ExplorerPropertyKey( TransferManagerRegistryKeys.DIST_RELOAD_TIMEOUT_KEY ) );
+			AssociatePropertyWithKey("EditFormWidth", new ExplorerPropertyKey( TransferManagerRegistryKeys.EDIT_FORM_WIDTH_KEY ) );
+			AssociatePropertyWithKey("EditFormHeight", new ExplorerPropertyKey( TransferManagerRegistryKeys.EDIT_FORM_HEIGHT_KEY ) );
+			AssociatePropertyWithKey("EditFormMaximized", new ExplorerPropertyKey( TransferManagerRegistryKeys.EDIT_FORM_MAXIMIZED_KEY ) );
 		}
 	}
 }

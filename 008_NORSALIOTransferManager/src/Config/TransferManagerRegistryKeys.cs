@@ -49,5 +49,15 @@ namespace NORSALIO.TransferManager.Config
 		public static readonly string DOWNLOAD_RESTART_RETRY_DELAY_KEY="DownloadAutoRestartDelay";
 
 		public static readonly string OVERRIDE_FILES_ON_DOWNLOAD_KEY="OverrideExistingFilesOnDownload";
+
+		public static readonly string DIST_PREVIEW_PANE_KEY="PreviewPane";
+
+		public static readonly string DIST_RELOAD_TIMEOUT_KEY="DistReloadTimeout";
+
+		public static readonly string EDIT_FORM_WIDTH_KEY="EditFormWidth";
+
+		public static readonly string EDIT_FORM_HEIGHT_KEY="EditFormHeight";
+
+		public static readonly string EDIT_FORM_MAXIMIZED_KEY="EditFormMaximized";
 	}
 }

@@ -142,7 +142,7 @@ namespace NORSALIO.TransferManager.Distribution
                 if (localModifications.NotEmpty)
                 {
                     validator.Validate(localModifications);
-                    manager.UpdateDistribution(new DistributionUpdate(Key, localModifications, Subject));
+                    manager.UpdateDistribution(this);
                     // Set only once the update is queued; a throw from UpdateDistribution leaves
                     // it false.
                     isBeingUpdated = true;

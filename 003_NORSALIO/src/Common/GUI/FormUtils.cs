@@ -48,7 +48,7 @@ namespace NORSALIO.Common.GUI
 		/// Records the form's maximized state, and its size while it is neither maximized nor
 		/// minimized.
 		/// </summary>
-		public static void UpdateFormLayoutState(Form form, FormLayoutState state)
+		public static void UpdateFormLayoutState(IFormLayoutParameters form, FormLayoutState state)
 		{
 			state.Maximized = form.WindowState == FormWindowState.Maximized;
 			if (form.WindowState == FormWindowState.Normal)

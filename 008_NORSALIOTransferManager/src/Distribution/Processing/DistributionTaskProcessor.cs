@@ -19,16 +19,16 @@ namespace NORSALIO.TransferManager.Distribution.Processing
 
 		private readonly IDistributionQueue queue;
 		private readonly DistributionStatus status;
-		private readonly IDistributionTaskVisitor visitor;
+		private readonly IDistributionVisitor visitor;
 		private readonly IDistributionProcessor next;
 		private readonly Timer timer = new Timer();
 
-		public DistributionTaskProcessor(IDistributionQueue queue, DistributionStatus status, IDistributionTaskVisitor visitor)
+		public DistributionTaskProcessor(IDistributionQueue queue, DistributionStatus status, IDistributionVisitor visitor)
 			: this(queue, status, visitor, null)
 		{
 		}
 
-		public DistributionTaskProcessor(IDistributionQueue queue, DistributionStatus status, IDistributionTaskVisitor visitor,
+		public DistributionTaskProcessor(IDistributionQueue queue, DistributionStatus status, IDistributionVisitor visitor,
 			IDistributionProcessor next)
 		{
 			this.queue = queue;
@@ -58,7 +58,7 @@ namespace NORSALIO.TransferManager.Distribution.Processing
 			timer.Stop();
 			try
 			{
-				((IDistributionTask)distribution).Accept(visitor);
+				distribution.Accept(visitor);
 			}
 			catch (Exception ex)
 			{

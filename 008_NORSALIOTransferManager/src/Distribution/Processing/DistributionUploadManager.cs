@@ -77,7 +77,7 @@ public class DistributionUploadManager : IDistributionUploadManager, IDistTransf
 
 						#region IUploadManager impl
 						/// <summary>
-						/// Only attachments that are NEW or ERROR are sent, so a retry skips files
+						/// Only attachments that are NOT_UPLOADED or UPLOAD_FAILED are sent, so a retry skips files
 						/// already uploaded. With nothing to send, the distribution goes straight
 						/// to WAITING.
 						/// </summary>
@@ -158,7 +158,7 @@ public class DistributionUploadManager : IDistributionUploadManager, IDistTransf
 									foreach (LocalAttachment attachment in attachments)
 									{
 												ITransferItem item;
-												if (attachment.Type == LocalAttachmentType.FILE)
+												if (attachment.Type == NORSALIO.Common.FileFolderType.File)
 												{
 															item = transferItemFactory
 																		.CreateFileUploadItem(server,
@@ -183,8 +183,8 @@ public class DistributionUploadManager : IDistributionUploadManager, IDistTransf
 
 						private static bool NeedUpload(LocalAttachment attachment)
 						{
-									return attachment.Status == LocalAttachmentStatus.NEW
-											|| attachment.Status == LocalAttachmentStatus.ERROR;
+									return attachment.Status == LocalAttachmentStatus.NOT_UPLOADED
+											|| attachment.Status == LocalAttachmentStatus.UPLOAD_FAILED;
 						}
 
 						/// <summary>
@@ -518,7 +518,7 @@ internal class Msg
 									{
 												whatHappened.Add("upload to this folder");
 									}
-									if (e.NeededPermissions.HasFlag(NORSALIOPermissions.ADMIN))
+									if (e.NeededPermissions.HasFlag(NORSALIOPermissions.DISTRIBUTE))
 									{
 												whatHappened.Add("distribute files and folders from this folder");
 									}

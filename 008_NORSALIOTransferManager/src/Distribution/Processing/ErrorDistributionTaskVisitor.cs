@@ -13,12 +13,12 @@ namespace NORSALIO.TransferManager.Distribution.Processing
 	/// Handles tasks that failed. Every path ends in DeleteDistribution, so the listener always
 	/// hears of the task, either as deleted or as an error.
 	/// </summary>
-	public class ErrorDistributionTaskVisitor : IDistributionTaskVisitor
+	public class ErrorDistributionTaskVisitor : IDistributionVisitor
 	{
 		/// <summary>
 		/// Logs under the DistributionProcessor category, not this class.
 		/// </summary>
-		private static ILog log = LogManager.GetLogger(typeof(DistributionProcessor));
+		private static ILog log = LogManager.GetLogger(typeof(DistributionTaskProcessor));
 
 		private IDistributionListener distributionListener;
 		private IServerChangeListener serverChangeListener;
@@ -58,7 +58,7 @@ namespace NORSALIO.TransferManager.Distribution.Processing
 				HandleError(create);
 		}
 
-		private void HandleError(IDistributionTask distribution)
+		private void HandleError(IDistribution distribution)
 		{
 			bool deleteConcurently = false;
 			try
@@ -113,10 +113,10 @@ namespace NORSALIO.TransferManager.Distribution.Processing
 
 		private static bool NotUploaded(LocalAttachment attachment)
 		{
-			return attachment.Status == LocalAttachmentStatus.NotUploaded;
+			return attachment.Status == LocalAttachmentStatus.NOT_UPLOADED;
 		}
 
-		private void DeleteDistribution(IDistributionTask distribution, bool withNotify)
+		private void DeleteDistribution(IDistribution distribution, bool withNotify)
 		{
 			log.Error("Error processing distribution", distribution.Error);
 			if (withNotify)

@@ -2,7 +2,7 @@ using NORSALIO.Distribution;
 
 namespace NORSALIO.TransferManager.Distribution.Processing
 {
-	public class NotUploadedDistributionTaskVisitor : IDistributionTaskVisitor
+	public class NotUploadedDistributionTaskVisitor : IDistributionVisitor
 	{
         private IDistributionUploadManager uploadManager;
         private IAttachmentValidator validator;

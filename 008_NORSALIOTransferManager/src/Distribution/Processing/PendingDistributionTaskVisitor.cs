@@ -12,7 +12,7 @@ namespace NORSALIO.TransferManager.Distribution.Processing
 	/// Sends ready tasks to the server. Status and listener calls are reached only if the server
 	/// call returns; any exception propagates to the caller.
 	/// </summary>
-	public class PendingDistributionTaskVisitor : IDistributionTaskVisitor
+	public class PendingDistributionTaskVisitor : IDistributionVisitor
 	{
         private IDistributionListener distributionListener;
         private IFTHWebServiceFactory serviceFactory;
@@ -81,26 +81,27 @@ namespace NORSALIO.TransferManager.Distribution.Processing
 		/// </summary>
 		private static string ConvertPrivateMessage(string privateMessage)
 		{
-			string message = Common.StringUtils.PlainText.ToHTML(privateMessage);
+			string message = Common.StringUtils.PlainText.ToHtml(privateMessage);
 			byte[] messageBytes = System.Text.Encoding.Convert(System.Text.Encoding.Unicode, System.Text.Encoding.UTF8, System.Text.Encoding.Unicode.GetBytes(message));
 			return System.Text.Encoding.UTF8.GetString(messageBytes);
 		}
 
 		private void UpdateDistribution(DistributionUpdate update)
 		{
-            NORSALIOAssert.NotNull(update.Info.ExpiredDate, "expiration date");
+            LocalModificationsInfo changes = update.Info.LocalModifications;
+            NORSALIOAssert.NotNull(changes.ExpiredDate, "expiration date");
 
 			IFTHWebService ws = GetService(update.Key.Server);
 			// Sends only the differences: removed folders, files and recipients, added recipients
 			// by kind, and the new UTC expiry.
-			ws.ModifyDistribution(update.Key.DistributionId,
-				update.Info.RemovedFolders.ConvertAll<int>(GetAtachmentId).ToArray(),
-				update.Info.RemovedFiles.ConvertAll<int>(GetAtachmentId).ToArray(),
-				update.Info.RemovedRecipients.Ids,
-				update.Info.AddedRecipients.To.ToArray(),
-				update.Info.AddedRecipients.Cc.ToArray(),
-				update.Info.AddedRecipients.Bcc.ToArray(),
-				update.Info.ExpiredDate.UniversalTime);
+			ws.ModifyDistribution(update.Info.Id,
+				changes.RemovedFolders.ConvertAll<int>(GetAtachmentId).ToArray(),
+				changes.RemovedFiles.ConvertAll<int>(GetAtachmentId).ToArray(),
+				changes.RemovedRecipients.Ids,
+				changes.AddedRecipients.To.ToArray(),
+				changes.AddedRecipients.Cc.ToArray(),
+				changes.AddedRecipients.Bcc.ToArray(),
+				changes.ExpiredDate.UniversalTime);
 		}
 
 		private static int GetAtachmentId(IAttachment attachment)

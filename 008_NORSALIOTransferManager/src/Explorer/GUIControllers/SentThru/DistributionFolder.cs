@@ -101,7 +101,7 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers.SentThru
         previewPane.Init(userMessage, invoker, controller.ShowDetails);
         previewPane.AddControls(folderActions);
 
-        using (WaitCursor.ForApplication()) { controller.InitDistributionList(distList); }
+        using (WaitCursor.ForOL()) { controller.InitDistributionList(distList); }
       }
       catch (Exception ex)
       {

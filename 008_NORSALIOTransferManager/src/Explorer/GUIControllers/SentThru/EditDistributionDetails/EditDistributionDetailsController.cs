@@ -107,7 +107,7 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers.SentThru.EditDistribu
             form.RecipientsToController.SetupItems(distro.Recipients.To, distro.IsExpired);
             form.RecipientsCcController.SetupItems(distro.Recipients.Cc, distro.IsExpired);
             form.RecipientsBccController.SetupItems(distro.Recipients.Bcc, distro.IsExpired);
-            form.AttachmentsListViewController.SetupItems(distro.Attachments.AsList);
+            form.AttachmentsListViewController.SetupItems(new List<IAttachment>(distro.Attachments.AsList));
             form.ExpirationDateController.SetExpirationDate(distro.DateExpires);
             // Subject, dates and messages are shown once and are not part of the undoable edits.
             form.InitInvariableInformation(distro.Subject, distro.DateExpires.UniversalTime.ToString("d"), distro.DateSent.UniversalTime.ToString("d"), distro.Message, distro.SecureMessage, distro.Password);
@@ -232,8 +232,7 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers.SentThru.EditDistribu
             NORSALIOAssert.NotNull(distro, "distro");
             RecipientAddresses formAddresses = new RecipientAddresses(ConvertNORSALIORecipientDataListToStringList(form.RecipientsToController.Get()),
                                                                 ConvertNORSALIORecipientDataListToStringList(form.RecipientsCcController.Get()),
-                                                                ConvertNORSALIORecipientDataListToStringList(form.RecipientsBccController.Get()),
-                                                                null);
+                                                                ConvertNORSALIORecipientDataListToStringList(form.RecipientsBccController.Get()));
 
             // Recipients are compared by email address only, against the delivery's sent
             // recipients.
@@ -305,7 +304,7 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers.SentThru.EditDistribu
 
         private void ThruHelp()
         {
-            helpUtil.ShowHelpPage(HelpChapters.EDITEMAIL);
+            helpUtil.ShowHelpPage(NORSALIO.Common.HelpChapters.EDITEMAIL);
         }
 
         private void TryToCloseForm()
@@ -321,7 +320,7 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers.SentThru.EditDistribu
         private void SaveThru()
         {
             // The transfer manager is shown before sending so the send can be followed there.
-            appController.DisplayTransferManagerForm(TransferManagerFormTab.ACTIVE_TAB, TmStartupParams.StartTMInTray());
+            appController.DisplayTransferManagerForm(TransferManagerFormTab.ACTIVE_TAB, new TmStartupParams(true, true));
             distro.Send();
             // Hidden rather than closed; closing waits for UpdateComplete once the update
             // finishes.
@@ -359,8 +358,7 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers.SentThru.EditDistribu
             RecipientAddresses formAddresses = new RecipientAddresses(
                 ConvertNORSALIORecipientDataListToStringList(form.RecipientsToController.Get()),
                 ConvertNORSALIORecipientDataListToStringList(form.RecipientsCcController.Get()),
-                ConvertNORSALIORecipientDataListToStringList(form.RecipientsBccController.Get()),
-                null);
+                ConvertNORSALIORecipientDataListToStringList(form.RecipientsBccController.Get()));
             RecipientAddresses added = formAddresses.GetAddedRecipients(distro.Recipients);
             THRURecipients removed = formAddresses.GetRemovedRecipients(distro.Recipients);
             List<IAttachment> removedAttachments = new List<IAttachment>();

@@ -150,13 +150,13 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers.SentThru.EditDistribu
 			distributionModificationsController.Init( detailsLabel, this, statusStrip, distributionModificationsPanel );
 			expirationDateController.Init( dateTimePicker, buttonExpireNow );
 			statusBarController.Init( statusBarMessage, expiredDistroLabel );
-			recipientsBccController.Init( bccRecipientPanel, listViewBcc, panelBcc, recipientsIconsImageList, buttonAddBcc, Distribution.RecipientUtils.RecipientType.Bcc );
-			recipientsCcController.Init( ccRecipientPanel, listViewCc, panelCc, recipientsIconsImageList, buttonAddCc, Distribution.RecipientUtils.RecipientType.Cc );
-			recipientsToController.Init( toRecipientPanel, listViewTo, panelTo, recipientsIconsImageList, buttonAddTo, Distribution.RecipientUtils.RecipientType.To );
+			recipientsBccController.Init( bccRecipientPanel, listViewBcc, panelBcc, recipientsIconsImageList, buttonAddBcc, NORSALIO.Distribution.RecipientUtils.RecipientType.BCC );
+			recipientsCcController.Init( ccRecipientPanel, listViewCc, panelCc, recipientsIconsImageList, buttonAddCc, NORSALIO.Distribution.RecipientUtils.RecipientType.CC );
+			recipientsToController.Init( toRecipientPanel, listViewTo, panelTo, recipientsIconsImageList, buttonAddTo, NORSALIO.Distribution.RecipientUtils.RecipientType.TO );
 			// The About menu text is a format string with a "{0}" placeholder filled with the
 			// product edition. Changing the designer text without keeping the placeholder drops
 			// the edition from the menu.
-			aboutMenuItem.Text = string.Format( aboutMenuItem.Text, Common.Product.Edition );
+			aboutMenuItem.Text = string.Format( aboutMenuItem.Text, Common.Product.Name );
 
 			// KeyPreview lets HandleKeyDown see Ctrl+Enter and Escape before the focused child
 			// control handles them.

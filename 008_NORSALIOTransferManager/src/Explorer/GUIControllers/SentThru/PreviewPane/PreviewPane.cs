@@ -173,8 +173,8 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers.SentThru.PreviewPane
 
 		public void AddControls(DistributionFolderActions folderActions)
 		{
-			folderActions.UpdateCurrentDistribution.AddControl(new ClickActionControl(this.updateStatusButton));
-			folderActions.EditCurrentDistribution.AddControl(new ClickActionControl(this.modifyButton));
+			folderActions.UpdateCurrentDistribution.AddControl(new BtnActionControl(this.updateStatusButton));
+			folderActions.EditCurrentDistribution.AddControl(new BtnActionControl(this.modifyButton));
 		}
 		
 		private void UpdateDisplayedData(TransferManager.Distribution.ISentDistribution info)

@@ -17,9 +17,9 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers.SentThru.EditDistribu
 
       private void Init( )
       {
-         // Runs after InitializeComponent, so Product.Edition replaces the designer caption "Close
+         // Runs after InitializeComponent, so Product.Name replaces the designer caption "Close
          // Confirmation".
-         Text = Product.Edition;
+         Text = Product.Name;
          var icon = Platform.Win32.GetStandardExclamationIcon( );
          // The PictureBox takes an Image, so the system icon is converted to a bitmap.
          exclamationIcon.Image = icon.ToBitmap( );
