@@ -18,7 +18,7 @@ namespace NORSALIO.TransferManager.Distribution.Processing
 		/// <summary>
 		/// Logs under the DistributionProcessor category, not this class.
 		/// </summary>
-		private static ILog log = LogManager.GetLogger(typeof(DistributionTaskProcessor));
+		private static ILog log = LogManager.GetLogger(typeof(DistributionProcessor));
 
 		private IDistributionListener distributionListener;
 		private IServerChangeListener serverChangeListener;
@@ -123,6 +123,8 @@ namespace NORSALIO.TransferManager.Distribution.Processing
 				distributionListener.DistributionDeleted(distribution);
 			else
 				distributionListener.DistributionError(distribution);
+			// Reported once: the ERROR processor takes the next failed task, not this one again.
+			distribution.Status = withNotify ? DistributionStatus.DELETED : DistributionStatus.Failed;
 		}
 	}
 }
