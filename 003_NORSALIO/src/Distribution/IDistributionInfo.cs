@@ -14,6 +14,7 @@ namespace NORSALIO.Distribution
         UniversalDateTime DateExpires { get; }
         DistributionAttachments Attachments { get; }
         int Id { get; }
+        int UserId { get; }
         UniversalDateTime DateSent { get; }
         bool IsExpired { get; }
         string Message { get; }
@@ -22,5 +23,7 @@ namespace NORSALIO.Distribution
         string SecureMessage { get; }
         THRURecipients Recipients { get; }
         bool Collected { get; }
+        LocalModificationsInfo LocalModifications { get; }
+        void DiscardModifications();
     }
 }
