@@ -101,23 +101,28 @@ namespace NORSALIO.Tests.ComFacade
         }
 
         /// <summary>
-        /// Runs the call with each message box it shows closed; the box's text is read from the
-        /// log, where Show writes it first.
+        /// Runs the call with each message box it shows closed (not confirmed). Gives the boxes'
+        /// captions and what was logged: Show logs an error's text before showing it.
         /// </summary>
         private static string MessageShownBy(Func<bool> call, out bool result)
         {
             MemoryAppender log = new MemoryAppender();
             BasicConfigurator.Configure(log);
+            List<string> captions = new List<string>();
             Timer closer = new Timer { Interval = 200 };
             closer.Tick += delegate
             {
                 foreach (Form form in new List<Form>(System.Linq.Enumerable.Cast<Form>(Application.OpenForms)))
-                    if (form.Modal) form.Close();
+                    if (form.Modal)
+                    {
+                        captions.Add(form.Text);
+                        form.Close();
+                    }
             };
             closer.Start();
             result = call();
             closer.Dispose();
-            return string.Join("\n", System.Linq.Enumerable.Select(log.GetEvents(), e => e.RenderedMessage));
+            return string.Join("\n", captions) + "\n" + string.Join("\n", System.Linq.Enumerable.Select(log.GetEvents(), e => e.RenderedMessage));
         }
 
         [Fact]
@@ -164,6 +169,23 @@ namespace NORSALIO.Tests.ComFacade
                 if (previous == null) System.IO.File.Delete(file);
                 else System.IO.File.WriteAllBytes(file, previous);
             }
+        }
+
+        /// <summary>
+        /// A local image in the body asks the user first (a warning); when it is not confirmed
+        /// the distribution is not sent.
+        /// </summary>
+        [Fact]
+        public void BodyWithALocalImageIsNotSentUnlessConfirmed()
+        {
+            IAttachmentsProcessor processor = host.Factory.GetAttachmentsProcessor();
+            ((IAssignableAttachmentsProcessor)processor).SetAttachmentsAndServerKey(Remote("a.txt"), ServerKeys.Default);
+            bool sent;
+            string shown = MessageShownBy(() => host.Factory.GetDistributionSender().SendDistribution("item-2", new[] { "bob@example.org" },
+                new string[0], new string[0], "subject", "<html><body>Hi <img src=\"C:/pic.png\"></body></html>", false, "", true, "",
+                DateTime.Today.AddDays(3).ToString(), processor.GetSerializedServerKey(), "", processor.GetAttachments()), out sent);
+            Assert.False(sent);
+            Assert.StartsWith("Warning", shown);
         }
 
         [Fact]
