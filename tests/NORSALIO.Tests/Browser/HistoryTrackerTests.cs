@@ -71,7 +71,7 @@ namespace NORSALIO.Tests.Browser
         /// <summary>
         /// Runs every call at once on the calling thread.
         /// </summary>
-        private class InlineInvoker : ISynchronizeInvoke
+        internal class InlineInvoker : ISynchronizeInvoke
         {
             public bool InvokeRequired
             {

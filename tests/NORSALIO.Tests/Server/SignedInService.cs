@@ -1,5 +1,4 @@
 using System;
-using Microsoft.Win32;
 using NORSALIO.Config;
 using NORSALIO.WS;
 
@@ -35,6 +34,22 @@ namespace NORSALIO.Tests.Server
 
         public IFTHWebService Service { get; private set; }
 
+        /// <summary>The context's web services and server registry, and the signed-in server.</summary>
+        public IFTHWebServiceFactory Factory
+        {
+            get { return context.NORSALIOWebServiceFactory; }
+        }
+
+        public ICPRegistry Registry
+        {
+            get { return context.CPRegistry; }
+        }
+
+        public IServerKey Server
+        {
+            get { return cp.Server; }
+        }
+
         /// <summary>The programs' settings, as the context reads them.</summary>
         public IConfigurationModel Config
         {
@@ -51,7 +66,7 @@ namespace NORSALIO.Tests.Server
         {
             context.Dispose();
             server.Dispose();
-            Registry.CurrentUser.OpenSubKey(@"Software\THRU\Client\Connections", true)
+            Microsoft.Win32.Registry.CurrentUser.OpenSubKey(@"Software\THRU\Client\Connections", true)
                 .DeleteSubKeyTree(cp.Server.ToString(), false);
         }
     }
