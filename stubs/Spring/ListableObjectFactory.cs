@@ -124,7 +124,7 @@ namespace Spring.Objects.Factory.Support
 				: CallFactoryMethod(definition, resolved);
 
 			// A singleton is known before its properties are set, so two singletons may refer to
-			// each other through properties, as in Spring.
+			// each other through properties, as in Spring. A nested object has no id and is not shared.
 			if (definition.Singleton && definition.Id != null)
 				singletons[definition.Id] = instance;
 

@@ -77,7 +77,7 @@ public class DistributionUploadManager : IDistributionUploadManager, IDistTransf
 
 						#region IUploadManager impl
 						/// <summary>
-						/// Only attachments that are NEW or ERROR are sent, so a retry skips files
+						/// Only attachments that are NOT_UPLOADED or UPLOAD_FAILED are sent, so a retry skips files
 						/// already uploaded. With nothing to send, the distribution goes straight
 						/// to WAITING.
 						/// </summary>
@@ -518,7 +518,7 @@ internal class Msg
 									{
 												whatHappened.Add("upload to this folder");
 									}
-									if (e.NeededPermissions.HasFlag(NORSALIOPermissions.MANAGE))
+									if (e.NeededPermissions.HasFlag(NORSALIOPermissions.DISTRIBUTE))
 									{
 												whatHappened.Add("distribute files and folders from this folder");
 									}

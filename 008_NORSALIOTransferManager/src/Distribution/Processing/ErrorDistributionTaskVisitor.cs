@@ -123,6 +123,8 @@ namespace NORSALIO.TransferManager.Distribution.Processing
 				distributionListener.DistributionDeleted(distribution);
 			else
 				distributionListener.DistributionError(distribution);
+			// Reported once: the ERROR processor takes the next failed task, not this one again.
+			distribution.Status = withNotify ? DistributionStatus.DELETED : DistributionStatus.Failed;
 		}
 	}
 }
