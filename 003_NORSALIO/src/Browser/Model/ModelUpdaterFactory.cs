@@ -7,6 +7,7 @@ using NORSALIO.Common.Utils;
 using NORSALIO.Browser.Model.THRU;
 using NORSALIO.Browser.Model.FS;
 using NORSALIO.Browser.Model.Search;
+using NORSALIO.Browser.Model.Custom;
 using NORSALIO.Browser.Model.Utils;
 using NORSALIO.WS.Exceptions;
 using NORSALIO.Common;
@@ -95,7 +96,8 @@ namespace NORSALIO.Browser.Model
                 folder,
                 THRUNavigator,
                 FSNavigator,
-                SearchNavigator
+                SearchNavigator,
+                customFolder => customFolder.Extension.ModelUpdaterFactory.GetNavigator(model, customFolder, WebService)
                 ));
         }
 
@@ -116,7 +118,8 @@ namespace NORSALIO.Browser.Model
                 folder,
                 THRULoader,
                 FSLoader,
-                SearchLoader
+                SearchLoader,
+                customFolder => customFolder.Extension.ModelUpdaterFactory.GetLoader(model, customFolder, WebService)
                 ));
         }
 
@@ -133,7 +136,8 @@ namespace NORSALIO.Browser.Model
                 expandedFolders,
                 THRURefresher,
                 FSRefresher,
-                SearchRefresher
+                SearchRefresher,
+                customFolder => new CustomRefresher(customFolder.Extension.ModelUpdaterFactory.GetRefresher(model, customFolder, WebService))
                 ));
         }
 
@@ -340,9 +344,9 @@ namespace NORSALIO.Browser.Model
         /// Picks the converter matching the folder's concrete type through its Accept method; the
         /// result is whatever that converter returns.
         /// </summary>
-        private static IModelUpdater SelectUpdater(IFolder folder, Converter<THRUFolder, IModelUpdater> thru, Converter<FSFolder, IModelUpdater> fs, Converter<SearchFolder, IModelUpdater> search)
+        private static IModelUpdater SelectUpdater(IFolder folder, Converter<THRUFolder, IModelUpdater> thru, Converter<FSFolder, IModelUpdater> fs, Converter<SearchFolder, IModelUpdater> search, Converter<CustomFolder, IModelUpdater> custom)
         {
-            FolderDispatcher<IModelUpdater> selector = new FolderDispatcher<IModelUpdater>(thru, fs, search);
+            FolderDispatcher<IModelUpdater> selector = new FolderDispatcher<IModelUpdater>(thru, fs, search, custom);
             folder.Accept(selector);
             return selector.Result;
         }
@@ -351,10 +355,10 @@ namespace NORSALIO.Browser.Model
         /// First chooses a dispatcher by folder type, then hands it the expanded subfolders so it
         /// can build the refresher.
         /// </summary>
-        private static IModelUpdater SelectUpdater(IFolder folder, IList<IFolder> subfolders, Converter<THRUFolder, ISubFoldersDispatcher<IModelUpdater>> thru, Converter<FSFolder, ISubFoldersDispatcher<IModelUpdater>> fs, Converter<SearchFolder, ISubFoldersDispatcher<IModelUpdater>> search)
+        private static IModelUpdater SelectUpdater(IFolder folder, IList<IFolder> subfolders, Converter<THRUFolder, ISubFoldersDispatcher<IModelUpdater>> thru, Converter<FSFolder, ISubFoldersDispatcher<IModelUpdater>> fs, Converter<SearchFolder, ISubFoldersDispatcher<IModelUpdater>> search, Converter<CustomFolder, ISubFoldersDispatcher<IModelUpdater>> custom)
         {
             FolderDispatcher<ISubFoldersDispatcher<IModelUpdater>> selector 
-                = new FolderDispatcher<ISubFoldersDispatcher<IModelUpdater>>(thru, fs, search);
+                = new FolderDispatcher<ISubFoldersDispatcher<IModelUpdater>>(thru, fs, search, custom);
             
             folder.Accept(selector);
 
@@ -376,5 +380,23 @@ namespace NORSALIO.Browser.Model
             return updater;
         }
         #endregion
+
+        /// <summary>
+        /// A custom folder's refresher as the refresher dispatch takes it.
+        /// </summary>
+        private class CustomRefresher : ISubFoldersDispatcher<IModelUpdater>
+        {
+            private readonly ISubFoldersRefresher<IModelUpdater> refresher;
+
+            public CustomRefresher(ISubFoldersRefresher<IModelUpdater> refresher)
+            {
+                this.refresher = refresher;
+            }
+
+            public IModelUpdater Process(IList<IFolder> subfolders)
+            {
+                return refresher.Process(subfolders);
+            }
+        }
     }
 }

@@ -15,6 +15,7 @@ namespace NORSALIO.Browser.Model.Utils
 		private Converter<THRUFolder,ResultType> thruFolderProcessor;
 		private Converter<FSFolder, ResultType> fsFolderProcessor;
 		private Converter<SearchFolder, ResultType> searchFolderProcessor;
+		private Converter<Custom.CustomFolder, ResultType> customFolderProcessor;
 
 		private ResultType result;
 
@@ -36,6 +37,12 @@ namespace NORSALIO.Browser.Model.Utils
 			this.searchFolderProcessor = searchFolderProcessor;
 		}
 
+		public FolderDispatcher(Converter<THRUFolder,ResultType> thruFolderProcessor, Converter<FSFolder, ResultType> fsFolderProcessor, Converter<SearchFolder, ResultType> searchFolderProcessor, Converter<Custom.CustomFolder, ResultType> customFolderProcessor)
+			: this(thruFolderProcessor, fsFolderProcessor, searchFolderProcessor)
+		{
+			this.customFolderProcessor = customFolderProcessor;
+		}
+
 		public void Visit(THRUFolder thruFolder)
 		{
 			result = thruFolderProcessor(thruFolder);
@@ -49,8 +56,12 @@ namespace NORSALIO.Browser.Model.Utils
 		
 		public void Visit(Custom.CustomFolder customFolder)
 		{
-			// Custom folders have no converter either, so Result keeps its last value.
-			Debug.Fail("This method should not be called!");
+			// Without a converter for custom folders Result keeps its last value.
+			Debug.Assert(customFolderProcessor != null, "This method should not be called!");
+			if (customFolderProcessor != null)
+			{
+				result = customFolderProcessor(customFolder);
+			}
 		}
 		
 		public void Visit(FSFolder fsFolder)
