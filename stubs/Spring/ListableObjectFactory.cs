@@ -125,7 +125,7 @@ namespace Spring.Objects.Factory.Support
 
 			// A singleton is known before its properties are set, so two singletons may refer to
 			// each other through properties, as in Spring.
-			if (definition.Singleton)
+			if (definition.Singleton && definition.Id != null)
 				singletons[definition.Id] = instance;
 
 			foreach (KeyValuePair<string, ObjectValue> property in definition.Properties)
