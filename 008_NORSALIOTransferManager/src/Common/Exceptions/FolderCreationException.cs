@@ -31,32 +31,4 @@ namespace NORSALIO.Common.Exceptions
 			get { return neededPermissions; }
 		}
 	}
-
-	/// <summary>
-	/// The user's home folder is not on the server; the server's error, when it gave one.
-	/// </summary>
-	public class NoHomeFolderException : Exception
-	{
-		private readonly ServerError error;
-
-		public NoHomeFolderException(ServerError error)
-		{
-			this.error = error;
-		}
-
-		public ServerError Error
-		{
-			get { return error; }
-		}
-	}
-
-	/// <summary>
-	/// The outbox folder of the distributions could not be found or made.
-	/// </summary>
-	public class OutboxCreationException : Exception
-	{
-		public OutboxCreationException(Exception cause) : base(cause.Message, cause)
-		{
-		}
-	}
 }
