@@ -116,7 +116,7 @@ namespace NORSALIO.Browser
         new NORSALIO.Browser.BrowserControlsRegistry();
       
       foldersDialog.CreateButton.Visible = true;
-      register.ClassifyControl(NORSALIO.Browser.BrowserActions.CreateFolder, 
+      register.ClassifyControl(NORSALIO.Browser.BrowserActions.CREATE_FOLDER, 
         new NORSALIO.Common.GUI.BtnActionControl(foldersDialog.CreateButton));
 
       
@@ -170,8 +170,8 @@ namespace NORSALIO.Browser
     /// </summary>
     private static bool IsDisabled(Model.THRU.THRUFolder folder)
     {
-      return !PermissionUtil.HasPermission(folder, NORSALIOPermissions.CreateDistribution)
-        || !PermissionUtil.HasPermission(folder, NORSALIOPermissions.Read);
+      return !PermissionUtil.HasPermission(folder, NORSALIOPermissions.DISTRIBUTE)
+        || !PermissionUtil.HasPermission(folder, NORSALIOPermissions.READ);
     }
 
     private FoldersDialog CreateDialog()
@@ -237,7 +237,7 @@ namespace NORSALIO.Browser
           {
             path = FilePathUtil.CreatePath(selectedFolder, model);
           }
-          OnClose.Event(new FoldersDialogArgs(result, path));
+          Fire.Event(OnClose, new FoldersDialogArgs(result, path));
         } else
         {
            // No folder is selected; the first top-level folder is selected instead.
@@ -279,7 +279,7 @@ namespace NORSALIO.Browser
       {
         dialog.Close();
       }
-      OnClose.Event(new FoldersDialogArgs(DialogResult.Cancel, null));
+      Fire.Event(OnClose, new FoldersDialogArgs(DialogResult.Cancel, null));
       isShown = false;
     }
 
