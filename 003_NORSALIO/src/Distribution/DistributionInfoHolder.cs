@@ -108,11 +108,6 @@ public class DistributionInfoHolder : IDistributionInfo
         set { info = DistributionInfo.Copy(info.Key.Server, info.Data, value); }
     }
 
-    public LocalModificationsInfo LocalModifications
-    {
-        get { return info.LocalModifications; }
-    }
-
     public override string ToString()
     {
         return info.ToString();
