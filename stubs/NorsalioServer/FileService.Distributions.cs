@@ -144,10 +144,11 @@ namespace NorsalioServer
 				SecureMessage = secureMessage, Password = password, DateSent = DateTime.UtcNow,
 				DateExpires = expire.ToUniversalTime(), Notify = notify
 			};
-			S.Distributions.Add(d);
+			// Recipients are checked first, so a refused call leaves no distribution behind.
 			AddRecipients(d, toEmailList, TO);
 			AddRecipients(d, ccEmailList, CC);
 			AddRecipients(d, bccEmailList, BCC);
+			S.Distributions.Add(d);
 			foreach (int id in d.FolderIDs) Log(id, 0, 9, "Folder distributed");
 			foreach (int id in d.FileIDs) Log(File(id).ParentFolderID, id, 9, "File distributed");
 			return Out(d);

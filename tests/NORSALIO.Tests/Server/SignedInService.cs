@@ -35,6 +35,18 @@ namespace NORSALIO.Tests.Server
 
         public IFTHWebService Service { get; private set; }
 
+        /// <summary>The context's factory of web services, as the programs' objects take it.</summary>
+        public IFTHWebServiceFactory Factory
+        {
+            get { return context.NORSALIOWebServiceFactory; }
+        }
+
+        /// <summary>The server's key, as the registry of the context knows it.</summary>
+        public IServerKey Server
+        {
+            get { return cp.Server; }
+        }
+
         /// <summary>The programs' settings, as the context reads them.</summary>
         public IConfigurationModel Config
         {

@@ -63,6 +63,9 @@ namespace NORSALIO.TransferManager.Distribution.Processing
 			catch (Exception ex)
 			{
 				log.Error("Processing of a " + status + " distribution failed", ex);
+				// The error is kept for the ERROR visitor; the status change is raised for the
+				// upload manager.
+				distribution.Error = ex;
 				distribution.Status = DistributionStatus.ERROR;
 			}
 			finally
