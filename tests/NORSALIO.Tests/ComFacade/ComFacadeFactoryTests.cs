@@ -71,7 +71,12 @@ namespace NORSALIO.Tests.ComFacade
         {
             public readonly List<string> Events = new List<string>();
             public void Complete(string distributionID) { Events.Add("complete " + distributionID); }
-            public void Failed(string distributionID, string attachmentsProcessorId, string associatedFolderId) { Events.Add("failed " + distributionID); }
+            public string FailedProcessorId;
+            public void Failed(string distributionID, string attachmentsProcessorId, string associatedFolderId)
+            {
+                Events.Add("failed " + distributionID);
+                FailedProcessorId = attachmentsProcessorId;
+            }
             public void Deleted(string distributionID) { Events.Add("deleted " + distributionID); }
             public void CreateDistribution(string attachmentsProcessorId) { Events.Add("create " + attachmentsProcessorId); }
         }
@@ -98,6 +103,28 @@ namespace NORSALIO.Tests.ComFacade
             string processorId = listener.Events[1].Substring("create ".Length);
             IAttachment[] attachments = (IAttachment[])host.Factory.GetAttachmentsProcessorById(processorId).GetAttachments();
             Assert.Equal("b.txt", attachments[0].GetDisplayName());
+        }
+
+        /// <summary>
+        /// A failed distribution comes back with a new processor that holds its attachments, so
+        /// the client can restore them.
+        /// </summary>
+        [Fact]
+        public void FailedDistributionGivesAProcessorWithItsAttachments()
+        {
+            Listener listener = new Listener();
+            host.Factory.GetDistributionNotifier().Subscribe(listener);
+            CreateDistributionInfo info = new CreateDistributionInfo(ServerKeys.Default, new RecipientAddresses(new[] { "bob@example.org" },
+                new string[0], new string[0]), "subject", "", UniversalDateTime.Now, false, "", "", Remote("c.txt"), -1);
+            info.EntryId = "item-3";
+            DistributionCreate failed = new DistributionCreate(info);
+            failed.Error = new NORSALIO.WS.Exceptions.UserNotLoggedInException();
+            new RemoteObjectLocator(NORSALIO.Common.Remoting.ApplicationId.NORSALIOOutlookAddIn)
+                .GetObject<IDistributionListener>("DistributionListener").DistributionError(failed);
+            host.Factory.GetDistributionNotifier().Unsubscribe(listener);
+
+            Assert.Equal(new[] { "failed item-3" }, listener.Events.ToArray());
+            Assert.Equal("c.txt", ((IAttachment[])host.Factory.GetAttachmentsProcessorById(listener.FailedProcessorId).GetAttachments())[0].GetDisplayName());
         }
 
         /// <summary>
