@@ -16,6 +16,7 @@ namespace NORSALIO.Distribution
         int Id { get; }
         int UserId { get; }
         UniversalDateTime DateSent { get; }
+        bool IsExpired { get; }
         string Message { get; }
         string Password { get; }
         bool Notify { get; }
