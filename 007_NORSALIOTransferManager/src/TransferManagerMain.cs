@@ -80,7 +80,7 @@ namespace NORSALIO.TransferManager
             }
             finally
             {
-                // Releases the mutex only after the message loop ends, so a later copy keeps
+                // Releases the lock only after the message loop ends, so a later copy keeps
                 // seeing this one while its window is open.
                 singleInstance?.Dispose();
             }

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Reflection;
 using System.Runtime.Remoting;
 using System.Threading;
@@ -8,19 +9,31 @@ using NORSALIO.Common.Remoting;
 namespace NORSALIO.TransferManager.Explorer
 {
     /// <summary>
-    /// Holds a named mutex so only one process per product version, assembly and identifier counts
-    /// as the first copy; dispose it on the thread that created it.
+    /// Holds a locked file so only one process per product version, assembly and identifier counts
+    /// as the first copy.
     /// </summary>
     public class SingleProgramInstance : IDisposable
     {
-        private Mutex processSync;
+        private FileStream processSync;
         private bool owned = false;
 
         public SingleProgramInstance(string identifier)
         {
             // The name includes the version, so copies of different versions never see each other
             // as running.
-            processSync = new Mutex(true, Product.Version + AssemblyName + identifier, out owned);
+            // A lock on a file of that name: a named mutex is seen by other processes on Windows
+            // only, a file lock also under Mono.
+            processSync = new FileStream(Path.Combine(Path.GetTempPath(), Product.Version + AssemblyName + identifier + ".lock"),
+                FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite);
+            try
+            {
+                processSync.Lock(0, 1);
+                owned = true;
+            }
+            catch (IOException)
+            {
+                processSync.Dispose();
+            }
         }
 
         public bool IsFirstProcess => owned;
@@ -29,11 +42,11 @@ namespace NORSALIO.TransferManager.Explorer
 
         public void Dispose()
         {
-            // Only the owner may release; releasing an unowned mutex throws, and resetting the
+            // Only the owner holds the lock; resetting the
             // flag makes a second Dispose do nothing.
             if (owned)
             {
-                processSync.ReleaseMutex();
+                processSync.Dispose();
                 owned = false;
             }
         }
