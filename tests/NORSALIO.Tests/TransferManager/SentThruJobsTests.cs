@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using Microsoft.Win32;
 using NORSALIO.Common;
 using NORSALIO.Common.Distribution;
 using NORSALIO.Distribution;
@@ -9,8 +12,11 @@ using NORSALIO.Distribution.Manager;
 using NORSALIO.Distribution.Processing;
 using NORSALIO.Distribution.Queue;
 using NORSALIO.Tests.Server;
+using NORSALIO.TransferManager;
 using NORSALIO.TransferManager.Distribution;
+using NORSALIO.TransferManager.Distribution.Cache;
 using NORSALIO.TransferManager.Distribution.Processing;
+using NORSALIO.TransferManager.Explorer.GUIControllers.SentThru;
 using NORSALIO.WS;
 using Xunit;
 
@@ -95,6 +101,80 @@ namespace NORSALIO.Tests.TransferManager
                 Assert.Equal(reports.FolderID, service.GetDistributionFolders(sent[0].DistributionID)[0].FolderID);
                 Assert.Equal(DistributionStatus.Failed, queue.FindAll(DistributionStatus.Failed)[0].Status);
             }
+        }
+
+        /// <summary>
+        /// Job 6, as the Transfer Manager's context joins the "Sent Thru" folder: the folder's
+        /// control lists the server's distributions and previews the active one; Expire Now and
+        /// Refresh of its context menu and the Del key reach the server and the list.
+        /// </summary>
+        [Fact]
+        public void SentThruFolderListsExpiresDeletesAndRefreshes()
+        {
+            RegistryKey connections = Registry.CurrentUser.CreateSubKey(@"Software\THRU\Client\Connections");
+            object previousDefault = connections.GetValue("DefaultServer");
+            ConnectionParameters cp = null;
+            using (LocalServer server = new LocalServer())
+            using (TransferManagerStartup startup = new TransferManagerStartup())
+            using (Form window = new Form())
+            {
+                try
+                {
+                    startup.InitSpringContext();
+                    cp = new ConnectionParameters(server.SiteUrl, LocalServer.User, LocalServer.Password);
+                    ((ICPRegistry)startup.TmContext.GetObject("CPRegistry")).UpdateConnectionParameters(ServerKeys.Default, cp);
+                    IFTHWebService service = ((IFTHWebServiceFactory)startup.TmContext.GetObject("WebServiceFactory")).CreateSilentWebService(ServerKeys.Default);
+                    Send(service, "Q1 figures");
+                    Send(service, "Q2 figures");
+
+                    ISentThruFolderController controller = (ISentThruFolderController)startup.TmContext.GetObject("SentThruFolderController");
+                    DistributionFolder folder = new DistributionFolder();
+                    window.Controls.Add(folder);
+                    window.Show();
+                    folder.Init(controller, (ISynchronizeInvoke)startup.TmContext.GetObject("GuiThreadInvoker"), startup.UserMessage,
+                        (IDistributionCacheController<ISentDistribution>)startup.TmContext.GetObject("DistributionCacheController"));
+                    IDistributionsViewController list = (IDistributionsViewController)startup.TmContext.GetObject("DistributionsViewController");
+                    Pump(delegate { return list.ListView.Items.Length == 2 && list.ActiveDistro != null; });
+                    Assert.Equal(2, list.ListView.Items.Length);
+
+                    ISentDistribution active = list.ActiveDistro;
+                    Click(list.ListView.ContextMenu, "E&xpire Now");
+                    Pump(delegate { return active.IsExpired; });
+                    Assert.True(service.GetDistribution(active.Id).IsExpired);
+
+                    controller.Actions.AcceptShortcut(new KeyEventArgs(Keys.Delete));
+                    Pump(delegate { return list.ListView.Items.Length == 1; });
+                    Assert.Single(service.GetDistributions(0, 10));
+
+                    Send(service, "Q3 figures");
+                    Click(list.ListView.ContextMenu, "&Refresh Sent Thru List");
+                    Pump(delegate { return list.ListView.Items.Length == 2; });
+                    Assert.Equal(2, list.ListView.Items.Length);
+                }
+                finally
+                {
+                    if (cp != null) connections.DeleteSubKeyTree(new ServerKey(cp).ToString(), false);
+                    if (previousDefault == null)
+                        connections.DeleteValue("DefaultServer", false);
+                    else
+                        connections.SetValue("DefaultServer", previousDefault);
+                }
+            }
+        }
+
+        private static void Send(IFTHWebService service, string subject)
+        {
+            service.CreateDistribution2(subject, "See the figures.", "", "", DateTime.UtcNow.AddDays(7), false, false,
+                new[] { "bob@example.org" }, new string[0], new string[0], new int[0], new int[0]);
+        }
+
+        /// <summary>Opens the context menu as a right click does, and clicks its item.</summary>
+        private static void Click(ContextMenu menu, string text)
+        {
+            typeof(ContextMenu).GetMethod("OnPopup", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(menu, new object[] { EventArgs.Empty });
+            foreach (MenuItem item in menu.MenuItems)
+                if (item.Text == text)
+                    item.PerformClick();
         }
 
         private static CreateDistributionInfo Info(IServerKey server, string subject, string to, NORSALIOFolderData folder)
