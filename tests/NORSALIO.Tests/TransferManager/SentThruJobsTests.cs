@@ -105,8 +105,9 @@ namespace NORSALIO.Tests.TransferManager
 
         /// <summary>
         /// Job 6, as the Transfer Manager's context joins the "Sent Thru" folder: the folder's
-        /// control lists the server's distributions and previews the active one; Expire Now and
-        /// Refresh of its context menu and the Del key reach the server and the list.
+        /// control lists the server's distributions; Open of its context menu opens the editor of
+        /// the details; Expire Now and the Del key, once confirmed, and Refresh reach the server and
+        /// the list.
         /// </summary>
         [Fact]
         public void SentThruFolderListsExpiresDeletesAndRefreshes()
@@ -138,10 +139,19 @@ namespace NORSALIO.Tests.TransferManager
                     Assert.Equal(2, list.ListView.Items.Length);
 
                     ISentDistribution active = list.ActiveDistro;
+                    Click(list.ListView.ContextMenu, "&Open");
+                    Form editor = null;
+                    Pump(delegate { return (editor = Find("EditDistributionDetailsForm")) != null; });
+                    Assert.Equal(active.Subject + " - Subject: " + active.Subject + ", created: " + active.DateSent.UniversalTime.ToString("d")
+                        + ", expiration: " + active.DateExpires.UniversalTime.ToString("d"), editor.Text);
+                    editor.Close();
+
+                    Answer(DialogResult.Yes);
                     Click(list.ListView.ContextMenu, "E&xpire Now");
                     Pump(delegate { return active.IsExpired; });
                     Assert.True(service.GetDistribution(active.Id).IsExpired);
 
+                    Answer(DialogResult.Yes);
                     controller.Actions.AcceptShortcut(new KeyEventArgs(Keys.Delete));
                     Pump(delegate { return list.ListView.Items.Length == 1; });
                     Assert.Single(service.GetDistributions(0, 10));
@@ -166,6 +176,32 @@ namespace NORSALIO.Tests.TransferManager
         {
             service.CreateDistribution2(subject, "See the figures.", "", "", DateTime.UtcNow.AddDays(7), false, false,
                 new[] { "bob@example.org" }, new string[0], new string[0], new int[0], new int[0]);
+        }
+
+        private static Form Find(string type)
+        {
+            foreach (Form form in Application.OpenForms)
+                if (form.GetType().Name == type)
+                    return form;
+            return null;
+        }
+
+        /// <summary>Answers the next message box, a confirmation, as the user does.</summary>
+        private static void Answer(DialogResult answer)
+        {
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+            timer.Interval = 100;
+            timer.Tick += delegate
+            {
+                foreach (Form form in Application.OpenForms)
+                    if (form.GetType().Name.Contains("MessageBox"))
+                    {
+                        timer.Dispose();
+                        form.DialogResult = answer;
+                        return;
+                    }
+            };
+            timer.Start();
         }
 
         /// <summary>Opens the context menu as a right click does, and clicks its item.</summary>

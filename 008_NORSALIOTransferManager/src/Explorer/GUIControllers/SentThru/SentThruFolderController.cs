@@ -19,7 +19,7 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers.SentThru
     /// The controller of the "Sent Thru" folder: the browser extension that puts the folder in the
     /// model, and the joint of the distribution cache, the list, the preview pane and the folder's
     /// actions. The list shows the cache; the preview pane shows the active distribution and the
-    /// errors of the cache.
+    /// errors of the cache. Expire Now and Delete act on the selected distributions once confirmed.
     /// </summary>
     public class SentThruFolderController : ISentThruFolderController, IDistributionsView<ISentDistribution>, IActionsContainer
     {
@@ -224,12 +224,14 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers.SentThru
 
         private void ExpireSelected()
         {
-            view.SelectedDistros.ForEach(delegate(ISentDistribution distribution) { distribution.ExpireNow(); });
+            if (NORSALIO.Common.Show.Confirm(Strings.CONFIRM_EXPIRE) == DialogResult.Yes)
+                view.SelectedDistros.ForEach(delegate(ISentDistribution distribution) { distribution.ExpireNow(); });
         }
 
         private void DeleteSelected()
         {
-            view.SelectedDistros.ForEach(delegate(ISentDistribution distribution) { distribution.Delete(); });
+            if (NORSALIO.Common.Show.Confirm(Strings.CONFIRM_DELETE) == DialogResult.Yes)
+                view.SelectedDistros.ForEach(delegate(ISentDistribution distribution) { distribution.Delete(); });
         }
 
         public void Dispose()

@@ -305,7 +305,7 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers.SentThru.EditDistribu
 			if ( CollectionUtils.Is.NullOrEmpty( subject ) )
 				subject = Strings.UNTITLED;
 			textBoxSubject.Text = subject;
-			this.Text = subject + " - " + Strings.EDIT_DISTRIBUTION_WINDOW_TITLE;
+			this.Text = subject + " - " + string.Format( Strings.EDIT_DISTRIBUTION_WINDOW_TITLE, subject, sentDate, expirationDate );
 			textBoxExpirationDate.Text = expirationDate;
 			textBoxSentDate.Text = sentDate;
 			messageView.SetNewContents( publicMessage, privateMessage );
