@@ -122,3 +122,35 @@ int32_t SHGetDesktopFolder(shell_folder **ppshf)
 	*ppshf = folder;
 	return S_OK;
 }
+
+/*
+ * SHGetFileInfoW: there is no shell icon set here, so the system image list holds one blank
+ * icon (index 0) that stands for every file; with SHGFI_SYSICONINDEX its handle is returned.
+ * A display name asked for is the file's name; the type name stays empty.
+ */
+#define SHGFI_DISPLAYNAME 0x000000200
+#define SHGFI_SYSICONINDEX 0x000004000
+#define SHGFI_PIDL 0x000000008
+
+typedef struct {
+	void *hIcon;
+	int32_t iIcon;
+	uint32_t dwAttributes;
+	uint16_t szDisplayName[MAX_PATH];
+	uint16_t szTypeName[80];
+} shfileinfo_w;
+
+static int system_image_list; /* its address is the handle of the system image list */
+
+intptr_t SHGetFileInfoW(const uint16_t *pszPath, uint32_t dwFileAttributes, shfileinfo_w *psfi, uint32_t cbFileInfo, uint32_t uFlags)
+{
+	if (psfi == NULL) return 0;
+	memset(psfi, 0, sizeof *psfi);
+	if ((uFlags & SHGFI_DISPLAYNAME) && !(uFlags & SHGFI_PIDL) && pszPath != NULL) {
+		const uint16_t *name = pszPath;
+		for (const uint16_t *p = pszPath; *p != 0; p++)
+			if (*p == '\\' || *p == '/') name = p + 1;
+		for (int i = 0; name[i] != 0 && i + 1 < MAX_PATH; i++) psfi->szDisplayName[i] = name[i];
+	}
+	return (uFlags & SHGFI_SYSICONINDEX) ? (intptr_t)&system_image_list : 1;
+}

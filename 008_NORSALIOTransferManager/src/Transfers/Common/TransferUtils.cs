@@ -202,7 +202,7 @@ namespace NORSALIO.TransferManager.Transfers.Common
 		/// <returns></returns>
 		public static string ExtractShortName(string name)
 		{
-			int i = name.LastIndexOf('\\');
+			int i = name.LastIndexOfAny(new char[] { '\\', Path.DirectorySeparatorChar });
 
 			return (i > -1) ? name.Substring(i + 1) : name;
 		}

@@ -67,6 +67,7 @@ namespace NORSALIO.Common.GUI.IconExtractors
                                             new Win32.COLORREF(transparentColor),
                                             Win32.CLR_NONE,
                                             ILD_NORMAL);
+                    g.ReleaseHdc();
                 }
                 IntPtr hicon = bmp.GetHicon();
                 Icon icon = Win32.IconFromHandle(hicon);
