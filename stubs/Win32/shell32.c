@@ -124,9 +124,84 @@ int32_t SHGetDesktopFolder(shell_folder **ppshf)
 }
 
 /*
+ * Item ID lists: there is no shell namespace here, so the list made for a file system path
+ * holds one item whose data is the path itself (UTF-16, with its terminating zero), followed
+ * by the zero terminator of the list.
+ */
+static size_t utf16_length(const uint16_t *s)
+{
+	size_t n = 0;
+	while (s[n] != 0) n++;
+	return n;
+}
+
+void *ILCreateFromPathW(const uint16_t *pszPath)
+{
+	if (pszPath == NULL || pszPath[0] == 0) return NULL;
+	size_t bytes = (utf16_length(pszPath) + 1) * sizeof(uint16_t);
+	uint8_t *pidl = calloc(1, 2 + bytes + 2);
+	if (pidl == NULL) return NULL;
+	uint16_t cb = (uint16_t)(2 + bytes);
+	memcpy(pidl, &cb, 2);
+	memcpy(pidl + 2, pszPath, bytes);
+	return pidl;
+}
+
+void ILFree(void *pidl)
+{
+	free(pidl);
+}
+
+static const uint16_t *pidl_path(const void *pidl)
+{
+	uint16_t cb;
+	if (pidl == NULL) return NULL;
+	memcpy(&cb, pidl, 2);
+	return cb > 2 ? (const uint16_t *)((const uint8_t *)pidl + 2) : NULL;
+}
+
+int32_t SHGetPathFromIDListW(const void *pidl, uint16_t *pszPath)
+{
+	const uint16_t *path = pidl_path(pidl);
+	if (path == NULL || utf16_length(path) >= MAX_PATH) return 0;
+	memcpy(pszPath, path, (utf16_length(path) + 1) * sizeof(uint16_t));
+	return 1;
+}
+
+/*
+ * SHGetSpecialFolderLocation: the folders that are file system folders under Mono are found
+ * where Mono puts them (the desktop, the documents folder, and the network shortcuts under the
+ * application data folder, all under HOME); the virtual folders (control panel, recycle bin,
+ * my computer, network) do not exist here, so no list is returned for them.
+ */
+#define CSIDL_DESKTOP 0x0000
+#define CSIDL_PERSONAL 0x0005
+#define CSIDL_MYDOCUMENTS 0x000c
+#define CSIDL_NETHOOD 0x0013
+
+int32_t SHGetSpecialFolderLocation(void *hwndOwner, int32_t nFolder, void **ppidl)
+{
+	char path[4 * MAX_PATH];
+	uint16_t wide[MAX_PATH];
+	const char *home = env_or("HOME", "/");
+	*ppidl = NULL;
+	switch (nFolder) {
+	case CSIDL_DESKTOP: snprintf(path, sizeof path, "%s/Desktop", home); break;
+	case CSIDL_PERSONAL:
+	case CSIDL_MYDOCUMENTS: snprintf(path, sizeof path, "%s", home); break;
+	case CSIDL_NETHOOD: snprintf(path, sizeof path, "%s/.config/Microsoft/Windows/Network Shortcuts", home); break;
+	default: return E_FAIL;
+	}
+	if (to_utf16(path, wide) != S_OK) return E_FAIL;
+	*ppidl = ILCreateFromPathW(wide);
+	return *ppidl != NULL ? S_OK : E_FAIL;
+}
+
+/*
  * SHGetFileInfoW: there is no shell icon set here, so the system image list holds one blank
  * icon (index 0) that stands for every file; with SHGFI_SYSICONINDEX its handle is returned.
- * A display name asked for is the file's name; the type name stays empty.
+ * A display name asked for is the file's name (of the path or of the item ID list made by
+ * ILCreateFromPathW); the type name stays empty.
  */
 #define SHGFI_DISPLAYNAME 0x000000200
 #define SHGFI_SYSICONINDEX 0x000004000
@@ -146,7 +221,8 @@ intptr_t SHGetFileInfoW(const uint16_t *pszPath, uint32_t dwFileAttributes, shfi
 {
 	if (psfi == NULL) return 0;
 	memset(psfi, 0, sizeof *psfi);
-	if ((uFlags & SHGFI_DISPLAYNAME) && !(uFlags & SHGFI_PIDL) && pszPath != NULL) {
+	if (uFlags & SHGFI_PIDL) pszPath = pidl_path(pszPath);
+	if ((uFlags & SHGFI_DISPLAYNAME) && pszPath != NULL) {
 		const uint16_t *name = pszPath;
 		for (const uint16_t *p = pszPath; *p != 0; p++)
 			if (*p == '\\' || *p == '/') name = p + 1;
