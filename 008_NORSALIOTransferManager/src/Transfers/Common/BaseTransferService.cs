@@ -13,7 +13,7 @@ namespace NORSALIO.TransferManager.Transfers.Common
 	/// </summary>
 	public abstract class BaseTransferService : ITransferService
 	{
-		protected const long _2GB = 2L * 1024 * 1024 * 1024;
+		protected const long _2GB = NORSALIO.Common.TransferConsts.MAX_FILE_FIZE;
 
 		private readonly ITransferRateCounter rateCounter;
 		private readonly ITransferParametersObtainer tpObtainer;
