@@ -243,19 +243,27 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers.Properties
 			AddRow("Modified:", modifiedLabel);
 			AddRow("Modified by:", modifiedByLabel);
 			AddRow("User:", userLabel);
-			AddRow("Permissions:", permissionsPanel);
 
+			// The permissions row (caption, summary, details button) is one panel, which a file's
+			// properties hide.
+			Label permissionsCaption = new Label();
+			permissionsCaption.Text = "Permissions:";
+			permissionsCaption.AutoSize = true;
 			permissionsLabel.AutoSize = true;
-			permissionsLabel.Dock = DockStyle.Fill;
-			permissionsPanel.Height = 40;
-			permissionsPanel.Controls.Add(permissionsLabel);
+			permissionsLabel.Location = new Point(110, 0);
 			permissionDetailsButton.Text = "Permission &Details...";
 			permissionDetailsButton.AutoSize = true;
+			permissionDetailsButton.Location = new Point(110, 20);
+			permissionsPanel.Height = 52;
+			permissionsPanel.Dock = DockStyle.Fill;
+			permissionsPanel.Controls.AddRange(new Control[] { permissionsCaption, permissionsLabel, permissionDetailsButton });
+			table.Controls.Add(permissionsPanel, 0, table.RowCount);
+			table.SetColumnSpan(permissionsPanel, 2);
+			table.RowCount++;
 			transactionLogButton.Text = "Transaction &Log...";
 			transactionLogButton.AutoSize = true;
 			FlowLayoutPanel detailButtons = new FlowLayoutPanel();
 			detailButtons.AutoSize = true;
-			detailButtons.Controls.Add(permissionDetailsButton);
 			detailButtons.Controls.Add(transactionLogButton);
 			table.Controls.Add(detailButtons, 1, table.RowCount);
 			table.RowCount++;
