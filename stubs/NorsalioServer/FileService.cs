@@ -146,19 +146,27 @@ namespace NorsalioServer
 		}
 
 		/// <summary>
-		/// The nearest folder (itself or up) with a permission list decides: the bits of the entries
-		/// for the caller or a group, or nothing when no entry names them.
+		/// The permission list that decides for a folder: that of the nearest folder (itself or up)
+		/// that has one; empty when none has.
 		/// </summary>
-		private int Permission(NORSALIOFolderData f)
+		private List<NORSALIOPermissionListItemData> DecidingPermissions(NORSALIOFolderData f)
 		{
 			for (NORSALIOFolderData cur = f; cur != null; cur = cur.ParentFolderID == null ? null : Folder(cur.ParentFolderID.Value))
 			{
 				List<NORSALIOPermissionListItemData> list = S.Permissions.FindAll(p => p.FolderID == cur.FolderID);
-				if (list.Count > 0)
-					return list.Where(p => p.UserID == caller.Data.UserID || p.UserGroupID == Store.ALL_USERS_GROUP_ID)
-						.Aggregate(0, (bits, p) => bits | p.Permission);
+				if (list.Count > 0) return list;
 			}
-			return 0;
+			return new List<NORSALIOPermissionListItemData>();
+		}
+
+		/// <summary>
+		/// The bits of the deciding list's entries for the caller or a group, or nothing when no
+		/// entry names them.
+		/// </summary>
+		private int Permission(NORSALIOFolderData f)
+		{
+			return DecidingPermissions(f).Where(p => p.UserID == caller.Data.UserID || p.UserGroupID == Store.ALL_USERS_GROUP_ID)
+				.Aggregate(0, (bits, p) => bits | p.Permission);
 		}
 
 		private bool Has(NORSALIOFolderData f, int bits)
@@ -657,7 +665,8 @@ namespace NorsalioServer
 		{
 			NORSALIOFolderData f = Folder(folderID);
 			if (!Visible(f)) Need(f, READ);
-			return S.Permissions.Where(p => p.FolderID == folderID).ToArray();
+			// Entries of an upper folder keep its FolderID: the client shows them as inherited.
+			return DecidingPermissions(f).ToArray();
 		}
 
 		public void SetFolderPermissionList(Guid sessionID, int folderID, NORSALIOPermissionListItemData[] newPermissionList)

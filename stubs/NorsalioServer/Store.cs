@@ -71,8 +71,9 @@ namespace NorsalioServer
 		{
 			NORSALIOFolderData root = NewFolder(null, "Root", 1, 0);
 			State.Groups.Add(new NORSALIOUserGroupData { UserGroupID = ALL_USERS_GROUP_ID, Name = "All Users" });
-			// Every user sees the root and lists it; what lies below has its own lists.
-			AddPermission(root.FolderID, 0, ALL_USERS_GROUP_ID, 3);
+			// Every user sees the root and lists it; what lies below has its own lists. An entry
+			// names a user or a group: the other ID is -1, as the client reads it.
+			AddPermission(root.FolderID, -1, ALL_USERS_GROUP_ID, 3);
 		}
 
 		public int NewId()
@@ -114,7 +115,7 @@ namespace NorsalioServer
 				State.Users.Add(a);
 				NORSALIOFolderData home = NewFolder(ROOT_FOLDER_ID, name, 2, a.Data.UserID);
 				a.Data.HomeFolderID = home.FolderID;
-				AddPermission(home.FolderID, a.Data.UserID, 0, 255);
+				AddPermission(home.FolderID, a.Data.UserID, -1, 255);
 			}
 			a.Password = password;
 			if (email != null) a.Data.Email = email;
