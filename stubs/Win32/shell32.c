@@ -172,11 +172,12 @@ int32_t SHGetPathFromIDListW(const void *pidl, uint16_t *pszPath)
  * SHGetSpecialFolderLocation: the folders that are file system folders under Mono are found
  * where Mono puts them (the desktop, the documents folder, and the network shortcuts under the
  * application data folder, all under HOME); the virtual folders (control panel, recycle bin,
- * my computer, network) do not exist here, so no list is returned for them.
+ * my computer) do not exist here, so no list is returned for them; the network is an empty list.
  */
 #define CSIDL_DESKTOP 0x0000
 #define CSIDL_PERSONAL 0x0005
 #define CSIDL_MYDOCUMENTS 0x000c
+#define CSIDL_NETWORK 0x0012
 #define CSIDL_NETHOOD 0x0013
 
 int32_t SHGetSpecialFolderLocation(void *hwndOwner, int32_t nFolder, void **ppidl)
@@ -190,6 +191,7 @@ int32_t SHGetSpecialFolderLocation(void *hwndOwner, int32_t nFolder, void **ppid
 	case CSIDL_PERSONAL:
 	case CSIDL_MYDOCUMENTS: snprintf(path, sizeof path, "%s", home); break;
 	case CSIDL_NETHOOD: snprintf(path, sizeof path, "%s/.config/Microsoft/Windows/Network Shortcuts", home); break;
+	case CSIDL_NETWORK: *ppidl = calloc(1, 2); return *ppidl != NULL ? S_OK : E_FAIL; /* a folder without a path */
 	default: return E_FAIL;
 	}
 	if (to_utf16(path, wide) != S_OK) return E_FAIL;
@@ -231,57 +233,3 @@ intptr_t SHGetFileInfoW(const uint16_t *pszPath, uint32_t dwFileAttributes, shfi
 	return (uFlags & SHGFI_SYSICONINDEX) ? (intptr_t)&system_image_list : 1;
 }
 
-/*
- * Special folders as item id lists: one item holding the folder's path (UTF-16), then the
- * terminating zero cb. The desktop and the documents are the home folder's Desktop and the home
- * folder itself, network shortcuts its NetHood folder; the network is a folder without a path.
- * Folders with no counterpart here (control panel, recycle bin, drives) give E_FAIL and no list.
- */
-#define CSIDL_DESKTOP 0x0000
-#define CSIDL_PERSONAL 0x0005
-#define CSIDL_MYDOCUMENTS 0x000c
-#define CSIDL_NETWORK 0x0012
-#define CSIDL_NETHOOD 0x0013
-
-int32_t SHGetSpecialFolderLocation(int32_t hwndOwner, int32_t nFolder, uint16_t **ppidl)
-{
-	char path[4 * MAX_PATH];
-	uint16_t wide[MAX_PATH];
-	const char *home = env_or("HOME", "/");
-	*ppidl = NULL;
-	switch (nFolder) {
-	case CSIDL_DESKTOP: snprintf(path, sizeof path, "%s/Desktop", home); break;
-	case CSIDL_PERSONAL: case CSIDL_MYDOCUMENTS: snprintf(path, sizeof path, "%s", home); break;
-	case CSIDL_NETHOOD: snprintf(path, sizeof path, "%s/NetHood", home); break;
-	case CSIDL_NETWORK: path[0] = '\0'; break;
-	default: return E_FAIL;
-	}
-	if (to_utf16(path, wide) != S_OK) return E_FAIL;
-	int chars = 0;
-	while (wide[chars] != 0) chars++;
-	uint16_t cb = (uint16_t)(2 + 2 * (chars + 1));
-	uint16_t *pidl = calloc(1, cb + 2);
-	if (pidl == NULL) return E_FAIL;
-	pidl[0] = cb;
-	memcpy(pidl + 1, wide, 2 * (chars + 1));
-	*ppidl = pidl;
-	return S_OK;
-}
-
-/* The path held by the list's item; FALSE for a folder without one. */
-int32_t SHGetPathFromIDListW(const uint16_t *pidl, uint16_t *pszPath)
-{
-	if (pidl == NULL || pidl[0] == 0 || pidl[1] == 0) {
-		if (pszPath != NULL) pszPath[0] = 0;
-		return 0;
-	}
-	int i = 0;
-	for (; pidl[1 + i] != 0 && i + 1 < MAX_PATH; i++) pszPath[i] = pidl[1 + i];
-	pszPath[i] = 0;
-	return 1;
-}
-
-void ILFree(void *pidl)
-{
-	free(pidl);
-}
