@@ -72,8 +72,10 @@ namespace NorsalioServer
 		public NORSALIOSessionData Open(string userName, string password, int applicationID)
 		{
 			Account a = S.Users.Find(u => string.Equals(u.Data.Name, userName, StringComparison.OrdinalIgnoreCase));
+			// A wrong user name or password is answered as an unknown user: the client's login
+			// dialog tells the user then that the user name or password is wrong.
 			if (a == null || a.Password != password)
-				throw new ServerFault(ServerErrorCode.ACCESS_DENIED, "Access denied.");
+				throw new ServerFault(ServerErrorCode.USER_DOES_NOT_EXISTS, "User does not exist.");
 			return NewSession(a);
 		}
 

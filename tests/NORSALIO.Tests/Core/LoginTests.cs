@@ -73,7 +73,9 @@ namespace NORSALIO.Tests.Core
 
                 SoapException refused = Assert.Throws<SoapException>(() => factory.GetAuthenticator(
                     new ConnectionParameters(server.SiteUrl, LocalServer.User, "wrong"), null).Login(true));
-                Assert.Equal(ServerErrorCode.ACCESS_DENIED, ServerError.FromSoap(refused).ErrorCode);
+                ConnectionParameters wrong = new ConnectionParameters(server.SiteUrl, LocalServer.User, "wrong");
+                string shown = new ErrorMessageFormatter(new ThruServerUrlRegistry(), model).FormatErrorMessage(refused, wrong, true, false);
+                Assert.StartsWith("Incorrect username or password.", shown);
             }
         }
     }
