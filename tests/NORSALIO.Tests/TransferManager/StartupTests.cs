@@ -12,26 +12,51 @@ using Xunit;
 namespace NORSALIO.Tests.TransferManager
 {
     /// <summary>
-    /// The Transfer Manager started as its Main starts it (TransferManagerStartup, the explorer as
-    /// the initial form) against the server stand-in, with the default connection in the user's
-    /// settings. Its IPC channel is the program's own: no other Transfer Manager may run.
+    /// The Transfer Manager started as its Main starts it against the server stand-in, with the
+    /// default connection in the user's settings. Its IPC channel is the program's own: no other
+    /// Transfer Manager may run on the machine.
     /// </summary>
     public class StartupTests
     {
         private const string Connections = @"Software\THRU\Client\Connections";
 
+        /// <summary>
+        /// The run happens in an application domain of its own: the program's remoting
+        /// registrations (its IPC channel, ConfigSync) are those of a process of its own.
+        /// </summary>
         [Fact]
         public void ExplorerLogsInShowsTheHomeFolderAndNavigatesIntoItAndBack()
         {
-            string previousDefault = (string)Registry.CurrentUser.CreateSubKey(Connections).GetValue("DefaultServer");
             using (LocalServer server = new LocalServer())
             {
-                ConnectionParameters cp = new ConnectionParameters(server.SiteUrl, LocalServer.User, LocalServer.Password);
-                TransferManagerStartup tm = null;
+                AppDomain domain = AppDomain.CreateDomain("TransferManager", null, AppDomain.CurrentDomain.SetupInformation);
                 try
                 {
-                    new WinRegistryCPStore().SaveConnectionParams(cp, true);
-                    tm = new TransferManagerStartup();
+                    Run run = (Run)domain.CreateInstanceAndUnwrap(typeof(Run).Assembly.FullName, typeof(Run).FullName);
+                    Assert.Equal("alice > Reports > up", run.StartAndBrowse(server.SiteUrl));
+                }
+                finally
+                {
+                    AppDomain.Unload(domain);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The start as Main does it (TransferManagerStartup, the explorer as the initial form);
+        /// tells what the explorer showed: the home folder at the root, its subfolder after
+        /// navigating into it, the root again after going up.
+        /// </summary>
+        public class Run : MarshalByRefObject
+        {
+            public string StartAndBrowse(string siteUrl)
+            {
+                string previousDefault = (string)Registry.CurrentUser.CreateSubKey(Connections).GetValue("DefaultServer");
+                ConnectionParameters cp = new ConnectionParameters(siteUrl, LocalServer.User, LocalServer.Password);
+                new WinRegistryCPStore().SaveConnectionParams(cp, true);
+                TransferManagerStartup tm = new TransferManagerStartup();
+                try
+                {
                     tm.Init();
                     IExplorerMediator explorer = (IExplorerMediator)tm.TmContext.GetObject("ExplorerMediator");
                     IFTHWebService service = ((IFTHWebServiceFactory)tm.TmContext.GetObject("WebServiceFactory")).CreateSilentWebService(ServerKeys.Default);
@@ -42,15 +67,15 @@ namespace NORSALIO.Tests.TransferManager
 
                     IFolder homeFolder = (IFolder)Until(() => Child(explorer.Model, explorer.Model.CurrentFolder, LocalServer.User));
                     explorer.Browser.Navigate(homeFolder);
-                    Until(() => explorer.Model.CurrentFolder.Equals(homeFolder) ? Child(explorer.Model, homeFolder, "Reports") : null);
+                    IModelEntry reports = Until(() => explorer.Model.CurrentFolder.Equals(homeFolder) ? Child(explorer.Model, homeFolder, "Reports") : null);
                     explorer.Browser.GoUp();
-                    Until(() => explorer.Model.CurrentFolder.Equals(homeFolder) ? null : explorer.Model.CurrentFolder);
-                    Assert.NotNull(Child(explorer.Model, explorer.Model.CurrentFolder, LocalServer.User));
+                    IModelEntry back = Until(() => explorer.Model.CurrentFolder.Equals(homeFolder) ? null : Child(explorer.Model, explorer.Model.CurrentFolder, LocalServer.User));
+                    return homeFolder.Name + " > " + reports.Name + " > " + (back != null ? "up" : "");
                 }
                 finally
                 {
                     foreach (Form form in Application.OpenForms.Cast<Form>().ToList()) form.Dispose();
-                    if (tm != null) tm.Dispose();
+                    tm.Dispose();
                     RegistryKey connections = Registry.CurrentUser.CreateSubKey(Connections);
                     connections.DeleteSubKeyTree(new ServerKey(cp).ToString(), false);
                     if (previousDefault == null) connections.DeleteValue("DefaultServer", false);
