@@ -1,0 +1,79 @@
+using System;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using NORSALIO.Tests.Server;
+using NORSALIO.TransferManager;
+using NORSALIO.WS;
+
+namespace NORSALIO.Tests.TransferManager
+{
+    /// <summary>
+    /// The Transfer Manager of the test process, started once as its Main starts it
+    /// (TransferManagerStartup, the explorer as the initial form) against the server stand-in,
+    /// with the default connection in the user's settings. The remoting objects a start registers
+    /// stay registered for as long as the process lives, so the program starts once per process,
+    /// as it does on its own; the tests that need it share it. Its IPC channel is the program's
+    /// own: no other Transfer Manager may run.
+    /// </summary>
+    internal static class RunningTransferManager
+    {
+        private const string Connections = @"Software\THRU\Client\Connections";
+
+        private static TransferManagerStartup tm;
+        private static LocalServer server;
+        private static ConnectionParameters cp;
+        private static string previousDefault;
+
+        public static TransferManagerStartup Tm
+        {
+            get
+            {
+                if (tm == null) Start();
+                return tm;
+            }
+        }
+
+        public static IFTHWebService Service
+        {
+            get { return ((IFTHWebServiceFactory)Tm.TmContext.GetObject("WebServiceFactory")).CreateSilentWebService(ServerKeys.Default); }
+        }
+
+        private static void Start()
+        {
+            previousDefault = (string)Registry.CurrentUser.CreateSubKey(Connections).GetValue("DefaultServer");
+            server = new LocalServer();
+            cp = new ConnectionParameters(server.SiteUrl, LocalServer.User, LocalServer.Password);
+            AppDomain.CurrentDomain.ProcessExit += Stop;
+            new WinRegistryCPStore().SaveConnectionParams(cp, true);
+            tm = new TransferManagerStartup();
+            tm.Init();
+            tm.ShowInitialForm(new TmStartupParams());
+        }
+
+        /// <summary>When the process ends: the user's settings as they were, the server stopped.</summary>
+        private static void Stop(object sender, EventArgs e)
+        {
+            RegistryKey connections = Registry.CurrentUser.CreateSubKey(Connections);
+            connections.DeleteSubKeyTree(new ServerKey(cp).ToString(), false);
+            if (previousDefault == null) connections.DeleteValue("DefaultServer", false);
+            else connections.SetValue("DefaultServer", previousDefault);
+            server.Dispose();
+        }
+
+        /// <summary>
+        /// Runs the window's messages until the condition gives a value (at most 30 s).
+        /// </summary>
+        public static T Until<T>(Func<T> condition) where T : class
+        {
+            DateTime end = DateTime.Now.AddSeconds(30);
+            while (DateTime.Now < end)
+            {
+                Application.DoEvents();
+                T result = condition();
+                if (result != null) return result;
+                System.Threading.Thread.Sleep(50);
+            }
+            throw new TimeoutException("The Transfer Manager did not get there in time.");
+        }
+    }
+}
