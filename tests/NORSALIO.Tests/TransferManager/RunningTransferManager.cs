@@ -20,6 +20,7 @@ namespace NORSALIO.Tests.TransferManager
         private const string Connections = @"Software\THRU\Client\Connections";
 
         private static TransferManagerStartup tm;
+        private static Exception failure;
         private static LocalServer server;
         private static ConnectionParameters cp;
         private static string previousDefault;
@@ -28,7 +29,9 @@ namespace NORSALIO.Tests.TransferManager
         {
             get
             {
-                if (tm == null) Start();
+                // A start that failed is not tried again: its objects stay registered.
+                if (tm == null && failure == null) Start();
+                if (failure != null) throw new InvalidOperationException("The Transfer Manager did not start.", failure);
                 return tm;
             }
         }
@@ -45,9 +48,17 @@ namespace NORSALIO.Tests.TransferManager
             cp = new ConnectionParameters(server.SiteUrl, LocalServer.User, LocalServer.Password);
             AppDomain.CurrentDomain.ProcessExit += Stop;
             new WinRegistryCPStore().SaveConnectionParams(cp, true);
-            tm = new TransferManagerStartup();
-            tm.Init();
-            tm.ShowInitialForm(new TmStartupParams());
+            try
+            {
+                TransferManagerStartup startup = new TransferManagerStartup();
+                startup.Init();
+                startup.ShowInitialForm(new TmStartupParams());
+                tm = startup;
+            }
+            catch (Exception e)
+            {
+                failure = e;
+            }
         }
 
         /// <summary>When the process ends: the user's settings as they were, the server stopped.</summary>
