@@ -1,9 +1,11 @@
 using System;
+using System.Linq;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using NORSALIO.Tests.Server;
 using NORSALIO.TransferManager;
 using NORSALIO.WS;
+using Xunit;
 
 namespace NORSALIO.Tests.TransferManager
 {
@@ -12,11 +14,14 @@ namespace NORSALIO.Tests.TransferManager
     /// (TransferManagerStartup, the explorer as the initial form) against the server stand-in,
     /// with the default connection in the user's settings. The remoting objects a start registers
     /// stay registered for as long as the process lives, so the program starts once per process,
-    /// as it does on its own; the tests that need it share it. Its IPC channel is the program's
-    /// own: no other Transfer Manager may run.
+    /// as it does on its own; the tests that need it share it (the collection below) and it
+    /// stops after the last of them. Its IPC channel is the program's own: no other Transfer
+    /// Manager may run.
     /// </summary>
-    internal static class RunningTransferManager
+    public class RunningTransferManager : IDisposable
     {
+        public const string Collection = "Transfer Manager";
+
         private const string Connections = @"Software\THRU\Client\Connections";
 
         private static TransferManagerStartup tm;
@@ -46,7 +51,6 @@ namespace NORSALIO.Tests.TransferManager
             previousDefault = (string)Registry.CurrentUser.CreateSubKey(Connections).GetValue("DefaultServer");
             server = new LocalServer();
             cp = new ConnectionParameters(server.SiteUrl, LocalServer.User, LocalServer.Password);
-            AppDomain.CurrentDomain.ProcessExit += Stop;
             new WinRegistryCPStore().SaveConnectionParams(cp, true);
             try
             {
@@ -61,9 +65,12 @@ namespace NORSALIO.Tests.TransferManager
             }
         }
 
-        /// <summary>When the process ends: the user's settings as they were, the server stopped.</summary>
-        private static void Stop(object sender, EventArgs e)
+        /// <summary>After the last test: the program stopped, the user's settings as they were, the server stopped.</summary>
+        public void Dispose()
         {
+            if (server == null) return;
+            foreach (Form form in Application.OpenForms.Cast<Form>().ToList()) form.Dispose();
+            if (tm != null) tm.Dispose();
             RegistryKey connections = Registry.CurrentUser.CreateSubKey(Connections);
             connections.DeleteSubKeyTree(new ServerKey(cp).ToString(), false);
             if (previousDefault == null) connections.DeleteValue("DefaultServer", false);
@@ -86,5 +93,10 @@ namespace NORSALIO.Tests.TransferManager
             }
             throw new TimeoutException("The Transfer Manager did not get there in time.");
         }
+    }
+
+    [CollectionDefinition(RunningTransferManager.Collection)]
+    public class RunningTransferManagerCollection : ICollectionFixture<RunningTransferManager>
+    {
     }
 }

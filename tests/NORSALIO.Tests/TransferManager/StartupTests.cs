@@ -13,6 +13,7 @@ namespace NORSALIO.Tests.TransferManager
     /// The Transfer Manager started as its Main starts it (RunningTransferManager) against the
     /// server stand-in, with the default connection in the user's settings.
     /// </summary>
+    [Collection(RunningTransferManager.Collection)]
     public class StartupTests
     {
         [Fact]

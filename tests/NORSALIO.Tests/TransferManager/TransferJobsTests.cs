@@ -21,6 +21,7 @@ namespace NORSALIO.Tests.TransferManager
     /// also open the Transfer Manager window, whose distribution system may start only once in a
     /// process; that window is tried from the running program (README).
     /// </summary>
+    [Collection(RunningTransferManager.Collection)]
     public class TransferJobsTests : IDisposable
     {
         private readonly string local = Path.Combine(Path.GetTempPath(), "tm-transfers-" + Guid.NewGuid().ToString("N"));

@@ -1,5 +1,8 @@
 using System;
 using System.IO;
+using System.Windows.Forms;
+using NORSALIO.Browser.Model.THRU;
+using NORSALIO.TransferManager.Explorer.Utils;
 using NORSALIO.TransferManager.Transfers.Common;
 using NORSALIO.TransferManager.Transfers.Download;
 using NORSALIO.TransferManager.Transfers.Upload;
@@ -26,6 +29,28 @@ namespace NORSALIO.Tests.TransferManager
         {
             Assert.Equal("a.txt", TransferUtils.ExtractShortName(Path.Combine(Path.GetTempPath(), "a.txt")));
             Assert.Equal("b.txt", TransferUtils.ExtractShortName(@"C:\docs\b.txt"));
+        }
+
+        /// <summary>
+        /// A drop from outside is taken for upload only on a folder the user may create in, and
+        /// never when a whole drive (a root) is among the dropped paths.
+        /// </summary>
+        [Fact]
+        public void DropIsAcceptedOnlyWhereUploadIsPossible()
+        {
+            DragNDropHandler handler = new DragNDropHandler(null, null);
+            THRUFolder writable = THRUFolder.FromData(new NORSALIOFolderData { FolderID = 5, ParentFolderID = 4, Name = "docs", EffectivePermission = (int)NORSALIOPermissions.CREATE });
+            THRUFolder readOnly = THRUFolder.FromData(new NORSALIOFolderData { FolderID = 6, ParentFolderID = 4, Name = "seen", EffectivePermission = (int)NORSALIOPermissions.READ });
+            string file = Path.Combine(Path.GetTempPath(), "a.txt");
+
+            Assert.Equal(DragDropEffects.Copy, handler.ContinueDrag(writable, Dropping(file)).Effect);
+            Assert.False(handler.ContinueDrag(readOnly, Dropping(file)).AllowDragNDrop);
+            Assert.False(handler.ContinueDrag(writable, Dropping(file, Path.GetPathRoot(file))).AllowDragNDrop);
+        }
+
+        private static DragEventArgs Dropping(params string[] paths)
+        {
+            return new DragEventArgs(new DataObject(DataFormats.FileDrop, paths), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.None);
         }
 
         /// <summary>
