@@ -172,11 +172,12 @@ int32_t SHGetPathFromIDListW(const void *pidl, uint16_t *pszPath)
  * SHGetSpecialFolderLocation: the folders that are file system folders under Mono are found
  * where Mono puts them (the desktop, the documents folder, and the network shortcuts under the
  * application data folder, all under HOME); the virtual folders (control panel, recycle bin,
- * my computer, network) do not exist here, so no list is returned for them.
+ * my computer) do not exist here, so no list is returned for them; the network is an empty list.
  */
 #define CSIDL_DESKTOP 0x0000
 #define CSIDL_PERSONAL 0x0005
 #define CSIDL_MYDOCUMENTS 0x000c
+#define CSIDL_NETWORK 0x0012
 #define CSIDL_NETHOOD 0x0013
 
 int32_t SHGetSpecialFolderLocation(void *hwndOwner, int32_t nFolder, void **ppidl)
@@ -190,6 +191,7 @@ int32_t SHGetSpecialFolderLocation(void *hwndOwner, int32_t nFolder, void **ppid
 	case CSIDL_PERSONAL:
 	case CSIDL_MYDOCUMENTS: snprintf(path, sizeof path, "%s", home); break;
 	case CSIDL_NETHOOD: snprintf(path, sizeof path, "%s/.config/Microsoft/Windows/Network Shortcuts", home); break;
+	case CSIDL_NETWORK: *ppidl = calloc(1, 2); return *ppidl != NULL ? S_OK : E_FAIL; /* a folder without a path */
 	default: return E_FAIL;
 	}
 	if (to_utf16(path, wide) != S_OK) return E_FAIL;
@@ -230,3 +232,4 @@ intptr_t SHGetFileInfoW(const uint16_t *pszPath, uint32_t dwFileAttributes, shfi
 	}
 	return (uFlags & SHGFI_SYSICONINDEX) ? (intptr_t)&system_image_list : 1;
 }
+
