@@ -25,7 +25,7 @@ namespace NORSALIO.Tests.TransferManager
     public class SentThruJobsTests
     {
         /// <summary>The add-in's side: what it hears of the distributions it queued.</summary>
-        private class AddinListener : IDistributionListener, IServerChangeListener
+        internal class AddinListener : IDistributionListener, IServerChangeListener
         {
             public readonly List<string> Heard = new List<string>();
 
@@ -66,12 +66,44 @@ namespace NORSALIO.Tests.TransferManager
         [Fact]
         public void DistributionsQueuedByTheAddinAreSentInTheBackground()
         {
+            InDomainOfItsOwn(delegate(Run run) { run.DistributionsQueuedByTheAddinAreSentInTheBackground(); });
+        }
+
+        [Fact]
+        public void SentThruFolderListsExpiresDeletesAndRefreshes()
+        {
+            InDomainOfItsOwn(delegate(Run run) { run.SentThruFolderListsExpiresDeletesAndRefreshes(); });
+        }
+
+        /// <summary>
+        /// A job runs in an application domain of its own: the program's remoting registrations
+        /// (the distribution system's queue, manager and state) are those of a process of its own.
+        /// </summary>
+        private static void InDomainOfItsOwn(Action<Run> job)
+        {
+            AppDomain domain = AppDomain.CreateDomain("TransferManager", null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                job((Run)domain.CreateInstanceAndUnwrap(typeof(Run).Assembly.FullName, typeof(Run).FullName));
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+    }
+
+    /// <summary>The jobs as the program runs them, in the domain the test gives them.</summary>
+    public class Run : MarshalByRefObject
+    {
+        public void DistributionsQueuedByTheAddinAreSentInTheBackground()
+        {
             using (SignedInService signedIn = new SignedInService())
             {
                 IFTHWebService service = signedIn.Service;
                 NORSALIOFolderData reports = service.CreateFolder(signedIn.Home.FolderID, "Reports");
 
-                AddinListener listener = new AddinListener();
+                SentThruJobsTests.AddinListener listener = new SentThruJobsTests.AddinListener();
                 DistributionQueue queue = new DistributionQueue();
                 DistributionManager manager = new DistributionManager(queue);
                 PendingDistributionTaskVisitor pending = new PendingDistributionTaskVisitor(listener, signedIn.Factory, new AttachmentValidator());
@@ -109,7 +141,6 @@ namespace NORSALIO.Tests.TransferManager
         /// the details; Expire Now and the Del key, once confirmed, and Refresh reach the server and
         /// the list.
         /// </summary>
-        [Fact]
         public void SentThruFolderListsExpiresDeletesAndRefreshes()
         {
             RegistryKey connections = Registry.CurrentUser.CreateSubKey(@"Software\THRU\Client\Connections");
