@@ -5,8 +5,8 @@ namespace NORSALIO.Outlook.Main
 	using NORSALIO.Outlook.Main.Compatibility;
 
 	/// <summary>
-	/// Startup once the host has loaded every add-in: the compatibility check and form publishing
-	/// run first, then the rest of the startup waits for the first explorer (it runs at once when
+	/// Startup once the host has loaded every add-in: the settings are loaded, the compatibility
+	/// check and form publishing run first, then the rest of the startup waits for the first explorer (it runs at once when
 	/// one is already open). The options page is offered from here on.
 	/// </summary>
 	public partial class AddinInit
@@ -15,6 +15,9 @@ namespace NORSALIO.Outlook.Main
 
 		public void StartupComplete()
 		{
+			// The settings are read from the registry (and written back on change) before anything
+			// below consults them.
+			NORSALIO.Config.ConfigInitUtil.InitConfigModel(locator);
 			app = locator.GetObject<Application>();
 			((ApplicationEvents_10_Event)app).OptionsPagesAdd += AddOptionsPage;
 

@@ -46,9 +46,33 @@ namespace OutlookHost
 			throw new COMException("Class not registered: " + progId, unchecked((int)0x80040154));
 		}
 
+		/// <summary>
+		/// The add-in's own debug switches (its DebugParams setting, HKCU\Software\THRU\Client), written
+		/// before the start when not null. Away from Windows the host's windows are not Win32 windows
+		/// the add-in could subclass or hook, so both are off there by default.
+		/// </summary>
+		public string DebugParams = Environment.OSVersion.Platform == PlatformID.Win32NT ? null : "DisableSubclassing,DisableHooks";
+
+		/// <summary>
+		/// The folder the add-in's installer would record (HKLM\Software\THRU\Client, InstallationPath):
+		/// the add-in finds its form templates there. The host's own folder holds the stand-in forms.
+		/// </summary>
+		public string InstallationPath = AppDomain.CurrentDomain.BaseDirectory;
+
 		/// <summary>Outlook's start: connection, the first explorer, then startup complete.</summary>
 		public void Start()
 		{
+			// The add-in names its settings key Software\THRU\Client; the core's settings loader reads
+			// Software\ExampleVendor\Client: both are written.
+			foreach (string path in new[] { @"Software\THRU\Client", @"Software\ExampleVendor\Client" })
+			{
+				if (DebugParams != null)
+					using (var key = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(path))
+						key.SetValue("DebugParams", DebugParams);
+				if (InstallationPath != null)
+					using (var key = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(path))
+						key.SetValue("InstallationPath", InstallationPath);
+			}
 			addin = CreateAddin(AddinProgId);
 			app.AddIns.Add(AddinProgId, "THRU Outlook add-in", addin);
 			Array custom = new object[0];

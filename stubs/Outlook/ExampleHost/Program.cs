@@ -1,7 +1,8 @@
 // Stand-in for the Outlook host: starts the Application stand-in with a small mailbox, loads the
 // add-in registered as THRU.OutlookAddIn as Outlook does, and shows the explorer window.
-// Arguments: [--version 11|12] [--user address] [--log] (Outlook 2007 and user@example.com by
-// default; --log writes the add-in's log to the console).
+// Arguments: [--version 11|12] [--user address] [--log] [--debug-params list] (Outlook 2007 and
+// user@example.com by default; --log writes the add-in's log to the console; --debug-params sets
+// the add-in's debug switches, see AddinHost.DebugParams).
 using System;
 using System.Windows.Forms;
 using Microsoft.Office.Interop.Outlook;
@@ -13,16 +14,18 @@ namespace OutlookHost
 		[STAThread]
 		public static int Main(string[] args)
 		{
-			string version = "12.0.0.6423", user = "user@example.com";
+			string version = "12.0.0.6423", user = "user@example.com", debugParams = null;
 			for (int i = 0; i < args.Length; i++)
 			{
 				if (args[i] == "--version" && i + 1 < args.Length) version = args[++i] + ".0.0.6423";
 				else if (args[i] == "--user" && i + 1 < args.Length) user = args[++i];
 				else if (args[i] == "--log") log4net.Config.BasicConfigurator.Configure();
+				else if (args[i] == "--debug-params" && i + 1 < args.Length) debugParams = args[++i];
 			}
 			System.Windows.Forms.Application.EnableVisualStyles();
 			var app = NewApplication(version, user);
 			var host = new AddinHost(app);
+			if (debugParams != null) host.DebugParams = debugParams;
 			try
 			{
 				host.Start();

@@ -22,7 +22,7 @@ namespace NORSALIO.Outlook.Main.Form
 	                delegate (MSForms.UserForm form)
 	                {
 	                    return (MSForms.Controls)form.GetType().InvokeMember(
-	                            "Controls", BindingFlags.IgnoreCase |
+	                            "Controls", BindingFlags.IgnoreCase | BindingFlags.Instance | BindingFlags.Public |
 	                            BindingFlags.GetProperty, null, form, null);
 	                }
 	        );

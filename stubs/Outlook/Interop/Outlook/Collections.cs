@@ -286,7 +286,20 @@ namespace Microsoft.Office.Interop.Outlook
 
 	public class ItemPropertyClass : ItemProperty, UserProperty
 	{
-		public ItemPropertyClass(string name, OlUserPropertyType type) { Name = name; Type = type; }
+		/// <summary>A new property holds its type's empty value, as the host gives it.</summary>
+		public ItemPropertyClass(string name, OlUserPropertyType type)
+		{
+			Name = name;
+			Type = type;
+			switch (type)
+			{
+				case OlUserPropertyType.olYesNo: Value = false; break;
+				case OlUserPropertyType.olInteger: Value = 0; break;
+				case OlUserPropertyType.olNumber: Value = 0.0; break;
+				case OlUserPropertyType.olDateTime: Value = new DateTime(4501, 1, 1); break;
+				default: Value = ""; break;
+			}
+		}
 
 		public string Name { get; private set; }
 		public object Value { get; set; }

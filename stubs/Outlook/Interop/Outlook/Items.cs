@@ -403,7 +403,7 @@ namespace Microsoft.Office.Interop.Outlook
 
 	/// <summary>
 	/// The host's form template file (the stand-in for an .oft form): plain text lines
-	/// "MessageClass: …", "Name: …", "Version: …", "Property: name", "Page: name" and, under a page,
+	/// "MessageClass: …", "Name: …", "Version: …", "Property: name [Text|YesNo|Integer|Number|DateTime]", "Page: name" and, under a page,
 	/// "Control: Kind Name" (TextBox, Label, CheckBox, CommandButton, OlkTextBox, OlkCommandButton)
 	/// or "ActiveX: Name, assembly-qualified type".
 	/// </summary>
@@ -443,7 +443,13 @@ namespace Microsoft.Office.Interop.Outlook
 
 		internal void Apply(PagesClass pages, ItemPropertiesClass properties)
 		{
-			foreach (string p in Properties) properties.Add(p, OlUserPropertyType.olText);
+			foreach (string p in Properties)
+			{
+				string[] nameAndType = p.Split(' ');
+				OlUserPropertyType type = OlUserPropertyType.olText;
+				if (nameAndType.Length > 1) type = (OlUserPropertyType)Enum.Parse(typeof(OlUserPropertyType), "ol" + nameAndType[1]);
+				properties.Add(nameAndType[0], type);
+			}
 			foreach (KeyValuePair<string, List<string>> p in Pages)
 			{
 				var form = (MSForms.UserFormClass)pages.Add(p.Key);
