@@ -8,6 +8,19 @@ namespace OutlookHost
 {
 	public static class BarsView
 	{
+		/// <summary>What the panel shows of the bars: a change in it means the panel is out of date.</summary>
+		public static string Signature(CommandBarsClass bars)
+		{
+			var text = new System.Text.StringBuilder();
+			foreach (CommandBarClass bar in bars.All)
+			{
+				text.Append(bar.Name).Append(bar.Visible).Append('|');
+				foreach (CommandBarControlClass c in bar.ControlList.All)
+					text.Append(c.Caption).Append(c.Visible).Append(c.Enabled).Append(';');
+			}
+			return text.ToString();
+		}
+
 		/// <summary>Fills the panel with one strip per visible bar, in the bars' order.</summary>
 		public static void Show(Control panel, CommandBarsClass bars, Action afterClick)
 		{

@@ -48,6 +48,20 @@ namespace OutlookHost
 			Shown += delegate { BeginInvoke(new System.Action(RefreshView)); };
 			host.Application.InspectorShown += ShowInspector;
 			RefreshView();
+			// The add-in changes its bars at any time (buttons enabled by selection, bars added late):
+			// the strips follow once a second.
+			var barsTimer = new Timer { Interval = 1000 };
+			barsTimer.Tick += delegate { if (!quitting && BarsView.Signature(explorer.Bars) != shownBars) ShowBars(); };
+			barsTimer.Start();
+			FormClosed += delegate { barsTimer.Dispose(); };
+		}
+
+		private string shownBars;
+
+		private void ShowBars()
+		{
+			shownBars = BarsView.Signature(explorer.Bars);
+			BarsView.Show(bars, explorer.Bars, RefreshView);
 		}
 
 		public ExplorerClass Explorer { get { return explorer; } }
@@ -186,7 +200,7 @@ namespace OutlookHost
 			if (quitting) return;
 			Text = explorer.Caption;
 			if (shownFolders != CountFolders(((NameSpaceClass)host.Application.Session).Root.Folders)) FillFolders();
-			BarsView.Show(bars, explorer.Bars, RefreshView);
+			ShowBars();
 			MAPIFolder folder = explorer.CurrentFolder;
 			webView.Text = folder.WebViewOn ? "Folder home page: " + folder.WebViewURL : "";
 			items.BeginUpdate();
