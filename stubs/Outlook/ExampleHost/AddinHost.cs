@@ -64,14 +64,11 @@ namespace OutlookHost
 		{
 			// The add-in names its settings key Software\THRU\Client; the core's settings loader reads
 			// Software\ExampleVendor\Client: both are written.
+			// Both are put back as they were on Quit.
 			foreach (string path in new[] { @"Software\THRU\Client", @"Software\ExampleVendor\Client" })
 			{
-				if (DebugParams != null)
-					using (var key = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(path))
-						key.SetValue("DebugParams", DebugParams);
-				if (InstallationPath != null)
-					using (var key = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(path))
-						key.SetValue("InstallationPath", InstallationPath);
+				if (DebugParams != null) Set(Microsoft.Win32.Registry.CurrentUser, path, "DebugParams", DebugParams);
+				if (InstallationPath != null) Set(Microsoft.Win32.Registry.LocalMachine, path, "InstallationPath", InstallationPath);
 			}
 			addin = CreateAddin(AddinProgId);
 			app.AddIns.Add(AddinProgId, "THRU Outlook add-in", addin);
@@ -88,6 +85,24 @@ namespace OutlookHost
 			Array custom = new object[0];
 			((IDTExtensibility2)addin).OnBeginShutdown(ref custom);
 			((IDTExtensibility2)addin).OnDisconnection(ext_DisconnectMode.ext_dm_HostShutdown, ref custom);
+			foreach (Action restore in restores) restore();
+			restores.Clear();
+		}
+
+		private readonly List<Action> restores = new List<Action>();
+
+		private void Set(Microsoft.Win32.RegistryKey hive, string path, string name, string value)
+		{
+			using (var key = hive.CreateSubKey(path))
+			{
+				object previous = key.GetValue(name);
+				key.SetValue(name, value);
+				restores.Insert(0, delegate
+				{
+					using (var k = hive.CreateSubKey(path))
+						if (previous == null) k.DeleteValue(name, false); else k.SetValue(name, previous);
+				});
+			}
 		}
 
 		// ribbon
