@@ -13,7 +13,8 @@ namespace NORSALIO.Tests.Outlook
         /// <summary>
         /// Outlook's start through Connect (OnConnection, OnStartupComplete): the explorer gets the
         /// THRU toolbar and menu entries, the compose ribbon offers Send THRU; disconnection closes
-        /// the add-in's remoting channel. The explorer's Send THRU button opens a new message of the
+        /// the add-in's remoting channel. Both THRU forms are published with the product's version and
+        /// the options dialog gets the add-in's page. The explorer's Send THRU button opens a new message of the
         /// add-in's published THRU form in an inspector. (One start per process, as in Outlook: the
         /// add-in's remoting names stay taken until the process ends.)
         /// </summary>
@@ -36,6 +37,13 @@ namespace NORSALIO.Tests.Outlook
             var help = (CommandBarPopupClass)bars.FindControl(MsoControlType.msoControlPopup, BuiltInBars.HelpMenu, null, null);
             Assert.Contains(((CommandBarClass)help.CommandBar).ControlList.All, c => c.Caption == "Thru. Outlook Help");
             Assert.Contains("id=\"SendThru\"", host.GetCustomUI("Microsoft.Outlook.Mail.Compose"));
+
+            // The forms are published with the product's version; the options dialog gets the THRU page.
+            var drafts = app.Session.GetDefaultFolder(OlDefaultFolders.olFolderDrafts);
+            Assert.Equal(NORSALIO.Common.Product.Version, ((MailItemClass)drafts.Items.Add("IPM.Note.THRU Message")).FormDescription.Version);
+            Assert.Equal(NORSALIO.Common.Product.Version, ((MailItemClass)drafts.Items.Add("IPM.Note.Edit THRU Message")).FormDescription.Version);
+            PropertyPagesClass pages = app.OpenOptionsDialog();
+            Assert.Equal(new[] { "THRU" }, pages.Titles);
 
             var send = (CommandBarButtonClass)((CommandBarClass)bars["Thru."]).ControlList.All.First(c => c.Caption == "Send THRU");
             send.Execute();
