@@ -46,9 +46,30 @@ namespace OutlookHost
 			throw new COMException("Class not registered: " + progId, unchecked((int)0x80040154));
 		}
 
+		/// <summary>
+		/// The add-in's own debug switches (its DebugParams setting, HKCU\Software\THRU\Client), written
+		/// before the start when not null. Away from Windows the host's windows are not Win32 windows
+		/// the add-in could subclass or hook, so both are off there by default.
+		/// </summary>
+		public string DebugParams = Environment.OSVersion.Platform == PlatformID.Win32NT ? null : "DisableSubclassing,DisableHooks";
+
+		/// <summary>
+		/// The folder the add-in's installer would record (HKLM\Software\THRU\Client, InstallationPath):
+		/// the add-in finds its form templates there. The host's own folder holds the stand-in forms.
+		/// </summary>
+		public string InstallationPath = AppDomain.CurrentDomain.BaseDirectory;
+
 		/// <summary>Outlook's start: connection, the first explorer, then startup complete.</summary>
 		public void Start()
 		{
+			// The add-in names its settings key Software\THRU\Client; the core's settings loader reads
+			// Software\ExampleVendor\Client: both are written.
+			// Both are put back as they were on Quit.
+			foreach (string path in new[] { @"Software\THRU\Client", @"Software\ExampleVendor\Client" })
+			{
+				if (DebugParams != null) Set(Microsoft.Win32.Registry.CurrentUser, path, "DebugParams", DebugParams);
+				if (InstallationPath != null) Set(Microsoft.Win32.Registry.LocalMachine, path, "InstallationPath", InstallationPath);
+			}
 			addin = CreateAddin(AddinProgId);
 			app.AddIns.Add(AddinProgId, "THRU Outlook add-in", addin);
 			Array custom = new object[0];
@@ -64,6 +85,24 @@ namespace OutlookHost
 			Array custom = new object[0];
 			((IDTExtensibility2)addin).OnBeginShutdown(ref custom);
 			((IDTExtensibility2)addin).OnDisconnection(ext_DisconnectMode.ext_dm_HostShutdown, ref custom);
+			foreach (Action restore in restores) restore();
+			restores.Clear();
+		}
+
+		private readonly List<Action> restores = new List<Action>();
+
+		private void Set(Microsoft.Win32.RegistryKey hive, string path, string name, string value)
+		{
+			using (var key = hive.CreateSubKey(path))
+			{
+				object previous = key.GetValue(name);
+				key.SetValue(name, value);
+				restores.Insert(0, delegate
+				{
+					using (var k = hive.CreateSubKey(path))
+						if (previous == null) k.DeleteValue(name, false); else k.SetValue(name, previous);
+				});
+			}
 		}
 
 		// ribbon
