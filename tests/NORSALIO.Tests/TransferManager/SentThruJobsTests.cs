@@ -1,0 +1,234 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using NORSALIO.Common;
+using NORSALIO.Common.Distribution;
+using NORSALIO.Distribution;
+using NORSALIO.Distribution.Manager;
+using NORSALIO.Distribution.Processing;
+using NORSALIO.Distribution.Queue;
+using NORSALIO.Tests.Server;
+using NORSALIO.TransferManager;
+using NORSALIO.TransferManager.Distribution;
+using NORSALIO.TransferManager.Distribution.Cache;
+using NORSALIO.TransferManager.Distribution.Processing;
+using NORSALIO.TransferManager.Explorer.GUIControllers.SentThru;
+using NORSALIO.WS;
+using Xunit;
+
+namespace NORSALIO.Tests.TransferManager
+{
+    public class SentThruJobsTests
+    {
+        /// <summary>The add-in's side: what it hears of the distributions it queued.</summary>
+        private class AddinListener : IDistributionListener, IServerChangeListener
+        {
+            public readonly List<string> Heard = new List<string>();
+
+            public bool DistributionCreated(DistributionCreate create)
+            {
+                Heard.Add("created " + create.Created.Subject);
+                return true;
+            }
+
+            public bool DistributionUpdated(DistributionUpdate update)
+            {
+                Heard.Add("updated " + update.NotEmptySubject);
+                return true;
+            }
+
+            public void DistributionError(IDistribution distribution)
+            {
+                Heard.Add("error " + distribution.NotEmptySubject);
+            }
+
+            public bool DistributionDeleted(IDistribution distribution)
+            {
+                Heard.Add("deleted " + distribution.NotEmptySubject);
+                return true;
+            }
+
+            public void ServerChanged()
+            {
+            }
+        }
+
+        /// <summary>
+        /// Job 7, as the Transfer Manager's context joins the distribution system: distributions
+        /// the add-in queues are sent by the background processors with CreateDistribution2; the
+        /// listener hears of each once, of the sent one as created, of one the server refuses as
+        /// an error.
+        /// </summary>
+        [Fact]
+        public void DistributionsQueuedByTheAddinAreSentInTheBackground()
+        {
+            using (SignedInService signedIn = new SignedInService())
+            {
+                IFTHWebService service = signedIn.Service;
+                NORSALIOFolderData reports = service.CreateFolder(signedIn.Home.FolderID, "Reports");
+
+                AddinListener listener = new AddinListener();
+                DistributionQueue queue = new DistributionQueue();
+                DistributionManager manager = new DistributionManager(queue);
+                PendingDistributionTaskVisitor pending = new PendingDistributionTaskVisitor(listener, signedIn.Factory, new AttachmentValidator());
+                DistributionProcessor errors = new DistributionProcessor(queue, DistributionStatus.ERROR, new ErrorDistributionTaskVisitor(listener, listener));
+                DistributionProcessor waiting = new DistributionProcessor(queue, DistributionStatus.WAITING, pending, errors);
+                DistributionSystem system = new DistributionSystem(manager, new DistributionProcessor(queue, DistributionStatus.PENDING, pending, waiting), listener, queue);
+                system.Uploader = new DistributionProcessor(queue, DistributionStatus.NOT_UPLOADED,
+                    new NotUploadedDistributionTaskVisitor(null, new AttachmentValidator()));
+                system.Init();
+                try
+                {
+                    manager.CreateDistribution(Info(signedIn.Server, "Q3 figures", "bob@example.org", reports));
+                    manager.CreateDistribution(Info(signedIn.Server, "Old figures", "bob at example", reports));
+                    Pump(delegate { return listener.Heard.Count >= 2; });
+                    // The failed one is reported once, not on every tick of its processor.
+                    Pump(delegate { return false; }, 2500);
+                }
+                finally
+                {
+                    system.Shutdown();
+                }
+
+                Assert.Equal(new[] { "created Q3 figures", "error Old figures" }, listener.Heard.ToArray());
+                NORSALIODistributionData[] sent = service.GetDistributions(0, 10);
+                Assert.Single(sent);
+                Assert.Equal("Q3 figures", sent[0].Subject);
+                Assert.Equal(reports.FolderID, service.GetDistributionFolders(sent[0].DistributionID)[0].FolderID);
+                Assert.Equal(DistributionStatus.Failed, queue.FindAll(DistributionStatus.Failed)[0].Status);
+            }
+        }
+
+        /// <summary>
+        /// Job 6, as the Transfer Manager's context joins the "Sent Thru" folder: the folder's
+        /// control lists the server's distributions; Open of its context menu opens the editor of
+        /// the details; Expire Now and the Del key, once confirmed, and Refresh reach the server and
+        /// the list.
+        /// </summary>
+        [Fact]
+        public void SentThruFolderListsExpiresDeletesAndRefreshes()
+        {
+            RegistryKey connections = Registry.CurrentUser.CreateSubKey(@"Software\THRU\Client\Connections");
+            object previousDefault = connections.GetValue("DefaultServer");
+            ConnectionParameters cp = null;
+            using (LocalServer server = new LocalServer())
+            using (TransferManagerStartup startup = new TransferManagerStartup())
+            using (Form window = new Form())
+            {
+                try
+                {
+                    startup.InitSpringContext();
+                    cp = new ConnectionParameters(server.SiteUrl, LocalServer.User, LocalServer.Password);
+                    ((ICPRegistry)startup.TmContext.GetObject("CPRegistry")).UpdateConnectionParameters(ServerKeys.Default, cp);
+                    IFTHWebService service = ((IFTHWebServiceFactory)startup.TmContext.GetObject("WebServiceFactory")).CreateSilentWebService(ServerKeys.Default);
+                    Send(service, "Q1 figures");
+                    Send(service, "Q2 figures");
+
+                    ISentThruFolderController controller = (ISentThruFolderController)startup.TmContext.GetObject("SentThruFolderController");
+                    DistributionFolder folder = new DistributionFolder();
+                    window.Controls.Add(folder);
+                    window.Show();
+                    folder.Init(controller, (ISynchronizeInvoke)startup.TmContext.GetObject("GuiThreadInvoker"), startup.UserMessage,
+                        (IDistributionCacheController<ISentDistribution>)startup.TmContext.GetObject("DistributionCacheController"));
+                    IDistributionsViewController list = (IDistributionsViewController)startup.TmContext.GetObject("DistributionsViewController");
+                    Pump(delegate { return list.ListView.Items.Length == 2 && list.ActiveDistro != null; });
+                    Assert.Equal(2, list.ListView.Items.Length);
+
+                    ISentDistribution active = list.ActiveDistro;
+                    Click(list.ListView.ContextMenu, "&Open");
+                    Form editor = null;
+                    Pump(delegate { return (editor = Find("EditDistributionDetailsForm")) != null; });
+                    Assert.Equal(active.Subject + " - Subject: " + active.Subject + ", created: " + active.DateSent.UniversalTime.ToString("d")
+                        + ", expiration: " + active.DateExpires.UniversalTime.ToString("d"), editor.Text);
+                    editor.Close();
+
+                    Answer(DialogResult.Yes);
+                    Click(list.ListView.ContextMenu, "E&xpire Now");
+                    Pump(delegate { return active.IsExpired; });
+                    Assert.True(service.GetDistribution(active.Id).IsExpired);
+
+                    Answer(DialogResult.Yes);
+                    controller.Actions.AcceptShortcut(new KeyEventArgs(Keys.Delete));
+                    Pump(delegate { return list.ListView.Items.Length == 1; });
+                    Assert.Single(service.GetDistributions(0, 10));
+
+                    Send(service, "Q3 figures");
+                    Click(list.ListView.ContextMenu, "&Refresh Sent Thru List");
+                    Pump(delegate { return list.ListView.Items.Length == 2; });
+                    Assert.Equal(2, list.ListView.Items.Length);
+                }
+                finally
+                {
+                    if (cp != null) connections.DeleteSubKeyTree(new ServerKey(cp).ToString(), false);
+                    if (previousDefault == null)
+                        connections.DeleteValue("DefaultServer", false);
+                    else
+                        connections.SetValue("DefaultServer", previousDefault);
+                }
+            }
+        }
+
+        private static void Send(IFTHWebService service, string subject)
+        {
+            service.CreateDistribution2(subject, "See the figures.", "", "", DateTime.UtcNow.AddDays(7), false, false,
+                new[] { "bob@example.org" }, new string[0], new string[0], new int[0], new int[0]);
+        }
+
+        private static Form Find(string type)
+        {
+            foreach (Form form in Application.OpenForms)
+                if (form.GetType().Name == type)
+                    return form;
+            return null;
+        }
+
+        /// <summary>Answers the next message box, a confirmation, as the user does.</summary>
+        private static void Answer(DialogResult answer)
+        {
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+            timer.Interval = 100;
+            timer.Tick += delegate
+            {
+                foreach (Form form in Application.OpenForms)
+                    if (form.GetType().Name.Contains("MessageBox"))
+                    {
+                        timer.Dispose();
+                        form.DialogResult = answer;
+                        return;
+                    }
+            };
+            timer.Start();
+        }
+
+        /// <summary>Opens the context menu as a right click does, and clicks its item.</summary>
+        private static void Click(ContextMenu menu, string text)
+        {
+            typeof(ContextMenu).GetMethod("OnPopup", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(menu, new object[] { EventArgs.Empty });
+            foreach (MenuItem item in menu.MenuItems)
+                if (item.Text == text)
+                    item.PerformClick();
+        }
+
+        private static CreateDistributionInfo Info(IServerKey server, string subject, string to, NORSALIOFolderData folder)
+        {
+            return new CreateDistributionInfo(server, new RecipientAddresses(new[] { to }, null, null),
+                subject, "See the folder.", UniversalDateTime.Now + TimeSpan.FromDays(7), false, "", "",
+                new List<IAttachment> { new RemoteAttachment(FileFolderType.Folder, folder.Name, folder.FolderID) }, -1);
+        }
+
+        /// <summary>Runs the GUI thread's messages (the processors' timers) until done or the time is up.</summary>
+        private static void Pump(Func<bool> done, int milliseconds = 20000)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
+            while (!done() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+    }
+}
