@@ -108,7 +108,7 @@ namespace NORSALIO.Platform
 			int ParseDisplayName(IntPtr hwnd, IntPtr pbc, [MarshalAs(UnmanagedType.LPWStr)] string pszDisplayName,
 				ref int pchEaten, out IntPtr ppidl, ref int pdwAttributes);
 			[PreserveSig]
-			int EnumObjects(int hwnd, SHCONTF grfFlags, ref IEnumIDList ppenumIDList);
+			int EnumObjects(int hwnd, SHCONTF grfFlags, [In, Out] ref IEnumIDList ppenumIDList);
 			[PreserveSig]
 			int BindToObject(IntPtr pidl, IntPtr pbc, ref Guid riid, out IShellFolder ppv);
 		}
@@ -123,7 +123,7 @@ namespace NORSALIO.Platform
 			int ParseDisplayName(IntPtr hwnd, IntPtr pbc, [MarshalAs(UnmanagedType.LPWStr)] string pszDisplayName,
 				ref int pchEaten, out IntPtr ppidl, ref int pdwAttributes);
 			[PreserveSig]
-			int EnumObjects(int hwnd, SHCONTF grfFlags, ref IEnumIDList ppenumIDList);
+			int EnumObjects(int hwnd, SHCONTF grfFlags, [In, Out] ref IEnumIDList ppenumIDList);
 			[PreserveSig]
 			int BindToObject(IntPtr pidl, IntPtr pbc, ref Guid riid, out IShellFolder ppv);
 			[PreserveSig]
@@ -169,7 +169,7 @@ namespace NORSALIO.Platform
 		public static extern int SHGetSpecialFolderLocation(int hwndOwner, SPECIAL_FOLDER nFolder, ref IntPtr ppidl);
 
 		[DllImport("shell32.dll")]
-		public static extern int SHGetDesktopFolder(ref IShellFolder ppshf);
+		public static extern int SHGetDesktopFolder([In, Out] ref IShellFolder ppshf);
 
 		[DllImport("shell32.dll")]
 		public static extern int SHBindToParent(IntPtr pidl, ref Guid riid, [MarshalAs(UnmanagedType.Interface)] out object ppv, out IntPtr ppidlLast);
