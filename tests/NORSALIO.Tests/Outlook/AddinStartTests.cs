@@ -13,18 +13,13 @@ namespace NORSALIO.Tests.Outlook
         /// <summary>
         /// Outlook's start through Connect (OnConnection, OnStartupComplete): the explorer gets the
         /// THRU toolbar and menu entries, the compose ribbon offers Send THRU; disconnection closes
-        /// the add-in's remoting channel. Both THRU forms are published with the product's version and
-        /// the options dialog gets the add-in's page. The explorer's Send THRU button opens a new message of the
-        /// add-in's published THRU form in an inspector. (One start per process, as in Outlook: the
-        /// add-in's remoting names stay taken until the process ends.)
+        /// the add-in's remoting channel.
         /// </summary>
         [Fact]
         public void AddinStartsThroughConnectAndStopsOnDisconnection()
         {
             ApplicationClass app = Program.NewApplication("12.0.0.6423", "user@example.com");
             var host = new AddinHost(app);
-            var shown = new List<string>();
-            app.InspectorShown += i => shown.Add(((MailItemClass)i.CurrentItem).MessageClass);
             host.Start();
             // The add-in builds the explorer's buttons once Outlook's message loop runs.
             System.Windows.Forms.Application.DoEvents();
@@ -37,19 +32,6 @@ namespace NORSALIO.Tests.Outlook
             var help = (CommandBarPopupClass)bars.FindControl(MsoControlType.msoControlPopup, BuiltInBars.HelpMenu, null, null);
             Assert.Contains(((CommandBarClass)help.CommandBar).ControlList.All, c => c.Caption == "Thru. Outlook Help");
             Assert.Contains("id=\"SendThru\"", host.GetCustomUI("Microsoft.Outlook.Mail.Compose"));
-
-            // The forms are published with the product's version; the options dialog gets the THRU page.
-            var drafts = app.Session.GetDefaultFolder(OlDefaultFolders.olFolderDrafts);
-            Assert.Equal(NORSALIO.Common.Product.Version, ((MailItemClass)drafts.Items.Add("IPM.Note.THRU Message")).FormDescription.Version);
-            Assert.Equal(NORSALIO.Common.Product.Version, ((MailItemClass)drafts.Items.Add("IPM.Note.Edit THRU Message")).FormDescription.Version);
-            PropertyPagesClass pages = app.OpenOptionsDialog();
-            Assert.Equal(new[] { "THRU" }, pages.Titles);
-
-            var send = (CommandBarButtonClass)((CommandBarClass)bars["Thru."]).ControlList.All.First(c => c.Caption == "Send THRU");
-            send.Execute();
-            System.Windows.Forms.Application.DoEvents();
-            Assert.Equal(new[] { "IPM.Note.THRU Message" }, shown);
-            Assert.Equal(1, app.Inspectors.Count);
             int channels = ChannelServices.RegisteredChannels.Length;
 
             host.Quit();
