@@ -2,6 +2,7 @@
 # Runs the tests one program at a time, each group in its own test process with its own temp
 # folder: each program registers its remoting names and IPC channel once per process, as it does
 # when it runs alone. The run starts from an empty user registry (Mono keeps HKCU under HOME).
+# A group that hangs on a window is stopped after 15 minutes and counts as failed.
 cd "$(dirname "$0")/.."
 export MONO_IOMAP=all
 rc=0
@@ -12,7 +13,8 @@ for group in \
     "FullyQualifiedName~NORSALIO.Tests.ComFacade" \
     "FullyQualifiedName~NORSALIO.Tests.Outlook"; do
   tmp=$(mktemp -d)
-  TMPDIR=$tmp HOME=$home xvfb-run -a dotnet test NORSALIO.sln --no-build --filter "$group" || rc=1
+  TMPDIR=$tmp HOME=$home timeout -k 30 900 xvfb-run -a dotnet test NORSALIO.sln --no-build --filter "$group" || rc=1
+  pkill -f testhost.net48.exe || true
   rm -rf "$tmp"
 done
 rm -rf "$home"
