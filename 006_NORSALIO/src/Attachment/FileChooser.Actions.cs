@@ -19,6 +19,10 @@ namespace NORSALIO.Attachment {
       insertAction.AddControl(new MenuActionControl(insertMenuItem));
       insertAndKeepOpenAction = actions.AddAction(new ArgAction<Selection>(InsertAndKeepOpen));
       insertAndKeepOpenAction.AddControl(new MenuActionControl(insertAndKeepOpenMenuItem));
+      // Disabled, as the designer leaves the Insert button, until OnSelectionChanged gives them a
+      // selection to insert.
+      insertAction.Enabled = false;
+      insertAndKeepOpenAction.Enabled = false;
 
       insertMenuAction = new ArgAction<Selection>(Insert);
       insertMenuAction.AddControl(new MenuActionControl(insertContextMenuItem));

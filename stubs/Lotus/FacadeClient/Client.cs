@@ -39,18 +39,24 @@ quit";
 			listener = new Listener(output);
 		}
 
-		public void Run() {
+		/// <summary>
+		/// Reads the commands; each one runs through onGuiThread, on the thread that created the
+		/// factory, as Notes calls the add-in from its own message loop.
+		/// </summary>
+		public void Run(Action<Action> onGuiThread) {
 			output.WriteLine(HELP);
 			string line;
 			while ((line = input.ReadLine()) != null) {
 				string[] w = line.Trim().Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 				if (w.Length == 0) continue;
 				if (w[0] == "quit") return;
-				try {
-					Execute(w);
-				} catch (Exception e) {
-					output.WriteLine("error: " + e.Message);
-				}
+				onGuiThread(delegate {
+					try {
+						Execute(w);
+					} catch (Exception e) {
+						output.WriteLine("error: " + e.Message);
+					}
+				});
 			}
 		}
 

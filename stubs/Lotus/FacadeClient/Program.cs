@@ -3,6 +3,8 @@
 // through the COM interfaces, with the input typed on its console.
 using System;
 using System.Runtime.InteropServices;
+using System.Threading;
+using System.Windows.Forms;
 
 using NORSALIO.ComFacade;
 
@@ -13,8 +15,18 @@ namespace Lotus.FacadeClient {
 		[STAThread]
 		public static int Main(string[] args) {
 			IComFacadeFactory factory = CreateFactory(FACTORY_PROGID);
+			// This thread pumps messages, as the Notes client does, so the distribution events the
+			// facade hands to its GUI thread reach the listener while the console waits for input.
+			Control gui = new Control();
+			gui.CreateControl();
+			Thread console = new Thread(delegate() {
+				new Client(factory, Console.In, Console.Out).Run(call => gui.Invoke(call));
+				gui.BeginInvoke(new MethodInvoker(Application.ExitThread));
+			});
+			console.IsBackground = true;
+			console.Start();
 			try {
-				new Client(factory, Console.In, Console.Out).Run();
+				Application.Run();
 			} finally {
 				factory.Shutdown();
 			}

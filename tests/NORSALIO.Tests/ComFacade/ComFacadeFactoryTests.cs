@@ -59,6 +59,57 @@ namespace NORSALIO.Tests.ComFacade
             Assert.Throws<KeyNotFoundException>(() => host.Factory.GetAttachmentsProcessorById(processor.GetId()));
         }
 
+        /// <summary>
+        /// The attach dialog as a user works it: a single click on a file of the desktop, then
+        /// Insert. A timer on the dialog's thread clicks, and closes it after ten seconds at most.
+        /// </summary>
+        [Fact]
+        public void FileClickedInTheAttachDialogIsInserted()
+        {
+            string desktop = System.IO.Path.Combine(Environment.GetEnvironmentVariable("HOME"), "Desktop");
+            System.IO.Directory.CreateDirectory(desktop);
+            string file = System.IO.Path.Combine(desktop, "attach-" + Guid.NewGuid().ToString("N") + ".txt");
+            System.IO.File.WriteAllText(file, "report");
+            IAttachmentsProcessor processor = null;
+            bool insertEnabledBeforeClick = true;
+            try
+            {
+                host.OnGuiThread(() =>
+                {
+                    processor = host.Factory.GetAttachmentsProcessor();
+                    Timer user = new Timer { Interval = 200 };
+                    int ticks = 0;
+                    user.Tick += delegate
+                    {
+                        Form chooser = System.Linq.Enumerable.FirstOrDefault(System.Linq.Enumerable.Cast<Form>(Application.OpenForms),
+                            f => f.Name == "FileChooser" && f.Visible);
+                        if (chooser == null) return;
+                        ListView list = (ListView)chooser.Controls.Find("filesList", true)[0];
+                        Button insert = (Button)chooser.Controls.Find("insertButton", true)[0];
+                        ListViewItem item = System.Linq.Enumerable.FirstOrDefault(System.Linq.Enumerable.Cast<ListViewItem>(list.Items),
+                            i => i.Text == System.IO.Path.GetFileName(file));
+                        if (++ticks > 50) chooser.Close();
+                        else if (item != null && !item.Selected)
+                        {
+                            insertEnabledBeforeClick = insert.Enabled;
+                            list.Focus();
+                            item.Selected = true;
+                        }
+                        else if (item != null && insert.Enabled) insert.PerformClick();
+                    };
+                    user.Start();
+                    processor.ShowAttachDialog();
+                    user.Dispose();
+                });
+                Assert.False(insertEnabledBeforeClick);
+                Assert.Equal(file, Assert.Single((IAttachment[])processor.GetAttachments()).GetDisplayName());
+            }
+            finally
+            {
+                System.IO.File.Delete(file);
+            }
+        }
+
         [Fact]
         public void SessionInfoNamesTheUserAndTheServer()
         {

@@ -62,6 +62,12 @@ namespace NORSALIO.Tests.ComFacade
             if (failure != null) throw failure;
         }
 
+        /// <summary>Runs the call on the thread that created the factory, as the COM client calls it.</summary>
+        public void OnGuiThread(MethodInvoker call)
+        {
+            gui.Invoke(call);
+        }
+
         public void Dispose()
         {
             gui.Invoke(new MethodInvoker(() =>
