@@ -179,6 +179,80 @@ namespace NORSALIO.Tests.ComFacade
         }
 
         /// <summary>
+        /// The Transfer Manager as the user starts it (/TM /TRAY), once its remote state monitor
+        /// reports ready (30 seconds at most). Its output is read and dropped. It is installed in a
+        /// machine registry of its own (Mono's store in the folder given): its THRU.config names the
+        /// local server, and no installation path that another run sets can hand it another one.
+        /// </summary>
+        private System.Diagnostics.Process StartTransferManager(string machineRegistry)
+        {
+            string key = System.IO.Path.Combine(machineRegistry, "LocalMachine", "software", "thru", "client");
+            System.IO.Directory.CreateDirectory(key);
+            System.IO.File.WriteAllText(System.IO.Path.Combine(machineRegistry, "THRU.config"),
+                "[THRUConfiguration]\nTHRUServerUrl=" + host.Server.SiteUrl + "\n");
+            System.IO.File.WriteAllText(System.IO.Path.Combine(key, "values.xml"), new System.Xml.Linq.XElement("values",
+                new System.Xml.Linq.XElement("value", new System.Xml.Linq.XAttribute("name", "InstallationPath"),
+                    new System.Xml.Linq.XAttribute("type", "string"), machineRegistry)).ToString());
+            System.Diagnostics.ProcessStartInfo info = new System.Diagnostics.ProcessStartInfo("mono", "\"" +
+                LocalServer.BuiltProgram("008_NORSALIOTransferManager", "NORSALIO.TransferManager.exe") + "\" /TM /TRAY");
+            info.EnvironmentVariables["MONO_REGISTRY_PATH"] = machineRegistry;
+            info.UseShellExecute = false;
+            info.RedirectStandardOutput = true;
+            info.RedirectStandardError = true;
+            System.Diagnostics.Process tm = System.Diagnostics.Process.Start(info);
+            tm.BeginOutputReadLine();
+            tm.BeginErrorReadLine();
+            RemoteObjectLocator locator = new RemoteObjectLocator(NORSALIO.Common.Remoting.ApplicationId.TransferManager);
+            for (int i = 0; i < 60; i++)
+            {
+                try
+                {
+                    if (locator.GetObject<IRemoteStateMonitor>("State").Ready()) return tm;
+                }
+                catch (System.Runtime.Remoting.RemotingException)
+                {
+                }
+                System.Threading.Thread.Sleep(500);
+            }
+            return tm;
+        }
+
+        /// <summary>
+        /// Sending hands the distribution to the running Transfer Manager, which creates it on the
+        /// server and reports the completion to the subscribed listener.
+        /// </summary>
+        [Fact]
+        public void SentDistributionIsCreatedByTheTransferManager()
+        {
+            string machineRegistry = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "tm-registry-" + Guid.NewGuid().ToString("N"));
+            using (System.Diagnostics.Process tm = StartTransferManager(machineRegistry))
+            {
+                try
+                {
+                    Listener listener = new Listener();
+                    host.Factory.GetDistributionNotifier().Subscribe(listener);
+                    IAttachmentsProcessor processor = host.Factory.GetAttachmentsProcessor();
+                    bool sent = false;
+                    host.OnGuiThread(() => MessageShownBy(() => host.Factory.GetDistributionSender().SendDistribution("item-tm",
+                        new[] { "bob@example.org" }, new string[0], new string[0], "subject", "<html><body>Hi</body></html>",
+                        false, "", true, "", DateTime.Today.AddDays(3).ToString(), processor.GetSerializedServerKey(), "",
+                        processor.GetAttachments()), out sent));
+                    for (int i = 0; i < 60 && listener.Events.Count == 0; i++) System.Threading.Thread.Sleep(500);
+                    host.Factory.GetDistributionNotifier().Unsubscribe(listener);
+
+                    Assert.True(sent);
+                    Assert.Equal(new[] { "complete item-tm" }, listener.Events.ToArray());
+                }
+                finally
+                {
+                    tm.Kill();
+                    tm.WaitForExit();
+                    if (System.IO.Directory.Exists(machineRegistry)) System.IO.Directory.Delete(machineRegistry, true);
+                }
+            }
+        }
+
+        /// <summary>
         /// Runs the call with each message box it shows closed (not confirmed). Gives the boxes'
         /// captions and what was logged: Show logs an error's text before showing it.
         /// </summary>
@@ -272,6 +346,31 @@ namespace NORSALIO.Tests.ComFacade
             IConfigurationRepository repository = host.Factory.GetConfigurationRepository();
             Assert.Equal(ComFacadeSettings.DEFAULT_EXPIRATION_INTERVAL, repository.DefaultExpirationInterval);
             Assert.Equal(Product.Version, repository.ProductVersion);
+        }
+
+        /// <summary>
+        /// The options dialog opens on the page asked for; a timer reads the page and cancels it.
+        /// </summary>
+        [Fact]
+        public void OptionsDialogOpensOnTheProxyPage()
+        {
+            string page = null;
+            host.OnGuiThread(() =>
+            {
+                Timer user = new Timer { Interval = 200 };
+                user.Tick += delegate
+                {
+                    Form dialog = System.Linq.Enumerable.FirstOrDefault(System.Linq.Enumerable.Cast<Form>(Application.OpenForms),
+                        f => f.Text == "Options" && f.Visible);
+                    if (dialog == null) return;
+                    page = System.Linq.Enumerable.First(System.Linq.Enumerable.OfType<TabControl>(dialog.Controls)).SelectedTab.Text;
+                    ((Button)dialog.CancelButton).PerformClick();
+                };
+                user.Start();
+                host.Factory.GetOptionsDialogController().Show(NORSALIO.Config.GUI.OptionsPageKind.PROXY, true);
+                user.Dispose();
+            });
+            Assert.Equal("Proxy Settings", page);
         }
 
         [Fact]

@@ -37,6 +37,14 @@ namespace NORSALIO.Tests.ComFacade
             previousDefault = Registry.CurrentUser.CreateSubKey(Connections).GetValue("DefaultServer");
             using (FTHWSContext context = new FTHWSContext(null, FTHWSConsts.OutlookPluginAppId, new Model()))
                 context.CPRegistry.UpdateConnectionParameters(ServerKeys.Default, cp);
+            // Mono keeps registry writes in memory for a while: written out now, for a Transfer
+            // Manager a test starts.
+            using (RegistryKey connections = Registry.CurrentUser.OpenSubKey(Connections))
+            using (RegistryKey server = connections.OpenSubKey(new ServerKey(cp).ToString()))
+            {
+                connections.Flush();
+                server.Flush();
+            }
 
             Exception failure = null;
             ManualResetEvent started = new ManualResetEvent(false);

@@ -53,11 +53,17 @@ namespace NORSALIO.Tests.Server
         /// <summary>The server built beside the tests: stubs/NorsalioServer/bin/&lt;configuration&gt;/net48.</summary>
         private static string ServerExe()
         {
+            return BuiltProgram(Path.Combine("stubs", "NorsalioServer"), "NorsalioServer.exe");
+        }
+
+        /// <summary>A program of the solution built as the tests are: &lt;folder&gt;/bin/&lt;configuration&gt;/net48/&lt;exe&gt;.</summary>
+        internal static string BuiltProgram(string folder, string exe)
+        {
             DirectoryInfo output = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\'));
             string configuration = output.Parent.Name;
             DirectoryInfo root = output;
             while (!File.Exists(Path.Combine(root.FullName, "NORSALIO.sln"))) root = root.Parent;
-            return Path.Combine(root.FullName, "stubs", "NorsalioServer", "bin", configuration, "net48", "NorsalioServer.exe");
+            return Path.Combine(root.FullName, folder, "bin", configuration, "net48", exe);
         }
 
         public void Dispose()
