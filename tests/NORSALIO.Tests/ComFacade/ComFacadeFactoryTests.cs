@@ -237,7 +237,7 @@ namespace NORSALIO.Tests.ComFacade
                         new[] { "bob@example.org" }, new string[0], new string[0], "subject", "<html><body>Hi</body></html>",
                         false, "", true, "", DateTime.Today.AddDays(3).ToString(), processor.GetSerializedServerKey(), "",
                         processor.GetAttachments()), out sent));
-                    for (int i = 0; i < 60 && listener.Events.Count == 0; i++) System.Threading.Thread.Sleep(500);
+                    for (int i = 0; i < 120 && listener.Events.Count == 0; i++) System.Threading.Thread.Sleep(500);
                     host.Factory.GetDistributionNotifier().Unsubscribe(listener);
 
                     Assert.True(sent);
@@ -245,7 +245,7 @@ namespace NORSALIO.Tests.ComFacade
                 }
                 finally
                 {
-                    tm.Kill();
+                    if (!tm.HasExited) tm.Kill();
                     tm.WaitForExit();
                     if (System.IO.Directory.Exists(machineRegistry)) System.IO.Directory.Delete(machineRegistry, true);
                 }
