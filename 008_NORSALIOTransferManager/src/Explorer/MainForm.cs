@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using NORSALIO.Browser;
 using NORSALIO.Browser.Controller;
+using NORSALIO.Browser.Extensions;
 using NORSALIO.Browser.Model;
 using NORSALIO.Browser.View.FilesPane;
 using NORSALIO.Browser.View.FoldersPane;
@@ -13,11 +14,15 @@ using NORSALIO.Common;
 using NORSALIO.Common.GUI;
 using NORSALIO.Common.GUI.Actions;
 using NORSALIO.Common.Utils;
+using NORSALIO.Framework;
 using NORSALIO.Platform;
 using NORSALIO.TransferManager.Config;
+using NORSALIO.TransferManager.Distribution;
+using NORSALIO.TransferManager.Distribution.Cache;
 using NORSALIO.TransferManager.Explorer.GUIControllers;
 using NORSALIO.TransferManager.Explorer.GUIControllers.Operations;
 using NORSALIO.TransferManager.Explorer.GUIControllers.Search;
+using NORSALIO.TransferManager.Explorer.GUIControllers.SentThru;
 using NORSALIO.TransferManager.Explorer.GUIControllers.THRUStatusBar;
 using NORSALIO.WS;
 using vbAccelerator.Components.Controls;
@@ -109,6 +114,13 @@ namespace NORSALIO.TransferManager.Explorer {
             set { fileFolderOpController = value; }
         }
 
+        /// <summary>
+        /// Gives the browser extensions (the Sent Thru folder) and what their views need.
+        /// </summary>
+        public IServiceLocator Locator {
+            set { locator = value; }
+        }
+
        
         #endregion
 
@@ -149,6 +161,10 @@ namespace NORSALIO.TransferManager.Explorer {
         private IRenamerFactory renamerFactory;
         private ToolTip toolTip;
         private ISearchController searchController;
+        private IServiceLocator locator;
+        private ISentThruFolderController sentThruController;
+        private BrowserExtensionsManager extensions;
+        private IDistributionFolderControl sentThruFolder;
 
         /// <summary>
         /// Builds the browser on the form's controls and joins the controllers to it. Runs on
@@ -191,7 +207,11 @@ namespace NORSALIO.TransferManager.Explorer {
             browser.FoldersPaneView.BeforeRename += foldersRenamer.OnBeforeRename;
             browser.FoldersPaneView.AfterRename += foldersRenamer.OnAfterRename;
 
-            shortcutListeners = new List<IShortcutListener> { actions, policy, toolsController, helpController, fileFolderOpController, searchController };
+            sentThruController = locator.GetObject<ISentThruFolderController>("SentThruFolderController");
+            extensions = new BrowserExtensionsManager(browser, controls);
+            extensions.RegisterExtension(sentThruController);
+
+            shortcutListeners = new List<IShortcutListener> { actions, policy, toolsController, helpController, fileFolderOpController, searchController, extensions };
 
             browser.Controller.StateChanged += OnBrowserStateChanged;
             model.CurrentFolderChanged += OnCurrentFolderChanged;
@@ -243,6 +263,23 @@ namespace NORSALIO.TransferManager.Explorer {
         /// <param name="folder"><see cref="IFolder"/> that became current.</param>
         private void OnCurrentFolderChanged(IFolder folder) {
             UpdateTitle();
+            ShowFolderControl(folder is SentThruFolder);
+        }
+
+        /// <summary>
+        /// The Sent Thru folder shows its own control in place of the files list; the control is
+        /// built when the folder is first opened.
+        /// </summary>
+        private void ShowFolderControl(bool sentThru) {
+            if (sentThru && sentThruFolder == null) {
+                sentThruFolder = new DistributionFolder();
+                mainPanel.Controls.Add(sentThruFolder.DisplayingControl);
+                sentThruFolder.DisplayingControl.BringToFront();
+                sentThruFolder.Init(sentThruController, this, locator.GetObject<IUserMessage>("UserMessage"),
+                    locator.GetObject<IDistributionCacheController<ISentDistribution>>("DistributionCacheController"));
+            }
+            if (sentThruFolder != null) sentThruFolder.DisplayingControl.Visible = sentThru;
+            listView.Visible = !sentThru;
         }
 
         private void OnFolderUpdate(FolderChangeEventArgs args) {
@@ -612,6 +649,7 @@ namespace NORSALIO.TransferManager.Explorer {
             statusBarController.Dispose();
             fileFolderOpController.Dispose();
             searchController.Dispose();
+            extensions.Dispose();
 
             explorer.Dispose();
         }

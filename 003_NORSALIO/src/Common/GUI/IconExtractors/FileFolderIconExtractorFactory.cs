@@ -88,6 +88,9 @@ namespace NORSALIO.Common.GUI.IconExtractors
 
         private void ExtractFolderIcon(IFolder folder)
         {
+            // A custom folder (the Sent Thru folder) gives its own icon.
+            NORSALIO.Browser.Model.Custom.CustomFolder custom = folder as NORSALIO.Browser.Model.Custom.CustomFolder;
+            if (custom != null) extractor = custom.GetIconExtractor(imageList, openedIcons);
             folder.Accept(
                     new FolderVisitor(
                             delegate(THRUFolder f) { THRUFolderIcons(f); },

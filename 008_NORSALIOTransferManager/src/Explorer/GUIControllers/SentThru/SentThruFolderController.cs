@@ -32,6 +32,7 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers.SentThru
         private readonly List<IAction> actions = new List<IAction>();
 
         private IPreviewPaneUpdate previewPane;
+        private IModelUpdate model;
         private IAction open;
 
         public SentThruFolderController(IDistributionCacheController<ISentDistribution> cache,
@@ -110,12 +111,20 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers.SentThru
 
         public void Init(IBrowserFacade facade, IBrowserControlsRegistry controls)
         {
-            new SentThruFolder(this).RegisterInModel(facade.Model);
+            model = facade.Model;
         }
 
+        /// <summary>
+        /// A login empties the model: the folder goes in once the browser is logged in.
+        /// </summary>
         public bool Enabled
         {
-            set { EnableActions(value); }
+            set
+            {
+                EnableActions(value);
+                if (value && SentThruFolder.Find(model) == null)
+                    new SentThruFolder(this).RegisterInModel(model);
+            }
         }
 
         public ICustomModelUpdaterFactory ModelUpdaterFactory
