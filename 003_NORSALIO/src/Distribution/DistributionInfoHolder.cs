@@ -8,6 +8,7 @@ namespace NORSALIO.Distribution {
 /// Wraps a DistributionInfo and swaps in a fresh copy on every change, so the held info is replaced
 /// rather than edited in place.
 /// </summary>
+[Serializable]
 public class DistributionInfoHolder : IDistributionInfo
 {
     private DistributionInfo info;

@@ -23,17 +23,19 @@ namespace NORSALIO.TransferManager.Distribution
 {
 	/// <summary>
 	/// A sent distribution in the list. isBeingEdited tracks an open editor, isBeingUpdated a
-	/// queued update; edits wait in localModifications until Send.
+	/// queued update; edits wait in localModifications until Send. The queued update carries it
+	/// by value to the listeners (the mail add-in), without its services.
 	/// </summary>
+	[Serializable]
 	public class SentDistribution : DistributionInfoHolder, ISentDistribution
 	{
-		private IDistributionValidator validator;
-		private IDistributionUtils distributionUtils;
-		private IDistributionManager manager;
-		private IDistributionCacheModel<ISentDistribution> model;
-		private IDistributionErrorHandler errorHandler;
-        private readonly ISynchronizeInvoke invoker;
-        private IEditDistributionDetailsController controller = null;
+		[NonSerialized] private IDistributionValidator validator;
+		[NonSerialized] private IDistributionUtils distributionUtils;
+		[NonSerialized] private IDistributionManager manager;
+		[NonSerialized] private IDistributionCacheModel<ISentDistribution> model;
+		[NonSerialized] private IDistributionErrorHandler errorHandler;
+        [NonSerialized] private readonly ISynchronizeInvoke invoker;
+        [NonSerialized] private IEditDistributionDetailsController controller = null;
 
 		private bool isBeingEdited = false;
         private bool isBeingUpdated = false;
