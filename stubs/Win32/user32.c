@@ -7,6 +7,7 @@
  * report that nothing was done, and icon handles need no freeing.
  */
 #include <stdint.h>
+#include <dlfcn.h>
 
 /* SendMessage in every declared form: the message is not delivered. */
 intptr_t SendMessage(void *hWnd, uint32_t msg, intptr_t wParam, intptr_t lParam) { return 0; }
@@ -15,6 +16,23 @@ intptr_t SendMessageA(void *hWnd, uint32_t msg, intptr_t wParam, intptr_t lParam
 
 /* Icons made by Mono's System.Drawing own no Windows icon resource. */
 int32_t DestroyIcon(void *hIcon) { return 1; }
+
+/* The system icons (error, warning, question...): one blank 32x32 icon, shared as Windows shares
+   them. Mono's System.Drawing takes libgdiplus bitmaps as icon handles, so the icon is one made
+   by libgdiplus (in the process already). */
+void *LoadIcon(void *hInstance, intptr_t lpIconName)
+{
+	static void *icon = 0;
+	if (!icon) {
+		void *gdiplus = dlopen("libgdiplus.so.0", RTLD_LAZY);
+		int (*fromScan0)(int, int, int, int, void *, void **) = gdiplus ? dlsym(gdiplus, "GdipCreateBitmapFromScan0") : 0;
+		int (*toIcon)(void *, void **) = gdiplus ? dlsym(gdiplus, "GdipCreateHICONFromBitmap") : 0;
+		void *bitmap = 0;
+		if (fromScan0 && toIcon && fromScan0(32, 32, 0, 0x26200A /* 32 bpp ARGB */, 0, &bitmap) == 0)
+			toIcon(bitmap, &icon);
+	}
+	return icon;
+}
 
 /* No window manager to ask: the window is not brought forward or locked. */
 int32_t SetForegroundWindow(void *hWnd) { return 0; }
