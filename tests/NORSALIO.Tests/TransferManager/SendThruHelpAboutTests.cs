@@ -1,0 +1,100 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using NORSALIO.Browser.Model;
+using NORSALIO.Common;
+using NORSALIO.Common.Exceptions;
+using NORSALIO.Tests.Server;
+using NORSALIO.TransferManager.Explorer;
+using NORSALIO.TransferManager.Explorer.Utils;
+using Xunit;
+
+namespace NORSALIO.Tests.TransferManager
+{
+    /// <summary>
+    /// Job 11 in the running Transfer Manager: Send THRU hands the selection to the mail add-in's
+    /// remote object, Help opens the help page, About shows the product's version.
+    /// </summary>
+    [Collection(RunningTransferManager.Collection)]
+    public class SendThruHelpAboutTests
+    {
+        /// <summary>
+        /// With no mail add-in running, Send THRU looks for the add-in's remote object for a while,
+        /// then gives up with the code's own error (which the explorer shows).
+        /// </summary>
+        [Fact]
+        public void SendThruWithoutTheMailAddinGivesAddinNotLoaded()
+        {
+            IModelEntry home = LoggedInHome();
+            ISendThruUtil sendThru = (ISendThruUtil)RunningTransferManager.Tm.TmContext.GetObject("SendThruUtil");
+
+            using (CloseDialogs("ViewAndEmailReportDialog"))
+                Assert.Throws<AddinNotLoadedException>(() => sendThru.SendTHRU(new List<IModelEntry> { home }));
+        }
+
+        /// <summary>
+        /// Help of the Help menu opens the help page; with no web browser on the machine it shows
+        /// the code's own error with the page's address to open by hand. About shows the
+        /// product's name and version.
+        /// </summary>
+        [Fact]
+        public void HelpGivesTheHelpPageAndAboutShowsTheVersion()
+        {
+            LoggedInHome();
+            Form window = (Form)((IExplorerMediator)RunningTransferManager.Tm.TmContext.GetObject("ExplorerMediator")).MainForm;
+            List<string> help = new List<string>(), about = new List<string>();
+
+            using (CloseDialogs("OpenBrowserError", help))
+                Item(window.Menu, "Thru Explorer &Help").PerformClick();
+            using (CloseDialogs("AboutDialog", about))
+                Item(window.Menu, "&About Thru Explorer...").PerformClick();
+
+            Assert.Contains(HelpUrls.GetUrl(HelpChapters.GENERAL), help);
+            Assert.Contains(about, text => text.Contains("Version " + Product.Version));
+        }
+
+        /// <summary>The user's home folder in the explorer, once the explorer has logged in.</summary>
+        private static IModelEntry LoggedInHome()
+        {
+            IModel model = ((IExplorerMediator)RunningTransferManager.Tm.TmContext.GetObject("ExplorerMediator")).Model;
+            return RunningTransferManager.Until(() => ((IEnumerable<IModelEntry>)model.GetChildren(model.Root) ?? Enumerable.Empty<IModelEntry>())
+                .SelectMany(folder => (IEnumerable<IModelEntry>)model.GetChildren(folder) ?? Enumerable.Empty<IModelEntry>()).FirstOrDefault(e => e.Name == LocalServer.User));
+        }
+
+        private static MenuItem Item(Menu menu, string text)
+        {
+            foreach (MenuItem item in menu.MenuItems)
+            {
+                if (item.Text == text) return item;
+                MenuItem found = Item(item, text);
+                if (found != null) return found;
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// While in use, closes each dialog of the named kind that opens, as its user does, noting
+        /// the texts it shows.
+        /// </summary>
+        private static IDisposable CloseDialogs(string type, List<string> texts = null)
+        {
+            Timer timer = new Timer { Interval = 100 };
+            timer.Tick += delegate
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == type).ToList())
+                {
+                    if (texts != null) texts.AddRange(Texts(form));
+                    form.DialogResult = DialogResult.OK;
+                }
+            };
+            timer.Start();
+            return timer;
+        }
+
+        private static IEnumerable<string> Texts(Control control)
+        {
+            return new[] { control.Text }.Concat(control.Controls.Cast<Control>().SelectMany(Texts));
+        }
+    }
+}
