@@ -1,9 +1,10 @@
 // Stand-in for the file-transfer server (stubs/NorsalioServer): a small working replacement of
 // the server the client suite talks to, run under Mono on 127.0.0.1.
 //
-//   mono NorsalioServer.exe --port 8080 --data /tmp/thru-data --user alice:secret[:alice@example.org] [--user …] [--ticket-user alice]
+//   mono NorsalioServer.exe --port 8080 --data /tmp/thru-data --user alice:secret[:alice@example.org] [--user …] [--ticket-user alice] [--https 8443]
 //
-// It answers, under http://127.0.0.1:<port>/:
+// It answers, under http://127.0.0.1:<port>/ (with --https also under https://127.0.0.1:<https port>/,
+// the site's address then, see TlsFront.cs):
 //   WS3/NORSALIOService.asmx  SOAP operations of the core's NORSALIOService proxy (FileService)
 //   TicketService.asmx        the single sign-on ticket service (TicketStandIn)
 //   upload.aspx               multipart upload of the Transfer Manager (UploadService)
@@ -34,6 +35,7 @@ namespace NorsalioServer
 		public static int Main(string[] args)
 		{
 			int port = 0;
+			int httpsPort = 0;
 			string data = null, ticketUser = null;
 			List<string[]> users = new List<string[]>();
 			for (int i = 0; i + 1 < args.Length; i += 2)
@@ -44,20 +46,22 @@ namespace NorsalioServer
 					case "--data": data = args[i + 1]; break;
 					case "--user": users.Add(args[i + 1].Split(new[] { ':' }, 3)); break;
 					case "--ticket-user": ticketUser = args[i + 1]; break;
+					case "--https": httpsPort = int.Parse(args[i + 1]); break;
 				}
 			}
 			if (port <= 0 || data == null)
 			{
-				Console.Error.WriteLine("usage: NorsalioServer.exe --port N --data DIR [--user name:password[:email]]… [--ticket-user name]");
+				Console.Error.WriteLine("usage: NorsalioServer.exe --port N --data DIR [--user name:password[:email]]… [--ticket-user name] [--https N]");
 				return 2;
 			}
-			new Program().Run(port, data, users, ticketUser);
+			new Program().Run(port, data, users, ticketUser, httpsPort);
 			return 0;
 		}
 
-		private void Run(int port, string data, List<string[]> users, string ticketUser)
+		private void Run(int port, string data, List<string[]> users, string ticketUser, int httpsPort)
 		{
-			string siteUrl = "http://127.0.0.1:" + port + "/";
+			string httpUrl = "http://127.0.0.1:" + port + "/";
+			string siteUrl = httpsPort > 0 ? "https://127.0.0.1:" + httpsPort + "/" : httpUrl;
 			store = new Store(data);
 			foreach (string[] u in users)
 				store.EnsureUser(u[0], u.Length > 1 ? u[1] : "", u.Length > 2 ? u[2] : null);
@@ -67,8 +71,9 @@ namespace NorsalioServer
 			soap.Publish(new TicketStandIn(service, ticketUser, siteUrl), TICKET_NS);
 
 			HttpListener listener = new HttpListener();
-			listener.Prefixes.Add(siteUrl);
+			listener.Prefixes.Add(httpUrl);
 			listener.Start();
+			if (httpsPort > 0) TlsFront.Start(httpsPort, port);
 			Console.WriteLine("NorsalioServer listening on " + siteUrl + " (data in " + Path.GetFullPath(data) + ")");
 			while (true)
 			{

@@ -26,13 +26,15 @@ namespace NORSALIO.Tests.Server
             get { return SiteUrl + "WS3/NORSALIOService.asmx"; }
         }
 
-        public LocalServer()
+        /// <param name="https">The site on https, with the certificate the server makes at start.</param>
+        public LocalServer(bool https = false)
         {
-            int port = FreePort();
+            int port = FreePort(), httpsPort = https ? FreePort() : 0;
             dataDir = Path.Combine(Path.GetTempPath(), "norsalio-server-" + Guid.NewGuid().ToString("N"));
-            SiteUrl = "http://127.0.0.1:" + port + "/";
+            SiteUrl = https ? "https://127.0.0.1:" + httpsPort + "/" : "http://127.0.0.1:" + port + "/";
             ProcessStartInfo info = new ProcessStartInfo("mono",
-                string.Format("\"{0}\" --port {1} --data \"{2}\" --user {3}:{4}", ServerExe(), port, dataDir, User, Password));
+                string.Format("\"{0}\" --port {1} --data \"{2}\" --user {3}:{4}", ServerExe(), port, dataDir, User, Password)
+                + (https ? " --https " + httpsPort : ""));
             info.UseShellExecute = false;
             info.RedirectStandardOutput = true;
             process = Process.Start(info);
