@@ -19,11 +19,11 @@ namespace NORSALIO.Tests.TransferManager
         [Fact]
         public void UntrustedCertificateIsAskedAboutOnceAndAcceptedLoginGoesThrough()
         {
-            ILoginService login = (ILoginService)RunningTransferManager.Tm.TmContext.GetObject("LoginService");
             List<string> asked = new List<string>();
             using (LocalServer server = new LocalServer(true))
             using (Answer(DialogResult.Yes, asked))
             {
+                ILoginService login = (ILoginService)RunningTransferManager.Tm.TmContext.GetObject("LoginService");
                 ConnectionParameters cp = new ConnectionParameters(server.SiteUrl, LocalServer.User, LocalServer.Password);
 
                 Assert.NotNull(login.Login(cp, false));
