@@ -1,6 +1,6 @@
 /*
  * Stand-in for user32.dll under Mono: only the entry points the Transfer Manager reaches on its
- * start, login and browsing paths, for the core's own P/Invoke declarations.
+ * start, login, browsing and help paths, for the core's own P/Invoke declarations.
  *
  * Under Mono the windows belong to its Windows Forms driver, not to a Windows window manager:
  * messages sent to a window handle are not delivered (0 is returned), window-state requests
