@@ -66,35 +66,18 @@ namespace NORSALIO.Tests.TransferManager
         [Fact]
         public void DistributionsQueuedByTheAddinAreSentInTheBackground()
         {
-            InDomainOfItsOwn(delegate(Run run) { run.DistributionsQueuedByTheAddinAreSentInTheBackground(); });
+            new Run().DistributionsQueuedByTheAddinAreSentInTheBackground();
         }
 
         [Fact]
         public void SentThruFolderListsExpiresDeletesAndRefreshes()
         {
-            InDomainOfItsOwn(delegate(Run run) { run.SentThruFolderListsExpiresDeletesAndRefreshes(); });
-        }
-
-        /// <summary>
-        /// A job runs in an application domain of its own: the program's remoting registrations
-        /// (the distribution system's queue, manager and state) are those of a process of its own.
-        /// </summary>
-        private static void InDomainOfItsOwn(Action<Run> job)
-        {
-            AppDomain domain = AppDomain.CreateDomain("TransferManager", null, AppDomain.CurrentDomain.SetupInformation);
-            try
-            {
-                job((Run)domain.CreateInstanceAndUnwrap(typeof(Run).Assembly.FullName, typeof(Run).FullName));
-            }
-            finally
-            {
-                AppDomain.Unload(domain);
-            }
+            new Run().SentThruFolderListsExpiresDeletesAndRefreshes();
         }
     }
 
-    /// <summary>The jobs as the program runs them, in the domain the test gives them.</summary>
-    public class Run : MarshalByRefObject
+    /// <summary>The jobs as the program runs them.</summary>
+    public class Run
     {
         public void DistributionsQueuedByTheAddinAreSentInTheBackground()
         {
