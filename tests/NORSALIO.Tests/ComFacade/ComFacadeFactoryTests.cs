@@ -194,7 +194,7 @@ namespace NORSALIO.Tests.ComFacade
                 new System.Xml.Linq.XElement("value", new System.Xml.Linq.XAttribute("name", "InstallationPath"),
                     new System.Xml.Linq.XAttribute("type", "string"), machineRegistry)).ToString());
             System.Diagnostics.ProcessStartInfo info = new System.Diagnostics.ProcessStartInfo("mono", "\"" +
-                LocalServer.BuiltProgram("008_NORSALIOTransferManager", "NORSALIO.TransferManager.exe") + "\" /TM /TRAY");
+                LocalServer.BuiltProgram("008_NORSALIOTransferManager", "TransferManager.exe") + "\" /TM /TRAY");
             info.EnvironmentVariables["MONO_REGISTRY_PATH"] = machineRegistry;
             info.UseShellExecute = false;
             info.RedirectStandardOutput = true;
