@@ -14,7 +14,8 @@ for group in \
     "FullyQualifiedName~NORSALIO.Tests.Outlook"; do
   tmp=$(mktemp -d)
   TMPDIR=$tmp HOME=$home timeout -k 30 900 xvfb-run -a dotnet test NORSALIO.sln --no-build --filter "$group" || rc=1
-  pkill -f testhost.net48.exe || true
+  # A test host left behind by a stopped group (only this group's: its TMPDIR).
+  for p in $(pgrep -f testhost.net48.exe); do grep -qzx "TMPDIR=$tmp" /proc/$p/environ 2>/dev/null && kill -9 $p; done
   rm -rf "$tmp"
 done
 rm -rf "$home"
