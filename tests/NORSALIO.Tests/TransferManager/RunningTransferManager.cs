@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using NORSALIO.Tests.Server;
@@ -55,13 +56,36 @@ namespace NORSALIO.Tests.TransferManager
             try
             {
                 TransferManagerStartup startup = new TransferManagerStartup();
-                startup.Init();
-                startup.ShowInitialForm(new TmStartupParams());
+                AsTheWindowThread(delegate
+                {
+                    startup.Init();
+                    startup.ShowInitialForm(new TmStartupParams());
+                });
                 tm = startup;
             }
             catch (Exception e)
             {
                 failure = e;
+            }
+        }
+
+        /// <summary>
+        /// Runs a step as the program's window thread runs it: what the step starts in the
+        /// background (BackgroundWorker) reports back through this thread's window messages, which
+        /// Until pumps, and not through the test runner's context, which would wait for it after
+        /// the test while the window thread no longer pumps.
+        /// </summary>
+        public static void AsTheWindowThread(Action step)
+        {
+            SynchronizationContext runner = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            try
+            {
+                step();
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(runner);
             }
         }
 

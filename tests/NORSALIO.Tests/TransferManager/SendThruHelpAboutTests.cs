@@ -26,11 +26,14 @@ namespace NORSALIO.Tests.TransferManager
         [Fact]
         public void SendThruWithoutTheMailAddinGivesAddinNotLoaded()
         {
-            IModelEntry home = LoggedInHome();
-            ISendThruUtil sendThru = (ISendThruUtil)RunningTransferManager.Tm.TmContext.GetObject("SendThruUtil");
+            RunningTransferManager.AsTheWindowThread(delegate
+            {
+                IModelEntry home = LoggedInHome();
+                ISendThruUtil sendThru = (ISendThruUtil)RunningTransferManager.Tm.TmContext.GetObject("SendThruUtil");
 
-            using (CloseDialogs("ViewAndEmailReportDialog"))
-                Assert.Throws<AddinNotLoadedException>(() => sendThru.SendTHRU(new List<IModelEntry> { home }));
+                using (CloseDialogs("ViewAndEmailReportDialog"))
+                    Assert.Throws<AddinNotLoadedException>(() => sendThru.SendTHRU(new List<IModelEntry> { home }));
+            });
         }
 
         /// <summary>
@@ -41,17 +44,20 @@ namespace NORSALIO.Tests.TransferManager
         [Fact]
         public void HelpGivesTheHelpPageAndAboutShowsTheVersion()
         {
-            LoggedInHome();
-            Form window = (Form)((IExplorerMediator)RunningTransferManager.Tm.TmContext.GetObject("ExplorerMediator")).MainForm;
-            List<string> help = new List<string>(), about = new List<string>();
+            RunningTransferManager.AsTheWindowThread(delegate
+            {
+                LoggedInHome();
+                Form window = (Form)((IExplorerMediator)RunningTransferManager.Tm.TmContext.GetObject("ExplorerMediator")).MainForm;
+                List<string> help = new List<string>(), about = new List<string>();
 
-            using (CloseDialogs("OpenBrowserError", help))
-                Item(window.Menu, "Thru Explorer &Help").PerformClick();
-            using (CloseDialogs("AboutDialog", about))
-                Item(window.Menu, "&About Thru Explorer...").PerformClick();
+                using (CloseDialogs("OpenBrowserError", help))
+                    Item(window.Menu, "Thru Explorer &Help").PerformClick();
+                using (CloseDialogs("AboutDialog", about))
+                    Item(window.Menu, "&About Thru Explorer...").PerformClick();
 
-            Assert.Contains(HelpUrls.GetUrl(HelpChapters.GENERAL), help);
-            Assert.Contains(about, text => text.Contains("Version " + Product.Version));
+                Assert.Contains(HelpUrls.GetUrl(HelpChapters.GENERAL), help);
+                Assert.Contains(about, text => text.Contains("Version " + Product.Version));
+            });
         }
 
         /// <summary>The user's home folder in the explorer, once the explorer has logged in.</summary>

@@ -28,26 +28,29 @@ namespace NORSALIO.Tests.TransferManager
         [Fact]
         public void SentThruFolderShowsTheDistributionsAndTheSavedDetails()
         {
-            IExplorerMediator explorer = (IExplorerMediator)RunningTransferManager.Tm.TmContext.GetObject("ExplorerMediator");
-            IFTHWebService service = RunningTransferManager.Service;
-            service.CreateDistribution2("Q4 figures", "See the figures.", "", "", DateTime.UtcNow.AddDays(7), false, false,
-                new[] { "bob@example.org" }, new string[0], new string[0], new int[0], new int[0]);
+            RunningTransferManager.AsTheWindowThread(delegate
+            {
+                IExplorerMediator explorer = (IExplorerMediator)RunningTransferManager.Tm.TmContext.GetObject("ExplorerMediator");
+                IFTHWebService service = RunningTransferManager.Service;
+                service.CreateDistribution2("Q4 figures", "See the figures.", "", "", DateTime.UtcNow.AddDays(7), false, false,
+                    new[] { "bob@example.org" }, new string[0], new string[0], new int[0], new int[0]);
 
-            explorer.Browser.Navigate(Until(() => SentThruFolder.Find(explorer.Model)));
-            Control view = Until(() => Find<DistributionFolder>((Form)explorer.MainForm));
-            IDistributionsViewController list = (IDistributionsViewController)RunningTransferManager.Tm.TmContext.GetObject("DistributionsViewController");
-            ISentDistribution q4 = Until(() => Row(list, "Q4 figures"));
-            Assert.True(view.Visible);
-            Assert.False(Find<ListView>((Form)explorer.MainForm, "listView").Visible);
+                explorer.Browser.Navigate(Until(() => SentThruFolder.Find(explorer.Model)));
+                Control view = Until(() => Find<DistributionFolder>((Form)explorer.MainForm));
+                IDistributionsViewController list = (IDistributionsViewController)RunningTransferManager.Tm.TmContext.GetObject("DistributionsViewController");
+                ISentDistribution q4 = Until(() => Row(list, "Q4 figures"));
+                Assert.True(view.Visible);
+                Assert.False(Find<ListView>((Form)explorer.MainForm, "listView").Visible);
 
-            Assert.True(q4.Edit());
-            Form editor = Until(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is EditDistributionDetailsForm));
-            q4.UpdateLocalModifications(new RecipientAddresses(new[] { "carol@example.org" }, null, null), THRURecipients.Empty,
-                new List<IAttachment>(), q4.DateExpires);
-            Item(editor.MainMenuStrip.Items, "&Save Thru and Close").PerformClick();
+                Assert.True(q4.Edit());
+                Form editor = Until(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is EditDistributionDetailsForm));
+                q4.UpdateLocalModifications(new RecipientAddresses(new[] { "carol@example.org" }, null, null), THRURecipients.Empty,
+                    new List<IAttachment>(), q4.DateExpires);
+                Item(editor.MainMenuStrip.Items, "&Save Thru and Close").PerformClick();
 
-            Until(() => Row(list, "carol@example.org"));
-            Assert.Contains("carol@example.org", service.GetDistribution(q4.Id).ToRecipients.Select(r => r.Email));
+                Until(() => Row(list, "carol@example.org"));
+                Assert.Contains("carol@example.org", service.GetDistribution(q4.Id).ToRecipients.Select(r => r.Email));
+            });
         }
 
         private static ToolStripMenuItem Item(ToolStripItemCollection items, string text)

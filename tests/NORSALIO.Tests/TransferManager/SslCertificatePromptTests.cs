@@ -19,17 +19,20 @@ namespace NORSALIO.Tests.TransferManager
         [Fact]
         public void UntrustedCertificateIsAskedAboutOnceAndAcceptedLoginGoesThrough()
         {
-            List<string> asked = new List<string>();
-            using (LocalServer server = new LocalServer(true))
-            using (Answer(DialogResult.Yes, asked))
+            RunningTransferManager.AsTheWindowThread(delegate
             {
-                ILoginService login = (ILoginService)RunningTransferManager.Tm.TmContext.GetObject("LoginService");
-                ConnectionParameters cp = new ConnectionParameters(server.SiteUrl, LocalServer.User, LocalServer.Password);
+                List<string> asked = new List<string>();
+                using (LocalServer server = new LocalServer(true))
+                using (Answer(DialogResult.Yes, asked))
+                {
+                    ILoginService login = (ILoginService)RunningTransferManager.Tm.TmContext.GetObject("LoginService");
+                    ConnectionParameters cp = new ConnectionParameters(server.SiteUrl, LocalServer.User, LocalServer.Password);
 
-                Assert.NotNull(login.Login(cp, false));
-                Assert.NotNull(login.Login(cp, false));
-            }
-            Assert.Equal(new[] { "Security Alert" }, asked);
+                    Assert.NotNull(login.Login(cp, false));
+                    Assert.NotNull(login.Login(cp, false));
+                }
+                Assert.Equal(new[] { "Security Alert" }, asked);
+            });
         }
 
         /// <summary>Answers each message box that opens, as the user does, noting its title.</summary>

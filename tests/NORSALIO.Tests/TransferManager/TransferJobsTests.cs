@@ -40,15 +40,18 @@ namespace NORSALIO.Tests.TransferManager
         [Fact]
         public void UploadSendsFilesAndFoldersWithTheirStructure()
         {
-            NORSALIOFolderData target = service.CreateFolder(home.FolderID, "uploads");
-            string file = Write(Path.Combine(local, "a.txt"), "hello");
-            Write(Path.Combine(local, "proj", "src", "two.txt"), "two");
+            RunningTransferManager.AsTheWindowThread(delegate
+            {
+                NORSALIOFolderData target = service.CreateFolder(home.FolderID, "uploads");
+                string file = Write(Path.Combine(local, "a.txt"), "hello");
+                Write(Path.Combine(local, "proj", "src", "two.txt"), "two");
 
-            Upload(target, file, Path.Combine(local, "proj"));
+                Upload(target, file, Path.Combine(local, "proj"));
 
-            NORSALIOFolderData src = Until(() => Folder(Folder(target, "proj"), "src"));
-            Until(() => service.GetFiles(src.FolderID, 0, 10).FirstOrDefault(f => f.Name == "two.txt"));
-            Assert.Contains(service.GetFiles(target.FolderID, 0, 10), f => f.Name == "a.txt" && f.Size == 5);
+                NORSALIOFolderData src = Until(() => Folder(Folder(target, "proj"), "src"));
+                Until(() => service.GetFiles(src.FolderID, 0, 10).FirstOrDefault(f => f.Name == "two.txt"));
+                Assert.Contains(service.GetFiles(target.FolderID, 0, 10), f => f.Name == "a.txt" && f.Size == 5);
+            });
         }
 
         /// <summary>
@@ -58,20 +61,23 @@ namespace NORSALIO.Tests.TransferManager
         [Fact]
         public void DownloadRecreatesFoldersAndRenamesDuplicates()
         {
-            NORSALIOFolderData docs = service.CreateFolder(home.FolderID, "docs");
-            NORSALIOFolderData sub = service.CreateFolder(docs.FolderID, "sub");
-            Upload(sub, Write(Path.Combine(local, "b.txt"), "bee"));
-            Until(() => service.GetFiles(sub.FolderID, 0, 10).FirstOrDefault());
-            string target = Directory.CreateDirectory(Path.Combine(local, "target")).FullName;
-            string downloaded = Path.Combine(target, "docs", "sub");
+            RunningTransferManager.AsTheWindowThread(delegate
+            {
+                NORSALIOFolderData docs = service.CreateFolder(home.FolderID, "docs");
+                NORSALIOFolderData sub = service.CreateFolder(docs.FolderID, "sub");
+                Upload(sub, Write(Path.Combine(local, "b.txt"), "bee"));
+                Until(() => service.GetFiles(sub.FolderID, 0, 10).FirstOrDefault());
+                string target = Directory.CreateDirectory(Path.Combine(local, "target")).FullName;
+                string downloaded = Path.Combine(target, "docs", "sub");
 
-            Download(docs, target);
-            Until(() => File.Exists(Path.Combine(downloaded, "b.txt")) ? "" : null);
-            Download(docs, target);
-            Until(() => File.Exists(Path.Combine(downloaded, "b[1].txt")) ? "" : null);
+                Download(docs, target);
+                Until(() => File.Exists(Path.Combine(downloaded, "b.txt")) ? "" : null);
+                Download(docs, target);
+                Until(() => File.Exists(Path.Combine(downloaded, "b[1].txt")) ? "" : null);
 
-            Assert.Equal("bee", File.ReadAllText(Path.Combine(downloaded, "b[1].txt")));
-            Assert.Equal(new[] { Path.Combine(target, "docs") }, Directory.GetDirectories(target));
+                Assert.Equal("bee", File.ReadAllText(Path.Combine(downloaded, "b[1].txt")));
+                Assert.Equal(new[] { Path.Combine(target, "docs") }, Directory.GetDirectories(target));
+            });
         }
 
         /// <summary>As UploadManager.DoUpload feeds the upload queue.</summary>
