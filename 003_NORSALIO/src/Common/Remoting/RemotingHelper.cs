@@ -48,6 +48,9 @@ namespace NORSALIO.Common.Remoting
         public static void RegisterService<ServiceType>(string name)
             where ServiceType : MarshalByRefObject
         {
+            // A name registered again (the Transfer Manager window opened anew) keeps its entry:
+            // .NET replaces it with the same one, Mono refuses the second registration.
+            if (Array.Exists(RemotingConfiguration.GetRegisteredWellKnownServiceTypes(), entry => entry.ObjectUri == name + Product.Version)) return;
             // the service name and version are registered
             RemotingConfiguration.RegisterWellKnownServiceType(
                 typeof(ServiceType),
