@@ -1,0 +1,77 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using NORSALIO.TransferManager.Config;
+using NORSALIO.TransferManager.Config.GUI;
+using NORSALIO.WS;
+using Xunit;
+using static NORSALIO.Tests.TransferManager.TransferWindowTests;
+
+namespace NORSALIO.Tests.TransferManager
+{
+    /// <summary>
+    /// Job 9: a page of the options dialog, applied as the dialog's OK applies it (validate, save
+    /// to the model, apply the changes), goes to the user's settings and the next transfer follows
+    /// it. The dialog itself is modal: it is tried from the running program (README).
+    /// </summary>
+    [Collection(RunningTransferManager.Collection)]
+    public class OptionsTests : IDisposable
+    {
+        private readonly string local = Path.Combine(Path.GetTempPath(), "tm-options-" + Guid.NewGuid().ToString("N"));
+
+        [Fact]
+        public void OverwriteChosenOnTheUploadPageIsSavedAndTheNextUploadOverwrites()
+        {
+            string file = Write(Path.Combine(local, "report-" + Guid.NewGuid().ToString("N") + ".txt"));
+            Upload(file);
+            NORSALIOFileData first = Until(() => ServerFile(Path.GetFileName(file)));
+            try
+            {
+                Apply("radioButtonOverride");
+                Assert.Equal("True", Registry.CurrentUser.OpenSubKey(@"Software\ExampleVendor\Client\Explorer").GetValue("OverrideExistingFilesOnUpload"));
+
+                File.WriteAllText(file, "the second version");
+                Upload(file);
+                Until(() => ServerFile(Path.GetFileName(file)).Size == first.Size ? null : "");
+            }
+            finally
+            {
+                Apply("radioButtonDontOverride");
+            }
+        }
+
+        /// <summary>The upload page with one radio button chosen, applied as OK of the dialog applies it.</summary>
+        private static void Apply(string choice)
+        {
+            ITMWritableConfigurationModel model = (ITMWritableConfigurationModel)Context.GetObject("TMWritableConfigurationModel");
+            IOptionsPage page = (IOptionsPage)Context.GetObject("UploadOptionsPage");
+            page.LoadFromModel(model);
+            ((RadioButton)page.Page.Controls.Find(choice, true).Single()).Checked = true;
+            string error = null;
+            page.ValidateOptions((failed, message) => error = message);
+            Assert.Null(error);
+            page.SaveToModel(model);
+            model.ApplyChanges();
+        }
+
+        private static void Upload(string file)
+        {
+            QueueUpload(file);
+            Queue("UploadQueue").Start();
+        }
+
+        private static NORSALIOFileData ServerFile(string name)
+        {
+            IFTHWebService service = RunningTransferManager.Service;
+            NORSALIOFolderData home = service.GetFolderByName(service.GetRootFolder().FolderID, Server.LocalServer.User);
+            return service.GetFiles(home.FolderID, 0, 100).FirstOrDefault(f => f.Name == name);
+        }
+
+        public void Dispose()
+        {
+            if (Directory.Exists(local)) Directory.Delete(local, true);
+        }
+    }
+}
