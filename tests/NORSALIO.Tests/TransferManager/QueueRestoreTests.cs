@@ -10,6 +10,7 @@ using NORSALIO.TransferManager.Transfers.Common.Items;
 using NORSALIO.TransferManager.Transfers.Common.Queue;
 using NORSALIO.TransferManager.Transfers.Download;
 using NORSALIO.TransferManager.Transfers.Items;
+using NORSALIO.TransferManager.Transfers.Upload.Persistence;
 using NORSALIO.WS;
 using Xunit;
 using static NORSALIO.Tests.TransferManager.TransferWindowTests;
@@ -41,6 +42,26 @@ namespace NORSALIO.Tests.TransferManager
             Queue("UploadQueue").Clear();
             Queue("DownloadQueue").Clear();
             Exit(form);
+        }
+
+        /// <summary>
+        /// A saved upload without its target folder is left out; the others load with the status
+        /// they had at exit.
+        /// </summary>
+        [Fact]
+        public void ASavedUploadWithoutItsFolderIsLeftOutAndTheOthersKeepTheirStatus()
+        {
+            string saved = Path.Combine(Directory.CreateDirectory(local).FullName, "THRUUploads.xml");
+            File.WriteAllText(saved, "<uploads>"
+                + "<file><server>127.0.0.1:1</server><local>/a.txt</local><status>AbortedByUser</status><folder-id>4</folder-id><destination-path>\\Root\\alice</destination-path><size>5</size></file>"
+                + "<file><server>127.0.0.1:1</server><local>/b.txt</local><destination-path>\\Root\\alice</destination-path></file>"
+                + "</uploads>");
+
+            ITransferItem[] items = new XmlUploadQueueLoader((ITransferItemFactory)Context.GetObject("TransferItemFactory"), saved).LoadTransferQueue(Queue("UploadQueue"));
+
+            Assert.Equal(new[] { "/a.txt" }, items.Select(item => item.LocalPath));
+            Assert.Equal(TransferStatus.ABORTED_BY_USER, items[0].Status);
+            Assert.Equal(4, items[0].DestinationFolderId);
         }
 
         /// <summary>A file of the home folder queued for download as DownloadManager queues it, not started.</summary>
