@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using Microsoft.Win32;
 using NORSALIO.TransferManager.Config;
 using NORSALIO.TransferManager.Config.GUI;
+using NORSALIO.TransferManager.Transfers.Common.Items;
 using NORSALIO.WS;
 using Xunit;
 using static NORSALIO.Tests.TransferManager.TransferWindowTests;
@@ -26,7 +27,7 @@ namespace NORSALIO.Tests.TransferManager
         {
             string file = Write(Path.Combine(local, "report-" + Guid.NewGuid().ToString("N") + ".txt"));
             Upload(file);
-            NORSALIOFileData first = Until(() => ServerFile(Path.GetFileName(file)));
+            NORSALIOFileData first = ServerFile(Path.GetFileName(file));
             try
             {
                 Apply("radioButtonOverride");
@@ -34,7 +35,7 @@ namespace NORSALIO.Tests.TransferManager
 
                 File.WriteAllText(file, "the second version");
                 Upload(file);
-                Until(() => ServerFile(Path.GetFileName(file)).Size == first.Size ? null : "");
+                Assert.NotEqual(first.Size, ServerFile(Path.GetFileName(file)).Size);
             }
             finally
             {
@@ -56,10 +57,15 @@ namespace NORSALIO.Tests.TransferManager
             model.ApplyChanges();
         }
 
+        /// <summary>
+        /// Until the item completes: its last reports reach the window's thread, which the test
+        /// runs, only while the test waits.
+        /// </summary>
         private static void Upload(string file)
         {
-            QueueUpload(file);
+            ITransferItem item = QueueUpload(file);
             Queue("UploadQueue").Start();
+            Until(() => item.Status == TransferStatus.COMPLETED ? "" : null);
         }
 
         private static NORSALIOFileData ServerFile(string name)

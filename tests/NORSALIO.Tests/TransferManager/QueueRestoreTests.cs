@@ -29,13 +29,15 @@ namespace NORSALIO.Tests.TransferManager
         [Fact]
         public void TransfersQueuedAtExitAreRestoredWhenTheWindowOpensAgain()
         {
-            Form form = Open();
+            Open("/TM");
+            Form form = Window;
             string upload = QueueUpload(Write(Path.Combine(local, "up.txt"))).LocalPath;
             string download = QueueDownload(Directory.CreateDirectory(Path.Combine(local, "target")).FullName).Name;
             Exit(form);
             Assert.Empty(Queue("UploadQueue").Items);
 
-            form = Open();
+            Open("/TM");
+            form = Window;
             Until(() => Queue("UploadQueue").Items.FirstOrDefault(item => item.LocalPath == upload));
             Until(() => Queue("DownloadQueue").Items.FirstOrDefault(item => item.Name == download));
             Assert.Contains(Find<ListView>(form, "downloadListView").Items.Cast<ListViewItem>(), row => row.SubItems.Cast<ListViewItem.ListViewSubItem>().Any(s => s.Text == download));

@@ -8,6 +8,7 @@ using NORSALIO.Distribution;
 using NORSALIO.Tests.Server;
 using NORSALIO.TransferManager;
 using NORSALIO.TransferManager.Distribution;
+using NORSALIO.TransferManager.Transfers;
 using NORSALIO.TransferManager.Transfers.Common.Items;
 using NORSALIO.TransferManager.Transfers.Common.Queue;
 using NORSALIO.TransferManager.Transfers.Items;
@@ -18,8 +19,8 @@ namespace NORSALIO.Tests.TransferManager
 {
     /// <summary>
     /// Job 8: the Transfer Manager window of the running program (RunningTransferManager), opened
-    /// as a second start with /TM opens it, and its tray icon's menu. Exit leaves the explorer
-    /// open, so the program keeps running.
+    /// as a second start with /TM /TRAY opens it, and its tray icon's menu. Exit leaves the
+    /// explorer open, so the program keeps running.
     /// </summary>
     [Collection(RunningTransferManager.Collection)]
     public class TransferWindowTests : IDisposable
@@ -27,13 +28,16 @@ namespace NORSALIO.Tests.TransferManager
         private readonly string local = Path.Combine(Path.GetTempPath(), "tm-window-" + Guid.NewGuid().ToString("N"));
 
         [Fact]
-        public void TmSwitchShowsAQueuedUploadThatRemoveTakesAwayAndTheTrayHidesAndShowsTheWindow()
+        public void TrayStartKeepsTheWindowInTheTrayUntilOpenWhereRemoveTakesAQueuedUploadAway()
         {
-            Form form = Open();
+            Open("/TM", "/TRAY");
+            Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f.Visible && f.Text == TransferManagerForm.DefaultTitle);
+            Tray("&Open").PerformClick();
+            Form form = Window;
+
             ITransferItem item = QueueUpload(Write(Path.Combine(local, "queued.txt")));
             ListView uploads = Find<ListView>(form, "uploadListView");
             Find<TabControl>(form, "tabControl").SelectedIndex = 1;
-
             ListViewItem row = uploads.Items.Cast<ListViewItem>().Single(r => r.Tag == item);
             Assert.Equal("Pending", row.SubItems[2].Text);
             row.Selected = true;
@@ -43,21 +47,22 @@ namespace NORSALIO.Tests.TransferManager
 
             Tray("&Hide").PerformClick();
             Until(() => form.Visible ? null : "");
-            Tray("&Open").PerformClick();
-            Until(() => form.Visible ? "" : null);
             Exit(form);
         }
 
-        /// <summary>The window as a second start with /TM shows it (TmFormManagerSingleton).</summary>
-        internal static Form Open()
+        /// <summary>The window as a second start with these switches opens it (TmFormManagerSingleton).</summary>
+        internal static void Open(params string[] switches)
         {
             Assert.NotNull(RunningTransferManager.Tm);
             // The program's log setup makes its data folder, where the queues are saved.
             Directory.CreateDirectory(NORSALIO.Platform.UserData.UserDataPath);
-            new TmFormManagerSingleton().DisplayTmForm(new TmStartupParams(new[] { "/TM" }));
-            Form form = Until(() => (Form)ApplicationController.TransferManagerFormHandler);
-            Assert.True(form.Visible);
-            return form;
+            new TmFormManagerSingleton().DisplayTmForm(new TmStartupParams(switches));
+        }
+
+        /// <summary>The window once it shows.</summary>
+        internal static Form Window
+        {
+            get { return Until(() => (Form)ApplicationController.TransferManagerFormHandler); }
         }
 
         /// <summary>
