@@ -19,7 +19,8 @@ namespace NORSALIO.Tests.TransferManager
 {
     /// <summary>
     /// Job 10: transfers still queued when the Transfer Manager window exits are saved to
-    /// THRUUploads.xml and THRUDownloads.xml and come back when the window opens again.
+    /// THRUUploads.xml and THRUDownloads.xml and come back when the window opens again. /FORCE
+    /// shows a window another job left in the tray.
     /// </summary>
     [Collection(RunningTransferManager.Collection)]
     public class QueueRestoreTests : IDisposable
@@ -29,14 +30,14 @@ namespace NORSALIO.Tests.TransferManager
         [Fact]
         public void TransfersQueuedAtExitAreRestoredWhenTheWindowOpensAgain()
         {
-            Open("/TM");
+            Open("/TM", "/FORCE");
             Form form = Window;
             string upload = QueueUpload(Write(Path.Combine(local, "up.txt"))).LocalPath;
             string download = QueueDownload(Directory.CreateDirectory(Path.Combine(local, "target")).FullName).Name;
             Exit(form);
             Assert.Empty(Queue("UploadQueue").Items);
 
-            Open("/TM");
+            Open("/TM", "/FORCE");
             form = Window;
             Until(() => Queue("UploadQueue").Items.FirstOrDefault(item => item.LocalPath == upload));
             Until(() => Queue("DownloadQueue").Items.FirstOrDefault(item => item.Name == download));
