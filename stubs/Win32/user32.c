@@ -41,3 +41,7 @@ void *FindWindowW(const void *lpClassName, const void *lpWindowName) { return 0;
 void *FindWindowA(const void *lpClassName, const void *lpWindowName) { return 0; }
 int32_t GetWindowRect(void *hWnd, void *lpRect) { return 0; }
 int32_t DrawAnimatedRects(void *hWnd, int32_t idAni, const void *lprcFrom, const void *lprcTo) { return 0; }
+
+/* The add-in's compose form: the host's controls are no Windows windows, so a point is not
+   mapped to the screen (it stays as given). */
+int32_t ClientToScreen(void *hWnd, void *lpPoint) { return 0; }

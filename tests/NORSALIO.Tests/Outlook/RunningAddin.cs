@@ -1,6 +1,9 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Windows.Forms;
 using Application = System.Windows.Forms.Application;
+using Timer = System.Windows.Forms.Timer;
 using Microsoft.Office.Interop.Outlook;
 using Microsoft.Win32;
 using NORSALIO.Tests.Server;
@@ -30,6 +33,13 @@ namespace NORSALIO.Tests.Outlook
         private static string previousDefault;
         private static string installation;
         private static bool quit;
+        private static FTHWSContext context;
+
+        private class Model : NORSALIO.Config.ConfigurationModel, NORSALIO.Config.IWritableConfigurationModel
+        {
+            public void ApplyChanges() { }
+            public void DiscardChanges() { }
+        }
 
         public static AddinHost Host
         {
@@ -50,6 +60,27 @@ namespace NORSALIO.Tests.Outlook
         public static LocalServer Server
         {
             get { return Host == null ? null : server; }
+        }
+
+        /// <summary>The server as another program of the user sees it (its own context, signed in).</summary>
+        public static IFTHWebService Service
+        {
+            get
+            {
+                if (context == null)
+                {
+                    context = new FTHWSContext(null, FTHWSConsts.TransferManagerAppId, new Model());
+                    context.CPRegistry.GetConnectionParameters(cp.Server);
+                    context.CPRegistry.UpdateConnectionParameters(cp.Server, cp);
+                }
+                return context.NORSALIOWebServiceFactory.CreateSilentWebService(cp.Server);
+            }
+        }
+
+        /// <summary>The user's home folder on the server.</summary>
+        public static NORSALIOFolderData Home
+        {
+            get { return Service.GetFolderByName(Service.GetRootFolder().FolderID, LocalServer.User); }
         }
 
         private static void Start()
@@ -92,12 +123,44 @@ namespace NORSALIO.Tests.Outlook
         {
             if (server == null) return;
             if (host != null) Quit();
+            if (context != null) context.Dispose();
             RegistryKey connections = Registry.CurrentUser.CreateSubKey(Connections);
             connections.DeleteSubKeyTree(new ServerKey(cp).ToString(), false);
             if (previousDefault == null) connections.DeleteValue("DefaultServer", false);
             else connections.SetValue("DefaultServer", previousDefault);
             server.Dispose();
             Directory.Delete(installation, true);
+        }
+
+        /// <summary>
+        /// Runs the call as the user works the dialogs it shows: once a form of the type is shown
+        /// and the step gives true, the user is done with it; each message box is answered with the
+        /// answer. Gives the texts the add-in's message boxes logged (Show logs each text).
+        /// </summary>
+        public static string WithDialogs(System.Action call, DialogResult answer, string formType = null, Func<Form, bool> step = null)
+        {
+            var shown = new log4net.Appender.MemoryAppender();
+            shown.AddFilter(new log4net.Filter.LoggerMatchFilter { LoggerToMatch = "NORSALIO.Common.Show" });
+            shown.AddFilter(new log4net.Filter.DenyAllFilter());
+            log4net.Config.BasicConfigurator.Configure(shown);
+            var user = new Timer { Interval = 100 };
+            user.Tick += delegate
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                    if (form.GetType().Name.Contains("MessageBox")) form.DialogResult = answer;
+                    else if (form.GetType().Name == formType && form.Visible && step(form)) formType = null;
+            };
+            user.Start();
+            try
+            {
+                call();
+            }
+            finally
+            {
+                user.Dispose();
+                ((log4net.Repository.Hierarchy.Hierarchy)log4net.LogManager.GetRepository()).Root.RemoveAppender(shown);
+            }
+            return string.Join("\n", shown.GetEvents().Select(e => e.RenderedMessage));
         }
 
         /// <summary>Runs the host's messages until the condition gives a value (at most 30 s).</summary>
