@@ -1,3 +1,4 @@
+extern alias outlook;
 using System;
 using System.Linq;
 using System.Reflection;
@@ -49,6 +50,57 @@ namespace NORSALIO.Tests.Outlook
                 .Invoke(calendar.Controls[0], new object[] { new DateRangeEventArgs(picked, picked) });
             Assert.Equal(picked, item.ExpiryTime);
             Assert.False(calendar.Visible);
+            inspector.Close(OlInspectorClose.olDiscard);
+        }
+    
+        /// <summary>
+        /// Attaches server entries as the user does in the file chooser: the name typed in the
+        /// name box selects it in the folder shown, Insert attaches it and closes the chooser.
+        /// </summary>
+        internal static void AttachThruFiles(MailItemClass item, params string[] names)
+        {
+            foreach (string name in names)
+                RunningAddin.WithDialogs(FormControl<MSForms.CommandButton>(item, "AttachButton").PerformClick, DialogResult.Cancel, "FileChooser", chooser =>
+                {
+                    var tree = (TreeView)chooser.Controls.Find("foldersTree", true)[0];
+                    TreeNode server = tree.Nodes.Cast<TreeNode>().FirstOrDefault(n => n.Text.StartsWith("THRU Server"));
+                    if (server == null || server.Nodes.Count == 0) return false;
+                    if (tree.SelectedNode != server.Nodes[0]) { tree.Focus(); tree.SelectedNode = server.Nodes[0]; }
+                    var box = chooser.Controls.Find("fnameTextBox", true)[0];
+                    var insert = (Button)chooser.Controls.Find("insertButton", true)[0];
+                    if (!((ListView)chooser.Controls.Find("filesList", true)[0]).Items.Cast<ListViewItem>().Any(i => i.Text == name)) return false;
+                    box.Text = name;
+                    if (!insert.Enabled) return false;
+                    insert.PerformClick();
+                    return true;
+                });
+        }
+
+        internal static string[] Listed(MailItemClass item)
+        {
+            var list = FormControl<outlook::NORSALIO.Outlook.Main.Form.Attachment.AXListViewHolder>(item, "AttachmentsList").ListView;
+            return list.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
+        }
+
+        /// <summary>
+        /// Attach THRU files and folders: the chooser browses the user's home folder on the server;
+        /// the chosen folders are listed on the form and the Del key removes the selected one.
+        /// </summary>
+        [Fact]
+        public void AttachAndRemoveThruFolders()
+        {
+            var home = RunningAddin.Home;
+            RunningAddin.Service.CreateFolder(home.FolderID, "Plans");
+            RunningAddin.Service.CreateFolder(home.FolderID, "Drawings");
+            InspectorClass inspector = NewThruMessage();
+            var item = (MailItemClass)inspector.CurrentItem;
+            AttachThruFiles(item, "Plans", "Drawings");
+            Assert.Equal(new[] { "Plans;", "Drawings;" }, Listed(item));
+
+            var list = FormControl<outlook::NORSALIO.Outlook.Main.Form.Attachment.AXListViewHolder>(item, "AttachmentsList").ListView;
+            list.Items[0].Selected = true;
+            typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, new object[] { new KeyEventArgs(Keys.Delete) });
+            Assert.Equal(new[] { "Drawings" }, Listed(item));
             inspector.Close(OlInspectorClose.olDiscard);
         }
     }
