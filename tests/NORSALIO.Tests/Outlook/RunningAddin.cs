@@ -92,6 +92,9 @@ namespace NORSALIO.Tests.Outlook
             Directory.CreateDirectory(installation);
             foreach (string form in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.oft"))
                 File.Copy(form, Path.Combine(installation, Path.GetFileName(form)));
+            // The Transfer Manager, installed beside the add-in under the name the add-in starts.
+            foreach (string file in Directory.GetFiles(LocalServer.BuiltFolder("008_NORSALIOTransferManager")))
+                File.Copy(file, Path.Combine(installation, Path.GetFileName(file).Replace("NORSALIO.TransferManager.exe", "TransferManager.exe")));
             File.WriteAllText(Path.Combine(installation, "THRU.config"),
                 "[THRUConfiguration]\r\nTHRUServerUrl=" + server.SiteUrl + "\r\n");
             cp = new ConnectionParameters(server.SiteUrl, LocalServer.User, LocalServer.Password);
@@ -125,6 +128,13 @@ namespace NORSALIO.Tests.Outlook
             if (server == null) return;
             if (host != null) Quit();
             if (context != null) context.Dispose();
+            // The Transfer Manager the add-in started from the installation folder, if it did.
+            foreach (string process in Directory.GetDirectories("/proc"))
+            {
+                int id;
+                if (int.TryParse(Path.GetFileName(process), out id) && ReadCommandLine(process).Contains(Path.Combine(installation, "TransferManager.exe")))
+                    System.Diagnostics.Process.GetProcessById(id).Kill();
+            }
             RegistryKey connections = Registry.CurrentUser.CreateSubKey(Connections);
             connections.DeleteSubKeyTree(new ServerKey(cp).ToString(), false);
             if (previousDefault == null) connections.DeleteValue("DefaultServer", false);
@@ -163,6 +173,12 @@ namespace NORSALIO.Tests.Outlook
                 ((log4net.Repository.Hierarchy.Hierarchy)log4net.LogManager.GetRepository()).Root.RemoveAppender(shown);
             }
             return string.Join("\n", shown.GetEvents().Select(e => e.RenderedMessage));
+        }
+
+        private static string ReadCommandLine(string process)
+        {
+            try { return File.ReadAllText(Path.Combine(process, "cmdline")); }
+            catch (IOException) { return ""; }
         }
 
         /// <summary>Runs the host's messages until the condition gives a value (at most 30 s).</summary>

@@ -53,11 +53,17 @@ namespace NORSALIO.Tests.Server
         /// <summary>The server built beside the tests: stubs/NorsalioServer/bin/&lt;configuration&gt;/net48.</summary>
         private static string ServerExe()
         {
+            return Path.Combine(BuiltFolder(Path.Combine("stubs", "NorsalioServer")), "NorsalioServer.exe");
+        }
+
+        /// <summary>The output folder of a project of the solution built beside the tests: &lt;project&gt;/bin/&lt;configuration&gt;/net48.</summary>
+        public static string BuiltFolder(string project)
+        {
             DirectoryInfo output = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\'));
             string configuration = output.Parent.Name;
             DirectoryInfo root = output;
             while (!File.Exists(Path.Combine(root.FullName, "NORSALIO.sln"))) root = root.Parent;
-            return Path.Combine(root.FullName, "stubs", "NorsalioServer", "bin", configuration, "net48", "NorsalioServer.exe");
+            return Path.Combine(root.FullName, project, "bin", configuration, "net48");
         }
 
         public void Dispose()
