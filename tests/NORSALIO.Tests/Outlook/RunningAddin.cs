@@ -106,6 +106,12 @@ namespace NORSALIO.Tests.Outlook
                 started.Start();
                 // The add-in builds the explorer's buttons once Outlook's message loop runs.
                 Application.DoEvents();
+                // Mono writes its registry to disk a few seconds after a change; the Transfer
+                // Manager that the add-in starts reads the settings from another process.
+                foreach (RegistryKey hive in new[] { Registry.CurrentUser, Registry.LocalMachine })
+                    foreach (string vendor in new[] { @"Software\THRU", @"Software\ExampleVendor" })
+                        using (RegistryKey key = hive.OpenSubKey(vendor))
+                            if (key != null) Flush(key);
                 host = started;
             }
             catch (Exception e)
@@ -173,6 +179,14 @@ namespace NORSALIO.Tests.Outlook
                 ((log4net.Repository.Hierarchy.Hierarchy)log4net.LogManager.GetRepository()).Root.RemoveAppender(shown);
             }
             return string.Join("\n", shown.GetEvents().Select(e => e.RenderedMessage));
+        }
+
+        private static void Flush(RegistryKey key)
+        {
+            foreach (string name in key.GetSubKeyNames())
+                using (RegistryKey subKey = key.OpenSubKey(name))
+                    Flush(subKey);
+            key.Flush();
         }
 
         private static string ReadCommandLine(string process)

@@ -30,22 +30,30 @@ namespace NORSALIO.Tests.Outlook
         [Fact]
         public void SendThruHandsTheDistributionToTheTransferManager()
         {
-            RunningAddin.Service.CreateFolder(RunningAddin.Home.FolderID, "Specs");
+            Send("Specs for Bob", "Specs");
+            Assert.Contains(RunningAddin.Service.GetDistributions(0, 10), d => d.Subject == "Specs for Bob");
+        }
+
+        /// <summary>
+        /// Sends a new THRU message of the subject to bob with a new server folder of the name;
+        /// returns once the add-in's listener deleted the posted item.
+        /// </summary>
+        internal static void Send(string subject, string folder)
+        {
+            RunningAddin.Service.CreateFolder(RunningAddin.Home.FolderID, folder);
             InspectorClass inspector = ComposeJobsTests.NewThruMessage();
             var item = (MailItemClass)inspector.CurrentItem;
             item.To = "bob@example.org";
-            item.Subject = "Specs for Bob";
-            ComposeJobsTests.AttachThruFiles(item, "Specs");
+            item.Subject = subject;
+            ComposeJobsTests.AttachThruFiles(item, folder);
             var send = RunningAddin.Host.RibbonButtons("Microsoft.Outlook.Mail.Compose").First(b => b.Id == "SendThru");
             string shown = RunningAddin.WithDialogs(() => RunningAddin.Host.Click(send, inspector), DialogResult.OK);
             Assert.Equal("", shown);
             Assert.True(inspector.Closed);
-            var posted = FolderItem("Sent THRU", "Specs for Bob");
-            Assert.Equal("Sent THRU", posted.Folder.Name);
-            RunningAddin.Until(() => FolderItem("Sent THRU", "Specs for Bob") == null ? "deleted" : null);
-            Assert.Contains(RunningAddin.Service.GetDistributions(0, 10), d => d.Subject == "Specs for Bob");
+            Assert.Equal("Sent THRU", FolderItem("Sent THRU", subject).Folder.Name);
+            RunningAddin.Until(() => FolderItem("Sent THRU", subject) == null ? "deleted" : null);
         }
-    
+
         /// <summary>An empty To field: the add-in's own validation message, and the message stays open in Drafts.</summary>
         [Fact]
         public void SendThruWithoutRecipientsShowsTheValidationError()

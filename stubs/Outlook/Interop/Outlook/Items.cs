@@ -104,11 +104,20 @@ namespace Microsoft.Office.Interop.Outlook
 			return true;
 		}
 
-		/// <summary>Write is raised first (a handler may cancel); a first save gives the item its entry id.</summary>
+		private bool writing;
+
+		/// <summary>
+		/// Write is raised first (a handler may cancel; a save from a handler does not raise it
+		/// again); a first save gives the item its entry id.
+		/// </summary>
 		public void Save()
 		{
 			bool cancel = false;
-			if (write != null) write(ref cancel);
+			if (write != null && !writing)
+			{
+				writing = true;
+				try { write(ref cancel); } finally { writing = false; }
+			}
 			if (cancel) return;
 			if (EntryID == null) EntryID = ((NameSpaceClass)app.Session).NewId(this);
 			if (folder == null) SetFolder((MAPIFolderClass)app.Session.GetDefaultFolder(OlDefaultFolders.olFolderDrafts));
