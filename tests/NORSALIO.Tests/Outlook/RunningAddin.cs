@@ -85,7 +85,6 @@ namespace NORSALIO.Tests.Outlook
 
         private static void Start()
         {
-            if (Environment.GetEnvironmentVariable("OLKJ_LOG") != null) { var fa = new log4net.Appender.FileAppender { File = "/tmp/olkj/log.txt", Layout = new log4net.Layout.PatternLayout("%date{HH:mm:ss,fff} %logger %message%newline%exception") }; fa.ActivateOptions(); log4net.Config.BasicConfigurator.Configure(fa); }
             previousDefault = (string)Registry.CurrentUser.CreateSubKey(Connections).GetValue("DefaultServer");
             server = new LocalServer();
             installation = Path.Combine(Path.GetTempPath(), "thru-outlook-" + Guid.NewGuid().ToString("N"));
@@ -163,7 +162,6 @@ namespace NORSALIO.Tests.Outlook
             var user = new Timer { Interval = 100 };
             user.Tick += delegate
             {
-                if (Environment.GetEnvironmentVariable("OLKJ_LOG") != null) File.AppendAllText("/tmp/olkj/out.txt", string.Join(",", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name + ":" + f.Text + ":" + f.Visible)) + "\n");
                 foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
                     if (form.GetType().Name.Contains("MessageBox")) form.DialogResult = answer;
                     else if (form.GetType().Name == formType && form.Visible && step(form)) formType = null;
