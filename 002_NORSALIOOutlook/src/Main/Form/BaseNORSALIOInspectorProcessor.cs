@@ -17,8 +17,9 @@ namespace NORSALIO.Outlook.Main.Form
 	/// <summary>
 	/// Base of the THRU message windows (new and edit). OnInit sets up the protected message, the
 	/// message filter and the attachments controller, registers help, and then the subclass's
-	/// actions (PerformInit). Once the form controls exist the server's features are read
-	/// (GetSupportedFeatures) and offered to the protected message. Saving the item (its Write)
+	/// actions (PerformInit). Once the form controls exist the item's saved attachments are listed
+	/// and the server's features are read (GetSupportedFeatures) and offered to the protected
+	/// message. Saving the item (its Write)
 	/// calls OnSave.
 	/// </summary>
 	public abstract class BaseNORSALIOInspectorProcessor : BaseInspectorProcessor, ITHRUInspectorProcessor
@@ -148,6 +149,7 @@ namespace NORSALIO.Outlook.Main.Form
 
 		protected virtual void OnGuiInitialized()
 		{
+			attachmentsController.AddAttachments(DistributionServer, itemUtils.GetSavedAttachments(Item));
 			features = GetSupportedFeatures();
 			FeaturesProcessor.UpdateProvidedFeatures(features, protectedMsgController);
 		}
