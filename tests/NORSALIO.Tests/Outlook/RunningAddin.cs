@@ -18,7 +18,8 @@ namespace NORSALIO.Tests.Outlook
     /// starts it) against the server stand-in: the installation folder the host records holds the
     /// form templates and THRU.config naming the server, and the user's settings keep the password.
     /// The add-in registers its remoting names once per process, so the Outlook tests share it (the
-    /// collection below); it quits after the last of them unless a test quit it before.
+    /// collection below); it quits after the last of them unless a test quit it before (the
+    /// collection's classes run in descending order of their names: AddinQuitTests runs last).
     /// </summary>
     public class RunningAddin : IDisposable
     {
@@ -91,9 +92,9 @@ namespace NORSALIO.Tests.Outlook
             Directory.CreateDirectory(installation);
             foreach (string form in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.oft"))
                 File.Copy(form, Path.Combine(installation, Path.GetFileName(form)));
-            // The Transfer Manager, installed beside the add-in under the name the add-in starts.
-            foreach (string file in Directory.GetFiles(LocalServer.BuiltFolder("008_NORSALIOTransferManager")))
-                File.Copy(file, Path.Combine(installation, Path.GetFileName(file).Replace("NORSALIO.TransferManager.exe", "TransferManager.exe")));
+            // The Transfer Manager, installed beside the add-in.
+            foreach (string file in Directory.GetFiles(Path.GetDirectoryName(LocalServer.BuiltProgram("008_NORSALIOTransferManager", "TransferManager.exe"))))
+                File.Copy(file, Path.Combine(installation, Path.GetFileName(file)));
             File.WriteAllText(Path.Combine(installation, "THRU.config"),
                 "[THRUConfiguration]\r\nTHRUServerUrl=" + server.SiteUrl + "\r\n");
             cp = new ConnectionParameters(server.SiteUrl, LocalServer.User, LocalServer.Password);

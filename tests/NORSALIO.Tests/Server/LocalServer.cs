@@ -26,13 +26,15 @@ namespace NORSALIO.Tests.Server
             get { return SiteUrl + "WS3/NORSALIOService.asmx"; }
         }
 
-        public LocalServer()
+        /// <param name="https">The site on https, with the certificate the server makes at start.</param>
+        public LocalServer(bool https = false)
         {
-            int port = FreePort();
+            int port = FreePort(), httpsPort = https ? FreePort() : 0;
             dataDir = Path.Combine(Path.GetTempPath(), "norsalio-server-" + Guid.NewGuid().ToString("N"));
-            SiteUrl = "http://127.0.0.1:" + port + "/";
+            SiteUrl = https ? "https://127.0.0.1:" + httpsPort + "/" : "http://127.0.0.1:" + port + "/";
             ProcessStartInfo info = new ProcessStartInfo("mono",
-                string.Format("\"{0}\" --port {1} --data \"{2}\" --user {3}:{4}", ServerExe(), port, dataDir, User, Password));
+                string.Format("\"{0}\" --port {1} --data \"{2}\" --user {3}:{4}", ServerExe(), port, dataDir, User, Password)
+                + (https ? " --https " + httpsPort : ""));
             info.UseShellExecute = false;
             info.RedirectStandardOutput = true;
             process = Process.Start(info);
@@ -53,17 +55,17 @@ namespace NORSALIO.Tests.Server
         /// <summary>The server built beside the tests: stubs/NorsalioServer/bin/&lt;configuration&gt;/net48.</summary>
         private static string ServerExe()
         {
-            return Path.Combine(BuiltFolder(Path.Combine("stubs", "NorsalioServer")), "NorsalioServer.exe");
+            return BuiltProgram(Path.Combine("stubs", "NorsalioServer"), "NorsalioServer.exe");
         }
 
-        /// <summary>The output folder of a project of the solution built beside the tests: &lt;project&gt;/bin/&lt;configuration&gt;/net48.</summary>
-        public static string BuiltFolder(string project)
+        /// <summary>A program of the solution built as the tests are: &lt;folder&gt;/bin/&lt;configuration&gt;/net48/&lt;exe&gt;.</summary>
+        internal static string BuiltProgram(string folder, string exe)
         {
             DirectoryInfo output = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\'));
             string configuration = output.Parent.Name;
             DirectoryInfo root = output;
             while (!File.Exists(Path.Combine(root.FullName, "NORSALIO.sln"))) root = root.Parent;
-            return Path.Combine(root.FullName, project, "bin", configuration, "net48");
+            return Path.Combine(root.FullName, folder, "bin", configuration, "net48", exe);
         }
 
         public void Dispose()
