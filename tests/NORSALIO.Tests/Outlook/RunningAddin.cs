@@ -15,8 +15,10 @@ namespace NORSALIO.Tests.Outlook
 {
     /// <summary>
     /// The add-in of the test process, started once through Connect by the example host (as Outlook
-    /// starts it) against the server stand-in: the installation folder the host records holds the
-    /// form templates and THRU.config naming the server, and the user's settings keep the password.
+    /// starts it) against the server stand-in: the user's settings hold the server as the default
+    /// one with the password (as a first login leaves them); the installation folder the host
+    /// records holds the form templates, the Transfer Manager and THRU.config naming the server
+    /// (the Transfer Manager applies it when the add-in starts it).
     /// The add-in registers its remoting names once per process, so the Outlook tests share it (the
     /// collection below); it quits after the last of them unless a test quit it before (the
     /// collection's classes run in descending order of their names: AddinQuitTests runs last).
