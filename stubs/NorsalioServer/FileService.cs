@@ -218,9 +218,10 @@ namespace NorsalioServer
 			return S.Files.Where(f => f.ParentFolderID == parent && !f.IsDeleted);
 		}
 
+		/// <summary>A page of the items; a length of 0 or less asks for all from the index on (the add-in asks 0, 0).</summary>
 		private static T[] Page<T>(IEnumerable<T> items, int index, int length)
 		{
-			return items.Skip(Math.Max(index, 0)).Take(length < 0 ? int.MaxValue : length).ToArray();
+			return items.Skip(Math.Max(index, 0)).Take(length <= 0 ? int.MaxValue : length).ToArray();
 		}
 
 		private void Log(int folderId, int fileId, int operation, string description)

@@ -20,6 +20,12 @@ int32_t DestroyIcon(void *hIcon) { return 1; }
 int32_t SetForegroundWindow(void *hWnd) { return 0; }
 int32_t LockWindowUpdate(void *hWndLock) { return 0; }
 
+/* Mono's windows carry no Windows window styles: none is reported set. */
+int32_t GetWindowLong(void *hWnd, int32_t index) { return 0; }
+
+/* No desktop window to name (the Outlook lookup brings it forward before asking for Outlook). */
+void *GetDesktopWindow(void) { return 0; }
+
 /* No key is reported as down. */
 int16_t GetKeyState(int32_t nVirtKey) { return 0; }
 int16_t GetAsyncKeyState(int32_t vKey) { return 0; }

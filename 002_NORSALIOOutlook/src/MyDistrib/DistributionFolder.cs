@@ -104,7 +104,7 @@ namespace NORSALIO.Outlook.MyDistrib {
 				if (userMessage != null)
 					userMessage.ShowError(e);
 				else
-					Show.Error(e);
+					NORSALIO.Common.Show.Error(e);
 			}
 			log.Debug("Distribution folder constuctor end");
 		}
@@ -203,7 +203,7 @@ namespace NORSALIO.Outlook.MyDistrib {
 
 			} catch (Exception e) {
 				log.Error("SwitchPreviewPane", e);
-				Show.Error("Error switching preview pane", e);
+				NORSALIO.Common.Show.Error("Error switching preview pane", e);
 			}
 		}
 

@@ -123,6 +123,16 @@ public class DistributionInfoHolder : IDistributionInfo
         get { return info.LocalModifications; }
     }
 
+    public bool IsModifiedLocally
+    {
+        get { return info.IsModifiedLocally; }
+    }
+
+    public DistributionExpirationType ExpirationType
+    {
+        get { return info.ExpirationType; }
+    }
+
     public void DiscardModifications()
     {
         info.DiscardModifications();

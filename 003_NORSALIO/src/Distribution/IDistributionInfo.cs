@@ -24,6 +24,8 @@ namespace NORSALIO.Distribution
         THRURecipients Recipients { get; }
         bool Collected { get; }
         LocalModificationsInfo LocalModifications { get; }
+        bool IsModifiedLocally { get; }
+        DistributionExpirationType ExpirationType { get; }
         void DiscardModifications();
     }
 }

@@ -16,6 +16,12 @@ namespace OutlookHost
 	{
 		public const string AddinProgId = "THRU.OutlookAddIn";
 
+		/// <summary>
+		/// Outlook loads the add-in through its COM shim, which Outlook lists among its COM add-ins
+		/// (the shim's Object is the add-in): the host does the shim's part.
+		/// </summary>
+		public const string ShimProgId = "GARNOZAAddinShim.Connect";
+
 		private readonly ApplicationClass app;
 		private object addin;
 		private Office2007.RibbonUI ribbon;
@@ -71,7 +77,7 @@ namespace OutlookHost
 				if (InstallationPath != null) Set(Microsoft.Win32.Registry.LocalMachine, path, "InstallationPath", InstallationPath);
 			}
 			addin = CreateAddin(AddinProgId);
-			app.AddIns.Add(AddinProgId, "THRU Outlook add-in", addin);
+			app.AddIns.Add(ShimProgId, "THRU Outlook add-in", addin);
 			Array custom = new object[0];
 			((IDTExtensibility2)addin).OnConnection(app, ext_ConnectMode.ext_cm_Startup, app.AddIns, ref custom);
 			app.OpenExplorer(null, false);

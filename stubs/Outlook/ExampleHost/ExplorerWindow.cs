@@ -17,6 +17,9 @@ namespace OutlookHost
 		private readonly TreeView folders = new TreeView { Dock = DockStyle.Left, Width = 200, HideSelection = false, Name = "Folders" };
 		private readonly ListView items = new ListView { Dock = DockStyle.Fill, View = View.Details, FullRowSelect = true, Name = "Items" };
 		private readonly Label webView = new Label { Dock = DockStyle.Top, AutoSize = true, Name = "WebView" };
+		private readonly Panel main = new Panel { Dock = DockStyle.Fill };
+		private Control page;
+		private string shownPage = "";
 		private bool quitting;
 
 		public ExplorerWindow(AddinHost host, ExplorerClass explorer)
@@ -29,7 +32,6 @@ namespace OutlookHost
 			items.Columns.Add("From", 180);
 			items.Columns.Add("Class", 200);
 
-			var main = new Panel { Dock = DockStyle.Fill };
 			main.Controls.Add(items);
 			main.Controls.Add(webView);
 			Controls.Add(main);
@@ -194,6 +196,30 @@ namespace OutlookHost
 			RefreshView();
 		}
 
+		/// <summary>The folder's home page in place of its items (the add-in disposes its own control when the folder is left).</summary>
+		public Control Page { get { return page; } }
+
+		private void ShowPage(string url)
+		{
+			shownPage = url;
+			if (page != null) main.Controls.Remove(page);
+			page = null;
+			try
+			{
+				page = FolderPage.Open(url);
+			}
+			finally
+			{
+				if (page != null)
+				{
+					page.Dock = DockStyle.Fill;
+					main.Controls.Add(page);
+					page.BringToFront();
+				}
+				items.Visible = page == null;
+			}
+		}
+
 		/// <summary>Shows the current bars, the web view of the folder and its items.</summary>
 		public void RefreshView()
 		{
@@ -203,6 +229,7 @@ namespace OutlookHost
 			ShowBars();
 			MAPIFolder folder = explorer.CurrentFolder;
 			webView.Text = folder.WebViewOn ? "Folder home page: " + folder.WebViewURL : "";
+			if ((folder.WebViewOn ? folder.WebViewURL : "") != shownPage) ShowPage(folder.WebViewOn ? folder.WebViewURL : "");
 			items.BeginUpdate();
 			items.Items.Clear();
 			foreach (object o in folder.Items)

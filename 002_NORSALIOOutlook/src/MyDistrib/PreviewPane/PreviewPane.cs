@@ -122,10 +122,10 @@ namespace NORSALIO.Outlook.MyDistrib.PreviewPane
 
         private void BindImageLists()
         {
-            BindImageList.To(attachmentsListView, fileIconsImageList);
-            BindImageList.To(toListView, collectionImages);
-            BindImageList.To(ccListView, collectionImages);
-            BindImageList.To(bccListView, collectionImages);
+            BindImageList.To(attachmentsListView, fileIconsImageList, null);
+            BindImageList.To(toListView, collectionImages, null);
+            BindImageList.To(ccListView, collectionImages, null);
+            BindImageList.To(bccListView, collectionImages, null);
         }
 
 	    private void SetupRecipientView(ListView view)

@@ -25,13 +25,25 @@ namespace Microsoft.Office.Interop.Outlook
 
 		public readonly AddressBook AddressBook = new AddressBook();
 
-		public ApplicationClass() : this("12.0.0.6423", "user@example.com") { }
+		private static ApplicationClass running;
 
-		public ApplicationClass(string version, string userAddress)
+		/// <summary>
+		/// Outlook is a single-instance server: an Application created while one runs (as the
+		/// add-in's folder control looks Outlook up) reaches the running one's add-ins.
+		/// </summary>
+		public ApplicationClass() : this("12.0.0.6423", "user@example.com", running) { }
+
+		public ApplicationClass(string version, string userAddress) : this(version, userAddress, null)
+		{
+			running = this;
+		}
+
+		private ApplicationClass(string version, string userAddress, ApplicationClass runningOne)
 		{
 			Version = version;
 			UserAddress = userAddress;
 			session = new NameSpaceClass(this);
+			if (runningOne != null) addIns = runningOne.addIns;
 		}
 
 		public string Version { get; private set; }

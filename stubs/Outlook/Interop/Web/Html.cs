@@ -179,7 +179,7 @@ namespace AxSHDocVw
 	/// The browser control: Navigate asks BeforeNavigate2 first (a handler may cancel), then loads
 	/// a new empty document (a local file's text is written into it) and raises NavigateComplete2.
 	/// </summary>
-	public class AxWebBrowser : System.Windows.Forms.Control
+	public class AxWebBrowser : System.Windows.Forms.Control, System.ComponentModel.ISupportInitialize
 	{
 		private mshtml.HTMLDocumentClass document;
 
@@ -189,6 +189,12 @@ namespace AxSHDocVw
 		public object Document { get { return document; } }
 		public string LocationURL { get; private set; } = "";
 		public int LastVerb { get; private set; }
+		/// <summary>The control's saved state the designer sets (kept, not read).</summary>
+		public System.Windows.Forms.AxHost.State OcxState { get; set; }
+
+		/// <summary>The designer's initialization brackets (nothing to defer here).</summary>
+		public void BeginInit() { }
+		public void EndInit() { }
 
 		public void Navigate(string URL, ref object Flags, ref object TargetFrameName, ref object PostData, ref object Headers)
 		{
