@@ -23,6 +23,9 @@ int32_t LockWindowUpdate(void *hWndLock) { return 0; }
 /* Mono's windows carry no Windows window styles: none is reported set. */
 int32_t GetWindowLong(void *hWnd, int32_t index) { return 0; }
 
+/* A window's Windows parent: none (the options page listens to no host window then). */
+void *GetParent(void *hWnd) { return 0; }
+
 /* No desktop window to name (the Outlook lookup brings it forward before asking for Outlook). */
 void *GetDesktopWindow(void) { return 0; }
 

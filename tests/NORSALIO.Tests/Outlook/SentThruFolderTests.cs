@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Microsoft.Office.Core;
 using Microsoft.Office.Interop.Outlook;
 using NORSALIO.Common.GUI.ExtListView;
-using NORSALIO.Common.Outlook;
 using NORSALIO.Distribution;
 using NORSALIO.WS;
 using OutlookHost;
@@ -27,7 +26,7 @@ namespace NORSALIO.Tests.Outlook
         {
             AddinHost host = RunningAddin.Host;
             File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "folder.html"), Path.Combine(host.InstallationPath, "folder.html"), true);
-            IFTHWebService service = ((IConnect)host.Addin).Locator.GetObject<IFTHWebServiceFactory>("WebServiceFactory").CreateWebService(ServerKeys.Default);
+            IFTHWebService service = RunningAddin.Service;
             Send(service, "Q3 figures");
 
             var explorer = (ExplorerClass)host.Application.ActiveExplorer();
@@ -42,12 +41,13 @@ namespace NORSALIO.Tests.Outlook
                 window.Controls.Add(page);
                 window.Show();
                 ExtListView list = RunningAddin.Until(() => Find<ExtListView>(page).FirstOrDefault(l => l.Items.Length > 0));
-                Assert.Equal(new[] { "Q3 figures" }, list.Items.Select(i => ((IDistributionInfo)i.Tag).Subject));
-                Assert.Equal("Q3 figures", Find<TextBox>(page).First(t => t.Name == "subject").Text);
+                Assert.Equal(service.GetDistributions(0, 0).Select(d => d.Subject).OrderBy(t => t), list.Items.Select(i => ((IDistributionInfo)i.Tag).Subject).OrderBy(t => t));
+                Assert.Equal(((IDistributionInfo)list.Items[0].Tag).Subject, Find<TextBox>(page).First(t => t.Name == "subject").Text);
+                int shown = list.Items.Length;
 
                 Send(service, "Q4 figures");
                 Button(explorer, "Refresh").Execute();
-                Assert.Equal(2, list.Items.Length);
+                Assert.Equal(shown + 1, list.Items.Length);
 
                 foreach (IconedListViewItem item in list.Items)
                     item.Selected = ((IDistributionInfo)item.Tag).Subject == "Q4 figures";

@@ -217,13 +217,15 @@ namespace NORSALIO.Outlook.Main.Config {
         private static PropertyPageSite GetClientSite( PropertyPage page ) {
             Type typeFromObject = typeof(object);
             string location     = Regex.Replace( typeFromObject.Assembly.CodeBase, "mscorlib.dll", "System.Windows.Forms.dll" );
-	        location            = Regex.Replace( location, "file:///", "" );
+	        location            = new Uri( location ).LocalPath;
 		
 	        string fullName     = AssemblyName.GetAssemblyName( location ).FullName;
 	        // The OLE site is reached through the internal IOleObject interface by reflection; any
 	        // change to that internal type makes GetType or GetNestedType return null and this
 	        // throws.
 	        Type unsafeNative   = Type.GetType( Assembly.CreateQualifiedName( fullName, "System.Windows.Forms.UnsafeNativeMethods" ) );   
+	        // A Windows Forms without OLE hosting (Mono's) has no such type: the page has no site.
+	        if( unsafeNative == null ) return null;
   	        Type ioleObject     = unsafeNative.GetNestedType( "IOleObject" );
 	        MethodInfo method   = ioleObject.GetMethod( "GetClientSite" );
 	        object site         = method.Invoke( page, null );	
@@ -234,7 +236,7 @@ namespace NORSALIO.Outlook.Main.Config {
         private void MarkDirty() {
             if( !freezeDirty ) {
                 dirty = true;
-                pageSite.OnStatusChange();
+                if( pageSite != null ) pageSite.OnStatusChange();
             }
         }
 

@@ -1,0 +1,63 @@
+extern alias outlook;
+using System.Linq;
+using System.Windows.Forms;
+using Microsoft.Office.Interop.Outlook;
+using NORSALIO.Common.Outlook;
+using NORSALIO.Config;
+using Xunit;
+
+namespace NORSALIO.Tests.Outlook
+{
+    [Collection(RunningAddin.Collection)]
+    public class OptionsPageTests
+    {
+        /// <summary>
+        /// Tools/Options: the add-in's THRU page shows the server and login of the user's settings;
+        /// the reload interval, a custom outbox, a direct connection (proxy dialog) and the warning
+        /// on closing an edited distribution are saved by Apply, after the login is checked.
+        /// </summary>
+        [Fact]
+        public void OptionsPageAppliesTheSettings()
+        {
+            PropertyPagesClass pages = RunningAddin.App.OpenOptionsDialog();
+            bool warning;
+            var page = (Control)pages.All.Single();
+            using (var dialog = new Form())
+            {
+                page.Dock = DockStyle.Fill;
+                dialog.Controls.Add(page);
+                dialog.Show();
+                System.Windows.Forms.Application.DoEvents();
+                Assert.Equal(RunningAddin.Server.SiteUrl.TrimEnd('/'), Field<TextBox>(page, "Url").Text);
+                Assert.Equal(Server.LocalServer.User, Field<TextBox>(page, "Username").Text);
+                Assert.False(((PropertyPage)page).Dirty);
+
+                Field<NumericUpDown>(page, "Interval").Value = 17;
+                Field<RadioButton>(page, "useCustomOutboxFolderButton").Checked = true;
+                Field<TextBox>(page, "OutboxPath").Text = @"\Root\alice\Sent files";
+                CheckBox warn = Field<CheckBox>(page, "localModificationsCheckbox");
+                warning = !warn.Checked;
+                warn.Checked = warning;
+                RunningAddin.WithDialogs(() => Field<Button>(page, "ProxyConfigBtn").PerformClick(), DialogResult.OK, "ProxyConfigDialog", proxy =>
+                {
+                    Field<RadioButton>(proxy, "directConnection").Checked = true;
+                    Field<Button>(proxy, "ok").PerformClick();
+                    return true;
+                });
+                Assert.True(((PropertyPage)page).Dirty);
+                Assert.Equal("", RunningAddin.WithDialogs(((PropertyPage)page).Apply, DialogResult.OK));
+            }
+            var config = ((IConnect)RunningAddin.Host.Addin).Locator.GetObject<outlook::NORSALIO.Outlook.Main.Config.IConfigurationManager>("ConfigurationManager");
+            Assert.Equal(17, config.DistCacheReloadInterval);
+            Assert.True(config.IsCustomOutbox);
+            Assert.Equal(@"\Root\alice\Sent files", config.OutboxFolderPath);
+            Assert.Equal(warning, config.NotifyOnCloseNORSALIOEditForm);
+            Assert.Equal(ProxyConfig.ProxyType.DIRECT_CONNECTION, config.ProxyConfig.ServiceConnectionType);
+        }
+
+        private static T Field<T>(Control parent, string name) where T : Control
+        {
+            return (T)parent.Controls.Find(name, true).Single();
+        }
+    }
+}
