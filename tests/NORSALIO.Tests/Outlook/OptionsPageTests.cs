@@ -19,6 +19,10 @@ namespace NORSALIO.Tests.Outlook
         [Fact]
         public void OptionsPageAppliesTheSettings()
         {
+            var config = ((IConnect)RunningAddin.Host.Addin).Locator.GetObject<outlook::NORSALIO.Outlook.Main.Config.IConfigurationManager>("ConfigurationManager");
+            int interval = config.DistCacheReloadInterval;
+            bool custom = config.IsCustomOutbox, warn = config.NotifyOnCloseNORSALIOEditForm;
+            ProxyConfig proxy = config.ProxyConfig;
             PropertyPagesClass pages = RunningAddin.App.OpenOptionsDialog();
             bool warning;
             var page = (Control)pages.All.Single();
@@ -35,24 +39,29 @@ namespace NORSALIO.Tests.Outlook
                 Field<NumericUpDown>(page, "Interval").Value = 17;
                 Field<RadioButton>(page, "useCustomOutboxFolderButton").Checked = true;
                 Field<TextBox>(page, "OutboxPath").Text = @"\Root\alice\Sent files";
-                CheckBox warn = Field<CheckBox>(page, "localModificationsCheckbox");
-                warning = !warn.Checked;
-                warn.Checked = warning;
-                RunningAddin.WithDialogs(() => Field<Button>(page, "ProxyConfigBtn").PerformClick(), DialogResult.OK, "ProxyConfigDialog", proxy =>
+                CheckBox warnings = Field<CheckBox>(page, "localModificationsCheckbox");
+                warning = !warnings.Checked;
+                warnings.Checked = warning;
+                RunningAddin.WithDialogs(() => Field<Button>(page, "ProxyConfigBtn").PerformClick(), DialogResult.OK, "ProxyConfigDialog", settings =>
                 {
-                    Field<RadioButton>(proxy, "directConnection").Checked = true;
-                    Field<Button>(proxy, "ok").PerformClick();
+                    Field<RadioButton>(settings, "directConnection").Checked = true;
+                    Field<Button>(settings, "ok").PerformClick();
                     return true;
                 });
                 Assert.True(((PropertyPage)page).Dirty);
                 Assert.Equal("", RunningAddin.WithDialogs(((PropertyPage)page).Apply, DialogResult.OK));
             }
-            var config = ((IConnect)RunningAddin.Host.Addin).Locator.GetObject<outlook::NORSALIO.Outlook.Main.Config.IConfigurationManager>("ConfigurationManager");
             Assert.Equal(17, config.DistCacheReloadInterval);
             Assert.True(config.IsCustomOutbox);
             Assert.Equal(@"\Root\alice\Sent files", config.OutboxFolderPath);
             Assert.Equal(warning, config.NotifyOnCloseNORSALIOEditForm);
             Assert.Equal(ProxyConfig.ProxyType.DIRECT_CONNECTION, config.ProxyConfig.ServiceConnectionType);
+            // The other tests share the add-in: its settings as they were.
+            config.DistCacheReloadInterval = interval;
+            config.IsCustomOutbox = custom;
+            config.NotifyOnCloseNORSALIOEditForm = warn;
+            config.ProxyConfig = proxy;
+            config.ApplyChanges();
         }
 
         private static T Field<T>(Control parent, string name) where T : Control
