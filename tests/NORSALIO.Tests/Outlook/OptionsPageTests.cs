@@ -30,8 +30,7 @@ namespace NORSALIO.Tests.Outlook
             {
                 page.Dock = DockStyle.Fill;
                 dialog.Controls.Add(page);
-                dialog.Show();
-                System.Windows.Forms.Application.DoEvents();
+                Assert.Equal("", RunningAddin.WithDialogs(() => { dialog.Show(); System.Windows.Forms.Application.DoEvents(); }, DialogResult.OK));
                 Assert.Equal(RunningAddin.Server.SiteUrl.TrimEnd('/'), Field<TextBox>(page, "Url").Text);
                 Assert.Equal(Server.LocalServer.User, Field<TextBox>(page, "Username").Text);
                 Assert.False(((PropertyPage)page).Dirty);

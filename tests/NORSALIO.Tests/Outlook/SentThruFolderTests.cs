@@ -34,34 +34,38 @@ namespace NORSALIO.Tests.Outlook
                 .SelectMany(f => f.Folders.Cast<MAPIFolder>().Concat(new[] { f })).First(f => f.Name == "Sent THRU");
             explorer.CurrentFolder = sentThru;
             Assert.True(sentThru.WebViewOn);
-            using (var window = new Form { Size = new System.Drawing.Size(900, 700) })
+            // Any message of the add-in is answered (a test never waits on a dialog) and must not come.
+            Assert.Equal("", RunningAddin.WithDialogs(() =>
             {
-                Control page = FolderPage.Open(sentThru.WebViewURL);
-                page.Dock = DockStyle.Fill;
-                window.Controls.Add(page);
-                window.Show();
-                ExtListView list = RunningAddin.Until(() => Find<ExtListView>(page).FirstOrDefault(l => l.Items.Length > 0));
-                Assert.Equal(service.GetDistributions(0, 0).Select(d => d.Subject).OrderBy(t => t), list.Items.Select(i => ((IDistributionInfo)i.Tag).Subject).OrderBy(t => t));
-                Assert.Equal(((IDistributionInfo)list.Items[0].Tag).Subject, Find<TextBox>(page).First(t => t.Name == "subject").Text);
-                int shown = list.Items.Length;
+                using (var window = new Form { Size = new System.Drawing.Size(900, 700) })
+                {
+                    Control page = FolderPage.Open(sentThru.WebViewURL);
+                    page.Dock = DockStyle.Fill;
+                    window.Controls.Add(page);
+                    window.Show();
+                    ExtListView list = RunningAddin.Until(() => Find<ExtListView>(page).FirstOrDefault(l => l.Items.Length > 0));
+                    Assert.Equal(service.GetDistributions(0, 0).Select(d => d.Subject).OrderBy(t => t), list.Items.Select(i => ((IDistributionInfo)i.Tag).Subject).OrderBy(t => t));
+                    Assert.Equal(((IDistributionInfo)list.Items[0].Tag).Subject, Find<TextBox>(page).First(t => t.Name == "subject").Text);
+                    int shown = list.Items.Length;
 
-                Send(service, "Q4 figures");
-                Button(explorer, "Refresh").Execute();
-                Assert.Equal(shown + 1, list.Items.Length);
+                    Send(service, "Q4 figures");
+                    Button(explorer, "Refresh").Execute();
+                    Assert.Equal(shown + 1, list.Items.Length);
 
-                foreach (IconedListViewItem item in list.Items)
-                    item.Selected = ((IDistributionInfo)item.Tag).Subject == "Q4 figures";
-                Button(explorer, "Expire").Execute();
-                Assert.True(service.GetDistributions(0, 0).Single(d => d.Subject == "Q4 figures").IsExpired);
-                Assert.False(service.GetDistributions(0, 0).Single(d => d.Subject == "Q3 figures").IsExpired);
+                    foreach (IconedListViewItem item in list.Items)
+                        item.Selected = ((IDistributionInfo)item.Tag).Subject == "Q4 figures";
+                    Button(explorer, "Expire").Execute();
+                    Assert.True(service.GetDistributions(0, 0).Single(d => d.Subject == "Q4 figures").IsExpired);
+                    Assert.False(service.GetDistributions(0, 0).Single(d => d.Subject == "Q3 figures").IsExpired);
 
-                Control pane = Find<Control>(page).Single(c => c.GetType().Name == "PreviewPane");
-                bool visible = pane.Visible;
-                Button(explorer, "Preview Pane").Execute();
-                Assert.Equal(!visible, pane.Visible);
-                Button(explorer, "Preview Pane").Execute();
-                Assert.Equal(visible, pane.Visible);
-            }
+                    Control pane = Find<Control>(page).Single(c => c.GetType().Name == "PreviewPane");
+                    bool visible = pane.Visible;
+                    Button(explorer, "Preview Pane").Execute();
+                    Assert.Equal(!visible, pane.Visible);
+                    Button(explorer, "Preview Pane").Execute();
+                    Assert.Equal(visible, pane.Visible);
+                }
+            }, DialogResult.OK));
             explorer.CurrentFolder = host.Application.Session.GetDefaultFolder(OlDefaultFolders.olFolderInbox);
         }
 

@@ -38,7 +38,7 @@ namespace NORSALIO.Tests.Outlook
             System.Environment.SetEnvironmentVariable("PATH", Path.GetFullPath(Path.Combine(Server.LocalServer.BuiltFolder(Path.Combine("stubs", "Browser")), "..", "..", "..")) + ":" + path);
             try
             {
-                showHelp.Execute();
+                Assert.Equal("", RunningAddin.WithDialogs(() => showHelp.Execute(), DialogResult.OK));
                 RunningAddin.Until(() => File.ReadAllText(opened).Length > 0 ? "opened" : null);
             }
             finally
