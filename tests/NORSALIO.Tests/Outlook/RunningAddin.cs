@@ -15,10 +15,13 @@ namespace NORSALIO.Tests.Outlook
 {
     /// <summary>
     /// The add-in of the test process, started once through Connect by the example host (as Outlook
-    /// starts it) against the server stand-in: the installation folder the host records holds the
-    /// form templates and THRU.config naming the server, and the user's settings keep the password.
+    /// starts it) against the server stand-in: the user's settings hold the server as the default
+    /// one with the password (as a first login leaves them); the installation folder the host
+    /// records holds the form templates, the Transfer Manager and THRU.config naming the server
+    /// (the Transfer Manager applies it when the add-in starts it).
     /// The add-in registers its remoting names once per process, so the Outlook tests share it (the
-    /// collection below); it quits after the last of them unless a test quit it before.
+    /// collection below); it quits after the last of them unless a test quit it before (the
+    /// collection's classes run in descending order of their names: AddinQuitTests runs last).
     /// </summary>
     public class RunningAddin : IDisposable
     {
@@ -85,16 +88,15 @@ namespace NORSALIO.Tests.Outlook
 
         private static void Start()
         {
-            if (Environment.GetEnvironmentVariable("OLKJ_LOG") != null) { var fa = new log4net.Appender.FileAppender { File = "/tmp/olkj/log.txt", Layout = new log4net.Layout.PatternLayout("%date{HH:mm:ss,fff} %logger %message%newline%exception") }; fa.ActivateOptions(); log4net.Config.BasicConfigurator.Configure(fa); }
             previousDefault = (string)Registry.CurrentUser.CreateSubKey(Connections).GetValue("DefaultServer");
             server = new LocalServer();
             installation = Path.Combine(Path.GetTempPath(), "thru-outlook-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(installation);
             foreach (string form in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.oft"))
                 File.Copy(form, Path.Combine(installation, Path.GetFileName(form)));
-            // The Transfer Manager, installed beside the add-in under the name the add-in starts.
-            foreach (string file in Directory.GetFiles(LocalServer.BuiltFolder("008_NORSALIOTransferManager")))
-                File.Copy(file, Path.Combine(installation, Path.GetFileName(file).Replace("NORSALIO.TransferManager.exe", "TransferManager.exe")));
+            // The Transfer Manager, installed beside the add-in.
+            foreach (string file in Directory.GetFiles(Path.GetDirectoryName(LocalServer.BuiltProgram("008_NORSALIOTransferManager", "TransferManager.exe"))))
+                File.Copy(file, Path.Combine(installation, Path.GetFileName(file)));
             File.WriteAllText(Path.Combine(installation, "THRU.config"),
                 "[THRUConfiguration]\r\nTHRUServerUrl=" + server.SiteUrl + "\r\n");
             cp = new ConnectionParameters(server.SiteUrl, LocalServer.User, LocalServer.Password);
@@ -163,7 +165,6 @@ namespace NORSALIO.Tests.Outlook
             var user = new Timer { Interval = 100 };
             user.Tick += delegate
             {
-                if (Environment.GetEnvironmentVariable("OLKJ_LOG") != null) File.AppendAllText("/tmp/olkj/out.txt", string.Join(",", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name + ":" + f.Text + ":" + f.Visible)) + "\n");
                 foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
                     if (form.GetType().Name.Contains("MessageBox")) form.DialogResult = answer;
                     else if (form.GetType().Name == formType && form.Visible && step(form)) formType = null;
