@@ -7,6 +7,8 @@ cd "$(dirname "$0")/.."
 export MONO_IOMAP=all
 rc=0
 home=$(mktemp -d)
+# The machine's registry (HKLM) of the run too, so no other run's InstallationPath is read.
+export MONO_REGISTRY_PATH=$home/registry
 for group in \
     "FullyQualifiedName!~NORSALIO.Tests.TransferManager&FullyQualifiedName!~NORSALIO.Tests.ComFacade&FullyQualifiedName!~NORSALIO.Tests.Outlook" \
     "FullyQualifiedName~NORSALIO.Tests.TransferManager" \

@@ -25,22 +25,25 @@ namespace NORSALIO.Tests.TransferManager
         [Fact]
         public void OverwriteChosenOnTheUploadPageIsSavedAndTheNextUploadOverwrites()
         {
-            string file = Write(Path.Combine(local, "report-" + Guid.NewGuid().ToString("N") + ".txt"));
-            Upload(file);
-            NORSALIOFileData first = ServerFile(Path.GetFileName(file));
-            try
+            RunningTransferManager.AsTheWindowThread(delegate
             {
-                Apply("radioButtonOverride");
-                Assert.Equal("True", Registry.CurrentUser.OpenSubKey(@"Software\ExampleVendor\Client\Explorer").GetValue("OverrideExistingFilesOnUpload"));
-
-                File.WriteAllText(file, "the second version");
+                string file = Write(Path.Combine(local, "report-" + Guid.NewGuid().ToString("N") + ".txt"));
                 Upload(file);
-                Assert.NotEqual(first.Size, ServerFile(Path.GetFileName(file)).Size);
-            }
-            finally
-            {
-                Apply("radioButtonDontOverride");
-            }
+                NORSALIOFileData first = ServerFile(Path.GetFileName(file));
+                try
+                {
+                    Apply("radioButtonOverride");
+                    Assert.Equal("True", Registry.CurrentUser.OpenSubKey(@"Software\ExampleVendor\Client\Explorer").GetValue("OverrideExistingFilesOnUpload"));
+
+                    File.WriteAllText(file, "the second version");
+                    Upload(file);
+                    Assert.NotEqual(first.Size, ServerFile(Path.GetFileName(file)).Size);
+                }
+                finally
+                {
+                    Apply("radioButtonDontOverride");
+                }
+            });
         }
 
         /// <summary>The upload page with one radio button chosen, applied as OK of the dialog applies it.</summary>

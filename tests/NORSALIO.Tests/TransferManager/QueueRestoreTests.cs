@@ -30,21 +30,24 @@ namespace NORSALIO.Tests.TransferManager
         [Fact]
         public void TransfersQueuedAtExitAreRestoredWhenTheWindowOpensAgain()
         {
-            Open("/TM", "/FORCE");
-            Form form = Window;
-            string upload = QueueUpload(Write(Path.Combine(local, "up.txt"))).LocalPath;
-            string download = QueueDownload(Directory.CreateDirectory(Path.Combine(local, "target")).FullName).Name;
-            Exit(form);
-            Assert.Empty(Queue("UploadQueue").Items);
+            RunningTransferManager.AsTheWindowThread(delegate
+            {
+                Open("/TM", "/FORCE");
+                Form form = Window;
+                string upload = QueueUpload(Write(Path.Combine(local, "up.txt"))).LocalPath;
+                string download = QueueDownload(Directory.CreateDirectory(Path.Combine(local, "target")).FullName).Name;
+                Exit(form);
+                Assert.Empty(Queue("UploadQueue").Items);
 
-            Open("/TM", "/FORCE");
-            form = Window;
-            Until(() => Queue("UploadQueue").Items.FirstOrDefault(item => item.LocalPath == upload));
-            Until(() => Queue("DownloadQueue").Items.FirstOrDefault(item => item.Name == download));
-            Assert.Contains(Find<ListView>(form, "downloadListView").Items.Cast<ListViewItem>(), row => row.SubItems.Cast<ListViewItem.ListViewSubItem>().Any(s => s.Text == download));
-            Queue("UploadQueue").Clear();
-            Queue("DownloadQueue").Clear();
-            Exit(form);
+                Open("/TM", "/FORCE");
+                form = Window;
+                Until(() => Queue("UploadQueue").Items.FirstOrDefault(item => item.LocalPath == upload));
+                Until(() => Queue("DownloadQueue").Items.FirstOrDefault(item => item.Name == download));
+                Assert.Contains(Find<ListView>(form, "downloadListView").Items.Cast<ListViewItem>(), row => row.SubItems.Cast<ListViewItem.ListViewSubItem>().Any(s => s.Text == download));
+                Queue("UploadQueue").Clear();
+                Queue("DownloadQueue").Clear();
+                Exit(form);
+            });
         }
 
         /// <summary>
@@ -54,17 +57,20 @@ namespace NORSALIO.Tests.TransferManager
         [Fact]
         public void ASavedUploadWithoutItsFolderIsLeftOutAndTheOthersKeepTheirStatus()
         {
-            string saved = Path.Combine(Directory.CreateDirectory(local).FullName, "THRUUploads.xml");
-            File.WriteAllText(saved, "<uploads>"
-                + "<file><server>127.0.0.1:1</server><local>/a.txt</local><status>AbortedByUser</status><folder-id>4</folder-id><destination-path>\\Root\\alice</destination-path><size>5</size></file>"
-                + "<file><server>127.0.0.1:1</server><local>/b.txt</local><destination-path>\\Root\\alice</destination-path></file>"
-                + "</uploads>");
+            RunningTransferManager.AsTheWindowThread(delegate
+            {
+                string saved = Path.Combine(Directory.CreateDirectory(local).FullName, "THRUUploads.xml");
+                File.WriteAllText(saved, "<uploads>"
+                    + "<file><server>127.0.0.1:1</server><local>/a.txt</local><status>AbortedByUser</status><folder-id>4</folder-id><destination-path>\\Root\\alice</destination-path><size>5</size></file>"
+                    + "<file><server>127.0.0.1:1</server><local>/b.txt</local><destination-path>\\Root\\alice</destination-path></file>"
+                    + "</uploads>");
 
-            ITransferItem[] items = new XmlUploadQueueLoader((ITransferItemFactory)Context.GetObject("TransferItemFactory"), saved).LoadTransferQueue(Queue("UploadQueue"));
+                ITransferItem[] items = new XmlUploadQueueLoader((ITransferItemFactory)Context.GetObject("TransferItemFactory"), saved).LoadTransferQueue(Queue("UploadQueue"));
 
-            Assert.Equal(new[] { "/a.txt" }, items.Select(item => item.LocalPath));
-            Assert.Equal(TransferStatus.ABORTED_BY_USER, items[0].Status);
-            Assert.Equal(4, items[0].DestinationFolderId);
+                Assert.Equal(new[] { "/a.txt" }, items.Select(item => item.LocalPath));
+                Assert.Equal(TransferStatus.ABORTED_BY_USER, items[0].Status);
+                Assert.Equal(4, items[0].DestinationFolderId);
+            });
         }
 
         /// <summary>A file of the home folder queued for download as DownloadManager queues it, not started.</summary>

@@ -30,24 +30,27 @@ namespace NORSALIO.Tests.TransferManager
         [Fact]
         public void TrayStartKeepsTheWindowInTheTrayUntilOpenWhereRemoveTakesAQueuedUploadAway()
         {
-            Open("/TM", "/TRAY");
-            Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f.Visible && f.Text == TransferManagerForm.DefaultTitle);
-            Tray("&Open").PerformClick();
-            Form form = Window;
+            RunningTransferManager.AsTheWindowThread(delegate
+            {
+                Open("/TM", "/TRAY");
+                Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f.Visible && f.Text == TransferManagerForm.DefaultTitle);
+                Tray("&Open").PerformClick();
+                Form form = Window;
 
-            ITransferItem item = QueueUpload(Write(Path.Combine(local, "queued.txt")));
-            ListView uploads = Find<ListView>(form, "uploadListView");
-            Find<TabControl>(form, "tabControl").SelectedIndex = 1;
-            ListViewItem row = uploads.Items.Cast<ListViewItem>().Single(r => r.Tag == item);
-            Assert.Equal("Pending", row.SubItems[2].Text);
-            row.Selected = true;
-            Find<Button>(form, "removeUploadButton").PerformClick();
-            Assert.DoesNotContain(item, Queue("UploadQueue").Items);
-            Assert.DoesNotContain(row, uploads.Items.Cast<ListViewItem>());
+                ITransferItem item = QueueUpload(Write(Path.Combine(local, "queued.txt")));
+                ListView uploads = Find<ListView>(form, "uploadListView");
+                Find<TabControl>(form, "tabControl").SelectedIndex = 1;
+                ListViewItem row = uploads.Items.Cast<ListViewItem>().Single(r => r.Tag == item);
+                Assert.Equal("Pending", row.SubItems[2].Text);
+                row.Selected = true;
+                Find<Button>(form, "removeUploadButton").PerformClick();
+                Assert.DoesNotContain(item, Queue("UploadQueue").Items);
+                Assert.DoesNotContain(row, uploads.Items.Cast<ListViewItem>());
 
-            Tray("&Hide").PerformClick();
-            Until(() => form.Visible ? null : "");
-            Exit(form);
+                Tray("&Hide").PerformClick();
+                Until(() => form.Visible ? null : "");
+                Exit(form);
+            });
         }
 
         /// <summary>The window as a second start with these switches opens it (TmFormManagerSingleton).</summary>
