@@ -199,15 +199,7 @@ namespace NORSALIO.Tests.Outlook
         /// <summary>Runs the host's messages until the condition gives a value (at most 30 s).</summary>
         public static T Until<T>(Func<T> condition) where T : class
         {
-            DateTime end = DateTime.Now.AddSeconds(30);
-            while (DateTime.Now < end)
-            {
-                Application.DoEvents();
-                T result = condition();
-                if (result != null) return result;
-                System.Threading.Thread.Sleep(50);
-            }
-            throw new TimeoutException("The add-in did not get there in time.");
+            return WindowMessages.Until(condition, "The add-in");
         }
     }
 

@@ -35,7 +35,7 @@ namespace NORSALIO.Tests.Outlook
             // No desktop opens a web address here: the add-in falls back to the browser (stand-in on PATH).
             string opened = Path.GetTempFileName(), path = System.Environment.GetEnvironmentVariable("PATH");
             System.Environment.SetEnvironmentVariable("THRU_BROWSER_LOG", opened);
-            System.Environment.SetEnvironmentVariable("PATH", Path.GetFullPath(Path.Combine(Path.GetDirectoryName(Server.LocalServer.BuiltProgram(Path.Combine("stubs", "Browser"), "iexplore.exe")), "..", "..", "..")) + ":" + path);
+            System.Environment.SetEnvironmentVariable("PATH", Server.LocalServer.SolutionFolder(Path.Combine("stubs", "Browser")) + ":" + path);
             try
             {
                 Assert.Equal("", RunningAddin.WithDialogs(() => showHelp.Execute(), DialogResult.OK));

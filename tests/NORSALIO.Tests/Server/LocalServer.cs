@@ -61,11 +61,16 @@ namespace NORSALIO.Tests.Server
         /// <summary>A program of the solution built as the tests are: &lt;folder&gt;/bin/&lt;configuration&gt;/net48/&lt;exe&gt;.</summary>
         internal static string BuiltProgram(string folder, string exe)
         {
-            DirectoryInfo output = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\'));
-            string configuration = output.Parent.Name;
-            DirectoryInfo root = output;
+            string configuration = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\')).Parent.Name;
+            return Path.Combine(SolutionFolder(folder), "bin", configuration, "net48", exe);
+        }
+
+        /// <summary>A folder of the solution the tests are built in.</summary>
+        internal static string SolutionFolder(string folder)
+        {
+            DirectoryInfo root = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
             while (!File.Exists(Path.Combine(root.FullName, "NORSALIO.sln"))) root = root.Parent;
-            return Path.Combine(root.FullName, folder, "bin", configuration, "net48", exe);
+            return Path.Combine(root.FullName, folder);
         }
 
         public void Dispose()

@@ -107,15 +107,7 @@ namespace NORSALIO.Tests.TransferManager
         /// </summary>
         public static T Until<T>(Func<T> condition) where T : class
         {
-            DateTime end = DateTime.Now.AddSeconds(30);
-            while (DateTime.Now < end)
-            {
-                Application.DoEvents();
-                T result = condition();
-                if (result != null) return result;
-                System.Threading.Thread.Sleep(50);
-            }
-            throw new TimeoutException("The Transfer Manager did not get there in time.");
+            return WindowMessages.Until(condition, "The Transfer Manager");
         }
     }
 
