@@ -1,10 +1,10 @@
 using System;
-using System.Diagnostics;
 using System.Runtime.InteropServices;
 using System.Text;
 using NORSALIO.Common;
 using NORSALIO.Common.BugReport;
 using resources;
+using SystemInformation = NORSALIO.Common.BugReport.SystemInformation;
 
 namespace NORSALIO.ComFacade.BugReport
 {
@@ -22,6 +22,7 @@ namespace NORSALIO.ComFacade.BugReport
         private static readonly string emailSubject = Product.Name + " addin report";
         private static readonly string address = "support@vendor.example";
         private static readonly string instructions = Strings.UserMessageReportInstructions;
+        private static readonly SystemInformation SystemInformation = new SystemInformation();
 
         private readonly string exceptionMessage;
 
@@ -79,13 +80,12 @@ namespace NORSALIO.ComFacade.BugReport
 
         private static string GenerateBodyMessage()
         {
-            FileVersionInfo host = Process.GetCurrentProcess().MainModule.FileVersionInfo;
-            String addinHostVersion = host.ProductName + ": " + host.ProductVersion;
+            String addinHostVersion = SystemInformation.GetAddinHostVersionFromExecutable();
             var builder = new StringBuilder(Strings.UserMessageBodyTextStart);
-            // Windows version and host version share one line, then "edition: version", then the
+            // The Windows version line, the host version line, then "name: version", then the
             // details heading.
             builder
-                .Append("Windows: " + Environment.OSVersion.VersionString + "\n").AppendLine(addinHostVersion)
+                .Append(SystemInformation.GetWindowsVersion()).AppendLine(addinHostVersion)
                 .Append(Product.Name)
                 .Append(": ")
                 .AppendLine(Product.Version)

@@ -23,6 +23,7 @@ subscribe / unsubscribe      distribution events are printed as they arrive
 test <complete|failed|deleted|create> <id>
 posted <dist> / removeposted <dist>
 config                       default expiration interval and product version
+updateconfig                 reloads the settings from THRU.config (read by the next facade started)
 feature <proc> <code> <default>
 options                      shows the options dialog
 quit";
@@ -103,6 +104,7 @@ quit";
 					output.WriteLine("ProductVersion " + config.ProductVersion);
 					break;
 				}
+				case "updateconfig": Program.Create<IConfigFileUpdater>(Program.CONFIG_UPDATER_PROGID).UpdateConfigFromFile(); break;
 				case "feature":
 					output.WriteLine(factory.GetComServerFeatures().GetFeature(
 						Processor(w[1]).GetSerializedServerKey(), int.Parse(w[2]), bool.Parse(w[3])));

@@ -11,6 +11,7 @@ using NORSALIO.ComFacade;
 namespace Lotus.FacadeClient {
 	public class Program {
 		public const string FACTORY_PROGID = "NORSALIO.ComFacade.ComFacadeFactory";
+		public const string CONFIG_UPDATER_PROGID = "NORSALIO.ComFacade.ConfigFileUpdater";
 
 		[STAThread]
 		public static int Main(string[] args) {
@@ -33,15 +34,19 @@ namespace Lotus.FacadeClient {
 			return 0;
 		}
 
+		public static IComFacadeFactory CreateFactory(string progId) {
+			return Create<IComFacadeFactory>(progId);
+		}
+
 		/// <summary>
 		/// Resolves the ProgId to the class the facade's assembly declares for it (what regasm
 		/// registers; Mono has no COM activation) and creates it as the COM runtime would.
 		/// </summary>
-		public static IComFacadeFactory CreateFactory(string progId) {
+		public static T Create<T>(string progId) {
 			foreach (Type t in typeof(IComFacadeFactory).Assembly.GetTypes()) {
 				ProgIdAttribute attr = (ProgIdAttribute)Attribute.GetCustomAttribute(t, typeof(ProgIdAttribute));
 				if (attr != null && attr.Value == progId) {
-					return (IComFacadeFactory)Activator.CreateInstance(t);
+					return (T)Activator.CreateInstance(t);
 				}
 			}
 			throw new COMException("Class not registered: " + progId);

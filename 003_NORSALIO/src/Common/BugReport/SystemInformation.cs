@@ -49,6 +49,15 @@ namespace NORSALIO.Common.BugReport
         }
 
         /// <summary>
+        /// The version line of the add-in host's executable: this product's host (Product.AddinhostCode)
+        /// is Outlook.
+        /// </summary>
+        public String GetAddinHostVersionFromExecutable()
+        {
+            return GetOutlookVersionFromExecutable();
+        }
+
+        /// <summary>
         /// One block per COM add-in with its description, ON/OFF connect state, ProgID and GUID,
         /// followed by a blank line. Each add-in is disposed after it is read.
         /// </summary>
