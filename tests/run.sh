@@ -18,6 +18,8 @@ for group in \
   TMPDIR=$tmp HOME=$home timeout -k 30 900 xvfb-run -a dotnet test NORSALIO.sln --no-build --filter "$group" || rc=1
   # A test host left behind by a stopped group (only this group's: its TMPDIR).
   for p in $(pgrep -f testhost.net48.exe); do grep -qzx "TMPDIR=$tmp" /proc/$p/environ 2>/dev/null && kill -9 $p; done
+  # A server stand-in that a failed test left running (only this group's: its data folder lies in TMPDIR).
+  for p in $(pgrep -f "NorsalioServer.exe --port [0-9]* --data $tmp/"); do kill $p; done
   rm -rf "$tmp"
 done
 rm -rf "$home"

@@ -76,7 +76,7 @@ int IsDBInstalled(void)
 int InstallDB(const char *templatePath, char *errorMsg, int msgMaxLen)
 {
 	char db[PATH_LEN], buf[65536];
-	ssize_t n;
+	ssize_t n = 0;
 	if (!find_db(db, sizeof db))
 		return report(errorMsg, msgMaxLen, FAILED, "Lotus Notes data folder not found (no notes.ini with Directory=)");
 	int in = open(templatePath, O_RDONLY);

@@ -37,27 +37,6 @@ namespace NorsalioServer
 			return g;
 		}
 
-		/// <summary>
-		/// Users whose fields hold the given texts: with the "All" flag every word of a text, else
-		/// any word. Empty texts do not filter.
-		/// </summary>
-		public NORSALIOUserData[] FindUsers(Guid sessionID, string emailSearch, bool emailAll, string nameSearch, bool nameAll,
-			string fullNameSearch, bool fullNameAll, string companyNameSearch, bool companyNameAll, bool includeDeleted)
-		{
-			return S.Users.Where(a => includeDeleted || !a.Data.Deleted).Select(UserOut)
-				.Where(u => Words(u.Email, emailSearch, emailAll) && Words(u.Name, nameSearch, nameAll)
-					&& Words(u.FullName, fullNameSearch, fullNameAll) && Words(null, companyNameSearch, companyNameAll))
-				.ToArray();
-		}
-
-		private static bool Words(string field, string search, bool all)
-		{
-			if (string.IsNullOrEmpty(search)) return true;
-			string[] words = search.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-			Func<string, bool> has = w => field != null && field.IndexOf(w, StringComparison.OrdinalIgnoreCase) >= 0;
-			return all ? words.All(has) : words.Any(has);
-		}
-
 		#endregion
 
 		#region Distributions
@@ -93,11 +72,6 @@ namespace NorsalioServer
 			return S.Distributions.Where(d => d.Data.UserID == caller.Data.UserID).OrderByDescending(d => d.Data.DateSent);
 		}
 
-		public int GetDistributionCount(Guid sessionID)
-		{
-			return OwnDistributions().Count();
-		}
-
 		public NORSALIODistributionData GetDistribution(Guid sessionID, int distributionID)
 		{
 			return Out(OwnDistribution(distributionID));
@@ -118,16 +92,12 @@ namespace NorsalioServer
 			return OwnDistribution(distributionID).FileIDs.Select(id => Out(File(id))).ToArray();
 		}
 
-		public NORSALIORecipientData[] GetDistributionRecipients(Guid sessionID, int distributionID, int recipientType)
-		{
-			return RecipientsOf(OwnDistribution(distributionID).Data.DistributionID, recipientType);
-		}
-
 		public NORSALIODistributionData CreateDistribution2(Guid sessionID, string subject, string message, string secureMessage,
 			string password, DateTime expire, bool notify, bool isHTML, string[] toEmailList, string[] ccEmailList,
 			string[] bccEmailList, int[] folderIDList, int[] fileIDList)
 		{
-			Distribution d = new Distribution { IsHTML = isHTML };
+			CheckRecipients(toEmailList, ccEmailList, bccEmailList);
+			Distribution d = new Distribution();
 			foreach (int id in folderIDList ?? new int[0])
 			{
 				Need(Folder(id), DISTRIBUTE);
@@ -144,7 +114,6 @@ namespace NorsalioServer
 				SecureMessage = secureMessage, Password = password, DateSent = DateTime.UtcNow,
 				DateExpires = expire.ToUniversalTime(), Notify = notify
 			};
-			// Recipients are checked first, so a refused call leaves no distribution behind.
 			AddRecipients(d, toEmailList, TO);
 			AddRecipients(d, ccEmailList, CC);
 			AddRecipients(d, bccEmailList, BCC);
@@ -154,28 +123,28 @@ namespace NorsalioServer
 			return Out(d);
 		}
 
+		/// <summary>Every address is checked before anything is stored, so a refused call leaves nothing.</summary>
+		private static void CheckRecipients(params string[][] lists)
+		{
+			foreach (string email in lists.Where(l => l != null).SelectMany(l => l))
+				if (string.IsNullOrEmpty(email) || email.IndexOf('@') <= 0)
+					throw new ServerFault(ServerErrorCode.INVALID_EMAIL_ADDRESS, "Invalid email address: " + email);
+		}
+
 		private void AddRecipients(Distribution d, string[] emails, int recipientType)
 		{
 			foreach (string email in emails ?? new string[0])
-				AddRecipient(d, email, recipientType);
-		}
-
-		private NORSALIORecipientData AddRecipient(Distribution d, string email, int recipientType)
-		{
-			if (string.IsNullOrEmpty(email) || email.IndexOf('@') <= 0)
-				throw new ServerFault(ServerErrorCode.INVALID_EMAIL_ADDRESS, "Invalid email address: " + email);
-			NORSALIORecipientData r = new NORSALIORecipientData
-			{
-				RecipientID = store.NewId(), DistributionID = d.Data.DistributionID, Email = email, RecipientType = recipientType
-			};
-			S.Recipients.Add(r);
-			return r;
+				S.Recipients.Add(new NORSALIORecipientData
+				{
+					RecipientID = store.NewId(), DistributionID = d.Data.DistributionID, Email = email, RecipientType = recipientType
+				});
 		}
 
 		public void ModifyDistribution(Guid sessionID, int distributionID, int[] removeFolderIDList, int[] removeFileIDList,
 			int[] removeRecipientIDList, string[] addToEmailList, string[] addCCEmailList, string[] addBCCEmailList, DateTime dateExpire)
 		{
 			Distribution d = OwnDistribution(distributionID);
+			CheckRecipients(addToEmailList, addCCEmailList, addBCCEmailList);
 			foreach (int id in removeFolderIDList ?? new int[0]) d.FolderIDs.Remove(id);
 			foreach (int id in removeFileIDList ?? new int[0]) d.FileIDs.Remove(id);
 			foreach (int id in removeRecipientIDList ?? new int[0])
@@ -191,29 +160,6 @@ namespace NorsalioServer
 			Distribution d = OwnDistribution(distributionID);
 			S.Recipients.RemoveAll(r => r.DistributionID == distributionID);
 			S.Distributions.Remove(d);
-		}
-
-		public NORSALIORecipientData AddDistributionRecipient(Guid sessionID, int distributionID, string email, int recipientType)
-		{
-			return AddRecipient(OwnDistribution(distributionID), email, recipientType);
-		}
-
-		public void RemoveDistributionFolder(Guid sessionID, int distributionID, int folderID)
-		{
-			OwnDistribution(distributionID).FolderIDs.Remove(folderID);
-		}
-
-		public void RemoveDistributionFile(Guid sessionID, int distributionID, int fileID)
-		{
-			OwnDistribution(distributionID).FileIDs.Remove(fileID);
-		}
-
-		public void RemoveDistributionRecipient(Guid sessionID, int recipientID)
-		{
-			NORSALIORecipientData r = S.Recipients.Find(x => x.RecipientID == recipientID);
-			if (r == null) throw new ServerFault(ServerErrorCode.USER_DOES_NOT_EXISTS, "Recipient does not exist.");
-			OwnDistribution(r.DistributionID);
-			S.Recipients.Remove(r);
 		}
 
 		public void ExpireDistributions(Guid sessionID, int[] distributionIDList, DateTime dateExpire)

@@ -42,6 +42,8 @@ namespace NorsalioServer
 		/// <summary>Caller of the operation running now (set by Enter).</summary>
 		private Account caller;
 		private string callerIP;
+		/// <summary>Whether the operation running now came on https (through the TLS front).</summary>
+		private bool callerSecure;
 
 		public FileService(Store store, string siteUrl)
 		{
@@ -54,10 +56,11 @@ namespace NorsalioServer
 		/// <summary>
 		/// Checks the session of an operation that takes one and makes its user the caller.
 		/// </summary>
-		internal void Enter(Guid? sessionID, string clientIP)
+		internal void Enter(Guid? sessionID, string clientIP, bool secure = false)
 		{
 			caller = null;
 			callerIP = clientIP;
+			callerSecure = secure;
 			if (sessionID == null) return;
 			Session s;
 			if (!sessions.TryGetValue(sessionID.Value, out s))
@@ -114,12 +117,7 @@ namespace NorsalioServer
 
 		public NORSALIOServerData GetServer()
 		{
-			return new NORSALIOServerData { SecureMessageType = NORSALIOSecureMessageType.Regular, SecureSite = true };
-		}
-
-		public DateTime GetTime()
-		{
-			return DateTime.UtcNow;
+			return new NORSALIOServerData { SecureMessageType = S.SecureMessageType, SecureSite = callerSecure };
 		}
 
 		#endregion
@@ -300,11 +298,6 @@ namespace NorsalioServer
 			return SubFolders(parentFolderID).Where(Visible).OrderBy(f => f.Name, StringComparer.OrdinalIgnoreCase);
 		}
 
-		public int GetFolderCount(Guid sessionID, int parentFolderID)
-		{
-			return VisibleSubFolders(parentFolderID).Count();
-		}
-
 		public NORSALIOFolderData[] GetFolders(Guid sessionID, int parentFolderID, int index, int length)
 		{
 			return Page(VisibleSubFolders(parentFolderID), index, length).Select(Out).ToArray();
@@ -400,11 +393,6 @@ namespace NorsalioServer
 			return FilesIn(f.FolderID).Sum(x => x.Size) + SubFolders(f.FolderID).Where(x => Has(x, READ)).Sum(x => Size(x));
 		}
 
-		public NORSALIOFolderData[] SearchForFolders(Guid sessionID, string searchString)
-		{
-			return FoldersMatching(searchString).Select(Out).ToArray();
-		}
-
 		public NORSALIOFolderSearchPagingData SearchForFolders2(Guid sessionID, string searchString, int index, int length)
 		{
 			List<NORSALIOFolderData> all = FoldersMatching(searchString).ToList();
@@ -439,12 +427,6 @@ namespace NorsalioServer
 
 		#region Files
 
-		public int GetFileCount(Guid sessionID, int parentFolderID)
-		{
-			Need(Folder(parentFolderID), READ);
-			return FilesIn(parentFolderID).Count();
-		}
-
 		public NORSALIOFileData[] GetFiles(Guid sessionID, int parentFolderID, int index, int length)
 		{
 			Need(Folder(parentFolderID), READ);
@@ -455,14 +437,6 @@ namespace NorsalioServer
 		{
 			NORSALIOFileData f = File(fileID);
 			Need(Folder(f.ParentFolderID), READ);
-			return Out(f);
-		}
-
-		public NORSALIOFileData GetFileByName(Guid sessionID, int parentFolderID, string name)
-		{
-			Need(Folder(parentFolderID), READ);
-			NORSALIOFileData f = FilesIn(parentFolderID).FirstOrDefault(x => SameName(x.Name, name));
-			if (f == null) throw new ServerFault(ServerErrorCode.FILE_DOES_NOT_EXISTS, "File does not exist.");
 			return Out(f);
 		}
 
@@ -510,11 +484,6 @@ namespace NorsalioServer
 				f.ParentFolderID = destinationFolderID;
 				Log(destinationFolderID, f.FileID, 5, "File moved to " + FolderPath(dest));
 			}
-		}
-
-		public NORSALIOFileData[] SearchForFiles(Guid sessionID, string searchString)
-		{
-			return FilesMatching(searchString).Select(Out).ToArray();
 		}
 
 		public NORSALIOFileSearchPagingData SearchForFiles2(Guid sessionID, string searchString, int index, int length)

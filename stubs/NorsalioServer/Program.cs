@@ -103,7 +103,9 @@ namespace NorsalioServer
 				if (path.EndsWith(".asmx") && req.HttpMethod == "POST")
 				{
 					MemoryStream body = new MemoryStream();
-					resp.StatusCode = soap.Handle(req.Headers["SOAPAction"], req.InputStream, body, ip, InLock);
+					// A request through the TLS front names the https port in its Host, not this listener's.
+					resp.StatusCode = soap.Handle(req.Headers["SOAPAction"], req.InputStream, body, ip, InLock,
+						new Uri("http://" + req.UserHostName).Port != req.LocalEndPoint.Port);
 					resp.ContentType = "text/xml; charset=utf-8";
 					resp.ContentLength64 = body.Length;
 					body.WriteTo(resp.OutputStream);

@@ -66,7 +66,7 @@ namespace NorsalioServer
 		/// <summary>
 		/// Answers one SOAP request. Returns the HTTP status (200, or 500 with a fault).
 		/// </summary>
-		public int Handle(string soapAction, Stream input, Stream output, string clientIP, Action<Action> inLock)
+		public int Handle(string soapAction, Stream input, Stream output, string clientIP, Action<Action> inLock, bool secure)
 		{
 			Operation op;
 			string action = (soapAction ?? "").Trim('"');
@@ -84,7 +84,7 @@ namespace NorsalioServer
 					inLock(() =>
 					{
 						FileService service = op.Target as FileService;
-						if (service != null) service.Enter(op.HasSession ? (Guid?)args[0] : null, clientIP);
+						if (service != null) service.Enter(op.HasSession ? (Guid?)args[0] : null, clientIP, secure);
 						result = op.Method.Invoke(op.Target, args);
 					});
 				}

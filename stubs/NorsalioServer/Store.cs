@@ -21,12 +21,13 @@ namespace NorsalioServer
 		public NORSALIODistributionData Data;
 		public List<int> FolderIDs = new List<int>();
 		public List<int> FileIDs = new List<int>();
-		public bool IsHTML;
 	}
 
 	public class State
 	{
 		public int NextId = 1;
+		/// <summary>The server's setting for private messages, given to clients with SecureSite.</summary>
+		public NORSALIOSecureMessageType SecureMessageType = NORSALIOSecureMessageType.Regular;
 		public List<Account> Users = new List<Account>();
 		public List<NORSALIOUserGroupData> Groups = new List<NORSALIOUserGroupData>();
 		public List<NORSALIOFolderData> Folders = new List<NORSALIOFolderData>();

@@ -9,10 +9,8 @@
 #include <stdint.h>
 #include <dlfcn.h>
 
-/* SendMessage in every declared form: the message is not delivered. */
+/* SendMessage (every declared form binds to this one name): the message is not delivered. */
 intptr_t SendMessage(void *hWnd, uint32_t msg, intptr_t wParam, intptr_t lParam) { return 0; }
-intptr_t SendMessageW(void *hWnd, uint32_t msg, intptr_t wParam, intptr_t lParam) { return 0; }
-intptr_t SendMessageA(void *hWnd, uint32_t msg, intptr_t wParam, intptr_t lParam) { return 0; }
 
 /* Icons made by Mono's System.Drawing own no Windows icon resource. */
 int32_t DestroyIcon(void *hIcon) { return 1; }
@@ -61,11 +59,7 @@ int32_t FlashWindow(void *hWnd, int32_t bInvert) { return 0; }
 /* Minimizing to the tray: no system setting, taskbar window or window rectangle is found, so
    no animation is drawn. */
 int32_t SystemParametersInfo(uint32_t uiAction, uint32_t uiParam, void *pvParam, uint32_t fWinIni) { return 0; }
-int32_t SystemParametersInfoW(uint32_t uiAction, uint32_t uiParam, void *pvParam, uint32_t fWinIni) { return 0; }
-int32_t SystemParametersInfoA(uint32_t uiAction, uint32_t uiParam, void *pvParam, uint32_t fWinIni) { return 0; }
 void *FindWindow(const void *lpClassName, const void *lpWindowName) { return 0; }
-void *FindWindowW(const void *lpClassName, const void *lpWindowName) { return 0; }
-void *FindWindowA(const void *lpClassName, const void *lpWindowName) { return 0; }
 int32_t GetWindowRect(void *hWnd, void *lpRect) { return 0; }
 int32_t DrawAnimatedRects(void *hWnd, int32_t idAni, const void *lprcFrom, const void *lprcTo) { return 0; }
 
