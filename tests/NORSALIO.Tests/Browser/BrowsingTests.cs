@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using NORSALIO.Browser.Model;
+using NORSALIO.Browser.Model.Search;
 using NORSALIO.Browser.Model.THRU;
 using NORSALIO.Common;
 using NORSALIO.Tests.Server;
@@ -25,10 +26,7 @@ namespace NORSALIO.Tests.Browser
                 NORSALIOFolderData home = signedIn.Home;
                 NORSALIOFolderData reports = signedIn.Service.CreateFolder(home.FolderID, "Reports");
                 BrowserModel model = new BrowserModel(new HistoryTrackerTests.InlineInvoker());
-                ModelUpdaterFactory factory = new ModelUpdaterFactory(model, signedIn.Factory, null, null,
-                    signedIn.Registry, new FailingUserMessage());
-                factory.UseMultithreading = false;
-                factory.Server = signedIn.Server;
+                ModelUpdaterFactory factory = Factory(model, signedIn);
 
                 factory.GetRootNavigator().UpdateModel();
                 THRUFolder root = (THRUFolder) Assert.Single(model.GetChildren(model.Root));
@@ -45,6 +43,35 @@ namespace NORSALIO.Tests.Browser
                 Assert.Equal(reports.FolderID, ((THRUFolder) model.CurrentFolder).Data.FolderID);
                 Assert.True(model.IsDescendantOf(root, model.CurrentFolder));
             }
+        }
+
+        /// <summary>
+        /// As the explorer's search box runs a search: the results folder lists the server's
+        /// folders whose names hold the text, with their count.
+        /// </summary>
+        [Fact]
+        public void SearchFillsTheResultsFolder()
+        {
+            using (SignedInService signedIn = new SignedInService())
+            {
+                signedIn.Service.CreateFolder(signedIn.Home.FolderID, "Quarterly Reports");
+                signedIn.Service.CreateFolder(signedIn.Home.FolderID, "Minutes");
+                BrowserModel model = new BrowserModel(new HistoryTrackerTests.InlineInvoker());
+                SearchFolder results = new SearchFolder { SearchString = "report" };
+
+                Factory(model, signedIn).GetSearchFolderLoader(results).UpdateModel();
+                Assert.Equal(1, results.FoldersMatched);
+                Assert.Equal(new[] { "Quarterly Reports" }, Names(model.GetChildren(results)));
+            }
+        }
+
+        private static ModelUpdaterFactory Factory(BrowserModel model, SignedInService signedIn)
+        {
+            ModelUpdaterFactory factory = new ModelUpdaterFactory(model, signedIn.Factory, null, null,
+                signedIn.Registry, new FailingUserMessage());
+            factory.UseMultithreading = false;
+            factory.Server = signedIn.Server;
+            return factory;
         }
 
         private static List<string> Names(ReadOnlyCollection<IModelEntry> entries)

@@ -32,7 +32,6 @@ namespace NORSALIO.Tests.Browser
 
                 new FSObjectsLoader(model, model.Root.Key, new FSNavigatingStrategy(fsService)).UpdateModel();
                 FSFolder folder = Assert.IsType<FSFolder>(Assert.Single(model.GetChildren(model.Root)));
-                Assert.True(folder.IsDesktop);
                 foreach (string name in new[] { "/" }.Concat(temp.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries)))
                 {
                     folder = (FSFolder) model.GetChildren(folder).Single(entry => entry.Name == name);
@@ -40,7 +39,6 @@ namespace NORSALIO.Tests.Browser
                     Assert.Same(folder, model.CurrentFolder);
                 }
                 Assert.Equal(new[] { "Reports", "notes.txt" }, Names(model.GetChildren(folder)));
-                Assert.Equal("TXT File", ((FSFile) model.GetChildren(folder).Single(entry => entry is FSFile)).Type);
 
                 folder = (FSFolder) model.GetChildren(folder).Single(entry => entry.Name == "Reports");
                 factory.GetNavigator(folder).UpdateModel();

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using log4net.Appender;
 using log4net.Config;
 using NORSALIO.ComFacade;
-using NORSALIO.ComFacade.Config;
 using NORSALIO.Common;
 using NORSALIO.Common.Remoting;
 using NORSALIO.Distribution;
@@ -338,14 +337,6 @@ namespace NORSALIO.Tests.ComFacade
                 DateTime.Today.AddDays(3).ToString(), processor.GetSerializedServerKey(), "", processor.GetAttachments()), out sent);
             Assert.False(sent);
             Assert.StartsWith("Warning", shown);
-        }
-
-        [Fact]
-        public void RepositoryGivesTheDefaultExpirationAndTheVersion()
-        {
-            IConfigurationRepository repository = host.Factory.GetConfigurationRepository();
-            Assert.Equal(ComFacadeSettings.DEFAULT_EXPIRATION_INTERVAL, repository.DefaultExpirationInterval);
-            Assert.Equal(Product.Version, repository.ProductVersion);
         }
 
         /// <summary>

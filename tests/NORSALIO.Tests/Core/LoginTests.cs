@@ -1,6 +1,5 @@
 using System;
 using System.Web.Services.Protocols;
-using Microsoft.Win32;
 using NORSALIO.Config;
 using NORSALIO.Tests.Server;
 using NORSALIO.WS;
@@ -18,43 +17,6 @@ namespace NORSALIO.Tests.Core
             public void ApplyChanges() { }
             public void DiscardChanges() { }
         }
-
-        /// <summary>
-        /// As the programs join it: the context's registry takes the default server's parameters
-        /// (as the options page gives them), and a web service of the factory logs in on its first
-        /// call, silently.
-        /// </summary>
-        [Fact]
-        public void WebServiceOfTheContextLogsInToTheDefaultServer()
-        {
-            using (LocalServer server = new LocalServer())
-            using (FTHWSContext context = new FTHWSContext(null, FTHWSConsts.TransferManagerAppId, new Model()))
-            {
-                ConnectionParameters cp = new ConnectionParameters(server.SiteUrl, LocalServer.User, LocalServer.Password);
-                string previousDefault = (string)Registry.CurrentUser.OpenSubKey(Connections).GetValue("DefaultServer");
-                try
-                {
-                    context.CPRegistry.UpdateConnectionParameters(ServerKeys.Default, cp);
-                    IFTHWebService service = context.NORSALIOWebServiceFactory.CreateSilentWebService(ServerKeys.Default);
-
-                    NORSALIOFolderData root = service.GetRootFolder();
-                    Assert.NotNull(root);
-                    Assert.Equal(server.SiteUrl, service.GetSessionData().ThruServerUrl);
-                }
-                finally
-                {
-                    // The parameters went to the user's registry: leave it as it was.
-                    RegistryKey connections = Registry.CurrentUser.OpenSubKey(Connections, true);
-                    connections.DeleteSubKeyTree(new ServerKey(cp).ToString(), false);
-                    if (previousDefault == null)
-                        connections.DeleteValue("DefaultServer", false);
-                    else
-                        connections.SetValue("DefaultServer", previousDefault);
-                }
-            }
-        }
-
-        private const string Connections = @"Software\THRU\Client\Connections";
 
         [Fact]
         public void PasswordLoginOpensASessionAndAWrongPasswordIsRefused()

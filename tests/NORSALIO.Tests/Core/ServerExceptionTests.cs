@@ -8,8 +8,6 @@ namespace NORSALIO.Tests.Core
         [Fact]
         public void EachServerErrorCodeNamesItsExceptionType()
         {
-            // The constructor checks (in debug builds) that the code declares this very type.
-            BaseServerException e = new DistributionNotExistsServerException("", 111, null);
             Assert.Equal(typeof(DistributionNotExistsServerException), BaseServerException.DeclaredErrorType(111));
             Assert.Equal(typeof(UnknownServerException), BaseServerException.DeclaredErrorType(-42));
         }

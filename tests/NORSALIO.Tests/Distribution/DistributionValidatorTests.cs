@@ -15,13 +15,6 @@ namespace NORSALIO.Tests.Distribution
         private readonly DistributionValidator validator = new DistributionValidator();
 
         [Fact]
-        public void DistributionWithRecipientsAttachmentAndDateIsAccepted()
-        {
-            validator.Validate(NewDistribution("Quarterly report", new[] { "ann@example.com" }, Tomorrow, null, Attachment()),
-                server, ServerFeatures.Empty());
-        }
-
-        [Fact]
         public void AllProblemsAreReportedTogether()
         {
             DistributionValidationException e = Assert.Throws<DistributionValidationException>(() =>
@@ -38,7 +31,8 @@ namespace NORSALIO.Tests.Distribution
         {
             ServerFeatures protectedMessages = ServerFeatures.Empty();
             protectedMessages.EnableFeature(ServerFeature.PROTECTED_MESSAGE);
-            validator.Validate(NewDistribution("note", new[] { "ann@example.com" }, Tomorrow, "secret"), server, protectedMessages);
+            Assert.Null(Record.Exception(() =>
+                validator.Validate(NewDistribution("note", new[] { "ann@example.com" }, Tomorrow, "secret"), server, protectedMessages)));
 
             DistributionValidationException e = Assert.Throws<DistributionValidationException>(() =>
                 validator.Validate(NewDistribution("note", new[] { "ann@example.com" }, Tomorrow, "secret"), server, ServerFeatures.Empty()));

@@ -34,8 +34,9 @@ namespace NORSALIO.Tests.Outlook
         }
 
         /// <summary>
-        /// A new THRU message: the add-in gives the message region and the private message region
-        /// where the server offers private messages. In the explorer the standard Forward button is
+        /// A new THRU message: the add-in gives the message region, and the private message region
+        /// only where the server offers private messages (on https; the stand-in here is on plain
+        /// http). In the explorer the standard Forward button is
         /// disabled while a THRU item is selected.
         /// </summary>
         [Fact]
@@ -46,7 +47,7 @@ namespace NORSALIO.Tests.Outlook
             object message = RunningAddin.Host.FormRegionStorage("NewMessageRegion", item, Outlook2007.OlFormRegionMode.olFormRegionCompose);
             object protectedMessage = RunningAddin.Host.FormRegionStorage("PrivateMessageRegion", item, Outlook2007.OlFormRegionMode.olFormRegionCompose);
             Assert.NotEmpty((byte[])message);
-            Assert.NotEmpty((byte[])protectedMessage);
+            Assert.Null(protectedMessage);
 
             var explorer = (ExplorerClass)RunningAddin.App.ActiveExplorer();
             var forward = (CommandBarControlClass)explorer.Bars.FindControl(MsoControlType.msoControlButton, 356, null, null);

@@ -1,6 +1,3 @@
-using System.Linq;
-using Microsoft.Win32;
-using NORSALIO.Config;
 using NORSALIO.WS;
 using NORSALIO.WS.Exceptions;
 using Xunit;
@@ -13,50 +10,6 @@ namespace NORSALIO.Tests.Server
     /// </summary>
     public class ServerJobsTests
     {
-        private class Model : ConfigurationModel, IWritableConfigurationModel
-        {
-            public void ApplyChanges() { }
-            public void DiscardChanges() { }
-        }
-
-        /// <summary>
-        /// Registers the server's parameters under their own key (kept in the user's registry until
-        /// the test removes them) and gives a silent web service of the context for it.
-        /// </summary>
-        private static void WithService(System.Action<IFTHWebService> job)
-        {
-            using (LocalServer server = new LocalServer())
-            using (FTHWSContext context = new FTHWSContext(null, FTHWSConsts.TransferManagerAppId, new Model()))
-            {
-                ConnectionParameters cp = new ConnectionParameters(server.SiteUrl, LocalServer.User, LocalServer.Password);
-                context.CPRegistry.GetConnectionParameters(cp.Server);
-                context.CPRegistry.UpdateConnectionParameters(cp.Server, cp);
-                try
-                {
-                    job(context.NORSALIOWebServiceFactory.CreateSilentWebService(cp.Server));
-                }
-                finally
-                {
-                    Registry.CurrentUser.OpenSubKey(@"Software\THRU\Client\Connections", true).DeleteSubKeyTree(cp.Server.ToString(), false);
-                }
-            }
-        }
-
-        [Fact]
-        public void CreatesListsAndSearchesFolders()
-        {
-            WithService(ws =>
-            {
-                NORSALIOFolderData home = ws.GetFolderByName(ws.GetRootFolder().FolderID, LocalServer.User);
-                ws.CreateFolder(home.FolderID, "Quarterly Reports");
-
-                Assert.Equal(new[] { "Quarterly Reports" }, ws.GetFolders(home.FolderID, 0, 10).Select(f => f.Name));
-                NORSALIOFolderSearchPagingData found = ws.SearchForFolders2("report", 0, 10);
-                Assert.Equal(1, found.TotalMatchingFolders);
-                Assert.Equal(home.FolderID, found.PageFolders[0].ParentFolderID);
-            });
-        }
-
         /// <summary>
         /// A name taken in the folder comes back as the server error the callers look for; a
         /// session the server no longer knows is not replaced silently: the user must log in.
@@ -64,9 +17,10 @@ namespace NORSALIO.Tests.Server
         [Fact]
         public void FaultsReachTheCallerAndAnEndedSessionNeedsALogin()
         {
-            WithService(ws =>
+            using (SignedInService signedIn = new SignedInService())
             {
-                int home = ws.GetFolderByName(ws.GetRootFolder().FolderID, LocalServer.User).FolderID;
+                IFTHWebService ws = signedIn.Service;
+                int home = signedIn.Home.FolderID;
                 ws.CreateFolder(home, "Twice");
                 Assert.True(Assert.Throws<ServerError>(() => ws.CreateFolder(home, "Twice")).FolderAlreadyExists);
 
@@ -76,7 +30,7 @@ namespace NORSALIO.Tests.Server
 
                 UserNotLoggedInException loggedOut = Assert.Throws<UserNotLoggedInException>(() => ws.GetFolders(home, 0, 10));
                 Assert.Equal(ServerErrorCode.SESSION_DOES_NOT_EXIST, ((ServerError)loggedOut.InnerException).ErrorCode);
-            });
+            }
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using NORSALIO.Config;
 using NORSALIO.WS;
 
@@ -22,10 +23,12 @@ namespace NORSALIO.Tests.Server
         private readonly FTHWSContext context;
         private readonly ConnectionParameters cp;
 
-        public SignedInService()
+        /// <param name="password">The password the user's settings hold (a wrong one: the login fails).</param>
+        /// <param name="gui">The GUI thread the context shows its dialogs on.</param>
+        public SignedInService(string password = LocalServer.Password, ISynchronizeInvoke gui = null)
         {
-            context = new FTHWSContext(null, FTHWSConsts.TransferManagerAppId, config);
-            cp = new ConnectionParameters(server.SiteUrl, LocalServer.User, LocalServer.Password);
+            context = new FTHWSContext(gui, FTHWSConsts.TransferManagerAppId, config);
+            cp = new ConnectionParameters(server.SiteUrl, LocalServer.User, password);
             // A server the registry has read once can take new parameters.
             context.CPRegistry.GetConnectionParameters(cp.Server);
             context.CPRegistry.UpdateConnectionParameters(cp.Server, cp);

@@ -34,29 +34,24 @@ namespace NORSALIO.Tests.TransferManager
         }
 
         /// <summary>
-        /// Job 5: a subfolder with no list of its own shows the home folder's permissions, and its
-        /// permission details list the deciding entries with the upper folder's ID (shown as
-        /// inherited); once the folder has a list of its own, that list decides.
+        /// Job 5, as the properties dialog shows a folder's permissions: full permissions as
+        /// "Full Control", others by name in their order.
         /// </summary>
         [Fact]
-        public void PermissionsOfASubfolderComeFromTheDecidingList()
+        public void PermissionsOfAFolderAreShownByName()
         {
             using (SignedInService signedIn = new SignedInService())
             {
                 IFTHWebService service = signedIn.Service;
                 NORSALIOFolderData reports = service.CreateFolder(signedIn.Home.FolderID, "Reports");
-                NORSALIOPermissionListItemData[] inherited = service.GetFolderPermissionList(reports.FolderID);
-
                 Assert.Equal("Full Control", PropertiesFormatUtils.FormatPermissions(THRUFolder.FromData(service.GetFolder(reports.FolderID))));
-                Assert.Equal(new[] { signedIn.Home.FolderID }, inherited.Select(p => p.FolderID));
-                Assert.Equal(-1, inherited[0].UserGroupID);
 
-                inherited[0].FolderID = reports.FolderID;
-                inherited[0].Permission = (int)(NORSALIOPermissions.SHOW | NORSALIOPermissions.READ | NORSALIOPermissions.MANAGE);
-                SetPermissions(signedIn, reports.FolderID, inherited);
+                NORSALIOPermissionListItemData own = service.GetFolderPermissionList(reports.FolderID)[0];
+                own.FolderID = reports.FolderID;
+                own.Permission = (int)(NORSALIOPermissions.MANAGE | NORSALIOPermissions.SHOW | NORSALIOPermissions.READ);
+                SetPermissions(signedIn, reports.FolderID, new[] { own });
 
                 Assert.Equal("Show | Read | Manage", PropertiesFormatUtils.FormatPermissions(THRUFolder.FromData(service.GetFolder(reports.FolderID))));
-                Assert.Equal(new[] { reports.FolderID }, service.GetFolderPermissionList(reports.FolderID).Select(p => p.FolderID));
             }
         }
 

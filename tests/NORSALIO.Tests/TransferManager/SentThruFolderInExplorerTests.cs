@@ -22,8 +22,8 @@ namespace NORSALIO.Tests.TransferManager
         /// <summary>
         /// Job 6: once logged in, the explorer's model holds the "Sent Thru" folder; opening it
         /// shows the folder's control in place of the files list, listing the server's
-        /// distributions; details saved from the editor of one (a recipient added) reach the
-        /// server, and the list shows them.
+        /// distributions; the editor of one names it in its title, and details saved from it (a
+        /// recipient added) reach the server, and the list shows them.
         /// </summary>
         [Fact]
         public void SentThruFolderShowsTheDistributionsAndTheSavedDetails()
@@ -44,6 +44,8 @@ namespace NORSALIO.Tests.TransferManager
 
                 Assert.True(q4.Edit());
                 Form editor = Until(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is EditDistributionDetailsForm));
+                Assert.Equal("Q4 figures - Subject: Q4 figures, created: " + q4.DateSent.UniversalTime.ToString("d")
+                    + ", expiration: " + q4.DateExpires.UniversalTime.ToString("d"), editor.Text);
                 q4.UpdateLocalModifications(new RecipientAddresses(new[] { "carol@example.org" }, null, null), THRURecipients.Empty,
                     new List<IAttachment>(), q4.DateExpires);
                 Item(editor.MainMenuStrip.Items, "&Save Thru and Close").PerformClick();

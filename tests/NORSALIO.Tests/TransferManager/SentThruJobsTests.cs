@@ -119,9 +119,8 @@ namespace NORSALIO.Tests.TransferManager
         }
 
         /// <summary>
-        /// Job 6, as the Transfer Manager's context joins the "Sent Thru" folder: the folder's
-        /// control lists the server's distributions; Open of its context menu opens the editor of
-        /// the details; Expire Now and the Del key, once confirmed, and Refresh reach the server and
+        /// Job 6, as the Transfer Manager's context joins the "Sent Thru" folder: Expire Now of the
+        /// folder's context menu and the Del key, once confirmed, and Refresh reach the server and
         /// the list.
         /// </summary>
         public void SentThruFolderListsExpiresDeletesAndRefreshes()
@@ -150,16 +149,8 @@ namespace NORSALIO.Tests.TransferManager
                         (IDistributionCacheController<ISentDistribution>)startup.TmContext.GetObject("DistributionCacheController"));
                     IDistributionsViewController list = (IDistributionsViewController)startup.TmContext.GetObject("DistributionsViewController");
                     Pump(delegate { return list.ListView.Items.Length == 2 && list.ActiveDistro != null; });
-                    Assert.Equal(2, list.ListView.Items.Length);
 
                     ISentDistribution active = list.ActiveDistro;
-                    Click(list.ListView.ContextMenu, "&Open");
-                    Form editor = null;
-                    Pump(delegate { return (editor = Find("EditDistributionDetailsForm")) != null; });
-                    Assert.Equal(active.Subject + " - Subject: " + active.Subject + ", created: " + active.DateSent.UniversalTime.ToString("d")
-                        + ", expiration: " + active.DateExpires.UniversalTime.ToString("d"), editor.Text);
-                    editor.Close();
-
                     Answer(DialogResult.Yes);
                     Click(list.ListView.ContextMenu, "E&xpire Now");
                     Pump(delegate { return active.IsExpired; });
@@ -190,14 +181,6 @@ namespace NORSALIO.Tests.TransferManager
         {
             service.CreateDistribution2(subject, "See the figures.", "", "", DateTime.UtcNow.AddDays(7), false, false,
                 new[] { "bob@example.org" }, new string[0], new string[0], new int[0], new int[0]);
-        }
-
-        private static Form Find(string type)
-        {
-            foreach (Form form in Application.OpenForms)
-                if (form.GetType().Name == type)
-                    return form;
-            return null;
         }
 
         /// <summary>Answers the next message box, a confirmation, as the user does.</summary>
