@@ -112,9 +112,10 @@ namespace NORSALIO.Tests.Wizard
                 }
             };
 
-            Assert.Equal(DBUtils.InstallStatus.OK, Run(wizard));
+            DBUtils.InstallStatus status = Run(wizard);
             Assert.Null(failure);
             Assert.NotNull(picture);
+            Assert.Equal(DBUtils.InstallStatus.OK, status);
             Assert.Equal("template", File.ReadAllText(Database));
             Assert.True(File.Exists(Path.Combine(PathHelper.PathToDesktop(true), DB_LINK)));
             Assert.True(File.Exists(Path.Combine(PathHelper.PathToQuickLaunch(), DB_LINK)));
