@@ -102,11 +102,17 @@ namespace NORSALIO.Outlook.MyDistrib
 			}
 		}
 
+		/// <summary>
+		/// The list gives no attachments: a distribution shown for the first time since the list
+		/// was loaded is loaded from the server with them, as Update Status loads it.
+		/// </summary>
 		private void ShowSelected()
 		{
 			IDistributionInfo selected = view.SelectedDistro;
-			if (selected != null)
+			if (selected != null && selected.Attachments.Loaded)
 				previewPane.Update(selected);
+			else
+				UpdateSelected();
 		}
 
 		private void EditSelected()

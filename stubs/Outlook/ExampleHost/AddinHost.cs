@@ -6,6 +6,9 @@ using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Runtime.InteropServices;
+using System.Runtime.Remoting;
+using System.Runtime.Remoting.Channels;
+using System.Runtime.Remoting.Channels.Ipc;
 using System.Xml;
 using Extensibility;
 using Microsoft.Office.Interop.Outlook;
@@ -76,6 +79,8 @@ namespace OutlookHost
 				if (DebugParams != null) Set(Microsoft.Win32.Registry.CurrentUser, path, "DebugParams", DebugParams);
 				if (InstallationPath != null) Set(Microsoft.Win32.Registry.LocalMachine, path, "InstallationPath", InstallationPath);
 			}
+			ChannelServices.RegisterChannel(new IpcServerChannel("OutlookHost", InstancePort), false);
+			RemotingServices.Marshal(new Instance(this), "Instance");
 			addin = CreateAddin(AddinProgId);
 			app.AddIns.Add(ShimProgId, "THRU Outlook add-in", addin);
 			Array custom = new object[0];
@@ -184,7 +189,75 @@ namespace OutlookHost
 			return m.Invoke(addin, args);
 		}
 
+		// single instance
+
+		/// <summary>The port of the running host (one for each user), which later starts hand over to.</summary>
+		private static string InstancePort { get { return "OutlookExampleHost-" + Environment.UserName; } }
+
+		/// <summary>Raised (on a remoting thread) when a host started later hands over to this one.</summary>
+		public event Action HandedOver;
+
+		public class Instance : MarshalByRefObject
+		{
+			private readonly AddinHost host;
+			public Instance(AddinHost host) { this.host = host; }
+			public void HandOver() { if (host.HandedOver != null) host.HandedOver(); }
+			public override object InitializeLifetimeService() { return null; }
+		}
+
+		/// <summary>Outlook is single-instance: a start while a host runs hands over to the running one (true when one took it).</summary>
+		public static bool HandOverToRunning()
+		{
+			var channel = new IpcClientChannel("OutlookHostClient", new BinaryClientFormatterSinkProvider());
+			ChannelServices.RegisterChannel(channel, false);
+			try
+			{
+				((Instance)Activator.GetObject(typeof(Instance), "ipc://" + InstancePort + "/Instance")).HandOver();
+				return true;
+			}
+			catch (Exception)
+			{
+				return false;
+			}
+			finally
+			{
+				ChannelServices.UnregisterChannel(channel);
+			}
+		}
+
 		// form regions
+
+		/// <summary>The add-in's form regions for each message class, as its installer registers them for Outlook 2007.</summary>
+		public static readonly Dictionary<string, string[]> FormRegions = new Dictionary<string, string[]>
+		{
+			{ "IPM.Note.THRU Message", new[] { "NewMessageRegion", "PrivateMessageRegion" } },
+			{ "IPM.Note.Edit THRU Message", new[] { "EditMessageRegion", "PrivateMessageRegion" } },
+		};
+
+		/// <summary>
+		/// Outlook 2007 opening an inspector: each region registered for the item's class that the
+		/// add-in gives a form for, as a page of the region's design (its controls bound to the item),
+		/// after BeforeFormRegionShow.
+		/// </summary>
+		public List<MSForms.UserFormClass> ShowFormRegions(Inspector inspector)
+		{
+			var shown = new List<MSForms.UserFormClass>();
+			var item = inspector.CurrentItem as MailItemClass;
+			string[] names;
+			if (!app.Version.StartsWith("12") || item == null || !FormRegions.TryGetValue(item.MessageClass, out names)) return shown;
+			var mode = item.Sent ? Outlook2007.OlFormRegionMode.olFormRegionRead : Outlook2007.OlFormRegionMode.olFormRegionCompose;
+			foreach (string name in names)
+			{
+				var storage = FormRegionStorage(name, item, mode) as byte[];
+				if (storage == null) continue;
+				var pages = new PagesClass();
+				FormTemplate.Parse(System.Text.Encoding.UTF8.GetString(storage).Split('\n')).Apply(item, pages, (ItemPropertiesClass)item.ItemProperties);
+				var form = (MSForms.UserFormClass)pages[1];
+				((Outlook2007._FormRegionStartup)addin).BeforeFormRegionShow(new Outlook2007.FormRegionClass(name, inspector, form, mode));
+				shown.Add(form);
+			}
+			return shown;
+		}
 
 		/// <summary>The region's manifest and the form the add-in gives for the item (null when none).</summary>
 		public object FormRegionStorage(string regionName, object item, Outlook2007.OlFormRegionMode mode)

@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using Microsoft.Office.Interop.Outlook;
 
@@ -20,7 +21,7 @@ namespace OutlookHost
 		private readonly Panel main = new Panel { Dock = DockStyle.Fill };
 		private Control page;
 		private string shownPage = "";
-		private bool quitting;
+		private bool quitting, filling;
 
 		public ExplorerWindow(AddinHost host, ExplorerClass explorer)
 		{
@@ -41,7 +42,7 @@ namespace OutlookHost
 
 			FillFolders();
 			folders.AfterSelect += delegate { Run(() => explorer.CurrentFolder = (MAPIFolder)folders.SelectedNode.Tag); };
-			items.SelectedIndexChanged += delegate { Run(SelectItems); };
+			items.SelectedIndexChanged += delegate { if (!filling) Run(SelectItems); };
 			items.DoubleClick += delegate { Run(OpenSelected); };
 			Activated += delegate { explorer.SetActive(true); RefreshView(); };
 			Deactivate += delegate { explorer.SetActive(false); };
@@ -230,6 +231,9 @@ namespace OutlookHost
 			MAPIFolder folder = explorer.CurrentFolder;
 			webView.Text = folder.WebViewOn ? "Folder home page: " + folder.WebViewURL : "";
 			if ((folder.WebViewOn ? folder.WebViewURL : "") != shownPage) ShowPage(folder.WebViewOn ? folder.WebViewURL : "");
+			// The list is filled anew with the explorer's selection kept.
+			var selection = new List<object>(explorer.Selection.Cast<object>());
+			filling = true;
 			items.BeginUpdate();
 			items.Items.Clear();
 			foreach (object o in folder.Items)
@@ -237,9 +241,10 @@ namespace OutlookHost
 				var mail = o as MailItemClass;
 				if (mail == null) continue;
 				var row = new ListViewItem(new[] { mail.Subject, mail.SenderName, mail.MessageClass }) { Tag = mail };
-				items.Items.Add(row);
+				items.Items.Add(row).Selected = selection.Contains(mail);
 			}
 			items.EndUpdate();
+			filling = false;
 		}
 	}
 }

@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using Microsoft.Office.Interop.Outlook;
 
@@ -58,12 +59,15 @@ namespace OutlookHost
 			}
 		}
 
+		/// <summary>The item's form pages, then the add-in's form regions (Outlook 2007).</summary>
 		private Control FormPages()
 		{
 			var tabs = new TabControl();
-			foreach (MSForms.UserFormClass page in item.FormPages)
+			tabs.SelectedIndexChanged += delegate { RefreshView(); };
+			var regions = host.ShowFormRegions(inspector);
+			foreach (MSForms.UserFormClass page in item.FormPages.Cast<MSForms.UserFormClass>().Concat(regions))
 			{
-				var tab = new TabPage(page.Name) { AutoScroll = true };
+				var tab = new TabPage(regions.Contains(page) ? page.Name + " (form region)" : page.Name) { AutoScroll = true };
 				int top = 8;
 				foreach (object site in page.Controls)
 				{
@@ -83,12 +87,15 @@ namespace OutlookHost
 		{
 			object control = page.Controls.Item(site.Name);
 			var text = control as MSForms.TextBox;
-			if (text != null)
+			var olkText = control as Outlook2007.OlkTextBox;
+			if (text != null || olkText != null)
 			{
+				var field = (MSForms.Control)control;
+				Func<string> read = () => (text != null ? text.Text : olkText.Text) ?? "";
 				var box = new TextBox { Name = site.Name, Width = 560, Multiline = site.Name == "Message" || site.Name == "tbxProtectedMsg" };
 				if (box.Multiline) box.Height = 100;
-				box.TextChanged += delegate { if (text.Text != box.Text) text.Text = box.Text; };
-				refreshers.Add(() => { if (box.Text != text.Text) box.Text = text.Text; box.Enabled = text.Enabled; box.Visible = text.Visible; });
+				box.TextChanged += delegate { if (read() != box.Text) { if (text != null) text.Text = box.Text; else olkText.Text = box.Text; } };
+				refreshers.Add(() => { if (box.Text != read()) box.Text = read(); box.Enabled = field.Enabled; box.Visible = field.Visible; });
 				return Labelled(site.Name, box);
 			}
 			var label = control as MSForms.Label;

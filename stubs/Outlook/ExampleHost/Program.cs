@@ -22,6 +22,7 @@ namespace OutlookHost
 				else if (args[i] == "--log") log4net.Config.BasicConfigurator.Configure();
 				else if (args[i] == "--debug-params" && i + 1 < args.Length) debugParams = args[++i];
 			}
+			if (AddinHost.HandOverToRunning()) return 0;
 			System.Windows.Forms.Application.EnableVisualStyles();
 			var app = NewApplication(version, user);
 			var host = new AddinHost(app);
@@ -35,7 +36,9 @@ namespace OutlookHost
 				MessageBox.Show(e.ToString(), "The add-in did not start");
 				if (app.ActiveExplorer() == null) app.OpenExplorer(null, false);
 			}
-			System.Windows.Forms.Application.Run(new ExplorerWindow(host, (ExplorerClass)app.ActiveExplorer()));
+			var window = new ExplorerWindow(host, (ExplorerClass)app.ActiveExplorer());
+			host.HandedOver += delegate { window.BeginInvoke(new System.Action(() => { window.WindowState = FormWindowState.Normal; window.Activate(); })); };
+			System.Windows.Forms.Application.Run(window);
 			return 0;
 		}
 

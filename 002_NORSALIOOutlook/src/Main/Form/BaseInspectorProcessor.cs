@@ -1,5 +1,7 @@
 using NORSALIO.Common;
+using NORSALIO.Common.GUI;
 using NORSALIO.Outlook.Main.Form.GUI;
+using NORSALIO.Outlook.Main.PluginActions;
 using NORSALIO.Platform;
 using Microsoft.Office.Interop.Outlook;
 
@@ -17,10 +19,16 @@ namespace NORSALIO.Outlook.Main.Form
 		private _MailItem item;
 		private IInspectorGuiManager guiManager;
 		private IInspectorProcessorRegistry registry;
+		private IAction newMessage;
 
 		public IInspectorProcessorRegistry Registry
 		{
 			set { registry = value; }
+		}
+
+		public IAction NewMessage
+		{
+			set { newMessage = value; }
 		}
 
 		public int Id
@@ -66,6 +74,7 @@ namespace NORSALIO.Outlook.Main.Form
 			guiManager = newGuiManager;
 			((InspectorEvents_10_Event)inspector).Close += OnInspectorClose;
 			guiManager.Init(this);
+			guiManager.RegisterAction(PluginAction.NEW_THRU_MESSAGE, newMessage);
 			OnInit();
 			guiManager.CreateControls();
 		}

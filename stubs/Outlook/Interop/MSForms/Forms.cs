@@ -48,15 +48,29 @@ namespace MSForms
 		public bool Visible { get; set; } = true;
 		public bool Enabled { get; set; } = true;
 		public bool Focused { get; private set; }
+		/// <summary>The item field the control is bound to (null: its value is its own).</summary>
+		public Binding Field;
 
 		public int _GethWnd() { return handle; }
 
 		public void SetFocus() { Focused = true; }
 	}
 
+	/// <summary>A control's binding to a field of the item (Outlook binds form controls to item fields): the value is the field's.</summary>
+	public class Binding
+	{
+		private readonly Func<object> read;
+		private readonly Action<object> write;
+
+		public Binding(Func<object> read, Action<object> write) { this.read = read; this.write = write; }
+
+		public object Value { get { return read(); } set { write(value); } }
+	}
+
 	public class TextBox : Control
 	{
-		public string Text { get; set; } = "";
+		private string text = "";
+		public string Text { get { return Field == null ? text : Convert.ToString(Field.Value); } set { if (Field == null) text = value; else Field.Value = value; } }
 		public bool Locked { get; set; }
 		public object Value { get { return Text; } set { Text = Convert.ToString(value); } }
 	}
@@ -68,8 +82,9 @@ namespace MSForms
 
 	public class CheckBox : Control
 	{
+		private object value = false;
 		public string Caption { get; set; } = "";
-		public object Value { get; set; } = false;
+		public object Value { get { return Field == null ? value : Field.Value; } set { if (Field == null) this.value = value; else Field.Value = value; } }
 	}
 
 	public delegate void CommandButtonEvents_ClickEventHandler();

@@ -255,7 +255,9 @@ namespace Microsoft.Office.Interop.Outlook
 
 	public class ItemPropertiesClass : OlList<ItemProperty>, ItemProperties, UserProperties
 	{
-		public ItemPropertiesClass() : base(p => p.Name) { }
+		private readonly MailItemClass owner;
+
+		public ItemPropertiesClass(MailItemClass owner) : base(p => p.Name) { this.owner = owner; }
 
 		/// <summary>A property by index, or by name (null when the item has no property of that name).</summary>
 		public ItemProperty this[object Index] { get { return Index is string ? (ItemProperty)Find((string)Index) : Get(Index); } }
@@ -266,7 +268,7 @@ namespace Microsoft.Office.Interop.Outlook
 		{
 			foreach (ItemProperty p in items)
 				if (string.Equals(p.Name, Name, StringComparison.OrdinalIgnoreCase)) return p;
-			var property = new ItemPropertyClass(Name, Type);
+			var property = new ItemPropertyClass(Name, Type, owner);
 			items.Add(property);
 			return property;
 		}
@@ -286,9 +288,13 @@ namespace Microsoft.Office.Interop.Outlook
 
 	public class ItemPropertyClass : ItemProperty, UserProperty
 	{
+		private readonly MailItemClass owner;
+		private object value;
+
 		/// <summary>A new property holds its type's empty value, as the host gives it.</summary>
-		public ItemPropertyClass(string name, OlUserPropertyType type)
+		public ItemPropertyClass(string name, OlUserPropertyType type, MailItemClass owner)
 		{
+			this.owner = owner;
 			Name = name;
 			Type = type;
 			switch (type)
@@ -302,7 +308,8 @@ namespace Microsoft.Office.Interop.Outlook
 		}
 
 		public string Name { get; private set; }
-		public object Value { get; set; }
+		/// <summary>A change of the value leaves the item unsaved, as in Outlook.</summary>
+		public object Value { get { return value; } set { this.value = value; owner.Changed(); } }
 		public OlUserPropertyType Type { get; private set; }
 	}
 

@@ -14,12 +14,13 @@ namespace Microsoft.Office.Interop.Outlook
 		private readonly ApplicationClass app;
 		private readonly AttachmentsClass attachments;
 		private readonly RecipientsClass recipients;
-		private readonly ItemPropertiesClass properties = new ItemPropertiesClass();
+		private readonly ItemPropertiesClass properties;
 		private readonly PagesClass pages = new PagesClass();
 		private readonly FormDescriptionClass ownForm;
 		private MAPIFolderClass folder;
 		private InspectorClass inspector;
 		private string subject = "", body = "", htmlBody = "";
+		private DateTime expiryTime;
 
 		public MailItemClass(ApplicationClass app, string messageClass) : this(app, messageClass, null) { }
 
@@ -29,11 +30,12 @@ namespace Microsoft.Office.Interop.Outlook
 			this.app = app;
 			attachments = new AttachmentsClass(this);
 			recipients = new RecipientsClass(this);
+			properties = new ItemPropertiesClass(this);
 			MessageClass = messageClass;
 			FormDescriptionClass published = app.PublishedForm(messageClass);
 			if (template == null && published != null) template = published.Template;
 			ownForm = template != null ? new FormDescriptionClass(app, template) : new FormDescriptionClass(app, messageClass);
-			if (template != null) template.Apply(pages, properties);
+			if (template != null) template.Apply(this, pages, properties);
 			CreationTime = DateTime.Now;
 			ExpiryTime = new DateTime(4501, 1, 1);
 		}
@@ -46,8 +48,28 @@ namespace Microsoft.Office.Interop.Outlook
 		public string EntryID { get; private set; }
 		public string MessageClass { get; set; }
 		public string Subject { get { return subject; } set { subject = value ?? ""; Changed(); } }
-		public string Body { get { return body; } set { body = value ?? ""; Changed(); } }
-		public string HTMLBody { get { return htmlBody; } set { htmlBody = value ?? ""; BodyFormat = OlBodyFormat.olFormatHTML; Changed(); } }
+		/// <summary>The text of the body; in an HTML item setting it sets the HTML body too, and the HTML body gives the text, as in Outlook.</summary>
+		public string Body
+		{
+			get { return body; }
+			set
+			{
+				body = value ?? "";
+				if (BodyFormat == OlBodyFormat.olFormatHTML) htmlBody = "<html><body>" + System.Net.WebUtility.HtmlEncode(body).Replace("\n", "<br>") + "</body></html>";
+				Changed();
+			}
+		}
+		public string HTMLBody
+		{
+			get { return htmlBody; }
+			set
+			{
+				htmlBody = value ?? "";
+				body = System.Net.WebUtility.HtmlDecode(System.Text.RegularExpressions.Regex.Replace(htmlBody.Replace("<br>", "\n"), "<[^>]*>", ""));
+				BodyFormat = OlBodyFormat.olFormatHTML;
+				Changed();
+			}
+		}
 		public OlBodyFormat BodyFormat { get; set; } = OlBodyFormat.olFormatHTML;
 		public string To { get { return recipients.Names(OlMailRecipientType.olTo); } set { recipients.SetNames(OlMailRecipientType.olTo, value); } }
 		public string CC { get { return recipients.Names(OlMailRecipientType.olCC); } set { recipients.SetNames(OlMailRecipientType.olCC, value); } }
@@ -57,7 +79,7 @@ namespace Microsoft.Office.Interop.Outlook
 		public string ReceivedByName { get; set; } = "";
 		public string ReceivedByEntryID { get; set; }
 		public DateTime ReceivedTime { get; set; } = new DateTime(4501, 1, 1);
-		public DateTime ExpiryTime { get; set; }
+		public DateTime ExpiryTime { get { return expiryTime; } set { expiryTime = value; Changed(); } }
 		public DateTime CreationTime { get; private set; }
 		public bool Saved { get; private set; }
 		public bool Sent { get; set; }
@@ -224,6 +246,19 @@ namespace Microsoft.Office.Interop.Outlook
 			Saved = false;
 		}
 
+		/// <summary>The item's field of the name, as a form control is bound to it: To, Subject, Body or a user property.</summary>
+		internal MSForms.Binding Field(string name)
+		{
+			switch (name)
+			{
+				case "To": return new MSForms.Binding(() => To, v => To = Convert.ToString(v));
+				case "Subject": return new MSForms.Binding(() => Subject, v => Subject = Convert.ToString(v));
+				case "Body": return new MSForms.Binding(() => Body, v => Body = Convert.ToString(v));
+			}
+			ItemProperty property = properties[name];
+			return new MSForms.Binding(() => property.Value, v => property.Value = v);
+		}
+
 		internal void RaiseAttachmentAdd(Attachment a) { if (AttachmentAdd != null) AttachmentAdd(a); }
 
 		// host:
@@ -235,6 +270,7 @@ namespace Microsoft.Office.Interop.Outlook
 			SenderEmailAddress = senderAddress;
 			ReceivedByName = app.UserAddress;
 			ReceivedTime = DateTime.Now;
+			recipients.ResolveAll();
 			Sent = true;
 			UnRead = true;
 			EntryID = ((NameSpaceClass)app.Session).NewId(this);
@@ -413,7 +449,8 @@ namespace Microsoft.Office.Interop.Outlook
 	/// <summary>
 	/// The host's form template file (the stand-in for an .oft form): plain text lines
 	/// "MessageClass: …", "Name: …", "Version: …", "Property: name [Text|YesNo|Integer|Number|DateTime]", "Page: name" and, under a page,
-	/// "Control: Kind Name" (TextBox, Label, CheckBox, CommandButton, OlkTextBox, OlkCommandButton)
+	/// "Control: Kind Name [Field]" (TextBox, Label, CheckBox, CommandButton, OlkTextBox, OlkCommandButton;
+	/// the field of the item the control is bound to: To, Subject, Body or a user property)
 	/// or "ActiveX: Name, assembly-qualified type".
 	/// </summary>
 	public class FormTemplate
@@ -430,9 +467,14 @@ namespace Microsoft.Office.Interop.Outlook
 		{
 			if (path == null || !File.Exists(path))
 				throw new COMException("Cannot open file: " + path, unchecked((int)0x80030002));
+			return Parse(File.ReadAllLines(path));
+		}
+
+		public static FormTemplate Parse(IEnumerable<string> lines)
+		{
 			var t = new FormTemplate("IPM.Note");
 			List<string> page = null;
-			foreach (string raw in File.ReadAllLines(path))
+			foreach (string raw in lines)
 			{
 				int colon = raw.IndexOf(':');
 				if (colon < 0 || raw.StartsWith("#")) continue;
@@ -450,7 +492,21 @@ namespace Microsoft.Office.Interop.Outlook
 			return t;
 		}
 
-		internal void Apply(PagesClass pages, ItemPropertiesClass properties)
+		/// <summary>The template's lines (Load reads them back).</summary>
+		public IEnumerable<string> Lines()
+		{
+			yield return "MessageClass: " + MessageClass;
+			yield return "Name: " + Name;
+			if (Version != null) yield return "Version: " + Version;
+			foreach (string p in Properties) yield return "Property: " + p;
+			foreach (KeyValuePair<string, List<string>> p in Pages)
+			{
+				yield return "Page: " + p.Key;
+				foreach (string c in p.Value) yield return c.Insert(c.IndexOf(':') + 1, " ");
+			}
+		}
+
+		public void Apply(MailItemClass item, PagesClass pages, ItemPropertiesClass properties)
 		{
 			foreach (string p in Properties)
 			{
@@ -473,9 +529,10 @@ namespace Microsoft.Office.Interop.Outlook
 						controls.AddObject(parts[0].Trim(), Activator.CreateInstance(type));
 						continue;
 					}
-					string[] kn = c.Substring(8).Trim().Split(new[] { ' ' }, 2);
+					string[] kn = c.Substring(8).Trim().Split(' ');
 					MSForms.Control control = NewControl(kn[0]);
-					control.Name = kn[1].Trim();
+					control.Name = kn[1];
+					if (kn.Length > 2) control.Field = item.Field(kn[2]);
 					control.Left = 8; control.Top = top; control.Width = 300; control.Height = 20;
 					top += 24;
 					controls.Add(control);

@@ -4,6 +4,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.IO;
 using System.Runtime.InteropServices;
 using Microsoft.Office.Core;
 
@@ -44,6 +45,18 @@ namespace Microsoft.Office.Interop.Outlook
 			UserAddress = userAddress;
 			session = new NameSpaceClass(this);
 			if (runningOne != null) addIns = runningOne.addIns;
+			if (Directory.Exists(FormsFolder))
+				foreach (string file in Directory.GetFiles(FormsFolder, "*.oft"))
+				{
+					FormTemplate template = FormTemplate.Load(file);
+					forms[template.MessageClass] = new FormDescriptionClass(this, template);
+				}
+		}
+
+		/// <summary>The user's forms library: the published forms last between starts, as Outlook keeps them.</summary>
+		public static string FormsFolder
+		{
+			get { return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Microsoft", "FORMS"); }
 		}
 
 		public string Version { get; private set; }
@@ -165,6 +178,8 @@ namespace Microsoft.Office.Interop.Outlook
 		internal void Publish(FormDescriptionClass form)
 		{
 			forms[form.MessageClass] = form;
+			Directory.CreateDirectory(FormsFolder);
+			File.WriteAllLines(Path.Combine(FormsFolder, form.MessageClass + ".oft"), form.Template.Lines());
 		}
 	}
 

@@ -176,7 +176,9 @@ namespace Microsoft.Office.Interop.Outlook
 			this.item = item;
 			var mail = item as MailItemClass;
 			if (mail != null) mail.Shown(this);
-			WordEditor = new Microsoft.Office.Interop.Word.DocumentClass();
+			// Outlook 2007 edits every message in Word.
+			if (app.Version.StartsWith("12")) EditorType = OlEditorType.olEditorWord;
+			WordEditor = new Microsoft.Office.Interop.Word.DocumentClass { Text = () => mail == null ? "" : mail.Body };
 			HTMLEditor = new mshtml.HTMLDocumentClass();
 		}
 
@@ -185,7 +187,7 @@ namespace Microsoft.Office.Interop.Outlook
 		public CommandBarsClass Bars { get { return bars; } }
 		public object CurrentItem { get { return item; } }
 		public string Caption { get { var m = item as _MailItem; return (m == null || string.IsNullOrEmpty(m.Subject) ? "Untitled" : m.Subject) + " - Message"; } }
-		/// <summary>The editor Outlook uses for the body (HTML unless the host sets Word).</summary>
+		/// <summary>The editor Outlook uses for the body: Word in Outlook 2007, else HTML unless the host sets Word.</summary>
 		public OlEditorType EditorType { get; set; } = OlEditorType.olEditorHTML;
 		public object WordEditor { get; private set; }
 		public object HTMLEditor { get; private set; }

@@ -55,7 +55,8 @@ namespace Outlook2007
 	/// <summary>Outlook's own text box on a form region.</summary>
 	public class OlkTextBox : MSForms.Control
 	{
-		public string Text { get; set; }
+		private string text;
+		public string Text { get { return Field == null ? text : System.Convert.ToString(Field.Value); } set { if (Field == null) text = value; else Field.Value = value; } }
 		public bool Locked { get; set; }
 	}
 

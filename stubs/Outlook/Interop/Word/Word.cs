@@ -25,7 +25,8 @@ namespace Microsoft.Office.Interop.Word
 	/// </summary>
 	public class DocumentClass : Document
 	{
-		public string Text = "";
+		/// <summary>The text of the message the editor holds.</summary>
+		public System.Func<string> Text = () => "";
 		public readonly HashSet<string> Misspelt = new HashSet<string>(System.StringComparer.OrdinalIgnoreCase);
 		public System.Func<string, bool> Correct = word => true;
 		public int Checks { get; private set; }
@@ -49,7 +50,7 @@ namespace Microsoft.Office.Interop.Word
 		private List<string> Find()
 		{
 			var found = new List<string>();
-			foreach (string word in System.Text.RegularExpressions.Regex.Split(Text ?? "", @"\W+"))
+			foreach (string word in System.Text.RegularExpressions.Regex.Split(Text() ?? "", @"\W+"))
 				if (word.Length > 0 && Misspelt.Contains(word) && !found.Contains(word))
 					found.Add(word);
 			return found;
