@@ -253,7 +253,7 @@ namespace OutlookHost
 				var pages = new PagesClass();
 				FormTemplate.Parse(System.Text.Encoding.UTF8.GetString(storage).Split('\n')).Apply(item, pages, (ItemPropertiesClass)item.ItemProperties);
 				var form = (MSForms.UserFormClass)pages[1];
-				((Outlook2007._FormRegionStartup)addin).BeforeFormRegionShow(new Outlook2007.FormRegionClass(name, inspector, form, mode));
+				((Outlook2007._FormRegionStartup)addin).BeforeFormRegionShow(new Outlook2007.FormRegionClass(inspector, form, mode));
 				shown.Add(form);
 			}
 			return shown;

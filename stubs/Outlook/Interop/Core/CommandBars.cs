@@ -31,7 +31,6 @@ namespace Microsoft.Office.Core
 			}
 		}
 
-		public CommandBar ActiveMenuBar { get { return bars.Find(b => b.IsMenuBar); } }
 
 		public bool DisableCustomize { get; set; }
 
@@ -219,7 +218,6 @@ namespace Microsoft.Office.Core
 
 		public MsoButtonStyle Style { get; set; }
 		public MsoButtonState State { get; set; }
-		public int FaceId { get; set; }
 		public stdole.IPictureDisp Picture { get; set; }
 		public stdole.IPictureDisp Mask { get; set; }
 
@@ -228,7 +226,7 @@ namespace Microsoft.Office.Core
 		protected override CommandBarControlClass Clone(CommandBarClass to)
 		{
 			var b = new CommandBarButtonClass(to, Id, Type);
-			b.Style = Style; b.State = State; b.FaceId = FaceId; b.Picture = Picture; b.Mask = Mask;
+			b.Style = Style; b.State = State; b.Picture = Picture; b.Mask = Mask;
 			return b;
 		}
 

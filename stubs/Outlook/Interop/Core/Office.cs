@@ -38,7 +38,6 @@ namespace Microsoft.Office.Core
 	{
 		int Count { get; }
 		CommandBar this[object Index] { get; }
-		CommandBar ActiveMenuBar { get; }
 		bool DisableCustomize { get; set; }
 		CommandBar Add(object Name, object Position, object MenuBar, object Temporary);
 		CommandBarControl FindControl(object Type, object Id, object Tag, object Visible);
@@ -88,7 +87,6 @@ namespace Microsoft.Office.Core
 	{
 		MsoButtonStyle Style { get; set; }
 		MsoButtonState State { get; set; }
-		int FaceId { get; set; }
 		stdole.IPictureDisp Picture { get; set; }
 		stdole.IPictureDisp Mask { get; set; }
 	}

@@ -1,5 +1,5 @@
 // Stand-in for the Outlook host (the Office 2007 ribbon interfaces): what the add-in's ribbon
-// callbacks are given. RibbonUI and RibbonControl in Host.cs implement them.
+// callbacks are given. RibbonUI and RibbonControl below implement them.
 namespace Office2007
 {
 	public interface IRibbonExtensibility
@@ -7,10 +7,9 @@ namespace Office2007
 		string GetCustomUI(string RibbonID);
 	}
 
+	/// <summary>The ribbon the add-in is given on load (it asks nothing of it).</summary>
 	public interface IRibbonUI
 	{
-		void Invalidate();
-		void InvalidateControl(string ControlID);
 	}
 
 	public interface IRibbonControl
@@ -20,15 +19,9 @@ namespace Office2007
 		string Tag { get; }
 	}
 
-	/// <summary>The ribbon object passed to onLoad; Invalidate counts the refresh requests.</summary>
+	/// <summary>The ribbon object passed to onLoad.</summary>
 	public class RibbonUI : IRibbonUI
 	{
-		public int Invalidations { get; private set; }
-		public System.Collections.Generic.List<string> InvalidatedControls = new System.Collections.Generic.List<string>();
-
-		public void Invalidate() { Invalidations++; }
-
-		public void InvalidateControl(string ControlID) { InvalidatedControls.Add(ControlID); }
 	}
 
 	/// <summary>A ribbon control: its id and tag from the ribbon XML, and the window (inspector or explorer) it sits in.</summary>

@@ -40,7 +40,6 @@ namespace Microsoft.Office.Interop.Outlook
 		COMAddIns COMAddIns { get; }
 		Explorer ActiveExplorer();
 		Inspector ActiveInspector();
-		NameSpace GetNamespace(string Type);
 		object CreateItem(OlItemType ItemType);
 		object CreateItemFromTemplate(string TemplatePath, object InFolder);
 		void Quit();
@@ -75,7 +74,6 @@ namespace Microsoft.Office.Interop.Outlook
 		object Parent { get; }
 		string Name { get; set; }
 		string EntryID { get; }
-		string StoreID { get; }
 		string FolderPath { get; }
 		OlItemType DefaultItemType { get; }
 		Folders Folders { get; }
@@ -164,9 +162,6 @@ namespace Microsoft.Office.Interop.Outlook
 		void Activate();
 		void Close(OlInspectorClose SaveMode);
 		void Display(object Modal);
-		void SetCurrentFormPage(string PageName);
-		void ShowFormPage(string PageName);
-		void HideFormPage(string PageName);
 	}
 
 	public interface InspectorEvents_10_Event

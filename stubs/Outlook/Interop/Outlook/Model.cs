@@ -70,12 +70,6 @@ namespace Microsoft.Office.Interop.Outlook
 		public Explorer ActiveExplorer() { return activeExplorer; }
 		public Inspector ActiveInspector() { return activeInspector; }
 
-		public NameSpace GetNamespace(string Type)
-		{
-			if (Type != "MAPI") throw new COMException("The operation failed.", unchecked((int)0x80004005));
-			return session;
-		}
-
 		public object CreateItem(OlItemType ItemType)
 		{
 			if (ItemType != OlItemType.olMailItem) throw new COMException("Only mail items are kept by this host.");
@@ -274,7 +268,6 @@ namespace Microsoft.Office.Interop.Outlook
 		public object Parent { get { return (object)parent ?? session; } }
 		public string Name { get; set; }
 		public string EntryID { get; private set; }
-		public string StoreID { get { return "STORE"; } }
 		public string FolderPath { get { return (parent == null ? "\\" : parent.FolderPath.TrimEnd('\\') + "\\") + Name; } }
 		public OlItemType DefaultItemType { get; private set; }
 		public Folders Folders { get { return folders; } }

@@ -194,8 +194,6 @@ namespace Microsoft.Office.Interop.Outlook
 		public Pages ModifiedFormPages { get { var m = item as MailItemClass; return m == null ? new PagesClass() : m.FormPages; } }
 		public bool Visible { get; private set; }
 		public bool Closed { get; private set; }
-		public string CurrentPage { get; private set; }
-		public readonly List<string> HiddenPages = new List<string>();
 
 		void _Inspector.Activate() { if (activate != null) activate(); }
 
@@ -221,9 +219,6 @@ namespace Microsoft.Office.Interop.Outlook
 
 		public void Close(OlInspectorClose SaveMode) { ((_Inspector)this).Close(SaveMode); }
 
-		public void SetCurrentFormPage(string PageName) { CurrentPage = PageName; }
-		public void ShowFormPage(string PageName) { HiddenPages.Remove(PageName); }
-		public void HideFormPage(string PageName) { if (!HiddenPages.Contains(PageName)) HiddenPages.Add(PageName); }
 
 		/// <summary>host: the window gets or loses the focus.</summary>
 		public void SetActive(bool active)

@@ -24,7 +24,6 @@ namespace Outlook2007
 
 	public interface FormRegion
 	{
-		string InternalName { get; }
 		object Item { get; }
 		Microsoft.Office.Interop.Outlook.Inspector Inspector { get; }
 		object Form { get; }
@@ -34,16 +33,14 @@ namespace Outlook2007
 	/// <summary>A form region shown in an inspector; Form is the region's MSForms form.</summary>
 	public class FormRegionClass : FormRegion
 	{
-		public FormRegionClass(string name, Microsoft.Office.Interop.Outlook.Inspector inspector, object form, OlFormRegionMode mode)
+		public FormRegionClass(Microsoft.Office.Interop.Outlook.Inspector inspector, object form, OlFormRegionMode mode)
 		{
-			InternalName = name;
 			Inspector = inspector;
 			Item = inspector.CurrentItem;
 			Form = form;
 			FormRegionMode = mode;
 		}
 
-		public string InternalName { get; private set; }
 		public object Item { get; private set; }
 		public Microsoft.Office.Interop.Outlook.Inspector Inspector { get; private set; }
 		public object Form { get; private set; }

@@ -43,7 +43,6 @@ namespace mshtml
 
 		public IHTMLElement body { get { return bodyElement; } }
 		public IHTMLSelectionObject selection { get { return sel; } }
-		public MsHtmHstInterop.IDocHostUIHandler UIHandler { get; private set; }
 
 		/// <summary>The text the user has selected (empty when nothing is).</summary>
 		public string SelectedText { get { return sel.Text; } set { sel.Text = value; } }
@@ -61,7 +60,8 @@ namespace mshtml
 			pending.Length = 0;
 		}
 
-		public void SetUIHandler(MsHtmHstInterop.IDocHostUIHandler pUIHandler) { UIHandler = pUIHandler; }
+		/// <summary>The document here shows no menus or UI that the handler could change.</summary>
+		public void SetUIHandler(MsHtmHstInterop.IDocHostUIHandler pUIHandler) { }
 
 		private class Element : IHTMLElement
 		{
@@ -187,8 +187,6 @@ namespace AxSHDocVw
 		public event DWebBrowserEvents2_NavigateComplete2EventHandler NavigateComplete2;
 
 		public object Document { get { return document; } }
-		public string LocationURL { get; private set; } = "";
-		public int LastVerb { get; private set; }
 		/// <summary>The control's saved state the designer sets (kept, not read).</summary>
 		public System.Windows.Forms.AxHost.State OcxState { get; set; }
 
@@ -203,7 +201,6 @@ namespace AxSHDocVw
 				BeforeNavigate2(this, before);
 			if (before.cancel)
 				return;
-			LocationURL = URL;
 			document = new mshtml.HTMLDocumentClass();
 			if (System.IO.File.Exists(URL))
 			{
@@ -214,20 +211,8 @@ namespace AxSHDocVw
 				NavigateComplete2(this, new DWebBrowserEvents2_NavigateComplete2Event(this, URL));
 		}
 
-		/// <summary>Raises BeforeNavigate2 as a click on a link in the page would.</summary>
-		public bool ClickLink(string URL)
-		{
-			var before = new DWebBrowserEvents2_BeforeNavigate2Event(this, URL, 0, "", null, "", false);
-			if (BeforeNavigate2 != null) BeforeNavigate2(this, before);
-			if (!before.cancel)
-			{
-				object o = 0, s1 = "", s2 = "", s3 = "";
-				Navigate(URL, ref o, ref s1, ref s2, ref s3);
-			}
-			return before.cancel;
-		}
-
-		public void DoVerb(int verb) { LastVerb = verb; }
+		/// <summary>Activation verbs: the control is a plain window here, always active.</summary>
+		public void DoVerb(int verb) { }
 	}
 }
 
