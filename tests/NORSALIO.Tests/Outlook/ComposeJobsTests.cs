@@ -53,6 +53,19 @@ namespace NORSALIO.Tests.Outlook
             inspector.Close(OlInspectorClose.olDiscard);
         }
     
+        /// <summary>New THRU Message on an open THRU message's ribbon opens another new THRU message.</summary>
+        [Fact]
+        public void NewThruMessageFromAnInspectorsRibbon()
+        {
+            InspectorClass first = NewThruMessage();
+            var button = RunningAddin.Host.RibbonButtons("Microsoft.Outlook.Mail.Compose").First(b => b.Id == "NewThruMessage");
+            RunningAddin.Host.Click(button, first);
+            var second = RunningAddin.Until(() => RunningAddin.App.ActiveInspector() != first ? RunningAddin.App.ActiveInspector() as InspectorClass : null);
+            Assert.Equal("IPM.Note.THRU Message", ((MailItemClass)second.CurrentItem).MessageClass);
+            second.Close(OlInspectorClose.olDiscard);
+            first.Close(OlInspectorClose.olDiscard);
+        }
+
         /// <summary>
         /// Attaches server entries as the user does in the file chooser: the name typed in the
         /// name box selects it in the folder shown, Insert attaches it and closes the chooser.

@@ -39,5 +39,29 @@ namespace NORSALIO.Tests.Outlook
             Assert.True(inspector.Closed);
             RunningAddin.Until(() => RunningAddin.Service.GetDistribution(sent.Id).ToRecipients.FirstOrDefault(r => r.Email == "carol@example.org"));
         }
+
+        /// <summary>
+        /// Modify on a sent distribution selected in the Sent THRU folder: the edit form lists its
+        /// attachments; one removed there (the only change) leaves the item unsaved, so Save THRU
+        /// and Close takes it off the distribution on the server.
+        /// </summary>
+        [Fact]
+        public void EditDistributionRemovingAnAttachment()
+        {
+            SendJobsTests.Send("Old drawings", "Old drawing files");
+            int id = RunningAddin.Service.GetDistributions(0, 0).Single(d => d.Subject == "Old drawings").DistributionID;
+            SentThruFolderTests.InFolderView((page, distributions) =>
+            {
+                SentThruFolderTests.Select(distributions, "Old drawings");
+                RunningAddin.Until(() => SentThruFolderTests.Find<ListView>(page).Single(l => l.Name == "attachmentsListView").Items.Count > 0 ? "shown" : null);
+                SentThruFolderTests.Find<Button>(page).Single(b => b.Name == "modifyButton").PerformClick();
+                var inspector = (InspectorClass)RunningAddin.App.ActiveInspector();
+                var list = ComposeJobsTests.FormControl<outlook::NORSALIO.Outlook.Main.Form.Attachment.AXListViewHolder>((MailItemClass)inspector.CurrentItem, "AttachmentsList").ListView;
+                list.Items[0].Selected = true;
+                typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(list, new object[] { new KeyEventArgs(Keys.Delete) });
+                RunningAddin.Host.Click(RunningAddin.Host.RibbonButtons("Microsoft.Outlook.Mail.Compose").First(b => b.Id == "SaveAndCloseThru"), inspector);
+            });
+            RunningAddin.Until(() => RunningAddin.Service.GetDistributionFolders(id).Length == 0 ? "removed" : null);
+        }
     }
 }

@@ -1,4 +1,5 @@
 extern alias outlook;
+using System.Linq;
 using Microsoft.Office.Core;
 using Microsoft.Office.Interop.Outlook;
 using NORSALIO.Common;
@@ -34,8 +35,8 @@ namespace NORSALIO.Tests.Outlook
         }
 
         /// <summary>
-        /// A new THRU message: the add-in gives the message region and the private message region
-        /// where the server offers private messages. In the explorer the standard Forward button is
+        /// A new THRU message in Outlook 2007: the add-in gives the message region and the private
+        /// message region (bound to the item) where the server offers private messages. In the explorer the standard Forward button is
         /// disabled while a THRU item is selected.
         /// </summary>
         [Fact]
@@ -43,10 +44,10 @@ namespace NORSALIO.Tests.Outlook
         {
             InspectorClass inspector = ComposeJobsTests.NewThruMessage();
             var item = (MailItemClass)inspector.CurrentItem;
-            object message = RunningAddin.Host.FormRegionStorage("NewMessageRegion", item, Outlook2007.OlFormRegionMode.olFormRegionCompose);
-            object protectedMessage = RunningAddin.Host.FormRegionStorage("PrivateMessageRegion", item, Outlook2007.OlFormRegionMode.olFormRegionCompose);
-            Assert.NotEmpty((byte[])message);
-            Assert.NotEmpty((byte[])protectedMessage);
+            var regions = RunningAddin.Host.ShowFormRegions(inspector);
+            Assert.Equal(new[] { "THRU Message", "Private Message" }, regions.Select(r => r.Name));
+            ((Outlook2007.OlkTextBox)regions[1].Controls.Item("tbxProtectedMsg")).Text = "Only for Bob";
+            Assert.Equal("Only for Bob", item.ItemProperties["ProtectedMessage"].Value);
 
             var explorer = (ExplorerClass)RunningAddin.App.ActiveExplorer();
             var forward = (CommandBarControlClass)explorer.Bars.FindControl(MsoControlType.msoControlButton, 356, null, null);

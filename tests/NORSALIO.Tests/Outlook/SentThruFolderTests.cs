@@ -24,55 +24,103 @@ namespace NORSALIO.Tests.Outlook
         [Fact]
         public void SentThruFolderListsRefreshesAndExpiresDistributions()
         {
-            AddinHost host = RunningAddin.Host;
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "folder.html"), Path.Combine(host.InstallationPath, "folder.html"), true);
             IFTHWebService service = RunningAddin.Service;
             Send(service, "Q3 figures");
-
-            var explorer = (ExplorerClass)host.Application.ActiveExplorer();
-            MAPIFolder sentThru = ((NameSpaceClass)host.Application.Session).Root.Folders.Cast<MAPIFolder>()
-                .SelectMany(f => f.Folders.Cast<MAPIFolder>().Concat(new[] { f })).First(f => f.Name == "Sent THRU");
-            explorer.CurrentFolder = sentThru;
-            Assert.True(sentThru.WebViewOn);
-            // Any message of the add-in is answered (a test never waits on a dialog) and must not come.
-            Assert.Equal("", RunningAddin.WithDialogs(() =>
+            var explorer = (ExplorerClass)RunningAddin.App.ActiveExplorer();
+            InFolderView((page, list) =>
             {
-                using (var window = new Form { Size = new System.Drawing.Size(900, 700) })
-                {
-                    Control page = FolderPage.Open(sentThru.WebViewURL);
-                    page.Dock = DockStyle.Fill;
-                    window.Controls.Add(page);
-                    window.Show();
-                    ExtListView list = RunningAddin.Until(() => Find<ExtListView>(page).FirstOrDefault(l => l.Items.Length > 0));
-                    Assert.Equal(service.GetDistributions(0, 0).Select(d => d.Subject).OrderBy(t => t), list.Items.Select(i => ((IDistributionInfo)i.Tag).Subject).OrderBy(t => t));
-                    Assert.Equal(((IDistributionInfo)list.Items[0].Tag).Subject, Find<TextBox>(page).First(t => t.Name == "subject").Text);
-                    int shown = list.Items.Length;
+                Assert.Equal(service.GetDistributions(0, 0).Select(d => d.Subject).OrderBy(t => t), list.Items.Select(i => ((IDistributionInfo)i.Tag).Subject).OrderBy(t => t));
+                Assert.Equal(((IDistributionInfo)list.Items[0].Tag).Subject, Find<TextBox>(page).First(t => t.Name == "subject").Text);
+                int shown = list.Items.Length;
 
-                    Send(service, "Q4 figures");
-                    Button(explorer, "Refresh").Execute();
-                    Assert.Equal(shown + 1, list.Items.Length);
+                Send(service, "Q4 figures");
+                Button(explorer, "Refresh").Execute();
+                Assert.Equal(shown + 1, list.Items.Length);
 
-                    foreach (IconedListViewItem item in list.Items)
-                        item.Selected = ((IDistributionInfo)item.Tag).Subject == "Q4 figures";
-                    Button(explorer, "Expire").Execute();
-                    Assert.True(service.GetDistributions(0, 0).Single(d => d.Subject == "Q4 figures").IsExpired);
-                    Assert.False(service.GetDistributions(0, 0).Single(d => d.Subject == "Q3 figures").IsExpired);
+                Select(list, "Q4 figures");
+                Button(explorer, "Expire").Execute();
+                Assert.True(service.GetDistributions(0, 0).Single(d => d.Subject == "Q4 figures").IsExpired);
+                Assert.False(service.GetDistributions(0, 0).Single(d => d.Subject == "Q3 figures").IsExpired);
 
-                    Control pane = Find<Control>(page).Single(c => c.GetType().Name == "PreviewPane");
-                    bool visible = pane.Visible;
-                    Button(explorer, "Preview Pane").Execute();
-                    Assert.Equal(!visible, pane.Visible);
-                    Button(explorer, "Preview Pane").Execute();
-                    Assert.Equal(visible, pane.Visible);
-                }
-            }, DialogResult.OK));
-            explorer.CurrentFolder = host.Application.Session.GetDefaultFolder(OlDefaultFolders.olFolderInbox);
+                Control pane = Find<Control>(page).Single(c => c.GetType().Name == "PreviewPane");
+                bool visible = pane.Visible;
+                Button(explorer, "Preview Pane").Execute();
+                Assert.Equal(!visible, pane.Visible);
+                Button(explorer, "Preview Pane").Execute();
+                Assert.Equal(visible, pane.Visible);
+            });
         }
 
-        private static void Send(IFTHWebService service, string subject)
+        /// <summary>
+        /// The preview pane shows a distribution's attachments the first time it is selected; while
+        /// the folder is selected, the scheduler's run (the reload interval) brings in a distribution
+        /// sent meanwhile.
+        /// </summary>
+        [Fact]
+        public void SentThruPreviewShowsAttachmentsAndReloadsOnItsInterval()
+        {
+            IFTHWebService service = RunningAddin.Service;
+            int folder = service.CreateFolder(RunningAddin.Home.FolderID, "Blueprints").FolderID;
+            Send(service, "Blueprints for Bob", folder);
+            InFolderView((page, list) =>
+            {
+                Button((ExplorerClass)RunningAddin.App.ActiveExplorer(), "Refresh").Execute();
+                Select(list, "Blueprints for Bob");
+                ListView attachments = Find<ListView>(page).Single(l => l.Name == "attachmentsListView");
+                RunningAddin.Until(() => attachments.Items.Count > 0 ? "shown" : null);
+                Assert.Contains("Blueprints", attachments.Items[0].Text);
+
+                int shown = list.Items.Length;
+                Send(service, "Blueprints again", folder);
+                var scheduler = EditJobsTests.AddinObject<NORSALIO.Common.IScheduler>();
+                typeof(NORSALIO.Common.Scheduler).GetMethod("OnTimer", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(scheduler, new object[] { null });
+                RunningAddin.Until(() => list.Items.Length == shown + 1 ? "reloaded" : null);
+            });
+        }
+
+        /// <summary>
+        /// Runs the step on the Sent THRU folder's view: the folder selected in the explorer, its home
+        /// page's control in a window, the list filled. Any message of the add-in is answered (a test
+        /// never waits on a dialog) and must not come.
+        /// </summary>
+        internal static void InFolderView(Action<Control, ExtListView> step)
+        {
+            AddinHost host = RunningAddin.Host;
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "folder.html"), Path.Combine(host.InstallationPath, "folder.html"), true);
+            var explorer = (ExplorerClass)host.Application.ActiveExplorer();
+            MAPIFolder sentThru = ((NameSpaceClass)host.Application.Session).Root.Folders.Cast<MAPIFolder>().First(f => f.Name == "Sent THRU");
+            explorer.CurrentFolder = sentThru;
+            try
+            {
+                Assert.True(sentThru.WebViewOn);
+                Assert.Equal("", RunningAddin.WithDialogs(() =>
+                {
+                    using (var window = new Form { Size = new System.Drawing.Size(900, 700) })
+                    {
+                        Control page = FolderPage.Open(sentThru.WebViewURL);
+                        page.Dock = DockStyle.Fill;
+                        window.Controls.Add(page);
+                        window.Show();
+                        step(page, RunningAddin.Until(() => Find<ExtListView>(page).FirstOrDefault(l => l.Items.Length > 0)));
+                    }
+                }, DialogResult.OK));
+            }
+            finally
+            {
+                explorer.CurrentFolder = host.Application.Session.GetDefaultFolder(OlDefaultFolders.olFolderInbox);
+            }
+        }
+
+        internal static void Select(ExtListView list, string subject)
+        {
+            foreach (IconedListViewItem item in list.Items)
+                item.Selected = ((IDistributionInfo)item.Tag).Subject == subject;
+        }
+
+        private static void Send(IFTHWebService service, string subject, params int[] folders)
         {
             service.CreateDistribution2(subject, "See the figures.", "", "", DateTime.UtcNow.AddDays(7), false, false,
-                new[] { "bob@example.org" }, new string[0], new string[0], new int[0], new int[0]);
+                new[] { "bob@example.org" }, new string[0], new string[0], folders, new int[0]);
         }
 
         /// <summary>The explorer's button or menu entry whose caption or tip holds the text.</summary>
@@ -93,7 +141,7 @@ namespace NORSALIO.Tests.Outlook
             }
         }
 
-        private static System.Collections.Generic.IEnumerable<T> Find<T>(Control control) where T : Control
+        internal static System.Collections.Generic.IEnumerable<T> Find<T>(Control control) where T : Control
         {
             foreach (Control c in control.Controls)
             {
