@@ -2,7 +2,8 @@
 // add-in registered as THRU.OutlookAddIn as Outlook does, and shows the explorer window.
 // Arguments: [--version 11|12] [--user address] [--log] [--debug-params list] (Outlook 2007 and
 // user@example.com by default; --log writes the add-in's log to the console; --debug-params sets
-// the add-in's debug switches, see AddinHost.DebugParams).
+// the add-in's debug switches, see AddinHost.DebugParams). A start while a host runs hands over to
+// the running one and ends, as Outlook is single-instance.
 using System;
 using System.Windows.Forms;
 using Microsoft.Office.Interop.Outlook;
