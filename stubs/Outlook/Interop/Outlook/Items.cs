@@ -493,7 +493,7 @@ namespace Microsoft.Office.Interop.Outlook
 		}
 
 		/// <summary>The template's lines (Load reads them back).</summary>
-		public IEnumerable<string> Lines()
+		internal IEnumerable<string> Lines()
 		{
 			yield return "MessageClass: " + MessageClass;
 			yield return "Name: " + Name;
