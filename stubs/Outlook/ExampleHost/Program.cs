@@ -2,7 +2,8 @@
 // add-in registered as THRU.OutlookAddIn as Outlook does, and shows the explorer window.
 // Arguments: [--version 11|12] [--user address] [--log] [--debug-params list] (Outlook 2007 and
 // user@example.com by default; --log writes the add-in's log to the console; --debug-params sets
-// the add-in's debug switches, see AddinHost.DebugParams).
+// the add-in's debug switches, see AddinHost.DebugParams). A start while a host runs hands over to
+// the running one and ends, as Outlook is single-instance.
 using System;
 using System.Windows.Forms;
 using Microsoft.Office.Interop.Outlook;
@@ -22,6 +23,7 @@ namespace OutlookHost
 				else if (args[i] == "--log") log4net.Config.BasicConfigurator.Configure();
 				else if (args[i] == "--debug-params" && i + 1 < args.Length) debugParams = args[++i];
 			}
+			if (AddinHost.HandOverToRunning()) return 0;
 			System.Windows.Forms.Application.EnableVisualStyles();
 			var app = NewApplication(version, user);
 			var host = new AddinHost(app);
@@ -35,7 +37,9 @@ namespace OutlookHost
 				MessageBox.Show(e.ToString(), "The add-in did not start");
 				if (app.ActiveExplorer() == null) app.OpenExplorer(null, false);
 			}
-			System.Windows.Forms.Application.Run(new ExplorerWindow(host, (ExplorerClass)app.ActiveExplorer()));
+			var window = new ExplorerWindow(host, (ExplorerClass)app.ActiveExplorer());
+			host.HandedOver += delegate { window.BeginInvoke(new System.Action(() => { window.WindowState = FormWindowState.Normal; window.Activate(); })); };
+			System.Windows.Forms.Application.Run(window);
 			return 0;
 		}
 

@@ -4,6 +4,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.IO;
 using System.Runtime.InteropServices;
 using Microsoft.Office.Core;
 
@@ -44,6 +45,18 @@ namespace Microsoft.Office.Interop.Outlook
 			UserAddress = userAddress;
 			session = new NameSpaceClass(this);
 			if (runningOne != null) addIns = runningOne.addIns;
+			if (Directory.Exists(FormsFolder))
+				foreach (string file in Directory.GetFiles(FormsFolder, "*.oft"))
+				{
+					FormTemplate template = FormTemplate.Load(file);
+					forms[template.MessageClass] = new FormDescriptionClass(this, template);
+				}
+		}
+
+		/// <summary>The user's forms library: the published forms last between starts, as Outlook keeps them.</summary>
+		public static string FormsFolder
+		{
+			get { return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Microsoft", "FORMS"); }
 		}
 
 		public string Version { get; private set; }
@@ -56,12 +69,6 @@ namespace Microsoft.Office.Interop.Outlook
 
 		public Explorer ActiveExplorer() { return activeExplorer; }
 		public Inspector ActiveInspector() { return activeInspector; }
-
-		public NameSpace GetNamespace(string Type)
-		{
-			if (Type != "MAPI") throw new COMException("The operation failed.", unchecked((int)0x80004005));
-			return session;
-		}
 
 		public object CreateItem(OlItemType ItemType)
 		{
@@ -165,6 +172,8 @@ namespace Microsoft.Office.Interop.Outlook
 		internal void Publish(FormDescriptionClass form)
 		{
 			forms[form.MessageClass] = form;
+			Directory.CreateDirectory(FormsFolder);
+			File.WriteAllLines(Path.Combine(FormsFolder, form.MessageClass + ".oft"), form.Template.Lines());
 		}
 	}
 
@@ -259,7 +268,6 @@ namespace Microsoft.Office.Interop.Outlook
 		public object Parent { get { return (object)parent ?? session; } }
 		public string Name { get; set; }
 		public string EntryID { get; private set; }
-		public string StoreID { get { return "STORE"; } }
 		public string FolderPath { get { return (parent == null ? "\\" : parent.FolderPath.TrimEnd('\\') + "\\") + Name; } }
 		public OlItemType DefaultItemType { get; private set; }
 		public Folders Folders { get { return folders; } }

@@ -176,7 +176,9 @@ namespace Microsoft.Office.Interop.Outlook
 			this.item = item;
 			var mail = item as MailItemClass;
 			if (mail != null) mail.Shown(this);
-			WordEditor = new Microsoft.Office.Interop.Word.DocumentClass();
+			// Outlook 2007 edits every message in Word.
+			if (app.Version.StartsWith("12")) EditorType = OlEditorType.olEditorWord;
+			WordEditor = new Microsoft.Office.Interop.Word.DocumentClass { Text = () => mail == null ? "" : mail.Body };
 			HTMLEditor = new mshtml.HTMLDocumentClass();
 		}
 
@@ -185,15 +187,13 @@ namespace Microsoft.Office.Interop.Outlook
 		public CommandBarsClass Bars { get { return bars; } }
 		public object CurrentItem { get { return item; } }
 		public string Caption { get { var m = item as _MailItem; return (m == null || string.IsNullOrEmpty(m.Subject) ? "Untitled" : m.Subject) + " - Message"; } }
-		/// <summary>The editor Outlook uses for the body (HTML unless the host sets Word).</summary>
+		/// <summary>The editor Outlook uses for the body: Word in Outlook 2007, else HTML unless the host sets Word.</summary>
 		public OlEditorType EditorType { get; set; } = OlEditorType.olEditorHTML;
 		public object WordEditor { get; private set; }
 		public object HTMLEditor { get; private set; }
 		public Pages ModifiedFormPages { get { var m = item as MailItemClass; return m == null ? new PagesClass() : m.FormPages; } }
 		public bool Visible { get; private set; }
 		public bool Closed { get; private set; }
-		public string CurrentPage { get; private set; }
-		public readonly List<string> HiddenPages = new List<string>();
 
 		void _Inspector.Activate() { if (activate != null) activate(); }
 
@@ -219,9 +219,6 @@ namespace Microsoft.Office.Interop.Outlook
 
 		public void Close(OlInspectorClose SaveMode) { ((_Inspector)this).Close(SaveMode); }
 
-		public void SetCurrentFormPage(string PageName) { CurrentPage = PageName; }
-		public void ShowFormPage(string PageName) { HiddenPages.Remove(PageName); }
-		public void HideFormPage(string PageName) { if (!HiddenPages.Contains(PageName)) HiddenPages.Add(PageName); }
 
 		/// <summary>host: the window gets or loses the focus.</summary>
 		public void SetActive(bool active)
