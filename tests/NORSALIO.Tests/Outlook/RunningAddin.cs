@@ -1,6 +1,9 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net.Security;
+using System.Net.Sockets;
 using System.Windows.Forms;
 using Application = System.Windows.Forms.Application;
 using Timer = System.Windows.Forms.Timer;
@@ -89,7 +92,10 @@ namespace NORSALIO.Tests.Outlook
         private static void Start()
         {
             previousDefault = (string)Registry.CurrentUser.CreateSubKey(Connections).GetValue("DefaultServer");
-            server = new LocalServer();
+            // Private messages are offered on a secure site only: the server on https, its
+            // certificate trusted by the user (as one installs a company's own certificate).
+            server = new LocalServer(true);
+            TrustCertificate(new Uri(server.SiteUrl));
             installation = Path.Combine(Path.GetTempPath(), "thru-outlook-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(installation);
             foreach (string form in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.oft"))
@@ -120,6 +126,20 @@ namespace NORSALIO.Tests.Outlook
             {
                 failure = e;
             }
+        }
+
+        /// <summary>Adds the site's certificate to the user's trusted roots with Mono's cert-sync.</summary>
+        private static void TrustCertificate(Uri site)
+        {
+            byte[] certificate = null;
+            using (TcpClient client = new TcpClient(site.Host, site.Port))
+            using (SslStream ssl = new SslStream(client.GetStream(), false, (s, c, chain, errors) => (certificate = c.GetRawCertData()) != null))
+                ssl.AuthenticateAsClient(site.Host);
+            string pem = Path.Combine(Path.GetTempPath(), "thru-server.pem");
+            File.WriteAllText(pem, "-----BEGIN CERTIFICATE-----\n"
+                + Convert.ToBase64String(certificate, Base64FormattingOptions.InsertLineBreaks) + "\n-----END CERTIFICATE-----\n");
+            using (Process sync = Process.Start(new ProcessStartInfo("cert-sync", "--quiet --user \"" + pem + "\"") { UseShellExecute = false }))
+                sync.WaitForExit();
         }
 
         /// <summary>Outlook's end (once): Quit, then OnBeginShutdown and OnDisconnection.</summary>
