@@ -6,7 +6,7 @@ namespace NORSALIO.Config {
 	public class ConfigurationModelLoader : IConfigurationModelLoader {
         private IPropertyStorerRegistry storerRegistry;
         private IConfigurationModelUtil cmUtil;
-        protected string targetRegKey = @"Software\ExampleVendor\Client";
+        protected string targetRegKey = @"Software\THRU\Client";
 
         public ConfigurationModelLoader(IPropertyStorerRegistry storerRegistry, IConfigurationModelUtil cmUtil) {
             this.storerRegistry = storerRegistry;

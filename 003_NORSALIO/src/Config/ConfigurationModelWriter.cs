@@ -10,7 +10,7 @@ namespace NORSALIO.Config {
         private IPropertyStorerRegistry storerRegistry;
         private IConfigurationModelUtil cmUtil;
         private IConfigSync sync;
-        protected string targetRegKey = @"Software\ExampleVendor\Client";
+        protected string targetRegKey = @"Software\THRU\Client";
 
         public ConfigurationModelWriter(IPropertyStorerRegistry storerRegistry, IConfigurationModelUtil cmUtil, IConfigSync sync) {
             this.storerRegistry = storerRegistry;

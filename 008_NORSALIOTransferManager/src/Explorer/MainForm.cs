@@ -211,7 +211,7 @@ namespace NORSALIO.TransferManager.Explorer {
             extensions = new BrowserExtensionsManager(browser, controls);
             extensions.RegisterExtension(sentThruController);
 
-            shortcutListeners = new List<IShortcutListener> { actions, policy, toolsController, helpController, fileFolderOpController, searchController, extensions };
+            shortcutListeners = new List<IShortcutListener> { actions, policy, extensions };
 
             browser.Controller.StateChanged += OnBrowserStateChanged;
             model.CurrentFolderChanged += OnCurrentFolderChanged;

@@ -68,14 +68,10 @@ namespace OutlookHost
 		/// <summary>Outlook's start: connection, the first explorer, then startup complete.</summary>
 		public void Start()
 		{
-			// The add-in names its settings key Software\THRU\Client; the core's settings loader reads
-			// Software\ExampleVendor\Client: both are written.
-			// Both are put back as they were on Quit.
-			foreach (string path in new[] { @"Software\THRU\Client", @"Software\ExampleVendor\Client" })
-			{
-				if (DebugParams != null) Set(Microsoft.Win32.Registry.CurrentUser, path, "DebugParams", DebugParams);
-				if (InstallationPath != null) Set(Microsoft.Win32.Registry.LocalMachine, path, "InstallationPath", InstallationPath);
-			}
+			// The add-in's settings key Software\THRU\Client, put back as it was on Quit.
+			string path = @"Software\THRU\Client";
+			if (DebugParams != null) Set(Microsoft.Win32.Registry.CurrentUser, path, "DebugParams", DebugParams);
+			if (InstallationPath != null) Set(Microsoft.Win32.Registry.LocalMachine, path, "InstallationPath", InstallationPath);
 			addin = CreateAddin(AddinProgId);
 			app.AddIns.Add(ShimProgId, "THRU Outlook add-in", addin);
 			Array custom = new object[0];

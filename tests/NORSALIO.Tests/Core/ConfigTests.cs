@@ -91,6 +91,38 @@ namespace NORSALIO.Tests.Core
             }
         }
 
+        /// <summary>
+        /// A value of THRU.config reaches the programs' settings: the config updater and the
+        /// programs' loader use one key.
+        /// </summary>
+        [Fact]
+        public void ConfigFileValueReachesTheProgramsSettings()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "norsalio-config-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            RegistryKey machine = Registry.LocalMachine.CreateSubKey(RegistryConsts.NORSALIO_REGISTRY_KEY);
+            object installation = machine.GetValue("InstallationPath");
+            try
+            {
+                File.WriteAllText(Path.Combine(dir, ConfigFileUpdater.FILE_NAME), "[THRUConfiguration]\r\nDisableCPEdit=true\r\n");
+                machine.SetValue("InstallationPath", dir);
+                IAppConfigStorage storage = new RegistryAppConfigStorage();
+                new ConfigFileUpdater(storage).UpdateConfigFromFile();
+
+                Model model = new Model();
+                new ConfigurationModelLoader(new WinRegistryPropertyStorerRegistry(storage),
+                    new ConfigurationModelUtil(new PropertiesUtil(), new RegistryPropertiesMap())).LoadConfigurationModel(model);
+                Assert.True(model.ConnectionParametersNotEditable);
+            }
+            finally
+            {
+                Registry.CurrentUser.OpenSubKey(RegistryConsts.NORSALIO_REGISTRY_KEY, true).DeleteValue("DisableCPEdit", false);
+                if (installation == null) machine.DeleteValue("InstallationPath");
+                else machine.SetValue("InstallationPath", installation);
+                Directory.Delete(dir, true);
+            }
+        }
+
         [Fact]
         public void ModelIsWrittenAndLoadedBackThroughTheStorers()
         {

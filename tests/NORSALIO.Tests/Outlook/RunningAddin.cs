@@ -111,9 +111,8 @@ namespace NORSALIO.Tests.Outlook
                 // Mono writes its registry to disk a few seconds after a change; the Transfer
                 // Manager that the add-in starts reads the settings from another process.
                 foreach (RegistryKey hive in new[] { Registry.CurrentUser, Registry.LocalMachine })
-                    foreach (string vendor in new[] { @"Software\THRU", @"Software\ExampleVendor" })
-                        using (RegistryKey key = hive.OpenSubKey(vendor))
-                            if (key != null) Flush(key);
+                    using (RegistryKey key = hive.OpenSubKey(@"Software\THRU"))
+                        if (key != null) Flush(key);
                 host = started;
             }
             catch (Exception e)

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Web.Services.Protocols;
 using Microsoft.Win32;
 using NORSALIO.Config;
 using NORSALIO.WS;
@@ -58,7 +59,7 @@ namespace NORSALIO.Tests.Server
         }
 
         /// <summary>
-        /// A name taken in the folder comes back as the server error the callers look for; a
+        /// A name taken in the folder comes back as the SOAP fault the callers catch; a
         /// session the server no longer knows is not replaced silently: the user must log in.
         /// </summary>
         [Fact]
@@ -68,14 +69,14 @@ namespace NORSALIO.Tests.Server
             {
                 int home = ws.GetFolderByName(ws.GetRootFolder().FolderID, LocalServer.User).FolderID;
                 ws.CreateFolder(home, "Twice");
-                Assert.True(Assert.Throws<ServerError>(() => ws.CreateFolder(home, "Twice")).FolderAlreadyExists);
+                Assert.True(ServerError.FromSoap(Assert.Throws<SoapException>(() => ws.CreateFolder(home, "Twice"))).FolderAlreadyExists);
 
                 NORSALIOService proxy = new NORSALIOService();
                 proxy.Url = WsUrlUtils.GetWsUrl(ws.GetSessionData().ThruServerUrl);
                 proxy.Close(ws.GetSessionData().SessionID);
 
                 UserNotLoggedInException loggedOut = Assert.Throws<UserNotLoggedInException>(() => ws.GetFolders(home, 0, 10));
-                Assert.Equal(ServerErrorCode.SESSION_DOES_NOT_EXIST, ((ServerError)loggedOut.InnerException).ErrorCode);
+                Assert.Equal(ServerErrorCode.SESSION_DOES_NOT_EXIST, ServerError.FromSoap((SoapException)loggedOut.InnerException).ErrorCode);
             });
         }
     }

@@ -34,6 +34,25 @@ namespace NORSALIO.Tests.TransferManager
         }
 
         /// <summary>
+        /// The server refuses a name the folder already holds; the renamer turns the SOAP fault
+        /// into its own "already exists" message.
+        /// </summary>
+        [Fact]
+        public void RenameToATakenNameGivesTheRenamersOwnMessage()
+        {
+            using (SignedInService signedIn = new SignedInService())
+            {
+                IFTHWebService service = signedIn.Service;
+                service.CreateFolder(signedIn.Home.FolderID, "Reports");
+                THRUFolder drafts = THRUFolder.FromData(service.CreateFolder(signedIn.Home.FolderID, "Drafts"));
+
+                RenameException refused = Assert.Throws<RenameException>(() => new FileFolderRenamer(service).Rename(drafts, "Reports"));
+                Assert.Equal(RenameFailReason.NAME_IS_NOT_UNIQUE, refused.FailReason);
+                Assert.Contains("already exists", refused.Message);
+            }
+        }
+
+        /// <summary>
         /// Job 5: a subfolder with no list of its own shows the home folder's permissions, and its
         /// permission details list the deciding entries with the upper folder's ID (shown as
         /// inherited); once the folder has a list of its own, that list decides.

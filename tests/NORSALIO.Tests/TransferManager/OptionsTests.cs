@@ -33,7 +33,7 @@ namespace NORSALIO.Tests.TransferManager
                 try
                 {
                     Apply("radioButtonOverride");
-                    Assert.Equal("True", Registry.CurrentUser.OpenSubKey(@"Software\ExampleVendor\Client\Explorer").GetValue("OverrideExistingFilesOnUpload"));
+                    Assert.Equal("True", Registry.CurrentUser.OpenSubKey(@"Software\THRU\Client\Explorer").GetValue("OverrideExistingFilesOnUpload"));
 
                     File.WriteAllText(file, "the second version");
                     Upload(file);

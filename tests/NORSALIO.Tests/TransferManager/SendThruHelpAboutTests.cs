@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using NORSALIO.Browser.Model;
 using NORSALIO.Common;
@@ -60,6 +61,33 @@ namespace NORSALIO.Tests.TransferManager
             });
         }
 
+        /// <summary>
+        /// A shortcut acts once: Ctrl+PgDn on a selected folder opens the download dialog once,
+        /// and nothing opens it again after Cancel.
+        /// </summary>
+        [Fact]
+        public void DownloadShortcutOpensTheDialogOnce()
+        {
+            RunningTransferManager.AsTheWindowThread(delegate
+            {
+                IModelEntry home = LoggedInHome();
+                IExplorerMediator explorer = (IExplorerMediator)RunningTransferManager.Tm.TmContext.GetObject("ExplorerMediator");
+                explorer.Browser.Navigate(explorer.Model.GetParent(home));
+                ListView list = (ListView)((Form)explorer.MainForm).Controls.Find("listView", true)[0];
+                list.Focus();
+                RunningTransferManager.Until(() => list.Items.Cast<ListViewItem>().FirstOrDefault(item => item.Text == LocalServer.User)).Selected = true;
+                RunningTransferManager.Until(() => Item(((Form)explorer.MainForm).Menu, "&Download...").Enabled ? list : null);
+                List<string> dialogs = new List<string>();
+
+                // Mono shows the folder browser in a form of its own kind, DialogForm.
+                using (CloseDialogs("DialogForm", dialogs, DialogResult.Cancel))
+                    typeof(Control).GetMethod("OnKeyUp", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(explorer.MainForm, new object[] { new KeyEventArgs(Keys.Control | Keys.PageDown) });
+
+                Assert.Equal(1, dialogs.Count(text => text == "Browse For Folder"));
+            });
+        }
+
         /// <summary>The user's home folder in the explorer, once the explorer has logged in.</summary>
         private static IModelEntry LoggedInHome()
         {
@@ -83,7 +111,7 @@ namespace NORSALIO.Tests.TransferManager
         /// While in use, closes each dialog of the named kind that opens, as its user does, noting
         /// the texts it shows.
         /// </summary>
-        private static IDisposable CloseDialogs(string type, List<string> texts = null)
+        private static IDisposable CloseDialogs(string type, List<string> texts = null, DialogResult result = DialogResult.OK)
         {
             Timer timer = new Timer { Interval = 100 };
             timer.Tick += delegate
@@ -91,7 +119,7 @@ namespace NORSALIO.Tests.TransferManager
                 foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == type).ToList())
                 {
                     if (texts != null) texts.AddRange(Texts(form));
-                    form.DialogResult = DialogResult.OK;
+                    form.DialogResult = result;
                 }
             };
             timer.Start();
