@@ -74,8 +74,8 @@ namespace NORSALIO.Tests.TransferManager
                 IExplorerMediator explorer = (IExplorerMediator)RunningTransferManager.Tm.TmContext.GetObject("ExplorerMediator");
                 explorer.Browser.Navigate(explorer.Model.GetParent(home));
                 ListView list = (ListView)((Form)explorer.MainForm).Controls.Find("listView", true)[0];
+                RunningTransferManager.Until(() => list.Items.Cast<ListViewItem>().FirstOrDefault(item => list.Visible && item.Text == LocalServer.User)).Selected = true;
                 list.Focus();
-                RunningTransferManager.Until(() => list.Items.Cast<ListViewItem>().FirstOrDefault(item => item.Text == LocalServer.User)).Selected = true;
                 RunningTransferManager.Until(() => Item(((Form)explorer.MainForm).Menu, "&Download...").Enabled ? list : null);
                 List<string> dialogs = new List<string>();
 

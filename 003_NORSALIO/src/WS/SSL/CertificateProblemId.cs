@@ -13,10 +13,10 @@ namespace NORSALIO.WS.SSL {
         /// as an int.
         /// </summary>
         CertEXPIRED                     = unchecked((int)0x800B0101),
-        CertUNTRUSTEDTESTROOT	        = unchecked((int)0x800B010C),
-        CertUNTRUSTEDCA 	            = unchecked((int)0x800B0110),
+        CertUNTRUSTEDTESTROOT	        = unchecked((int)0x800B010D),
+        CertUNTRUSTEDCA 	            = unchecked((int)0x800B0112),
         CertUNTRUSTEDROOT               = unchecked((int)0x800B0109),
-        CertCN_NO_MATCH                 = unchecked((int)0x800B010E),
+        CertCN_NO_MATCH                 = unchecked((int)0x800B010F),
         CertVALIDITYPERIODNESTING       = unchecked((int)0x800B0102),
         CertROLE                        = unchecked((int)0x800B0103),
         CertPATHLENCONST                = unchecked((int)0x800B0104),
@@ -25,8 +25,8 @@ namespace NORSALIO.WS.SSL {
         CertISSUERCHAINING              = unchecked((int)0x800B0107),
         CertMALFORMED                   = unchecked((int)0x800B0108),
         CertCHAINING                    = unchecked((int)0x800B010A),
-        CertREVOKED                     = unchecked((int)0x800B010B),
-        CertREVOCATION_FAILURE          = unchecked((int)0x800B010D),
-        CertWRONG_USAGE                 = unchecked((int)0x800B010F)
+        CertREVOKED                     = unchecked((int)0x800B010C),
+        CertREVOCATION_FAILURE          = unchecked((int)0x800B010E),
+        CertWRONG_USAGE                 = unchecked((int)0x800B0110)
 	}
 }
