@@ -535,7 +535,9 @@ namespace NorsalioServer
 
 		/// <summary>
 		/// Stores an uploaded file (upload.aspx): a new file, or with overwrite a new version of the
-		/// file of that name. Returns its ID.
+		/// file of that name; without overwrite a taken name gets the next order number above the
+		/// highest in the folder (report.txt, report[1].txt, report[4].txt: report[5].txt). Returns
+		/// its ID.
 		/// </summary>
 		internal int StoreUpload(int folderID, string name, bool overwrite, string contentPath)
 		{
@@ -545,7 +547,16 @@ namespace NorsalioServer
 			DateTime now = DateTime.UtcNow;
 			NORSALIOFileData f = FilesIn(folderID).FirstOrDefault(x => SameName(x.Name, name));
 			if (f != null && !overwrite)
-				throw new ServerFault(ServerErrorCode.FILE_ALREADY_EXISTS, "A file with that name already exists.");
+			{
+				string stem = Path.GetFileNameWithoutExtension(name), ext = Path.GetExtension(name);
+				System.Text.RegularExpressions.Regex numbered = new System.Text.RegularExpressions.Regex("^" +
+					System.Text.RegularExpressions.Regex.Escape(stem) + @"\[(\d+)\]" + System.Text.RegularExpressions.Regex.Escape(ext) + "$",
+					System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+				int highest = FilesIn(folderID).Select(x => numbered.Match(x.Name)).Where(m => m.Success)
+					.Select(m => int.Parse(m.Groups[1].Value)).DefaultIfEmpty(0).Max();
+				name = stem + "[" + (highest + 1) + "]" + ext;
+				f = null;
+			}
 			if (f == null)
 			{
 				f = new NORSALIOFileData { FileID = store.NewId(), ParentFolderID = folderID, Name = name, DateCreated = now, CreatedByUserID = caller.Data.UserID };

@@ -55,6 +55,24 @@ namespace NORSALIO.Tests.TransferManager
         }
 
         /// <summary>
+        /// Without overwrite (the upload page's "Automatically rename uploaded files") a file
+        /// uploaded again is stored with the next order number.
+        /// </summary>
+        [Fact]
+        public void UploadAgainWithoutOverwriteAddsTheOrderNumber()
+        {
+            RunningTransferManager.AsTheWindowThread(delegate
+            {
+                NORSALIOFolderData target = service.CreateFolder(home.FolderID, "again");
+                string file = Write(Path.Combine(local, "c.txt"), "see");
+                Upload(target, file);
+                Until(() => service.GetFiles(target.FolderID, 0, 10).FirstOrDefault());
+                Upload(target, file);
+                Until(() => service.GetFiles(target.FolderID, 0, 10).FirstOrDefault(f => f.Name == "c[1].txt"));
+            });
+        }
+
+        /// <summary>
         /// Job 2: a folder downloaded twice into a chosen folder: its structure is made again, and
         /// the second time the file already there is renamed with [1].
         /// </summary>
