@@ -208,6 +208,7 @@ namespace NORSALIO.TransferManager.Explorer {
             browser.FoldersPaneView.AfterRename += foldersRenamer.OnAfterRename;
 
             sentThruController = locator.GetObject<ISentThruFolderController>("SentThruFolderController");
+            locator.GetObject<IScheduler>("SentThruScheduler").Start();
             extensions = new BrowserExtensionsManager(browser, controls);
             extensions.RegisterExtension(sentThruController);
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
+using NORSALIO.Common;
 using NORSALIO.Common.Distribution;
 using NORSALIO.Distribution;
 using NORSALIO.TransferManager.Distribution;
@@ -51,6 +52,42 @@ namespace NORSALIO.Tests.TransferManager
                 Until(() => Row(list, "carol@example.org"));
                 Assert.Contains("carol@example.org", service.GetDistribution(q4.Id).ToRecipients.Select(r => r.Email));
             });
+        }
+
+        /// <summary>
+        /// The explorer starts the Sent Thru scheduler: on its interval (shortened here) the list
+        /// reloads and shows a distribution sent from elsewhere.
+        /// </summary>
+        [Fact]
+        public void SentThruListReloadsOnTheSchedulersInterval()
+        {
+            RunningTransferManager.AsTheWindowThread(delegate
+            {
+                IExplorerMediator explorer = (IExplorerMediator)RunningTransferManager.Tm.TmContext.GetObject("ExplorerMediator");
+                IDistributionsViewController list = (IDistributionsViewController)RunningTransferManager.Tm.TmContext.GetObject("DistributionsViewController");
+                Scheduler scheduler = (Scheduler)RunningTransferManager.Tm.TmContext.GetObject("SentThruScheduler");
+                Send("Sent before");
+                explorer.Browser.Navigate(Until(() => SentThruFolder.Find(explorer.Model)));
+                Until(() => Find<DistributionFolder>((Form)explorer.MainForm));
+                Until(() => Row(list, "Sent before"));
+                Send("Sent elsewhere");
+                long interval = scheduler.Interval;
+                scheduler.Interval = 300;
+                try
+                {
+                    Until(() => Row(list, "Sent elsewhere"));
+                }
+                finally
+                {
+                    scheduler.Interval = interval;
+                }
+            });
+        }
+
+        private static void Send(string subject)
+        {
+            RunningTransferManager.Service.CreateDistribution2(subject, "", "", "", DateTime.UtcNow.AddDays(7), false, false,
+                new[] { "bob@example.org" }, new string[0], new string[0], new int[0], new int[0]);
         }
 
         private static ToolStripMenuItem Item(ToolStripItemCollection items, string text)
