@@ -30,6 +30,14 @@ public class DistributionInfoHolder : IDistributionInfo
         }
     }
 
+    /// <summary>
+    /// The held info alone, a core type that another process can read.
+    /// </summary>
+    public DistributionInfo Info
+    {
+        get { return info; }
+    }
+
     public DistributionKey Key
     {
         get { return info.Key; }

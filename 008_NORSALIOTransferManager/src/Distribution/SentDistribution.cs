@@ -24,7 +24,7 @@ namespace NORSALIO.TransferManager.Distribution
 	/// <summary>
 	/// A sent distribution in the list. isBeingEdited tracks an open editor, isBeingUpdated a
 	/// queued update; edits wait in localModifications until Send. The queued update carries it
-	/// by value to the listeners (the mail add-in), without its services.
+	/// by value, without its services; the mail add-in's listener gets the core info it holds.
 	/// </summary>
 	[Serializable]
 	public class SentDistribution : DistributionInfoHolder, ISentDistribution

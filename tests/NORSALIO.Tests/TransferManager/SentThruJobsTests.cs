@@ -69,6 +69,49 @@ namespace NORSALIO.Tests.TransferManager
             new Run().DistributionsQueuedByTheAddinAreSentInTheBackground();
         }
 
+        /// <summary>
+        /// The mail add-in's process has no Transfer Manager types: its proxy hands the add-in's
+        /// listener an edited distribution's update with the core info it holds; a listener that
+        /// fails leaves the failed task reported once (Failed, not back to ERROR).
+        /// </summary>
+        [Fact]
+        public void TheAddinHearsOfAnEditedDistributionInCoreTypesAndAFailedTaskIsReportedOnce()
+        {
+            FailingAddin addin = new FailingAddin();
+            DistributionUpdate update = new DistributionUpdate(new OwnInfo(new DistributionInfo(ServerKeys.Default,
+                new NORSALIODistributionData { DistributionID = 3, Subject = "Q4 figures" })));
+            update.Error = new Exception("refused");
+
+            new ErrorDistributionTaskVisitor(new DistributionListenerProxy("DistributionListener", null, addin, null), null).Visit(update);
+
+            Assert.Equal(typeof(DistributionInfo), addin.Heard.Info.GetType());
+            Assert.Equal(DistributionStatus.Failed, update.Status);
+        }
+
+        /// <summary>A program's own kind of info, as the Transfer Manager's SentDistribution.</summary>
+        [Serializable]
+        private class OwnInfo : DistributionInfoHolder
+        {
+            public OwnInfo(DistributionInfo info) : base(info) { }
+        }
+
+        /// <summary>The add-in's remote listener, which hears of the error and then fails.</summary>
+        private class FailingAddin : AddinListener, IDistributionListener, NORSALIO.Common.Remoting.IRemoteObjectLocator
+        {
+            public DistributionUpdate Heard;
+
+            public T GetObject<T>(string name)
+            {
+                return (T)(object)this;
+            }
+
+            public new void DistributionError(IDistribution distribution)
+            {
+                Heard = (DistributionUpdate)distribution;
+                throw new InvalidOperationException("the add-in failed");
+            }
+        }
+
         [Fact]
         public void SentThruFolderListsExpiresDeletesAndRefreshes()
         {

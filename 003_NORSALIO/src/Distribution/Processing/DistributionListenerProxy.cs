@@ -48,7 +48,7 @@ namespace NORSALIO.Distribution.Processing
                 MakeRemoteCall(false,
                     delegate(IDistributionListener listener)
                     {
-                        listener.DistributionUpdated(update);
+                        listener.DistributionUpdated(Plain(update));
                     });
         }
 
@@ -57,7 +57,7 @@ namespace NORSALIO.Distribution.Processing
             MakeRemoteCall(true,
                     delegate(IDistributionListener listener)
                     {
-                        listener.DistributionError(distribution);
+                        listener.DistributionError(Plain(distribution));
                     });
         }
 
@@ -67,11 +67,31 @@ namespace NORSALIO.Distribution.Processing
                 MakeRemoteCall(false,
                     delegate(IDistributionListener listener)
                     {
-                        listener.DistributionDeleted(distribution);
+                        listener.DistributionDeleted(Plain(distribution));
                     });
         }
 
         #endregion
+
+        /// <summary>
+        /// The remote listener has the core's types only: an update of a program's own kind of
+        /// distribution info (a holder subclass) goes as an update of the core info it holds.
+        /// </summary>
+        private static IDistribution Plain(IDistribution distribution)
+        {
+            DistributionUpdate update = distribution as DistributionUpdate;
+            DistributionInfoHolder holder = update == null ? null : update.Info as DistributionInfoHolder;
+            if (holder == null) return distribution;
+            DistributionUpdate plain = new DistributionUpdate(holder.Info);
+            plain.Error = update.Error;
+            plain.Status = update.Status;
+            return plain;
+        }
+
+        private static DistributionUpdate Plain(DistributionUpdate update)
+        {
+            return (DistributionUpdate)Plain((IDistribution)update);
+        }
 
         private bool MakeRemoteCall(bool forceStartOLPlugin, Action<IDistributionListener> action)
         {

@@ -119,11 +119,19 @@ namespace NORSALIO.TransferManager.Distribution.Processing
 		private void DeleteDistribution(IDistribution distribution, bool withNotify)
 		{
 			log.Error("Error processing distribution", distribution.Error);
-			if (withNotify)
-				distributionListener.DistributionDeleted(distribution);
-			else
-				distributionListener.DistributionError(distribution);
-			// Reported once: the ERROR processor takes the next failed task, not this one again.
+			try
+			{
+				if (withNotify)
+					distributionListener.DistributionDeleted(distribution);
+				else
+					distributionListener.DistributionError(distribution);
+			}
+			catch (Exception e)
+			{
+				log.Error("Error reporting distribution", e);
+			}
+			// Reported once, even when a listener fails: the ERROR processor takes the next
+			// failed task, not this one again.
 			distribution.Status = withNotify ? DistributionStatus.DELETED : DistributionStatus.Failed;
 		}
 	}
