@@ -6,6 +6,7 @@ using NORSALIO.Common;
 using NORSALIO.Common.Distribution;
 using NORSALIO.Distribution;
 using NORSALIO.TransferManager.Distribution;
+using NORSALIO.TransferManager.Distribution.Cache;
 using NORSALIO.TransferManager.Explorer;
 using NORSALIO.TransferManager.Explorer.GUIControllers.SentThru;
 using NORSALIO.TransferManager.Explorer.GUIControllers.SentThru.EditDistributionDetails;
@@ -69,6 +70,7 @@ namespace NORSALIO.Tests.TransferManager
                 Send("Sent before");
                 explorer.Browser.Navigate(Until(() => SentThruFolder.Find(explorer.Model)));
                 Until(() => Find<DistributionFolder>((Form)explorer.MainForm));
+                ((IDistributionCacheInvalidate)RunningTransferManager.Tm.TmContext.GetObject("DistributionCacheController")).Invalidate();
                 Until(() => Row(list, "Sent before"));
                 Send("Sent elsewhere");
                 long interval = scheduler.Interval;
