@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Microsoft.Win32;
+using NORSALIO.Config;
 using NORSALIO.TransferManager.Config;
 using NORSALIO.TransferManager.Config.GUI;
 using NORSALIO.TransferManager.Transfers.Common.Items;
@@ -44,6 +45,31 @@ namespace NORSALIO.Tests.TransferManager
                     Apply("radioButtonDontOverride");
                 }
             });
+        }
+
+        /// <summary>
+        /// Configure Proxy's choice, applied as OK applies it, is kept in the user's connection
+        /// settings and comes back in a model loaded anew, as at the next start.
+        /// </summary>
+        [Fact]
+        public void ProxyChoiceIsKeptForTheNextStart()
+        {
+            ITMWritableConfigurationModel model = (ITMWritableConfigurationModel)Context.GetObject("TMWritableConfigurationModel");
+            ProxyConfig before = model.ProxyConfig;
+            try
+            {
+                model.ProxyConfig = new ProxyConfig(ProxyConfig.ProxyType.DIRECT_CONNECTION, "", ProxyConfig.DEFAULT_PORT, false, "", "");
+                model.ApplyChanges();
+                Assert.Equal("2", Registry.CurrentUser.OpenSubKey(@"Software\THRU\Client\Connections").GetValue("ProxyMode"));
+                TMWritableConfigurationModel next = new TMWritableConfigurationModel();
+                ((IConfigurationModelLoader)Context.GetObject("ConfigurationModelLoader")).LoadConfigurationModel(next);
+                Assert.Equal(ProxyConfig.ProxyType.DIRECT_CONNECTION, next.ProxyConfig.ServiceConnectionType);
+            }
+            finally
+            {
+                model.ProxyConfig = before;
+                model.ApplyChanges();
+            }
         }
 
         /// <summary>The upload page with one radio button chosen, applied as OK of the dialog applies it.</summary>
