@@ -43,7 +43,7 @@ namespace NORSALIO.Tests.TransferManager
 
             public void DistributionError(IDistribution distribution)
             {
-                Heard.Add("error " + distribution.NotEmptySubject);
+                Heard.Add("error " + distribution.NotEmptySubject + (distribution.Error is ServerError ? " (server)" : ""));
             }
 
             public bool DistributionDeleted(IDistribution distribution)
@@ -61,7 +61,7 @@ namespace NORSALIO.Tests.TransferManager
         /// Job 7, as the Transfer Manager's context joins the distribution system: distributions
         /// the add-in queues are sent by the background processors with CreateDistribution2; the
         /// listener hears of each once, of the sent one as created, of one the server refuses as
-        /// an error.
+        /// an error (the server's, as the add-in reads it).
         /// </summary>
         [Fact]
         public void DistributionsQueuedByTheAddinAreSentInTheBackground()
@@ -152,7 +152,7 @@ namespace NORSALIO.Tests.TransferManager
                     system.Shutdown();
                 }
 
-                Assert.Equal(new[] { "created Q3 figures", "error Old figures" }, listener.Heard.ToArray());
+                Assert.Equal(new[] { "created Q3 figures", "error Old figures (server)" }, listener.Heard.ToArray());
                 NORSALIODistributionData[] sent = service.GetDistributions(0, 10);
                 Assert.Single(sent);
                 Assert.Equal("Q3 figures", sent[0].Subject);

@@ -1,9 +1,11 @@
 using System;
+using System.Web.Services.Protocols;
 using System.Windows.Forms;
 using log4net;
 using NORSALIO.Distribution;
 using NORSALIO.Distribution.Processing;
 using NORSALIO.Distribution.Queue;
+using NORSALIO.WS;
 
 namespace NORSALIO.TransferManager.Distribution.Processing
 {
@@ -64,8 +66,9 @@ namespace NORSALIO.TransferManager.Distribution.Processing
 			{
 				log.Error("Processing of a " + status + " distribution failed", ex);
 				// The error is kept for the ERROR visitor; the status change is raised for the
-				// upload manager.
-				distribution.Error = ex;
+				// upload manager. A SOAP fault goes on as the ServerError the mail add-in's
+				// listener reads.
+				distribution.Error = ex is SoapException ? ServerError.FromSoap((SoapException)ex) : ex;
 				distribution.Status = DistributionStatus.ERROR;
 			}
 			finally
