@@ -208,10 +208,11 @@ namespace NORSALIO.TransferManager.Explorer {
             browser.FoldersPaneView.AfterRename += foldersRenamer.OnAfterRename;
 
             sentThruController = locator.GetObject<ISentThruFolderController>("SentThruFolderController");
+            locator.GetObject<IScheduler>("SentThruScheduler").Start();
             extensions = new BrowserExtensionsManager(browser, controls);
             extensions.RegisterExtension(sentThruController);
 
-            shortcutListeners = new List<IShortcutListener> { actions, policy, toolsController, helpController, fileFolderOpController, searchController, extensions };
+            shortcutListeners = new List<IShortcutListener> { actions, policy, extensions };
 
             browser.Controller.StateChanged += OnBrowserStateChanged;
             model.CurrentFolderChanged += OnCurrentFolderChanged;

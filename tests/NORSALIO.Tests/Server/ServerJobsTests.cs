@@ -1,3 +1,4 @@
+using System.Web.Services.Protocols;
 using NORSALIO.WS;
 using NORSALIO.WS.Exceptions;
 using Xunit;
@@ -11,7 +12,7 @@ namespace NORSALIO.Tests.Server
     public class ServerJobsTests
     {
         /// <summary>
-        /// A name taken in the folder comes back as the server error the callers look for; a
+        /// A name taken in the folder comes back as the SOAP fault the callers catch; a
         /// session the server no longer knows is not replaced silently: the user must log in.
         /// </summary>
         [Fact]
@@ -22,14 +23,14 @@ namespace NORSALIO.Tests.Server
                 IFTHWebService ws = signedIn.Service;
                 int home = signedIn.Home.FolderID;
                 ws.CreateFolder(home, "Twice");
-                Assert.True(Assert.Throws<ServerError>(() => ws.CreateFolder(home, "Twice")).FolderAlreadyExists);
+                Assert.True(ServerError.FromSoap(Assert.Throws<SoapException>(() => ws.CreateFolder(home, "Twice"))).FolderAlreadyExists);
 
                 NORSALIOService proxy = new NORSALIOService();
                 proxy.Url = WsUrlUtils.GetWsUrl(ws.GetSessionData().ThruServerUrl);
                 proxy.Close(ws.GetSessionData().SessionID);
 
                 UserNotLoggedInException loggedOut = Assert.Throws<UserNotLoggedInException>(() => ws.GetFolders(home, 0, 10));
-                Assert.Equal(ServerErrorCode.SESSION_DOES_NOT_EXIST, ((ServerError)loggedOut.InnerException).ErrorCode);
+                Assert.Equal(ServerErrorCode.SESSION_DOES_NOT_EXIST, ServerError.FromSoap((SoapException)loggedOut.InnerException).ErrorCode);
             }
         }
     }

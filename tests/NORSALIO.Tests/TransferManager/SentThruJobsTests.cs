@@ -43,7 +43,7 @@ namespace NORSALIO.Tests.TransferManager
 
             public void DistributionError(IDistribution distribution)
             {
-                Heard.Add("error " + distribution.NotEmptySubject);
+                Heard.Add("error " + distribution.NotEmptySubject + (distribution.Error is ServerError ? " (server)" : ""));
             }
 
             public bool DistributionDeleted(IDistribution distribution)
@@ -61,12 +61,55 @@ namespace NORSALIO.Tests.TransferManager
         /// Job 7, as the Transfer Manager's context joins the distribution system: distributions
         /// the add-in queues are sent by the background processors with CreateDistribution2; the
         /// listener hears of each once, of the sent one as created, of one the server refuses as
-        /// an error.
+        /// an error (the server's, as the add-in reads it).
         /// </summary>
         [Fact]
         public void DistributionsQueuedByTheAddinAreSentInTheBackground()
         {
             new Run().DistributionsQueuedByTheAddinAreSentInTheBackground();
+        }
+
+        /// <summary>
+        /// The mail add-in's process has no Transfer Manager types: its proxy hands the add-in's
+        /// listener an edited distribution's update with the core info it holds; a listener that
+        /// fails leaves the failed task reported once (Failed, not back to ERROR).
+        /// </summary>
+        [Fact]
+        public void TheAddinHearsOfAnEditedDistributionInCoreTypesAndAFailedTaskIsReportedOnce()
+        {
+            FailingAddin addin = new FailingAddin();
+            DistributionUpdate update = new DistributionUpdate(new OwnInfo(new DistributionInfo(ServerKeys.Default,
+                new NORSALIODistributionData { DistributionID = 3, Subject = "Q4 figures" })));
+            update.Error = new Exception("refused");
+
+            new ErrorDistributionTaskVisitor(new DistributionListenerProxy("DistributionListener", null, addin, null), null).Visit(update);
+
+            Assert.Equal(typeof(DistributionInfo), addin.Heard.Info.GetType());
+            Assert.Equal(DistributionStatus.Failed, update.Status);
+        }
+
+        /// <summary>A program's own kind of info, as the Transfer Manager's SentDistribution.</summary>
+        [Serializable]
+        private class OwnInfo : DistributionInfoHolder
+        {
+            public OwnInfo(DistributionInfo info) : base(info) { }
+        }
+
+        /// <summary>The add-in's remote listener, which hears of the error and then fails.</summary>
+        private class FailingAddin : AddinListener, IDistributionListener, NORSALIO.Common.Remoting.IRemoteObjectLocator
+        {
+            public DistributionUpdate Heard;
+
+            public T GetObject<T>(string name)
+            {
+                return (T)(object)this;
+            }
+
+            public new void DistributionError(IDistribution distribution)
+            {
+                Heard = (DistributionUpdate)distribution;
+                throw new InvalidOperationException("the add-in failed");
+            }
         }
 
         [Fact]
@@ -109,7 +152,7 @@ namespace NORSALIO.Tests.TransferManager
                     system.Shutdown();
                 }
 
-                Assert.Equal(new[] { "created Q3 figures", "error Old figures" }, listener.Heard.ToArray());
+                Assert.Equal(new[] { "created Q3 figures", "error Old figures (server)" }, listener.Heard.ToArray());
                 NORSALIODistributionData[] sent = service.GetDistributions(0, 10);
                 Assert.Single(sent);
                 Assert.Equal("Q3 figures", sent[0].Subject);
