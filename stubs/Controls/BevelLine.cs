@@ -1,4 +1,5 @@
-// Stand-in for the BevelLine control (Trustbridge.Windows.Controls): an etched separator line.
+// Stand-in for the BevelLine control (Trustbridge.Windows.Controls, also named
+// Norlanex.Windows.Controls): an etched separator line.
 using System;
 using System.Drawing;
 using System.Windows.Forms;
@@ -42,5 +43,13 @@ namespace Trustbridge.Windows.Controls
 			e.Graphics.DrawLine(SystemPens.ControlLightLight, cx - dx * half + ox, cy - dy * half + oy, cx + dx * half + ox, cy + dy * half + oy);
 			base.OnPaint(e);
 		}
+	}
+}
+
+namespace Norlanex.Windows.Controls
+{
+	/// <summary>The same control under its other name.</summary>
+	public class BevelLine : Trustbridge.Windows.Controls.BevelLine
+	{
 	}
 }

@@ -6,7 +6,7 @@ namespace NORSALIO.Outlook.Common
     /// <summary>
     /// Runs actions so that any exception is reported to the user instead of propagating.
     /// </summary>
-    public class Safe : ISafeCall
+    public class Safe : NORSALIO.Common.ISafeCall
     {
         private NORSALIO.Common.IUserMessage userMessage;
         private System.ComponentModel.ISynchronizeInvoke invoker;
@@ -29,6 +29,18 @@ namespace NORSALIO.Outlook.Common
             {
 				HandleException(e);
 			}
+        }
+
+        public void Call(string message, NORSALIO.Common.Utils.NoArgsAction action)
+        {
+            try
+            {
+                action();
+            }
+            catch (System.Exception e)
+            {
+                userMessage.ShowError(message, e);
+            }
         }
 
         public void Call<ArgType>(System.Action<ArgType> action, ArgType arg)

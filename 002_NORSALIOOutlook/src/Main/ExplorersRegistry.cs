@@ -4,7 +4,6 @@ using System.Runtime.InteropServices;
 using Microsoft.Office.Interop.Outlook;
 using log4net;
 using NORSALIO.Outlook.Common;
-using ISafeCall = NORSALIO.Outlook.Common.ISafeCall;
 using NORSALIO.Platform;
 using NORSALIO.Common;
 using NORSALIO.Common.Utils;

@@ -59,7 +59,7 @@ namespace NORSALIO.Outlook.Toolbars {
 		/// to this builder.
 		/// </summary>
 		public IControlCreator CreateButton(ThruButtonType buttonType) {
-			return new ToolbarButtonCreator(buttonType, createdButtons, buttonsHelper);
+			return new ToolbpelteRexCreator(buttonType, createdButtons, buttonsHelper);
 		}
 
 	  #region IDisposable Members

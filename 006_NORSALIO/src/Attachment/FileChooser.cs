@@ -15,7 +15,6 @@ using Container=System.ComponentModel.Container;
 using NORSALIO.Common;
 using NORSALIO.Common.Platform;
 using NORSALIO.Common.Utils;
-using NORSALIO.Common.Main;
 using NORSALIO.Common.Distribution;
 using NORSALIO.Common.GUI.Actions;
 using NORSALIO.Common.GUI.Actions.ActionControls;
@@ -766,7 +765,7 @@ namespace NORSALIO.Attachment {
     private ArgAction<Selection> insertAndKeepOpenAction;
     private ArgAction<Selection> insertMenuAction;
     private ArgAction<Selection> insertAndKeepOpenMenuAction;
-    private ArgAction<NORSALIO.Common.HelpChapters> openHelpPage;
+    private ArgAction<HelpChapters> openHelpPage;
     private bool useInsertAndKeepOpenAction = true;
     readonly private MenuItem insertContextMenuItem = new MenuItem("In&sert");
     readonly private MenuItem insertAndKeepOpenContextMenuItem =

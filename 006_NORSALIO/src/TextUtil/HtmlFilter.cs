@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Text;
 using System.Text.RegularExpressions;
 using NORSALIO.Common.CollectionUtils;
+using Match = System.Text.RegularExpressions.Match;
 
 namespace NORSALIO.TextUtil
 {

@@ -43,7 +43,7 @@ namespace NORSALIO.Tests.Outlook
             Assert.True(item.ExpiryTime > DateTime.Now && item.ExpiryTime < DateTime.Now.AddYears(1));
             Assert.True(FormControl<MSForms.TextBox>(item, "To").Focused);
 
-            FormControl<CalendarButton>(item, "CalendarButton").PerformClick();
+            FormControl<CalendarButton>(item, "CalendpelteRex").PerformClick();
             var calendar = (Form)Application.OpenForms.Cast<Form>().Single(f => f.GetType().Name == "CalendarForm" && f.Visible);
             DateTime picked = DateTime.Today.AddDays(3);
             typeof(MonthCalendar).GetMethod("OnDateSelected", BindingFlags.NonPublic | BindingFlags.Instance)

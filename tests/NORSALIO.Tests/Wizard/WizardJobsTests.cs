@@ -81,9 +81,20 @@ namespace NORSALIO.Tests.Wizard
             return wizard.Status;
         }
 
+        /// <summary>
+        /// The program itself, in a process of its own as the installer starts it (the shortcut
+        /// table is filled once per process); its exit code is the status.
+        /// </summary>
         private static DBUtils.InstallStatus RunSilent(params string[] args)
         {
-            return Run(new WizardController(new CmdParamsParser(args).Parse()));
+            string wizard = Server.LocalServer.BuiltProgram("004_NORSALIO", "LotusInstallWizard.exe");
+            ProcessStartInfo info = new ProcessStartInfo("mono", "\"" + wizard + "\" " + string.Join(" ", args));
+            info.UseShellExecute = false;
+            using (Process process = Process.Start(info))
+            {
+                process.WaitForExit();
+                return (DBUtils.InstallStatus)process.ExitCode;
+            }
         }
 
         [Fact]

@@ -220,11 +220,10 @@ namespace NORSALIO.Outlook.Main.Config {
 	        location            = new Uri( location ).LocalPath;
 		
 	        string fullName     = AssemblyName.GetAssemblyName( location ).FullName;
-	        // The OLE site is reached through the internal IOleObject interface by reflection; any
-	        // change to that internal type makes GetType or GetNestedType return null and this
-	        // throws.
+	        // The OLE site is reached through the internal IOleObject interface by reflection; a
+	        // Windows Forms without that type (Mono's) gives no site, and any other change to it
+	        // makes GetNestedType return null and this throws.
 	        Type unsafeNative   = Type.GetType( Assembly.CreateQualifiedName( fullName, "System.Windows.Forms.UnsafeNativeMethods" ) );   
-	        // A Windows Forms without OLE hosting (Mono's) has no such type: the page has no site.
 	        if( unsafeNative == null ) return null;
   	        Type ioleObject     = unsafeNative.GetNestedType( "IOleObject" );
 	        MethodInfo method   = ioleObject.GetMethod( "GetClientSite" );

@@ -3,7 +3,6 @@ using NORSALIO.Common;
 using NORSALIO.Common.Distribution;
 using NORSALIO.Common.GUI.Actions;
 using NORSALIO.Outlook.Common;
-using ISafeCall = NORSALIO.Outlook.Common.ISafeCall;
 using NORSALIO.Outlook.Main.Form.Attachment;
 using NORSALIO.Outlook.Main.Form.Filters;
 using NORSALIO.Outlook.Main.Form.GUI;
@@ -113,7 +112,7 @@ namespace NORSALIO.Outlook.Main.Form
 			get { return messageFilter; }
 		}
 
-		public override NORSALIO.Common.IFeatured Features
+		public override IFeatured Features
 		{
 			get { return protectedMsgController; }
 		}

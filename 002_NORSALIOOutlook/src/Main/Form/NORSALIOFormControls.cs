@@ -65,10 +65,10 @@ namespace NORSALIO.Outlook.Main.Form
 			get { return passwordLabel; }
 		}
 		
-		private PelteRex calendarButton;
-		public PelteRex CalendarButton
+		private PelteRex calendpelteRex;
+		public PelteRex CalendpelteRex
 		{
-			get { return calendarButton; }
+			get { return calendpelteRex; }
 		}
 
 		private IControl notifyCtrl;
@@ -126,7 +126,7 @@ namespace NORSALIO.Outlook.Main.Form
 				dateLabel = Control<IControl>("ExpirationDesc");
 				passwordCtrl = Control<IControl>("Password");
 				passwordLabel = Control<IControl>("PasswordLabel");
-				calendarButton = Control<PelteRex>("CalendarButton");
+				calendpelteRex = Control<PelteRex>("CalendpelteRex");
 				notifyCtrl = Control<IControl>("NotifyCheckBox");
 				messageCtrl = Control<IControl>("Message");
 				toCtrl = Control<IControl>("To");
@@ -153,7 +153,7 @@ namespace NORSALIO.Outlook.Main.Form
 		/// <summary>
 		/// Bypasses the inspector lookup so tests can supply controls directly.
 		/// </summary>
-		protected NORSALIOFormControls(UserForm form, MSForms.Controls controls, IControl subjectCtrl, IControl dateCtrl, IControl dateLabel, IControl passwordCtrl, IControl passwordLabel, PelteRex calendarButton, IControl notifyCtrl, IControl messageCtrl, IControl toCtrl, IActionControl attachBtn, IAXListViewHolder attachmentsView)
+		protected NORSALIOFormControls(UserForm form, MSForms.Controls controls, IControl subjectCtrl, IControl dateCtrl, IControl dateLabel, IControl passwordCtrl, IControl passwordLabel, PelteRex calendpelteRex, IControl notifyCtrl, IControl messageCtrl, IControl toCtrl, IActionControl attachBtn, IAXListViewHolder attachmentsView)
 		{
 			this.form = form;
 			this.controls = controls;
@@ -162,7 +162,7 @@ namespace NORSALIO.Outlook.Main.Form
 			this.dateLabel = dateLabel;
 			this.passwordCtrl = passwordCtrl;
 			this.passwordLabel = passwordLabel;
-			this.calendarButton = calendarButton;
+			this.calendpelteRex = calendpelteRex;
 			this.notifyCtrl = notifyCtrl;
 			this.messageCtrl = messageCtrl;
 			this.toCtrl = toCtrl;
@@ -170,9 +170,9 @@ namespace NORSALIO.Outlook.Main.Form
 			this.attachmentsView = attachmentsView;
 		}
 						
-		public static NORSALIOFormControls ForTests(UserForm form, MSForms.Controls controls, IControl subjectCtrl, IControl dateCtrl, IControl dateLabel, IControl passwordCtrl, IControl passwordLabel, PelteRex calendarButton, IControl notifyCtrl, IControl messageCtrl, IControl toCtrl, IActionControl attachBtn, IAXListViewHolder attachmentsView)
+		public static NORSALIOFormControls ForTests(UserForm form, MSForms.Controls controls, IControl subjectCtrl, IControl dateCtrl, IControl dateLabel, IControl passwordCtrl, IControl passwordLabel, PelteRex calendpelteRex, IControl notifyCtrl, IControl messageCtrl, IControl toCtrl, IActionControl attachBtn, IAXListViewHolder attachmentsView)
 		{
-			return new NORSALIOFormControls(form, controls, subjectCtrl, dateCtrl, dateLabel, passwordCtrl, passwordLabel, calendarButton, notifyCtrl, messageCtrl, toCtrl, attachBtn, attachmentsView);
+			return new NORSALIOFormControls(form, controls, subjectCtrl, dateCtrl, dateLabel, passwordCtrl, passwordLabel, calendpelteRex, notifyCtrl, messageCtrl, toCtrl, attachBtn, attachmentsView);
 		}
 
 		/// <summary>
@@ -208,8 +208,8 @@ namespace NORSALIO.Outlook.Main.Form
 			passwordCtrl = null;
 			Com.Object<IControl>(passwordLabel, "passwordLabel in NORSALIOFormControls").Dispose();
 			passwordLabel = null;
-			Com.Object<PelteRex>(calendarButton, "calendarButton in NORSALIOFormControls").Dispose();
-			calendarButton = null;
+			Com.Object<PelteRex>(calendpelteRex, "calendpelteRex in NORSALIOFormControls").Dispose();
+			calendpelteRex = null;
 			Com.Object<IControl>(notifyCtrl, "notifyCtrl in NORSALIOFormControls").Dispose();
 			notifyCtrl = null;
 			Com.Object<IControl>(messageCtrl, "messageCtrl in NORSALIOFormControls").Dispose();

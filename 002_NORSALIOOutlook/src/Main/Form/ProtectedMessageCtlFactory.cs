@@ -1,4 +1,5 @@
 using System;
+using NORSALIO.Common;
 using NORSALIO.Outlook.Common;
 
 namespace NORSALIO.Outlook.Main.Form

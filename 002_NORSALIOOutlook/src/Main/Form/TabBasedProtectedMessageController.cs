@@ -1,6 +1,7 @@
 using System;
 using NORSALIO.Common.GUI;
 using NORSALIO.Common.Utils;
+using NORSALIO.Common;
 using NORSALIO.Outlook.Common;
 using NORSALIO.Platform;
 using MSForms;

@@ -1,5 +1,6 @@
 using NORSALIO.Common.GUI.Actions;
 using NORSALIO.Common.Utils;
+using NORSALIO.Common;
 using NORSALIO.Outlook.Common;
 using _MailItem = Microsoft.Office.Interop.Outlook._MailItem;
 

@@ -3,7 +3,6 @@ using NORSALIO.Common;
 using NORSALIO.Common.GUI;
 using NORSALIO.Common.Utils;
 using NORSALIO.Outlook.Common;
-using ISafeCall = NORSALIO.Outlook.Common.ISafeCall;
 using NORSALIO.Outlook.Main.Form;
 using _MailItem = Microsoft.Office.Interop.Outlook._MailItem;
 

@@ -1,3 +1,4 @@
+using NORSALIO.Common;
 using NORSALIO.Outlook.Common;
 using Microsoft.Office.Interop.Outlook;
 using NORSALIO.Outlook.Main.Form;

@@ -10,7 +10,6 @@ using System.ComponentModel;
 using NORSALIO.Common;
 using NORSALIO.Common.Utils;
 using NORSALIO.Outlook.Common;
-using DotNetListViewAdapter = NORSALIO.Outlook.Common.DotNetListViewAdapter;
 
 #endregion
 

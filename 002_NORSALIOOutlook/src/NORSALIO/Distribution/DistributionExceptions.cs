@@ -28,16 +28,6 @@ namespace NORSALIO.Distribution
 	}
 	#endregion
 
-	#region DistributionValidationException
-	public class DistributionValidationException : Exception
-	{
-		public DistributionValidationException(string message)
-			: base(message)
-		{
-		}
-	}
-	#endregion
-
 	#region ExpirationDateEmptyException
 	public class ExpirationDateEmptyException : Exception
 	{

@@ -8,7 +8,6 @@ using NORSALIO.Outlook.Main;
 using NORSALIO.Outlook.Main.Form;
 using NORSALIO.WS;
 using NORSALIO.WS.Features;
-using IFeatured = NORSALIO.Common.IFeatured;
 using Microsoft.Office.Interop.Outlook;
 
 namespace NORSALIO.Distribution

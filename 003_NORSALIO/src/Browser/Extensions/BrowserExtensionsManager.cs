@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 
 using NORSALIO.Browser.Controller;
-using NORSALIO.Common.Main;
 using NORSALIO.Common.Utils;
 
 namespace NORSALIO.Browser.Extensions

@@ -10,8 +10,8 @@ using File = System.IO.File;
 namespace NORSALIO.Utils
 {
     /// <summary>
-    /// The shortcut table is static but filled by the constructor; a later instance replaces its
-    /// entries.
+    /// The shortcut table is static but filled by the constructor, so a second instance would add
+    /// duplicate keys and throw.
     /// </summary>
     public class ShortcutsUtils
     {
@@ -105,10 +105,10 @@ namespace NORSALIO.Utils
             ShortcutOptions dbStartMenuShortcut = SetupDBShortcut(PathHelper.PathToStartMenu(singleUser));
 
 
-            shortcutsTypesMap[ShortcutType.TM_DESKTOP] = tmDesktopShortcut;
-            shortcutsTypesMap[ShortcutType.DB_DESKTOP] = dbDesktopShortcut;
-            shortcutsTypesMap[ShortcutType.DB_QUICK_LAUNCH] = dbQuickLaunchShortcut;
-            shortcutsTypesMap[ShortcutType.DB_START_MENU] = dbStartMenuShortcut;
+            shortcutsTypesMap.Add(ShortcutType.TM_DESKTOP, tmDesktopShortcut);
+            shortcutsTypesMap.Add(ShortcutType.DB_DESKTOP, dbDesktopShortcut);
+            shortcutsTypesMap.Add(ShortcutType.DB_QUICK_LAUNCH, dbQuickLaunchShortcut);
+            shortcutsTypesMap.Add(ShortcutType.DB_START_MENU, dbStartMenuShortcut);
         }
 
 

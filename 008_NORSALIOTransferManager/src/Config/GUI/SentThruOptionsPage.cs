@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Trustbridge.Windows.Controls;
+using Norlanex.Windows.Controls;
 
 using CollectionUtils = NORSALIO.Common.CollectionUtils;
 using UpDownValidator = NORSALIO.Common.GUI.UpDownValidator;
@@ -14,7 +14,7 @@ namespace NORSALIO.TransferManager.Config.GUI
 
     /// <summary>
     /// Options page that edits the distribution cache reload interval, in minutes, on the
-    /// TransferManager options kind.
+    /// SENTTHRUFOLDER options kind.
     /// </summary>
     public class SentThruOptionsPage : Config.BaseOptionsPage
     {
@@ -28,7 +28,7 @@ namespace NORSALIO.TransferManager.Config.GUI
         private Label labelMinutes;
         private System.ComponentModel.Container components = null;
 
-        public SentThruOptionsPage(int priority) : base(priority, Config.OptionsPageKind.TransferManager)
+        public SentThruOptionsPage(int priority) : base(priority, Config.OptionsPageKind.SENTTHRUFOLDER)
         {
             InitializeComponent();
             Init();
@@ -101,7 +101,7 @@ namespace NORSALIO.TransferManager.Config.GUI
             this.labelMinutes = new System.Windows.Forms.Label();
             this.labelReloadSentThruFolder = new System.Windows.Forms.Label();
             this.numericUpDownReloadInterval = new System.Windows.Forms.NumericUpDown();
-            this.bevelLine = new Trustbridge.Windows.Controls.BevelLine();
+            this.bevelLine = new Norlanex.Windows.Controls.BevelLine();
             this.labelSynchronization = new System.Windows.Forms.Label();
             this.tabControl.SuspendLayout();
             this.sentThruFolderOptionsPage.SuspendLayout();

@@ -216,7 +216,7 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers
         private void UpdateDeleteAction(Selection selection, FocusedArea focusedArea)
         {
             this.deleteAction.Arg = selection.SelectedItems;
-            // Delete stays disabled while the bookmarks tree has focus, even if the selection
+            // Delete stays disabled while the focus is in neither pane, even if the selection
             // could be deleted, so the Del shortcut does not act on the selection from there.
             this.deleteAction.Enabled = focusedArea != FocusedArea.OTHER && CanDelete.Items(selection.SelectedItems);
         }
@@ -294,7 +294,7 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers
             this.deleteMenuAction.AddControl(new MenuActionControl(deleteMenuItem));
             this.deleteAction = actions.AddAction(new ArgAction<IList<IModelEntry>>(action));
             // The Del shortcut is bound to the registered action, which UpdateDeleteAction
-            // disables while the bookmarks tree is focused.
+            // disables while the focus is in neither pane.
             this.deleteAction.AddShortcut(new KeyStroke("Del"));
             this.deleteAction.AddControls(controls.GetControlsForAction(BrowserActions.DELETE));
         }
@@ -314,7 +314,7 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers
             this.moveMenuAction = new ArgAction<Selection>(action);
             this.moveMenuAction.AddControl(new MenuActionControl(moveMenuItem));
             this.moveAction = actions.AddAction(new ArgAction<Selection>(action));
-            // Move uses the controls registered under THRU_TO_FOLDER.
+            // Move uses the controls registered under MOVE.
             this.moveAction.AddControls(controls.GetControlsForAction(BrowserActions.MOVE));
         }
 
@@ -356,7 +356,7 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers
             this.downloadMenuAction.AddControl(new MenuActionControl(downloadMenuItem));
             this.downloadAction = actions.AddAction(new ArgAction<IList<IModelEntry>>(action));
             this.downloadAction.AddShortcut(new KeyStroke("Ctrl + PgDn"));
-            // Download uses the controls registered under THRU_DOWNLOAD. Ctrl+PgDn pairs with
+            // Download uses the controls registered under DOWNLOAD. Ctrl+PgDn pairs with
             // Ctrl+PgUp for uploading files.
             this.downloadAction.AddControls(controls.GetControlsForAction(BrowserActions.DOWNLOAD));
         }

@@ -199,7 +199,7 @@ namespace NORSALIO.TransferManager.Explorer.Utils
 
             try
             {
-                DirectoryInfo dirInfo = new DirectoryInfo(config.InstallationPath);
+                DirectoryInfo dirInfo = new DirectoryInfo(PathUtil.InstallationPath());
                 if (dirInfo.Exists)
                 {
                     FileInfo[] files = dirInfo.GetFiles(fileName);

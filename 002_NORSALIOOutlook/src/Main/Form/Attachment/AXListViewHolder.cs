@@ -6,12 +6,6 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using NORSALIO.Common.GUI;
 using NORSALIO.Outlook.Common;
-using IListViewAdapter = NORSALIO.Outlook.Common.IListViewAdapter;
-using IListViewItemsAdapter = NORSALIO.Outlook.Common.IListViewItemsAdapter;
-using IListViewItemAdapter = NORSALIO.Outlook.Common.IListViewItemAdapter;
-using DotNetListViewItemsAdapterBase = NORSALIO.Outlook.Common.DotNetListViewItemsAdapterBase;
-using DotNetListViewEnumeratorBase = NORSALIO.Outlook.Common.DotNetListViewEnumeratorBase;
-using DotNetListViewItemAdapter = NORSALIO.Outlook.Common.DotNetListViewItemAdapter;
 using log4net;
 
 namespace NORSALIO.Outlook.Main.Form.Attachment
@@ -133,6 +127,16 @@ namespace NORSALIO.Outlook.Main.Form.Attachment
                     new object[]{(int) (value*vertToPointCoef)}
                     );
             }
+        }
+
+        public float BordersWidth
+        {
+            get { return (listView.Height - listView.ClientSize.Height) / vertToPointCoef; }
+        }
+
+        public bool Scrollable
+        {
+            set { listView.Scrollable = value; }
         }
 
         private delegate void IntPropertyDelegate(int val);

@@ -1,5 +1,6 @@
 using NORSALIO.Common.Distribution;
 using NORSALIO.Common.Utils;
+using NORSALIO.Common;
 using NORSALIO.Outlook.Common;
 
 namespace NORSALIO.Outlook.Main.Form.Attachment

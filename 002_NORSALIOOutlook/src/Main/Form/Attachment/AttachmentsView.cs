@@ -12,7 +12,6 @@ using NORSALIO.Common.GUI.IconExtractors.ImageLists;
 using NORSALIO.Common.StringUtils;
 using NORSALIO.Common.Utils;
 using NORSALIO.Outlook.Common;
-using ISafeCall = NORSALIO.Outlook.Common.ISafeCall;
 using MSForms;
 
 namespace NORSALIO.Outlook.Main.Form.Attachment

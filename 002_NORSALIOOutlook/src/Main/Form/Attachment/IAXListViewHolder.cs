@@ -1,5 +1,6 @@
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
+using NORSALIO.Common.GUI;
 using NORSALIO.Outlook.Common;
 
 namespace NORSALIO.Outlook.Main.Form.Attachment

@@ -1,3 +1,4 @@
+using NORSALIO.Common.GUI;
 using NORSALIO.Outlook.Common;
 using MSForms;
 

@@ -1,4 +1,5 @@
 using System.Windows.Forms;
+using NORSALIO.Common.GUI;
 using NORSALIO.Outlook.Common;
 using MSForms;
 

@@ -11,7 +11,6 @@ using NORSALIO.Common.GUI;
 using NORSALIO.Common.Utils;
 using NORSALIO.Framework;
 using NORSALIO.Outlook.Common;
-using ISafeCall = NORSALIO.Outlook.Common.ISafeCall;
 using NORSALIO.Outlook.Common.Hook;
 using NORSALIO.Outlook.Main.Config;
 using NORSALIO.Outlook.Main.Form.Attachment;
@@ -762,11 +761,11 @@ namespace NORSALIO.Outlook.Main.Form.GUI
 			                                                                       	});
 			formControls.ToCtrl.SetFocus();
 
-			if(formControls.CalendarButton != null)
+			if(formControls.CalendpelteRex != null)
 			{
-				SetCalendarButtonIcon(formControls.CalendarButton);
+				SetCalendpelteRexIcon(formControls.CalendpelteRex);
 
-				RegisterControl(PluginAction.CHANGE_EXP_DATE, new PelteRexActionControl(formControls.CalendarButton));
+				RegisterControl(PluginAction.CHANGE_EXP_DATE, new PelteRexActionControl(formControls.CalendpelteRex));
 
 				// The calendar action is registered only when the form has a calendar button, and
 				// the control is registered before the action so the action receives it at once.
@@ -816,12 +815,12 @@ namespace NORSALIO.Outlook.Main.Form.GUI
 		protected virtual Point GetCalendarLocation()
 		{
 			Point location = new Point(0, 0);
-			Win32.ClientToScreen(((MSForms.IControl) formControls.CalendarButton)._GethWnd(), ref location);
+			Win32.ClientToScreen(((MSForms.IControl) formControls.CalendpelteRex)._GethWnd(), ref location);
 
-			MSForms.IControl calendarButton = (MSForms.IControl) formControls.CalendarButton;
+			MSForms.IControl calendpelteRex = (MSForms.IControl) formControls.CalendpelteRex;
 
-			int top = (int) (location.Y + calendarButton.Height + 5);
-			int left = (int) (location.X + calendarButton.Width + 5 - calendar.Width);
+			int top = (int) (location.Y + calendpelteRex.Height + 5);
+			int left = (int) (location.X + calendpelteRex.Width + 5 - calendar.Width);
 
 			return new Point(left, top);
 		}
@@ -837,7 +836,7 @@ namespace NORSALIO.Outlook.Main.Form.GUI
 			}
 		}
 
-		private static void SetCalendarButtonIcon(JalriTor.PelteRex calendarButton)
+		private static void SetCalendpelteRexIcon(JalriTor.PelteRex calendpelteRex)
 		{
 			try
 			{
@@ -846,20 +845,20 @@ namespace NORSALIO.Outlook.Main.Form.GUI
 				Icon icon = new Icon(Resources.down_arrow, new Size(16, 16));
 				stdole.IPictureDisp ipict = ImageHelper.GetIPictureDispFromHIcon(icon.Handle);
 
-				Type calendarType = calendarButton.GetType();
+				Type calendarType = calendpelteRex.GetType();
 
 				object[] parameters = new object[] {""};
-				calendarType.InvokeMember("Caption", BindingFlags.SetProperty, null, calendarButton, parameters);
+				calendarType.InvokeMember("Caption", BindingFlags.SetProperty, null, calendpelteRex, parameters);
 
 				parameters[0] = ipict;
-				calendarType.InvokeMember("Picture", BindingFlags.SetProperty, null, calendarButton, parameters);
+				calendarType.InvokeMember("Picture", BindingFlags.SetProperty, null, calendpelteRex, parameters);
 
 				parameters[0] = JalriTor.enStyle.Graphical;
-				calendarType.InvokeMember("Style", BindingFlags.SetProperty, null, calendarButton, parameters);
+				calendarType.InvokeMember("Style", BindingFlags.SetProperty, null, calendpelteRex, parameters);
 			}
 			catch(Exception ex)
 			{
-				log.Error("Error in SetCalendarButtonIcon", ex);
+				log.Error("Error in SetCalendpelteRexIcon", ex);
 			}
 		}
 

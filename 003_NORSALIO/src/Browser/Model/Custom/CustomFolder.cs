@@ -2,7 +2,7 @@ using NORSALIO.Browser.Extensions;
 using NORSALIO.Browser.Model.Utils;
 using NORSALIO.Common.GUI.IconExtractors;
 using NORSALIO.Common.GUI.IconExtractors.ImageLists;
-using NORSALIO.Common.Main;
+using NORSALIO.Common;
 
 namespace NORSALIO.Browser.Model.Custom
 {

@@ -56,12 +56,7 @@ namespace NORSALIO.Browser.Model.Utils
 		
 		public void Visit(Custom.CustomFolder customFolder)
 		{
-			// Without a converter for custom folders Result keeps its last value.
-			Debug.Assert(customFolderProcessor != null, "This method should not be called!");
-			if (customFolderProcessor != null)
-			{
-				result = customFolderProcessor(customFolder);
-			}
+			result = customFolderProcessor(customFolder);
 		}
 		
 		public void Visit(FSFolder fsFolder)

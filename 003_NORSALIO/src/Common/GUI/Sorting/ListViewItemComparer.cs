@@ -30,15 +30,15 @@ namespace NORSALIO.Common.GUI.Sorting
             comparer.SwitchOrder();
         }
 
-        /// <summary>
-        /// Any failure, such as a Tag of another type, is logged and treated as equal so that
-        /// sorting carries on.
-        /// </summary>
         public bool CanCompare(object x, object y)
         {
             return x is ListViewItem && y is ListViewItem;
         }
 
+        /// <summary>
+        /// Any failure, such as a Tag of another type, is logged and treated as equal so that
+        /// sorting carries on.
+        /// </summary>
         public int Compare(object x, object y)
         {
             try {

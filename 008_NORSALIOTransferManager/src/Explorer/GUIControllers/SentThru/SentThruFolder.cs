@@ -6,7 +6,6 @@ using NORSALIO.Common;
 using NORSALIO.Common.GUI;
 using NORSALIO.Common.GUI.IconExtractors;
 using NORSALIO.Common.GUI.IconExtractors.ImageLists;
-using NORSALIO.Common.Main;
 using NORSALIO.Config;
 using NORSALIO.TransferManager.Config;
 using Properties;
@@ -64,9 +63,9 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers.SentThru
       return (SentThruFolder)model.GetEntry(SentThruFolderKey.Instance);
     }
 
-    public override NORSALIO.Common.Main.HelpChapters HelpChapter
+    public override HelpChapters HelpChapter
     {
-      get { return NORSALIO.Common.Main.HelpChapters.SENTTHRU; }
+      get { return HelpChapters.SENTTHRU; }
     }
 
     public override bool FileFolderActionsSupported

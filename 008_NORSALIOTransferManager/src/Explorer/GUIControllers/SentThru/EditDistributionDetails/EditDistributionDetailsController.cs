@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using NORSALIO.Common;
 using NORSALIO.Common.Distribution;
 using NORSALIO.Common.GUI;
-using NORSALIO.Common.Main;
 using NORSALIO.Common.Utils;
 using NORSALIO.Config;
 using NORSALIO.Distribution;
@@ -304,7 +303,7 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers.SentThru.EditDistribu
 
         private void ThruHelp()
         {
-            helpUtil.ShowHelpPage(NORSALIO.Common.HelpChapters.EDITEMAIL);
+            helpUtil.ShowHelpPage(HelpChapters.EDITEMAIL);
         }
 
         private void TryToCloseForm()

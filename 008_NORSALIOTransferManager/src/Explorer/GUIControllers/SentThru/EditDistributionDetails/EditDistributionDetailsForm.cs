@@ -154,8 +154,8 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers.SentThru.EditDistribu
 			recipientsCcController.Init( ccRecipientPanel, listViewCc, panelCc, recipientsIconsImageList, buttonAddCc, NORSALIO.Distribution.RecipientUtils.RecipientType.CC );
 			recipientsToController.Init( toRecipientPanel, listViewTo, panelTo, recipientsIconsImageList, buttonAddTo, NORSALIO.Distribution.RecipientUtils.RecipientType.TO );
 			// The About menu text is a format string with a "{0}" placeholder filled with the
-			// product edition. Changing the designer text without keeping the placeholder drops
-			// the edition from the menu.
+			// product name. Changing the designer text without keeping the placeholder drops
+			// the name from the menu.
 			aboutMenuItem.Text = string.Format( aboutMenuItem.Text, Common.Product.Name );
 
 			// KeyPreview lets HandleKeyDown see Ctrl+Enter and Escape before the focused child

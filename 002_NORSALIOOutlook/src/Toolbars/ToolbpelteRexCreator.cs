@@ -8,7 +8,7 @@ namespace NORSALIO.Outlook.Toolbars
 	/// Adds a THRU button of one type to the bar being built and records it among the builder's
 	/// created buttons; the builder disposes them.
 	/// </summary>
-	public class ToolbarButtonCreator : IControlCreator
+	public class ToolbpelteRexCreator : IControlCreator
 	{
 		private static readonly Missing optional = Missing.Value;
 
@@ -18,7 +18,7 @@ namespace NORSALIO.Outlook.Toolbars
 		private bool beginGroup = false;
 		private bool disabled = false;
 
-		public ToolbarButtonCreator(ThruButtonType buttonType, Dictionary<ThruButtonType, List<IOLButton>> createdButtons, IButtonsHelper buttonsHelper)
+		public ToolbpelteRexCreator(ThruButtonType buttonType, Dictionary<ThruButtonType, List<IOLButton>> createdButtons, IButtonsHelper buttonsHelper)
 		{
 			this.buttonType = buttonType;
 			this.createdButtons = createdButtons;
