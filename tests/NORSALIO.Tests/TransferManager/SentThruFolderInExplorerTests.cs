@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
+using NORSALIO.Browser.Utils;
 using NORSALIO.Common.Distribution;
 using NORSALIO.Distribution;
 using NORSALIO.TransferManager.Distribution;
@@ -35,7 +36,12 @@ namespace NORSALIO.Tests.TransferManager
                 service.CreateDistribution2("Q4 figures", "See the figures.", "", "", DateTime.UtcNow.AddDays(7), false, false,
                     new[] { "bob@example.org" }, new string[0], new string[0], new int[0], new int[0]);
 
-                explorer.Browser.Navigate(Until(() => SentThruFolder.Find(explorer.Model)));
+                SentThruFolder sentThru = Until(() => SentThruFolder.Find(explorer.Model));
+                // As the explorer asks when the tree selects the folder: it has no server permission.
+                Has read = Has.Permission(NORSALIOPermissions.READ);
+                sentThru.Accept(read);
+                Assert.False(read.Yes);
+                explorer.Browser.Navigate(sentThru);
                 Control view = Until(() => Find<DistributionFolder>((Form)explorer.MainForm));
                 IDistributionsViewController list = (IDistributionsViewController)RunningTransferManager.Tm.TmContext.GetObject("DistributionsViewController");
                 ISentDistribution q4 = Until(() => Row(list, "Q4 figures"));

@@ -56,7 +56,11 @@ namespace NORSALIO.Browser.Model.Utils
 		
 		public void Visit(Custom.CustomFolder customFolder)
 		{
-			result = customFolderProcessor(customFolder);
+			// Without a converter for custom folders Result keeps its last value.
+			if (customFolderProcessor != null)
+			{
+				result = customFolderProcessor(customFolder);
+			}
 		}
 		
 		public void Visit(FSFolder fsFolder)
