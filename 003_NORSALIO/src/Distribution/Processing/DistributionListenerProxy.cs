@@ -48,7 +48,7 @@ namespace NORSALIO.Distribution.Processing
                 MakeRemoteCall(false,
                     delegate(IDistributionListener listener)
                     {
-                        listener.DistributionUpdated(Plain(update));
+                        listener.DistributionUpdated((DistributionUpdate)Plain(update));
                     });
         }
 
@@ -86,11 +86,6 @@ namespace NORSALIO.Distribution.Processing
             plain.Error = update.Error;
             plain.Status = update.Status;
             return plain;
-        }
-
-        private static DistributionUpdate Plain(DistributionUpdate update)
-        {
-            return (DistributionUpdate)Plain((IDistribution)update);
         }
 
         private bool MakeRemoteCall(bool forceStartOLPlugin, Action<IDistributionListener> action)
