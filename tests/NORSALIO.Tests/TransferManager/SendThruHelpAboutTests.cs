@@ -62,6 +62,24 @@ namespace NORSALIO.Tests.TransferManager
         }
 
         /// <summary>
+        /// An error the program reports opens the error report dialog with its alert and buttons
+        /// (not the plain box that stands in when the dialog can't be shown).
+        /// </summary>
+        [Fact]
+        public void AnErrorOpensTheReportDialog()
+        {
+            List<string> report = new List<string>(), plain = new List<string>();
+            using (CloseDialogs("ViewAndEmailReportDialog", report, DialogResult.Cancel))
+            using (CloseDialogs("MessageBoxForm", plain))
+                RunningTransferManager.Tm.UserMessage.ShowError(new InvalidOperationException("refused"));
+
+            Assert.Empty(plain);
+            Assert.Contains(report, text => text.StartsWith("System malfunction has been detected."));
+            Assert.Contains("View and Email Report", report);
+            Assert.Contains("Do Not Send Report", report);
+        }
+
+        /// <summary>
         /// A shortcut acts once: Ctrl+PgDn on a selected folder opens the download dialog once,
         /// and nothing opens it again after Cancel.
         /// </summary>

@@ -2,10 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
+using NORSALIO.Browser.Model;
 using NORSALIO.Browser.Utils;
+using NORSALIO.Browser.View;
 using NORSALIO.Common;
+using NORSALIO.Common.BugReport;
 using NORSALIO.Common.Distribution;
 using NORSALIO.Distribution;
+using NORSALIO.Tests.Server;
 using NORSALIO.TransferManager.Distribution;
 using NORSALIO.TransferManager.Distribution.Cache;
 using NORSALIO.TransferManager.Explorer;
@@ -92,6 +96,72 @@ namespace NORSALIO.Tests.TransferManager
                     scheduler.Interval = interval;
                 }
             });
+        }
+
+        /// <summary>
+        /// Edit > Move To Folder, ended with Move, moves the folder on the server and leaves the
+        /// explorer free: the Sent Thru folder then opens with no error report.
+        /// </summary>
+        [Fact]
+        public void AfterMoveToFolderTheSentThruFolderOpens()
+        {
+            RunningTransferManager.AsTheWindowThread(delegate
+            {
+                IExplorerMediator explorer = (IExplorerMediator)RunningTransferManager.Tm.TmContext.GetObject("ExplorerMediator");
+                IFTHWebService service = RunningTransferManager.Service;
+                NORSALIOFolderData home = service.GetFolderByName(service.GetRootFolder().FolderID, LocalServer.User);
+                service.CreateFolder(home.FolderID, "Move me");
+                NORSALIOFolderData target = service.CreateFolder(home.FolderID, "Target");
+                Form window = (Form)explorer.MainForm;
+                ListView files = Find<ListView>(window, "listView");
+                IModel model = explorer.Model;
+                IFolder homeFolder = (IFolder)Until(() => ((IEnumerable<IModelEntry>)model.GetChildren(model.Root) ?? Enumerable.Empty<IModelEntry>())
+                    .SelectMany(f => (IEnumerable<IModelEntry>)model.GetChildren(f) ?? Enumerable.Empty<IModelEntry>()).FirstOrDefault(e => e.Name == LocalServer.User));
+                // The explorer's own first navigation, once logged in, may come after this one.
+                DateTime again = DateTime.MinValue;
+                Until(() =>
+                {
+                    ListViewItem item = files.Items.Cast<ListViewItem>().FirstOrDefault(i => i.Text == "Move me");
+                    if (item == null && DateTime.Now > again) explorer.Browser.Navigate(homeFolder, args => explorer.Browser.Refresh(homeFolder));
+                    if (DateTime.Now > again) again = DateTime.Now.AddSeconds(3);
+                    return item;
+                }).Selected = true;
+                files.Focus();
+                MenuItem move = window.Menu.MenuItems.Cast<MenuItem>().SelectMany(m => m.MenuItems.Cast<MenuItem>()).First(m => m.Text == "&Move To Folder...");
+                Until(() => move.Enabled ? move : null);
+                List<string> reports = new List<string>();
+                Timer user = new Timer { Interval = 200 };
+                user.Tick += delegate
+                {
+                    FoldersDialog dialog = Application.OpenForms.OfType<FoldersDialog>().FirstOrDefault(f => f.Visible);
+                    if (dialog != null) dialog.FoldersTree.SelectedNode = Nodes(dialog.FoldersTree.Nodes).FirstOrDefault(n => n.Text == "Target");
+                    if (dialog != null && dialog.OkButton.Enabled) dialog.OkButton.PerformClick();
+                    foreach (Form report in Application.OpenForms.OfType<ViewAndEmailReportDialog>().ToList())
+                    {
+                        reports.Add(report.Text);
+                        report.Close();
+                    }
+                };
+                user.Start();
+                try
+                {
+                    move.PerformClick();
+                    Assert.Equal("Move me", service.GetFolders(target.FolderID, 0, 10)[0].Name);
+                    explorer.Browser.Navigate(Until(() => SentThruFolder.Find(explorer.Model)));
+                    Until(() => Find<DistributionFolder>(window));
+                    for (DateTime end = DateTime.Now.AddSeconds(2); DateTime.Now < end; System.Threading.Thread.Sleep(50)) Application.DoEvents();
+                }
+                finally
+                {
+                    user.Dispose();
+                }
+                Assert.Empty(reports);
+            });
+        }
+
+        private static IEnumerable<TreeNode> Nodes(TreeNodeCollection nodes)
+        {
+            return nodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(Nodes(n.Nodes)));
         }
 
         private static void Send(string subject)

@@ -77,6 +77,7 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers.Operations
             selectedFolder = null;
             rethrowException = null;
             dialog.ShowDialog();
+            Dispose();
             if (rethrowException != null)
             {
                 throw rethrowException;
@@ -96,7 +97,6 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers.Operations
             dialog = new FoldersDialog();
             dialog.UseAcceptButton = false;
             dialog.Load += OnLoadDialog;
-            dialog.Closed += OnCloseDialog;
             dialog.OkButton.Text = "&Move";
             dialog.OkButton.Click += OnClickMove;
 
@@ -202,9 +202,7 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers.Operations
         private void CloseDialog()
         {
             dialog.DialogResult = DialogResult.OK;
-            // Under Mono a modal dialog closes (and this controller disposes it) as soon as its
-            // result is set.
-            if (dialog != null) dialog.Close();
+            dialog.Close();
         }
 
         /// <summary>
@@ -283,14 +281,6 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers.Operations
         }
 
         /// <summary>
-        /// Closing releases the browser and dialog, so a later ShowDialog must build them again.
-        /// </summary>
-        private void OnCloseDialog(object sender, EventArgs e)
-        {
-            Dispose();
-        }
-
-        /// <summary>
         /// Safe to call more than once: the fields are nulled after disposal, and removing a
         /// handler that is not attached has no effect.
         /// </summary>
@@ -309,7 +299,6 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers.Operations
             {
                 dialog.OkButton.Click -= OnClickMove;
                 dialog.Load -= OnLoadDialog;
-                dialog.Closed -= OnCloseDialog;
                 dialog.Dispose();
                 dialog = null;
             }
