@@ -1,6 +1,10 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.Remoting;
+using System.Runtime.Remoting.Channels;
+using System.Runtime.Remoting.Channels.Ipc;
 using System.Windows.Forms;
 using NORSALIO.Browser.Model;
 using NORSALIO.Browser.Utils;
@@ -9,6 +13,7 @@ using NORSALIO.Common;
 using NORSALIO.Common.BugReport;
 using NORSALIO.Common.Distribution;
 using NORSALIO.Distribution;
+using NORSALIO.Distribution.Processing;
 using NORSALIO.Tests.Server;
 using NORSALIO.TransferManager.Distribution;
 using NORSALIO.TransferManager.Distribution.Cache;
@@ -96,6 +101,65 @@ namespace NORSALIO.Tests.TransferManager
                     scheduler.Interval = interval;
                 }
             });
+        }
+
+        /// <summary>
+        /// While a mail add-in listens (its remote "DistributionListener" on the add-in's channel)
+        /// and its listener fails, a changed expiry saved from the editor still reaches the
+        /// Transfer Manager's own list.
+        /// </summary>
+        [Fact]
+        public void SavedExpiryReachesTheListWhileAFailingAddinListens()
+        {
+            RunningTransferManager.AsTheWindowThread(delegate
+            {
+                IExplorerMediator explorer = (IExplorerMediator)RunningTransferManager.Tm.TmContext.GetObject("ExplorerMediator");
+                IDistributionsViewController list = (IDistributionsViewController)RunningTransferManager.Tm.TmContext.GetObject("DistributionsViewController");
+                Send("Q2 plan");
+                explorer.Browser.Navigate(Until(() => SentThruFolder.Find(explorer.Model)));
+                Until(() => Find<DistributionFolder>((Form)explorer.MainForm));
+                ((IDistributionCacheInvalidate)RunningTransferManager.Tm.TmContext.GetObject("DistributionCacheController")).Invalidate();
+                ISentDistribution q2 = Until(() => Row(list, "Q2 plan"));
+                IChannel channel = new IpcChannel(new Hashtable { { "portName", "GARNOZA_OL_PLUGIN" }, { "name", "addin" } }, null, null);
+                ChannelServices.RegisterChannel(channel, false);
+                FailingAddin addin = new FailingAddin();
+                RemotingServices.Marshal(addin, "DistributionListener" + Product.Version);
+                try
+                {
+                    DateTime later = q2.DateExpires.UniversalTime.Date.AddDays(2);
+                    Assert.True(q2.Edit());
+                    Form editor = Until(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is EditDistributionDetailsForm));
+                    q2.UpdateLocalModifications(new RecipientAddresses(new string[0], null, null), THRURecipients.Empty,
+                        new List<IAttachment>(), new UniversalDateTime(later, false));
+                    Item(editor.MainMenuStrip.Items, "&Save Thru and Close").PerformClick();
+
+                    Until(() => addin.Heard);
+                    Until(() => Row(list, "Q2 plan").DateExpires.UniversalTime.Date == later ? list : null);
+                }
+                finally
+                {
+                    RemotingServices.Disconnect(addin);
+                    ChannelServices.UnregisterChannel(channel);
+                }
+            });
+        }
+
+        /// <summary>The mail add-in's remote listener, which takes only new distributions.</summary>
+        private class FailingAddin : MarshalByRefObject, IDistributionListener
+        {
+            public string Heard;
+
+            public bool DistributionCreated(DistributionCreate create) { return true; }
+
+            public bool DistributionUpdated(DistributionUpdate update)
+            {
+                Heard = "updated";
+                throw new ArgumentException("Only DistributionCreate task expected.");
+            }
+
+            public void DistributionError(IDistribution distribution) { }
+
+            public bool DistributionDeleted(IDistribution distribution) { return true; }
         }
 
         /// <summary>
