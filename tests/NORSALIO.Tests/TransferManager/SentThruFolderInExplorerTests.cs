@@ -84,11 +84,7 @@ namespace NORSALIO.Tests.TransferManager
                 IExplorerMediator explorer = (IExplorerMediator)RunningTransferManager.Tm.TmContext.GetObject("ExplorerMediator");
                 IDistributionsViewController list = (IDistributionsViewController)RunningTransferManager.Tm.TmContext.GetObject("DistributionsViewController");
                 Scheduler scheduler = (Scheduler)RunningTransferManager.Tm.TmContext.GetObject("SentThruScheduler");
-                Send("Sent before");
-                explorer.Browser.Navigate(Until(() => SentThruFolder.Find(explorer.Model)));
-                Until(() => Find<DistributionFolder>((Form)explorer.MainForm));
-                ((IDistributionCacheInvalidate)RunningTransferManager.Tm.TmContext.GetObject("DistributionCacheController")).Invalidate();
-                Until(() => Row(list, "Sent before"));
+                SentAndListed(explorer, list, "Sent before");
                 Send("Sent elsewhere");
                 long interval = scheduler.Interval;
                 scheduler.Interval = 300;
@@ -113,13 +109,8 @@ namespace NORSALIO.Tests.TransferManager
         {
             RunningTransferManager.AsTheWindowThread(delegate
             {
-                IExplorerMediator explorer = (IExplorerMediator)RunningTransferManager.Tm.TmContext.GetObject("ExplorerMediator");
                 IDistributionsViewController list = (IDistributionsViewController)RunningTransferManager.Tm.TmContext.GetObject("DistributionsViewController");
-                Send("Q2 plan");
-                explorer.Browser.Navigate(Until(() => SentThruFolder.Find(explorer.Model)));
-                Until(() => Find<DistributionFolder>((Form)explorer.MainForm));
-                ((IDistributionCacheInvalidate)RunningTransferManager.Tm.TmContext.GetObject("DistributionCacheController")).Invalidate();
-                ISentDistribution q2 = Until(() => Row(list, "Q2 plan"));
+                ISentDistribution q2 = SentAndListed((IExplorerMediator)RunningTransferManager.Tm.TmContext.GetObject("ExplorerMediator"), list, "Q2 plan");
                 IChannel channel = new IpcChannel(new Hashtable { { "portName", "GARNOZA_OL_PLUGIN" }, { "name", "addin" } }, null, null);
                 ChannelServices.RegisterChannel(channel, false);
                 FailingAddin addin = new FailingAddin();
@@ -226,6 +217,16 @@ namespace NORSALIO.Tests.TransferManager
         private static IEnumerable<TreeNode> Nodes(TreeNodeCollection nodes)
         {
             return nodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(Nodes(n.Nodes)));
+        }
+
+        /// <summary>A distribution sent from elsewhere, listed in the Sent Thru folder opened anew.</summary>
+        private static ISentDistribution SentAndListed(IExplorerMediator explorer, IDistributionsViewController list, string subject)
+        {
+            Send(subject);
+            explorer.Browser.Navigate(Until(() => SentThruFolder.Find(explorer.Model)));
+            Until(() => Find<DistributionFolder>((Form)explorer.MainForm));
+            ((IDistributionCacheInvalidate)RunningTransferManager.Tm.TmContext.GetObject("DistributionCacheController")).Invalidate();
+            return Until(() => Row(list, subject));
         }
 
         private static void Send(string subject)
