@@ -21,6 +21,9 @@ namespace NORSALIO.Tests.Server
 
         public string SiteUrl { get; private set; }
 
+        /// <summary>The http address, also with the site on https.</summary>
+        public string HttpUrl { get; private set; }
+
         public string ServiceUrl
         {
             get { return SiteUrl + "WS3/NORSALIOService.asmx"; }
@@ -31,7 +34,8 @@ namespace NORSALIO.Tests.Server
         {
             int port = FreePort(), httpsPort = https ? FreePort() : 0;
             dataDir = Path.Combine(Path.GetTempPath(), "norsalio-server-" + Guid.NewGuid().ToString("N"));
-            SiteUrl = https ? "https://127.0.0.1:" + httpsPort + "/" : "http://127.0.0.1:" + port + "/";
+            HttpUrl = "http://127.0.0.1:" + port + "/";
+            SiteUrl = https ? "https://127.0.0.1:" + httpsPort + "/" : HttpUrl;
             ProcessStartInfo info = new ProcessStartInfo("mono",
                 string.Format("\"{0}\" --port {1} --data \"{2}\" --user {3}:{4}", ServerExe(), port, dataDir, User, Password)
                 + (https ? " --https " + httpsPort : ""));

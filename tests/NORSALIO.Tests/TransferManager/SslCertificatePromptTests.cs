@@ -1,7 +1,10 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
+using Microsoft.Win32;
 using NORSALIO.Tests.Server;
+using NORSALIO.Config;
 using NORSALIO.WS;
 using NORSALIO.WS.Login;
 using Xunit;
@@ -30,6 +33,40 @@ namespace NORSALIO.Tests.TransferManager
 
                     Assert.NotNull(login.Login(cp, false));
                     Assert.NotNull(login.Login(cp, false));
+                }
+                Assert.Equal(new[] { "Security Alert" }, asked);
+            });
+        }
+
+        /// <summary>
+        /// A saved login on the server's http address whose session moves to its https site: the
+        /// first call there fails the certificate check, and the login that follows asks about it;
+        /// accepted, the call goes through on the https site.
+        /// </summary>
+        [Fact]
+        public void ASessionMovedToHttpsAsksAboutTheCertificateAtTheNextLogin()
+        {
+            RunningTransferManager.AsTheWindowThread(delegate
+            {
+                List<string> asked = new List<string>();
+                using (LocalServer server = new LocalServer(true))
+                using (Answer(DialogResult.Yes, asked))
+                {
+                    ConnectionParameters cp = new ConnectionParameters(server.HttpUrl, LocalServer.User, LocalServer.Password);
+                    IServerKey key = cp.Server;
+                    ((CPRegistry)RunningTransferManager.Tm.TmContext.GetObject("CPRegistry")).SetConnectionParameters(cp);
+                    IFTHWebService service = ((IFTHWebServiceFactory)RunningTransferManager.Tm.TmContext.GetObject("WebServiceFactory")).CreateWebService(key);
+                    object result = null;
+                    // As the explorer's model updater calls, off the window thread, which answers the prompt.
+                    new System.Threading.Thread(() => { try { result = service.GetRootFolder(); } catch (Exception e) { result = e; } }) { IsBackground = true }.Start();
+                    try
+                    {
+                        Assert.IsType<NORSALIOFolderData>(RunningTransferManager.Until(() => result));
+                    }
+                    finally
+                    {
+                        Registry.CurrentUser.CreateSubKey(@"Software\THRU\Client\Connections").DeleteSubKeyTree(key.ToString(), false);
+                    }
                 }
                 Assert.Equal(new[] { "Security Alert" }, asked);
             });

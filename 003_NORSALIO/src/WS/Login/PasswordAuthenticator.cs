@@ -42,6 +42,8 @@ namespace NORSALIO.WS.Login
         /// Calls the service through the given proxy configuration (null: the service's own), and
         /// restores the service's proxy afterwards. A certificate the user has not accepted yet
         /// fails the first call; unless silent, the user is asked and the call is made once more.
+        /// A problem already queued for the host (a call to the session's https site) is asked
+        /// about first.
         /// </summary>
         internal static ResultType Call<ResultType>(IProxiableWebService service, ProxyConfig proxyConfig,
             ICertificateValidator certValidator, string url, bool silent, Generator<ResultType> call)
@@ -51,6 +53,7 @@ namespace NORSALIO.WS.Login
             {
                 try
                 {
+                    if (!silent) certValidator.ValidateCertificate(url);
                     return call();
                 }
                 catch (WebException e) when (e.Status == WebExceptionStatus.TrustFailure && !silent)
