@@ -22,20 +22,12 @@ namespace NORSALIO.Tests.TransferManager
         [Fact]
         public void UntrustedCertificateIsAskedAboutOnceAndAcceptedLoginGoesThrough()
         {
-            RunningTransferManager.AsTheWindowThread(delegate
+            Assert.Equal(new[] { "Security Alert" }, AskedWhile(server => server.SiteUrl, cp =>
             {
-                List<string> asked = new List<string>();
-                using (LocalServer server = new LocalServer(true))
-                using (Answer(DialogResult.Yes, asked))
-                {
-                    ILoginService login = (ILoginService)RunningTransferManager.Tm.TmContext.GetObject("LoginService");
-                    ConnectionParameters cp = new ConnectionParameters(server.SiteUrl, LocalServer.User, LocalServer.Password);
-
-                    Assert.NotNull(login.Login(cp, false));
-                    Assert.NotNull(login.Login(cp, false));
-                }
-                Assert.Equal(new[] { "Security Alert" }, asked);
-            });
+                ILoginService login = (ILoginService)RunningTransferManager.Tm.TmContext.GetObject("LoginService");
+                Assert.NotNull(login.Login(cp, false));
+                Assert.NotNull(login.Login(cp, false));
+            }));
         }
 
         /// <summary>
@@ -46,30 +38,38 @@ namespace NORSALIO.Tests.TransferManager
         [Fact]
         public void ASessionMovedToHttpsAsksAboutTheCertificateAtTheNextLogin()
         {
+            Assert.Equal(new[] { "Security Alert" }, AskedWhile(server => server.HttpUrl, cp =>
+            {
+                ((CPRegistry)RunningTransferManager.Tm.TmContext.GetObject("CPRegistry")).SetConnectionParameters(cp);
+                IFTHWebService service = ((IFTHWebServiceFactory)RunningTransferManager.Tm.TmContext.GetObject("WebServiceFactory")).CreateWebService(cp.Server);
+                object result = null;
+                // As the explorer's model updater calls, off the window thread, which answers the prompt.
+                new System.Threading.Thread(() => { try { result = service.GetRootFolder(); } catch (Exception e) { result = e; } }) { IsBackground = true }.Start();
+                try
+                {
+                    Assert.IsType<NORSALIOFolderData>(RunningTransferManager.Until(() => result));
+                }
+                finally
+                {
+                    Registry.CurrentUser.CreateSubKey(@"Software\THRU\Client\Connections").DeleteSubKeyTree(cp.Server.ToString(), false);
+                }
+            }));
+        }
+
+        /// <summary>
+        /// Runs a job in the running Transfer Manager against a server with its site on https (the
+        /// login at the address given), answering Yes to each message box; gives their titles.
+        /// </summary>
+        private static List<string> AskedWhile(Func<LocalServer, string> address, Action<ConnectionParameters> job)
+        {
+            List<string> asked = new List<string>();
             RunningTransferManager.AsTheWindowThread(delegate
             {
-                List<string> asked = new List<string>();
                 using (LocalServer server = new LocalServer(true))
                 using (Answer(DialogResult.Yes, asked))
-                {
-                    ConnectionParameters cp = new ConnectionParameters(server.HttpUrl, LocalServer.User, LocalServer.Password);
-                    IServerKey key = cp.Server;
-                    ((CPRegistry)RunningTransferManager.Tm.TmContext.GetObject("CPRegistry")).SetConnectionParameters(cp);
-                    IFTHWebService service = ((IFTHWebServiceFactory)RunningTransferManager.Tm.TmContext.GetObject("WebServiceFactory")).CreateWebService(key);
-                    object result = null;
-                    // As the explorer's model updater calls, off the window thread, which answers the prompt.
-                    new System.Threading.Thread(() => { try { result = service.GetRootFolder(); } catch (Exception e) { result = e; } }) { IsBackground = true }.Start();
-                    try
-                    {
-                        Assert.IsType<NORSALIOFolderData>(RunningTransferManager.Until(() => result));
-                    }
-                    finally
-                    {
-                        Registry.CurrentUser.CreateSubKey(@"Software\THRU\Client\Connections").DeleteSubKeyTree(key.ToString(), false);
-                    }
-                }
-                Assert.Equal(new[] { "Security Alert" }, asked);
+                    job(new ConnectionParameters(address(server), LocalServer.User, LocalServer.Password));
             });
+            return asked;
         }
 
         /// <summary>Answers each message box that opens, as the user does, noting its title.</summary>
