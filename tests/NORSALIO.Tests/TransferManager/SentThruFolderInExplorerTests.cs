@@ -54,6 +54,8 @@ namespace NORSALIO.Tests.TransferManager
                 Assert.False(read.Yes);
                 explorer.Browser.Navigate(sentThru);
                 Control view = Until(() => Find<DistributionFolder>((Form)explorer.MainForm));
+                // Another test may have opened the folder first: its list is reloaded.
+                ((IDistributionCacheInvalidate)RunningTransferManager.Tm.TmContext.GetObject("DistributionCacheController")).Invalidate();
                 IDistributionsViewController list = (IDistributionsViewController)RunningTransferManager.Tm.TmContext.GetObject("DistributionsViewController");
                 ISentDistribution q4 = Until(() => Row(list, "Q4 figures"));
                 Assert.True(view.Visible);
@@ -115,11 +117,12 @@ namespace NORSALIO.Tests.TransferManager
                 ChannelServices.RegisterChannel(channel, false);
                 FailingAddin addin = new FailingAddin();
                 RemotingServices.Marshal(addin, "DistributionListener" + Product.Version);
+                Form editor = null;
                 try
                 {
                     DateTime later = q2.DateExpires.UniversalTime.Date.AddDays(2);
                     Assert.True(q2.Edit());
-                    Form editor = Until(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is EditDistributionDetailsForm));
+                    editor = Until(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is EditDistributionDetailsForm));
                     q2.UpdateLocalModifications(new RecipientAddresses(new string[0], null, null), THRURecipients.Empty,
                         new List<IAttachment>(), new UniversalDateTime(later, false));
                     Item(editor.MainMenuStrip.Items, "&Save Thru and Close").PerformClick();
@@ -129,6 +132,8 @@ namespace NORSALIO.Tests.TransferManager
                 }
                 finally
                 {
+                    // Gone for good, so that the next test finds only its own editor.
+                    if (editor != null) editor.Dispose();
                     RemotingServices.Disconnect(addin);
                     ChannelServices.UnregisterChannel(channel);
                 }
