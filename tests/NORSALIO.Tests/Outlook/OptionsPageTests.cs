@@ -63,6 +63,51 @@ namespace NORSALIO.Tests.Outlook
             config.ApplyChanges();
         }
 
+        /// <summary>
+        /// Browse… of the custom outbox: the chooser opens at the server's root folder, where the
+        /// user may not distribute (OK disabled); picking the home folder, already loaded under it,
+        /// enables OK, picking the root again disables it, and OK gives the folder's path.
+        /// </summary>
+        [Fact]
+        public void BrowseChoosesAFolderTheUserMayDistributeTo()
+        {
+            string home = RunningAddin.Home.Name;
+            var page = (Control)RunningAddin.App.OpenOptionsDialog().All.Single();
+            var seen = new System.Collections.Generic.List<bool>();
+            int ticks = 0;
+            using (var dialog = new Form())
+            {
+                page.Dock = DockStyle.Fill;
+                dialog.Controls.Add(page);
+                RunningAddin.WithDialogs(() => { dialog.Show(); System.Windows.Forms.Application.DoEvents(); }, DialogResult.OK);
+                Field<RadioButton>(page, "useCustomOutboxFolderButton").Checked = true;
+                Button browse = Field<Button>(page, "BrowseButton");
+                RunningAddin.WithDialogs(() => { browse.PerformClick(); RunningAddin.Until(() => browse.Enabled ? "" : null); }, DialogResult.OK, "FoldersDialog", shown =>
+                {
+                    var chooser = (NORSALIO.Browser.View.FoldersDialog)shown;
+                    var explorer = (NORSALIO.Browser.IBrowserFacade)typeof(NORSALIO.Browser.View.FoldersDialog)
+                        .GetField("explorer", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(chooser);
+                    TreeNode root = chooser.FoldersTree.Nodes[0], current = chooser.FoldersTree.SelectedNode;
+                    TreeNode want = seen.Count % 2 == 0 ? root : root.Nodes.Cast<TreeNode>().SingleOrDefault(n => n.Text == home);
+                    // Each pick is looked at a second after its navigation made it the chooser's folder.
+                    if (current == null || current != want || !explorer.Model.CurrentFolder.Equals(current.Tag) || ++ticks < 10) return false;
+                    ticks = 0;
+                    seen.Add(chooser.OkButton.Enabled);
+                    if (seen.Count == 4)
+                    {
+                        // OK, or Cancel where it stays disabled.
+                        if (chooser.OkButton.Enabled) chooser.OkButton.PerformClick(); else chooser.Close();
+                        return true;
+                    }
+                    chooser.FoldersTree.Focus();
+                    chooser.FoldersTree.SelectedNode = seen.Count % 2 == 0 ? root : root.Nodes.Cast<TreeNode>().Single(n => n.Text == home);
+                    return false;
+                });
+                Assert.Equal(new[] { false, true, false, true }, seen);
+                Assert.Equal(@"\Root\" + home, Field<TextBox>(page, "OutboxPath").Text);
+            }
+        }
+
         private static T Field<T>(Control parent, string name) where T : Control
         {
             return (T)parent.Controls.Find(name, true).Single();
