@@ -194,7 +194,8 @@ namespace OutlookHost
 		public void RefreshView()
 		{
 			Text = inspector.Caption;
-			BarsView.Show(bars, inspector.Bars, RefreshView);
+			// After a bar's click as after a button's: the window goes once its item is closed.
+			BarsView.Show(bars, inspector.Bars, () => Run(delegate { }));
 			foreach (KeyValuePair<RibbonButton, Button> p in ribbonButtons)
 			{
 				try
