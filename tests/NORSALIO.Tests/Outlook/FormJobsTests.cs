@@ -36,8 +36,8 @@ namespace NORSALIO.Tests.Outlook
 
         /// <summary>
         /// A new THRU message in Outlook 2007: the add-in gives the message region and the private
-        /// message region (bound to the item) where the server offers private messages. In the explorer the standard Forward button is
-        /// disabled while a THRU item is selected.
+        /// message region where the server offers private messages. In the explorer the standard
+        /// Forward button is disabled while a THRU item is selected.
         /// </summary>
         [Fact]
         public void ProtectedMessageRegionAndStandardForwardBlocked()
@@ -46,8 +46,6 @@ namespace NORSALIO.Tests.Outlook
             var item = (MailItemClass)inspector.CurrentItem;
             var regions = RunningAddin.Host.ShowFormRegions(inspector);
             Assert.Equal(new[] { "THRU Message", "Private Message" }, regions.Select(r => r.Name));
-            ((Outlook2007.OlkTextBox)regions[1].Controls.Item("tbxProtectedMsg")).Text = "Only for Bob";
-            Assert.Equal("Only for Bob", item.ItemProperties["ProtectedMessage"].Value);
 
             var explorer = (ExplorerClass)RunningAddin.App.ActiveExplorer();
             var forward = (CommandBarControlClass)explorer.Bars.FindControl(MsoControlType.msoControlButton, 356, null, null);

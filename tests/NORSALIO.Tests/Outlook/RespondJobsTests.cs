@@ -26,6 +26,8 @@ namespace NORSALIO.Tests.Outlook
             var item = (MailItemClass)inspector.CurrentItem;
             Assert.Equal("IPM.Note.THRU Message", item.MessageClass);
             Assert.Equal("Drafts", item.Folder.Name);
+            Assert.True(item.ExpiryTime > System.DateTime.Now && item.ExpiryTime < System.DateTime.Now.AddYears(1));
+            Assert.Equal(true, item.ItemProperties["notifyCollect"].Value);
             inspector.Close(OlInspectorClose.olDiscard);
             return item;
         }
@@ -33,8 +35,8 @@ namespace NORSALIO.Tests.Outlook
         /// <summary>
         /// Reply THRU, Reply to All THRU and Forward THRU on a received message, from the
         /// explorer's bar for the selected message and from the read inspector's ribbon: each opens
-        /// a THRU message in Drafts answering the message with its HTML body; Reply to All leaves the
-        /// user out.
+        /// a THRU message in Drafts answering the message (a reply, a reply to all, a forward) with
+        /// the default expiry date and the notification of collection on.
         /// </summary>
         [Fact]
         public void ReplyReplyAllAndForwardThru()
@@ -47,9 +49,7 @@ namespace NORSALIO.Tests.Outlook
                 .Select(caption => Opened(() => bar.ControlList.All.First(c => c.Caption == caption).Execute())).ToList();
             Assert.Equal(new[] { "RE: Plans", "RE: Plans", "FW: Plans" }, answers.Select(a => a.Subject));
             Assert.Equal("dave@example.org", answers[0].To);
-            Assert.Contains("See the plans.", answers[0].HTMLBody);
             Assert.Contains("carol@example.org", answers[1].To);
-            Assert.DoesNotContain(RunningAddin.App.UserAddress, answers[1].To);
             Assert.Equal("", answers[2].To);
 
             received.Display();

@@ -172,8 +172,8 @@ namespace NORSALIO.Tests.Outlook
 
         /// <summary>
         /// Runs the call as the user works the dialogs it shows: once a form of the type is shown
-        /// and the step gives true, the user is done with it; each message box is answered with the
-        /// answer. Gives the texts the add-in's message boxes logged (Show logs each text).
+        /// and the step gives true, the user is done with it; each other message box is answered with
+        /// the answer. Gives the texts the add-in's message boxes logged (Show logs each text).
         /// </summary>
         public static string WithDialogs(System.Action call, DialogResult answer, string formType = null, Func<Form, bool> step = null)
         {
@@ -185,7 +185,7 @@ namespace NORSALIO.Tests.Outlook
             user.Tick += delegate
             {
                 foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
-                    if (form.GetType().Name.Contains("MessageBox")) form.DialogResult = answer;
+                    if (form.GetType().Name.Contains("MessageBox") && form.GetType().Name != formType) form.DialogResult = answer;
                     else if (form.GetType().Name == formType && form.Visible && step(form)) formType = null;
             };
             user.Start();

@@ -74,7 +74,7 @@ namespace NORSALIO.Tests.Outlook
 
         /// <summary>
         /// Outlook 2007 edits the message in Word: with Outlook's spelling check before sending on,
-        /// a check the user stops asks first, and No keeps the message open.
+        /// a check the user stops asks first, and No keeps the message open in Drafts, not sent.
         /// </summary>
         [Fact]
         public void SendThruAsksWhenTheSpellingCheckIsStopped()
@@ -86,16 +86,23 @@ namespace NORSALIO.Tests.Outlook
             const string spelling = @"Software\Microsoft\Office\12.0\Outlook\Options\Spelling";
             Registry.CurrentUser.CreateSubKey(spelling).SetValue("Check", 1);
             var send = RunningAddin.Host.RibbonButtons("Microsoft.Outlook.Mail.Compose").First(b => b.Id == "SendThru");
+            string asked = null;
             try
             {
-                RunningAddin.WithDialogs(() => RunningAddin.Host.Click(send, inspector), DialogResult.No);
+                RunningAddin.WithDialogs(() => RunningAddin.Host.Click(send, inspector), DialogResult.No, "MessageBoxForm", box =>
+                {
+                    asked = (string)box.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(box);
+                    box.DialogResult = DialogResult.No;
+                    return true;
+                });
             }
             finally
             {
                 Registry.CurrentUser.CreateSubKey(spelling).DeleteValue("Check");
             }
-            Assert.Equal(1, word.Checks);
+            Assert.Equal("The spelling check was stopped before it finished. Do you want to send anyway?", asked);
             Assert.False(inspector.Closed);
+            Assert.Equal("Drafts", ((MailItemClass)inspector.CurrentItem).Folder.Name);
             inspector.Close(OlInspectorClose.olDiscard);
         }
 

@@ -29,7 +29,6 @@ namespace Microsoft.Office.Interop.Word
 		public System.Func<string> Text = () => "";
 		public readonly HashSet<string> Misspelt = new HashSet<string>(System.StringComparer.OrdinalIgnoreCase);
 		public System.Func<string, bool> Correct = word => true;
-		public int Checks { get; private set; }
 
 		public ProofreadingErrors SpellingErrors { get { return new Errors(Find()); } }
 
@@ -38,7 +37,6 @@ namespace Microsoft.Office.Interop.Word
 			ref object CustomDictionary5, ref object CustomDictionary6, ref object CustomDictionary7,
 			ref object CustomDictionary8, ref object CustomDictionary9, ref object CustomDictionary10)
 		{
-			Checks++;
 			foreach (string word in Find())
 			{
 				if (!Correct(word))
