@@ -1,3 +1,4 @@
+using NORSALIO.Common;
 using NORSALIO.Common.Exceptions;
 using NORSALIO.Common.Utils;
 
@@ -6,7 +7,7 @@ namespace NORSALIO.Outlook.Common
     /// <summary>
     /// Runs actions so that any exception is reported to the user instead of propagating.
     /// </summary>
-    public class Safe : NORSALIO.Common.ISafeCall
+    public class Safe : ISafeCall
     {
         private NORSALIO.Common.IUserMessage userMessage;
         private System.ComponentModel.ISynchronizeInvoke invoker;

@@ -426,7 +426,7 @@ namespace NORSALIO.Outlook.Main
         private void OnTHRUFolderSelected()
         {
             // The help action opens the Sent THRU chapter while the THRU folder is shown and the
-            // base chapter otherwise.
+            // general chapter otherwise.
             gui.ThruFolderSelected = true;
             actions.ShowHelp.Arg = HelpChapters.SENTTHRU;
         }
