@@ -109,8 +109,10 @@ namespace NORSALIO.Browser
      explorerFacade.FoldersPaneView.NodePostProcessor = ChangeFolderAvailability;
      
      // Subscribed on every dialog creation; the OK button follows the permissions of the current
-     // folder after each data update.
+     // folder after each data update, and after it becomes current (a navigation updates the
+     // folder's data before that).
      model.AfterDataUpdate += OnUpdateData;
+     model.CurrentFolderChanged += folder => OnUpdateData(null);
       
       NORSALIO.Browser.BrowserControlsRegistry register = 
         new NORSALIO.Browser.BrowserControlsRegistry();

@@ -94,10 +94,6 @@ namespace NORSALIO.Browser.Model
             {
                 currentFolder = value;
                 Fire.Using(invoker).Event(CurrentFolderChanged, value);
-                // A navigation updates the folder's data before it becomes current; the folder
-                // dialogs follow the current folder on data updates, so one comes once it is.
-                IFolder parent = Root.Equals(value) ? null : GetParent(value);
-                if (parent != null) Fire.Using(invoker).Event(AfterDataUpdate, new FolderChangeEventArgs(parent, New.List<IModelEntry>(value).AsReadOnly()));
             }
         }
 

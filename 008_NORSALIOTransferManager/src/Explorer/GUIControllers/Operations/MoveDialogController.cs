@@ -93,6 +93,7 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers.Operations
         {
             Dispose();
             model.AfterDataUpdate += OnUpdateData;
+            model.CurrentFolderChanged += OnChangeCurrentFolder;
             dialog = new FoldersDialog();
             dialog.UseAcceptButton = false;
             dialog.Load += OnLoadDialog;
@@ -256,6 +257,15 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers.Operations
         }
 
         /// <summary>
+        /// A navigation updates the folder's data before it becomes the current folder, so the
+        /// Move button follows the change of the current folder too.
+        /// </summary>
+        private void OnChangeCurrentFolder(IFolder folder)
+        {
+            dialog.OkButton.Enabled = CanMoveTo(folder);
+        }
+
+        /// <summary>
         /// A folder that is not a THRU folder always gives false.
         /// </summary>
         private bool CanMoveTo(IFolder folder)
@@ -277,6 +287,7 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers.Operations
         public void Dispose()
         {
             model.AfterDataUpdate -= OnUpdateData;
+            model.CurrentFolderChanged -= OnChangeCurrentFolder;
             if (explorer != null)
             {
                 explorer.SelectionProvider.SelectionChanged -= OnSelectionChanged;
