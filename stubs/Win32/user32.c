@@ -1,6 +1,7 @@
 /*
  * Stand-in for user32.dll under Mono: only the entry points the Transfer Manager reaches on its
- * start, login, browsing and help paths, for the core's own P/Invoke declarations.
+ * start, login, browsing and help paths, and the Outlook add-in on its message form, for the
+ * core's own P/Invoke declarations.
  *
  * Under Mono the windows belong to its Windows Forms driver, not to a Windows window manager:
  * messages sent to a window handle are not delivered (0 is returned), window-state requests
@@ -32,8 +33,10 @@ void *LoadIcon(void *hInstance, intptr_t lpIconName)
 	return icon;
 }
 
-/* No window manager to ask: the window is not brought forward or locked. */
+/* No window manager to ask: the window is not brought forward or locked, and keeps the focus it
+   has (no previous focus window is reported). */
 int32_t SetForegroundWindow(void *hWnd) { return 0; }
+void *SetFocus(void *hWnd) { return 0; }
 int32_t LockWindowUpdate(void *hWndLock) { return 0; }
 
 /* Mono's windows carry no Windows window styles: none is reported set. */
