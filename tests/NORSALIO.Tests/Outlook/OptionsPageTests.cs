@@ -66,7 +66,8 @@ namespace NORSALIO.Tests.Outlook
         /// <summary>
         /// Browse… of the custom outbox: the chooser opens at the server's root folder, where the
         /// user may not distribute (OK disabled); picking the home folder, already loaded under it,
-        /// enables OK, picking the root again disables it, and OK gives the folder's path.
+        /// enables OK, picking the root again disables it, and OK gives the folder's path. Browse…
+        /// again opens at the folder in the box, with OK enabled.
         /// </summary>
         [Fact]
         public void BrowseChoosesAFolderTheUserMayDistributeTo()
@@ -85,8 +86,7 @@ namespace NORSALIO.Tests.Outlook
                 RunningAddin.WithDialogs(() => { browse.PerformClick(); RunningAddin.Until(() => browse.Enabled ? "" : null); }, DialogResult.OK, "FoldersDialog", shown =>
                 {
                     var chooser = (NORSALIO.Browser.View.FoldersDialog)shown;
-                    var explorer = (NORSALIO.Browser.IBrowserFacade)typeof(NORSALIO.Browser.View.FoldersDialog)
-                        .GetField("explorer", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(chooser);
+                    var explorer = Explorer(chooser);
                     TreeNode root = chooser.FoldersTree.Nodes[0], current = chooser.FoldersTree.SelectedNode;
                     TreeNode want = seen.Count % 2 == 0 ? root : root.Nodes.Cast<TreeNode>().SingleOrDefault(n => n.Text == home);
                     // Each pick is looked at a second after its navigation made it the chooser's folder.
@@ -105,7 +105,30 @@ namespace NORSALIO.Tests.Outlook
                 });
                 Assert.Equal(new[] { false, true, false, true }, seen);
                 Assert.Equal(@"\Root\" + home, Field<TextBox>(page, "OutboxPath").Text);
+                // The second Browse… navigates to the path in the box; its folder is looked at once
+                // it has stayed the chooser's folder for two seconds.
+                TreeNode last = null;
+                string opened = null;
+                RunningAddin.WithDialogs(() => { browse.PerformClick(); RunningAddin.Until(() => browse.Enabled ? "" : null); }, DialogResult.OK, "FoldersDialog", shown =>
+                {
+                    var chooser = (NORSALIO.Browser.View.FoldersDialog)shown;
+                    TreeNode current = chooser.FoldersTree.SelectedNode;
+                    if (current == null || !Explorer(chooser).Model.CurrentFolder.Equals(current.Tag)) return false;
+                    if (current != last) ticks = 0;
+                    last = current;
+                    if (++ticks < 20) return false;
+                    opened = current.Text + (chooser.OkButton.Enabled ? " OK" : "");
+                    chooser.Close();
+                    return true;
+                });
+                Assert.Equal(home + " OK", opened);
             }
+        }
+
+        private static NORSALIO.Browser.IBrowserFacade Explorer(NORSALIO.Browser.View.FoldersDialog chooser)
+        {
+            return (NORSALIO.Browser.IBrowserFacade)typeof(NORSALIO.Browser.View.FoldersDialog)
+                .GetField("explorer", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(chooser);
         }
 
         private static T Field<T>(Control parent, string name) where T : Control

@@ -123,11 +123,12 @@ namespace NORSALIO.Browser.Model
 
         /// <summary>
         /// An entry already among the children keeps its node, and so its loaded subtree, and
-        /// takes the new data.
+        /// takes the new data: it is announced as updated, and only the new entries as added.
         /// </summary>
         public void Add(IModelEntryKey entryKey, IList<IModelEntry> children)
         {
             IFolder folder;
+            List<IModelEntry> added = new List<IModelEntry>(), kept = new List<IModelEntry>();
             lock (sync)
             {
                 TreeNode parent = nodes[entryKey];
@@ -139,16 +140,19 @@ namespace NORSALIO.Browser.Model
                     if (node != null && node.Parent == parent)
                     {
                         node.UpdateEntry(child);
+                        kept.Add(child);
                     }
                     else
                     {
                         node = new TreeNode(child);
                         parent.AddChild(node);
                         nodes[child.Key] = node;
+                        added.Add(child);
                     }
                 }
             }
-            Fire.Using(invoker).Event(AfterDataAdded, new FolderChangeEventArgs(folder, new List<IModelEntry>(children).AsReadOnly()));
+            Fire.Using(invoker).Event(AfterDataAdded, new FolderChangeEventArgs(folder, added.AsReadOnly()));
+            if (kept.Count > 0) Fire.Using(invoker).Event(AfterDataUpdate, new FolderChangeEventArgs(folder, kept.AsReadOnly()));
         }
 
         public void Remove(IModelEntryKey entryKey, IList<IModelEntry> children)
