@@ -66,7 +66,9 @@ namespace NORSALIO.Outlook.Common
 		{
 			try
 			{
-                MAPIFolder folder = session.GetFolderFromID(entryId, Missing.Value);
+                MAPIFolder folder;
+                try { folder = session.GetFolderFromID(entryId, Missing.Value); }
+                catch (System.Exception) { folder = null; }
                 if (ReferenceEquals(folder, null))
                 {
                     MAPIFolder rootFolder = GetRootFolder(session);
