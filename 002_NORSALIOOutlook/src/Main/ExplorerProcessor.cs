@@ -357,6 +357,8 @@ namespace NORSALIO.Outlook.Main
 
         private void SelectDraftsAndThenSentTHRU(Outlook.MAPIFolder folder)
         {
+            // The caller releases the folder when this returns, so it is looked up again by its id.
+            string entryID = folder.EntryID;
             // request switch to "Drafts" sub-folder
             OneShotTimer.Schedule(() =>
                 {
@@ -372,9 +374,18 @@ namespace NORSALIO.Outlook.Main
                         try
                         {
                             // request switch to "Sent" sub-folder
-                            using (Com.Object<Outlook.MAPIFolder>(folder))
+                            Outlook.Application application = explorer.Application;
+                            using (Com.Object<Outlook.Application>(application))
                             {
-                                explorer.CurrentFolder = folder;
+                                Outlook.NameSpace session = application.Session;
+                                using (Com.Object<Outlook.NameSpace>(session))
+                                {
+                                    Outlook.MAPIFolder sentFolder = session.GetFolderFromID(entryID, Type.Missing);
+                                    using (Com.Object<Outlook.MAPIFolder>(sentFolder))
+                                    {
+                                        explorer.CurrentFolder = sentFolder;
+                                    }
+                                }
                             }
                         }
                         catch (Exception) { }
