@@ -168,6 +168,7 @@ namespace NORSALIO.Outlook.Main
 			processor.Activate -= OnExplorerActivate;
 			processor.Close -= OnExplorerClose;
 			processors.Remove(processor);
+			if (active == processor) active = null;
 			processor.Dispose();
 		}
 	}
