@@ -17,12 +17,10 @@ namespace NORSALIO.Attachment {
 			// "\.xl.*" matches any extension that starts with xl, such as .xls or .xlsx.
 			AddFilter(box, "Office Documents (*.doc; *.xl*; *.ppt; *.rtf)",  ".*((\\.doc)|(\\.xl.*)|(\\.ppt)|(\\.rtf))$");
 			AddFilter(box, "Text Files (*.txt)",                             ".*\\.txt$");
-			// "\.jpg[e]?" matches ".jpg" and ".jpge" but not ".jpeg", even though the label lists
-			// *.jpeg.
 			AddFilter(box, "Image Files (*.ai; *.emz; *.cgm; *.cmx; *.cdr; *.eps; *.emf; *.gif; *.igs; *.jpg; *.jpeg; *.pct; *.drw; *.dsf; *.png; *.ps; *.psd; *.tif; *.bmp, *.dib, *.wmf, *.pcx)", 
                                                                              ".*((\\.ai)|(\\.emz)|(\\.cgm)|(\\.cmx)|" +
                                                                              "(\\.cdr)|(\\.eps)|(\\.emf)|(\\.gif)|(\\.igs)|" +
-                                                                             "(\\.jpg[e]?)|(\\.pct)|(\\.drw)|(\\.dsf)|(\\.png)|" +
+                                                                             "(\\.jp[e]?g)|(\\.pct)|(\\.drw)|(\\.dsf)|(\\.png)|" +
                                                                              "(\\.ps)|(\\.psd)|(\\.tif)|(\\.bmp)|(\\.dib)|(\\.wmf)|" +
                                                                              "(\\.pcx))$");
 			AddFilter(box, "XML Documents (*.xml)",                          ".*\\.xml$");

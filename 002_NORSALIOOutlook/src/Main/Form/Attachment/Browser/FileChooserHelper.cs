@@ -19,7 +19,7 @@ namespace NORSALIO.Outlook.Main.Form.Attachment.Browser
             AddFilter(box, "Text Files (*.txt)", @".*\.txt$");
             AddFilter(box, "Image Files (*.ai; *.emz; *.cgm; *.cmx; *.cdr; *.eps; *.emf; *.gif; *.igs; *.jpg; *.jpeg; " +
                            "*.pct; *.drw; *.dsf; *.png; *.ps; *.psd; *.tif; *.bmp, *.dib, *.wmf, *.pcx)",
-                      @".*((\.ai)|(\.emz)|(\.cgm)|(\.cmx)|(\.cdr)|(\.eps)|(\.emf)|(\.gif)|(\.igs)|(\.jpg[e]?)|(\.pct)|(\.drw)|" +
+                      @".*((\.ai)|(\.emz)|(\.cgm)|(\.cmx)|(\.cdr)|(\.eps)|(\.emf)|(\.gif)|(\.igs)|(\.jp[e]?g)|(\.pct)|(\.drw)|" +
                       @"(\.dsf)|(\.png)|(\.ps)|(\.psd)|(\.tif)|(\.bmp)|(\.dib)|(\.wmf)|(\.pcx))$");
             AddFilter(box, "XML Documents (*.xml)", @".*\.xml$");
             AddFilter(box, "Archives (*.zip; *.gz; *.tar; *.rar; *.ace)",
