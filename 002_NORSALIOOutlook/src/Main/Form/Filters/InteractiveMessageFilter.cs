@@ -77,10 +77,11 @@ namespace NORSALIO.Outlook.Main.Form.Filters
 
         protected sealed override bool HasSomethingToFilter(Microsoft.Office.Interop.Outlook._MailItem mailItem)
         {
-            // This check must come first. It runs IsSkipped against the URL lists from the
-            // previous scan, before HasProhibitedTags clears and refills them.
+            // HasProhibitedTags must come first. It clears and refills the URL lists that
+            // IsSkipped then checks the attachments against.
+            bool hasProhibitedTags = htmlFilter.HasProhibitedTags(GetMessage(mailItem));
             bool hasLocalAttachments = HasLocalAttachments(mailItem);
-            return htmlFilter.HasProhibitedTags(GetMessage(mailItem)) || hasLocalAttachments;
+            return hasProhibitedTags || hasLocalAttachments;
         }
 
         protected virtual string GetMessage(Microsoft.Office.Interop.Outlook._MailItem item)
