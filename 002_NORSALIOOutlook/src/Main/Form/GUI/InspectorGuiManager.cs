@@ -194,8 +194,8 @@ namespace NORSALIO.Outlook.Main.Form.GUI
 				bool removed = controls[actionType].Remove(control);
 				if(removed)
 				{
-					Debug.Assert(actions.ContainsKey(actionType));
-					actions[actionType].RemoveControl(control);
+					if(actions.ContainsKey(actionType))
+						actions[actionType].RemoveControl(control);
 				}
 			}
 		}
