@@ -14,15 +14,15 @@ namespace NORSALIO.Outlook.Main.Form
 		private float tbxLabelsOffset= 6;
 		
 		/// <summary>
-		/// The text box fills the tab minus the warning label and a 6-point gap; if that height is
-		/// negative, the box is hidden and not resized.
+		/// The text box fills the tab below its top minus the warning label, the 8-point gap and a
+		/// 6-point margin; if that height is negative, the box is hidden and not resized.
 		/// </summary>
 		public void DoLayout()
 		{
 			try
 			{
-				float height= protectedMsgTab.InsideHeight
-					- lblWarning.Height - tbxLabelsOffset;
+				float height= protectedMsgTab.InsideHeight - tbxProtectedMessage.Top
+					- lblWarning.Height - 8 - tbxLabelsOffset;
 				bool tbxVisible= height >= 0;
 				if(tbxVisible)
 				{
