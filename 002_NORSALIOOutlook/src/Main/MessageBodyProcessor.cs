@@ -23,14 +23,15 @@ namespace NORSALIO.Outlook.Main
 
         public static string ProcessHTMLBody(string body)
         {
-            if(body == null)
+            // An empty body, a message without text, has nothing to cut and is returned as it is.
+            if(string.IsNullOrEmpty(body))
             {
-                return null;
+                return body;
             }
             StringBuilder newBody = new StringBuilder();
             Match bodyMatch = getHTMLBodyRegex.Match(body);
             MatchCollection styleCollection = getHTMLStylesRegex.Matches(body);
-            if (bodyMatch.Groups.Count == 0)
+            if (!bodyMatch.Success)
             {
                 throw new ArgumentException("Message body doesn't contain html tags <BODY>...</BODY>:\n" + body);
             }
