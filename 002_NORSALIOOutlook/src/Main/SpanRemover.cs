@@ -56,11 +56,12 @@ namespace NORSALIO.Outlook.Main
 		{
 			Match spanMatch = findSpanRegex.Match(input, pos);
 			string span = "";
-			// When nothing matches, the rest of the input is copied and pos stays put. The empty
+			// When nothing matches, the rest of the input is copied and pos moves to its end. The empty
 			// return then ends every enclosing loop.
 			if (spanMatch.Captures.Count == 0)
 			{
 				output.Append(input.Substring(pos));
+				pos = input.Length;
 			}
 			else
 			{

@@ -44,11 +44,12 @@ namespace NORSALIO.TextUtil
         {
             Match m = findSpanRegex.Match(input, pos);
             string tag = "";
-            // A failed Match reports one capture with Success false, so this branch is not reached
-            // this way. When no span is left, the rest is copied through c.Index, which is 0.
+            // When no span is left, the rest of the input is copied and pos moves to its end, so the
+            // enclosing levels copy nothing more.
             if (m.Captures.Count == 0)
             {
                 output.Append(input.Substring(pos));
+                pos = input.Length;
             }
             else
             {
