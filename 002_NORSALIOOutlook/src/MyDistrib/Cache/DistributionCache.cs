@@ -278,8 +278,11 @@ namespace NORSALIO.Outlook.MyDistrib.Cache
                         }
                     }
                     updateAllCalled = true;
-                    // The snapshot of cache.Values is taken without holding the cache lock.
-                    return CollectionUtils.CastTo<IDistributionInfo>.From(cache.Values);
+                    // The snapshot of cache.Values is taken while holding the cache lock.
+                    lock (cache)
+                    {
+                        return CollectionUtils.CastTo<IDistributionInfo>.From(cache.Values);
+                    }
 
 				}
 			}
