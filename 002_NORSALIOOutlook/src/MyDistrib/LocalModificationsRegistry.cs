@@ -30,6 +30,9 @@ namespace NORSALIO.Outlook.MyDistrib {
 		Dictionary<DistributionKey, string> scheduledToDelete =
 			new Dictionary<DistributionKey, string>();
 
+		private Dictionary<string, DistributionKey> editedKeys =
+			new Dictionary<string, DistributionKey>();
+
 		public LocalModificationsRegistry(LocalModificationsModel model, IFolderLookup folderLookup, 
 			IItemUtils itemUtils, IFoldersTreeController foldersController, IUserMessage userMessage, ICPRegistry cpRegistry) {
 			this.userMessage = userMessage;
@@ -326,6 +329,7 @@ namespace NORSALIO.Outlook.MyDistrib {
 			log.DebugFormat("Start edit\n distro: {0}", info);
 			_MailItem item = CreateItemForDistribution(info);
 			editedRegistry.StartEdit(info.Key, item);
+			editedKeys[item.EntryID] = info.Key;
 			return item;
 		}
 
@@ -335,6 +339,10 @@ namespace NORSALIO.Outlook.MyDistrib {
 		public void EndEdit(_MailItem item) {
 
 			DistributionKey key = model.GetDistributionKey(item.EntryID);
+			if (key == null) {
+				editedKeys.TryGetValue(item.EntryID, out key);
+			}
+			editedKeys.Remove(item.EntryID);
 			
 			log.DebugFormat("End edit\n distro: {0}\n itemId: {1}", key, item.EntryID);
 
@@ -348,6 +356,7 @@ namespace NORSALIO.Outlook.MyDistrib {
 			ItemInfo item = model.ItemInfo(info.Key);
 			if (item != null) {
 				DeleteItemByEntryId(item.EntryId);
+				model.Remove(item.EntryId);
 			}
 			log.Debug("Create item for distribution\n distro: " + info);
 			return itemUtils.CreateNORSALIOEditItem(info);
