@@ -17,6 +17,7 @@ namespace NORSALIO.Outlook.MyDistrib.PreviewPane
 		private MsHtmHstInterop.IDocHostUIHandler uiHandler;
 		private IUserMessage userMessage;
 		private bool activate = false;
+		private bool ownNavigation = false;
 		private string url = string.Empty;
 		private string html = string.Empty;
 		private string body = string.Empty;
@@ -108,7 +109,16 @@ namespace NORSALIO.Outlook.MyDistrib.PreviewPane
                 object o2 = string.Empty;
                 object o3 = string.Empty;
                 object o4 = string.Empty;
-                browser.Navigate(url, ref o1, ref o2, ref o3, ref o4);
+                // BeforeNavigate2 comes inside Navigate, so only this navigation is let through.
+                ownNavigation = true;
+                try
+                {
+                    browser.Navigate(url, ref o1, ref o2, ref o3, ref o4);
+                }
+                finally
+                {
+                    ownNavigation = false;
+                }
             }
         }
 
@@ -185,7 +195,12 @@ namespace NORSALIO.Outlook.MyDistrib.PreviewPane
         {
             try
             {
-                // Every navigation inside the pane is cancelled, so the pane never leaves its
+                if (ownNavigation)
+                {
+                    ownNavigation = false;
+                    return;
+                }
+                // Every other navigation inside the pane is cancelled, so the pane never leaves its
                 // current document; only absolute http, https and mailto targets are handed to the
                 // shell, and anything else is just logged.
                 e.cancel = true;
