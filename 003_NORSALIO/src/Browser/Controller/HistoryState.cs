@@ -59,13 +59,24 @@ namespace NORSALIO.Browser.Controller
             if (state.backHistory.Count == 0 && backHistory.Count == 0 && state.forthHistory.Count == 0 && forthHistory.Count == 0)
                 return true;
             
-            // List<T> does not override Equals, so this is reference equality: separately built
-            // lists with the same folders compare unequal.
-            if (!object.Equals(backHistory, state.backHistory))
+            // The lists are compared element by element, each folder by reference.
+            if (!SameFolders(backHistory, state.backHistory))
                 return false;
-            if (!object.Equals(forthHistory, state.forthHistory))
+            if (!SameFolders(forthHistory, state.forthHistory))
                 return false;
             
+            return true;
+        }
+
+        private static bool SameFolders(List<IFolder> a, List<IFolder> b)
+        {
+            if (a.Count != b.Count)
+                return false;
+            for (int i = 0; i < a.Count; i++)
+            {
+                if (!object.ReferenceEquals(a[i], b[i]))
+                    return false;
+            }
             return true;
         }
     }
