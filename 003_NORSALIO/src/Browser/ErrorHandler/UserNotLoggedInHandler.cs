@@ -27,8 +27,8 @@ namespace NORSALIO.Browser.ErrorHandler
 		{ this.foldersPane = foldersPane; }
 		
 		/// <summary>
-		/// An instance built this way throws NullReferenceException on any
-		/// UserNotLoggedInException, because MarkError is called on a null pane.
+		/// An instance built this way marks no entry on a
+		/// UserNotLoggedInException, because it has no pane.
 		/// </summary>
 		public UserNotLoggedInHandler() : base(true) {}
 		
@@ -36,11 +36,12 @@ namespace NORSALIO.Browser.ErrorHandler
 		{
 			if (args.Error is UserNotLoggedInException)
 			{
-				// Always silent: the entry is marked and nothing is shown.
+				// Always silent: the entry is marked when a pane is set and nothing is shown.
 				args.StopProcessing = true;
 				// this interrupts the operation when the user has not logged in
 				// to the ticket authentication server
-				foldersPane.MarkError(args.Entry);
+				if (foldersPane != null)
+					foldersPane.MarkError(args.Entry);
 			}
 		}
 	}
