@@ -118,6 +118,7 @@ namespace NORSALIO.Browser.Model.FS
 								}
 							}
 							finally {
+								Marshal.FreeCoTaskMem(child);
 								child = IntPtr.Zero;
 								fetchedChildren = 0;
 								folderContent.GetNext(1, ref child, ref fetchedChildren);
