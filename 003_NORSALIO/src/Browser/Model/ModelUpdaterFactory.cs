@@ -209,7 +209,7 @@ namespace NORSALIO.Browser.Model
             // navigator, built from the folder data.
             if (folder.Key is SearchResultKey)
             {
-                return GetSearchResultNavigator(THRUFolderKey.FromData(folder.Data));
+                return new SearchResultNavigator(this.WebService, this.model, THRUFolderKey.FromData(folder.Data));
             }
             
             return new THRUNavigator(folder, model, this.WebService);
