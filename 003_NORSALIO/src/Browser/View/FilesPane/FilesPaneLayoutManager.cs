@@ -51,6 +51,18 @@ namespace NORSALIO.Browser.View.FilesPane
 
 			UpdateStyles(panel.RowStyles, row, delegate(SizeType type, float height) { return new RowStyle(type, height); });
 			UpdateStyles(panel.ColumnStyles, column, delegate(SizeType type, float width) { return new ColumnStyle(type, width); });
+
+			// With a single edge placed after the center, the center is the first row or column.
+			if (row == 2 && template[FilesPaneAreaPosition.Top	] == null)
+			{
+				panel.RowStyles[0] = new RowStyle(SizeType.Percent, 100f);
+				panel.RowStyles[1] = new RowStyle(SizeType.AutoSize, 0f);
+			}
+			if (column == 2 && template[FilesPaneAreaPosition.Left	] == null)
+			{
+				panel.ColumnStyles[0] = new ColumnStyle(SizeType.Percent, 100f);
+				panel.ColumnStyles[1] = new ColumnStyle(SizeType.AutoSize, 0f);
+			}
 		}
 
 		/// <summary>
@@ -65,7 +77,8 @@ namespace NORSALIO.Browser.View.FilesPane
 
 			PlaceInColumn(template[FilesPaneAreaPosition.Left	], row, column, delegate { column++; } );
 			PlaceInColumn(template[FilesPaneAreaPosition.Center], row, column, delegate { column++; } );
-			PlaceInColumn(template[FilesPaneAreaPosition.Right	], row, column, delegate { row++; } );
+			PlaceInColumn(template[FilesPaneAreaPosition.Right	], row, column, delegate { } );
+			row++;
 
 			PlaceInRow(template[FilesPaneAreaPosition.Bottom], row, delegate { } );
 		}
