@@ -194,6 +194,7 @@ namespace NORSALIO.Browser.View.FilesPane
 		{
 			EntryDescription desc = new EntryDescription(entry);
 
+			item.SubItems.Clear();
 			item.Text = entry.Name;
 			item.Tag = desc;
 			// Subitems are appended, so their order follows the column checks below: size, type,
