@@ -8,11 +8,11 @@ namespace NORSALIO.Browser.View.FilesPane
         NONE = 0,
         NAME = 1,
         SIZE = 2,
-        TYPE = 3,
-        MODIFIED = 4,
-        CREATED = 5,
+        TYPE = 4,
+        MODIFIED = 8,
+        CREATED = 16,
         /// <summary>
-        /// ALL is 1|2|3|4|5, which comes to 7. DEFAULT takes the same value.
+        /// ALL is 1|2|4|8|16, which comes to 31. DEFAULT takes the same value.
         /// </summary>
         ALL = NAME | SIZE | TYPE | MODIFIED | CREATED,
         DEFAULT = ALL
