@@ -34,14 +34,14 @@ namespace NORSALIO.Common.CollectionUtils
 			}
 
 			/// <summary>
-			/// Bounds are clamped to the list: on 5 items, (-2, 10) gives all 5. Start must not
-			/// exceed the list length.
+			/// Bounds are clamped to the list: on 5 items, (-2, 10) gives all 5. A range that is
+			/// empty after clamping gives an empty slice.
 			/// </summary>
 			private ElementType[] GetSlice( int start, int end )
 			{
 				end = Math.Min( end, list.Count );
 				start = Math.Max( start, 0 );
-				if ( start == end )	return new ElementType[0];
+				if ( start >= end )	return new ElementType[0];
 
 				ElementType[] dst = new ElementType[end-start];
 				list.CopyTo( start, dst, 0, end-start );
