@@ -36,7 +36,7 @@ namespace NORSALIO.Common.GUI
 		public void SetItem(MenuItemType type, MenuItem item)
 		{
 			// Only the first placeholder of a type is filled; an unknown type is ignored.
-			MenuTemplateItem template = templates.Find(t => t.type.Equals(type));
+			MenuTemplateItem template = templates.Find(t => !t.isSeparator && t.type.Equals(type));
 			if (template != null)
 			{
 				template.item = item;
@@ -45,7 +45,7 @@ namespace NORSALIO.Common.GUI
 
 		public MenuItem GetMenuItem(MenuItemType type)
 		{
-			MenuTemplateItem template = templates.Find(t => t.type.Equals(type));
+			MenuTemplateItem template = templates.Find(t => !t.isSeparator && t.type.Equals(type));
 			return template != null ? template.item : null;
 		}
 
