@@ -68,7 +68,18 @@ namespace NORSALIO.Common.GUI.ExtListView
         /// </summary>
         public IconedListViewItem(IExtListView parent)
         {
-            parent.HandleCreated += OnParentHandleCreated;
+            WeakReference weakSelf = new WeakReference(this);
+            EventHandler handler = null;
+            handler = delegate(object sender, EventArgs e) {
+                IconedListViewItem item = (IconedListViewItem)weakSelf.Target;
+                if (item == null) {
+                    parent.HandleCreated -= handler;
+                }
+                else {
+                    item.OnParentHandleCreated(sender, e);
+                }
+            };
+            parent.HandleCreated += handler;
         }
 
         public IconedListViewItem() :
