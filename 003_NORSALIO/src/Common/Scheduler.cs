@@ -12,7 +12,7 @@ namespace NORSALIO.Common
 	{
 		public void AddTask(ISchedulerTask task)
 		{
-			lock(this)
+			lock(taskLock)
 			{
 				taskList.Add(task);
 			}
@@ -20,7 +20,7 @@ namespace NORSALIO.Common
 
 		public void RemoveTask(ISchedulerTask task)
 		{
-			lock(this)
+			lock(taskLock)
 			{
 				taskList.Remove(task);
 			}
@@ -77,7 +77,7 @@ namespace NORSALIO.Common
 				{
 					WaitHandle timerDone = new ManualResetEvent(true);
 					timer.Dispose(timerDone);
-					// If we set the timeout while the timer callback is running we should WAIT to shut down
+					// A running callback is not waited for: its tasks wait for the GUI thread, which calls Stop
 					timerDone.WaitOne();
 					timer = null;
 				}
@@ -86,9 +86,15 @@ namespace NORSALIO.Common
 
 		private void OnTimer(object state)
 		{
-			if (taskList != null)
+			IList tasks = taskList;
+			if (tasks != null)
 			{
-				foreach (ISchedulerTask task in taskList)
+				ArrayList snapshot;
+				lock(taskLock)
+				{
+					snapshot = new ArrayList(tasks);
+				}
+				foreach (ISchedulerTask task in snapshot)
 					task.PerformTask();
 			}
 		}
@@ -102,6 +108,7 @@ namespace NORSALIO.Common
 
 		#endregion
 
+		private readonly object taskLock = new object();
 		private IList taskList = new ArrayList();
 		private long interval;
 		private System.Threading.Timer timer;
