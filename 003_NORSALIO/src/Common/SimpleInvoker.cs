@@ -59,10 +59,10 @@ namespace NORSALIO.Common
 			}
 			
 			/// <summary>
-			/// Nothing here sets this event; completion is reported through IsCompleted and
-			/// CompletedSynchronously.
+			/// This event is created signalled, since the call has already completed; completion is also
+			/// reported through IsCompleted and CompletedSynchronously.
 			/// </summary>
-			public WaitHandle asyncWaitHandle = new ManualResetEvent(false);
+			public WaitHandle asyncWaitHandle = new ManualResetEvent(true);
 		}
 	}
 }
