@@ -19,7 +19,7 @@ namespace NORSALIO.Common.StringUtils
             // Matches a self-closing br tag in any case, such as "<br/>" or "< BR />". A bare
             // "<br>" with no slash is left unchanged. It becomes a Windows line break, which makes
             // this the inverse of the "\r\n" entry in ToHtml.
-            htmlRegexes.Add(new Regex(@"<\s*br.*?/.*?>", RegexOptions.IgnoreCase | RegexOptions.Multiline), "\r\n");
+            htmlRegexes.Add(new Regex(@"<\s*br[^>]*?/[^>]*?>", RegexOptions.IgnoreCase | RegexOptions.Multiline), "\r\n");
 
             // Insertion order matters here. "&" must be escaped before "<", ">" and the line break
             // add their own ampersands. Otherwise "<" would become "&amp;lt;".
