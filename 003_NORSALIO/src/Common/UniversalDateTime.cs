@@ -102,7 +102,7 @@ namespace NORSALIO.Common
 
 		public override int GetHashCode()
 		{
-			return dateTime.GetHashCode();
+			return UniversalTime.GetHashCode();
 		}
 
 		public bool Differs(UniversalDateTime other, int accuracy)
