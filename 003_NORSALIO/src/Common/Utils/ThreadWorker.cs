@@ -52,24 +52,25 @@ namespace NORSALIO.Common.Utils
             // BeginInvoke runs DoWork on a thread-pool thread. The callback runs after DoWork
             // ends.
             DoWork.BeginInvoke(param, delegate(IAsyncResult ar) {
+                Exception error = null;
                 try {
                     try {
                         // EndInvoke rethrows any exception from DoWork, and that exception goes to
                         // Finished. A null exception means success.
                         DoWork.EndInvoke(ar);
-                        Fire.Using(invoke).Event(Finished, (Exception)null);
                     }
                     catch(Exception ex) {
-                        Fire.Using(invoke).Event(Finished, ex);
+                        error = ex;
                     }
                 }
                 finally {
-                    // Cleared in finally, so IsRunning drops and waiters wake even if raising
-                    // Finished throws.
+                    // Cleared before Finished is raised, so waiters wake and a Finished handler
+                    // may start a new job.
                     IsRunning = false;
                     IsCanceledInt = false;
                     finish.Set();
                 }
+                Fire.Using(invoke).Event(Finished, error);
             }, null);
         }
 
