@@ -309,7 +309,7 @@ namespace NORSALIO.Config {
             string url = storage.GetParam( new AppParam( rootRegistryKey, "ProxyUrl" ), "" );
             string port = storage.GetParam( new AppParam( rootRegistryKey, "ProxyPort" ), "" );
             try {
-                return new Uri( url + ":" + port ).IsAbsoluteUri;
+                return new Uri( With.Schema( url + ":" + port, "http://" ) ).IsAbsoluteUri;
             } catch( Exception ) {
                 return false;
             }
