@@ -68,6 +68,8 @@ namespace NORSALIO.Config
                 return null;
             }
             if (viewNumber == VIEW_SMALLICON)
+                return View.SmallIcon;
+            else if (viewNumber == VIEW_LARGEICON)
                 return View.LargeIcon;
             else if (viewNumber == VIEW_LIST)
                 return View.List;
