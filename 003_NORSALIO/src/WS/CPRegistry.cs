@@ -129,9 +129,9 @@ namespace NORSALIO.WS
 		{
 			IServerKey serverKey = cp.Server;
 			
-			// Before the assignment, oldCp is the bare server-only parameters, so BeforeCPChanged
-			// always compares against the blank form and not the previous stored value.
-			IConnectionParameters oldCp = CP.From( serverKey );
+			// Before the assignment, oldCp is the stored parameters, or the bare server-only
+			// parameters for a new key, so BeforeCPChanged compares against the previous value.
+			IConnectionParameters oldCp = cps.ContainsKey( serverKey ) ? cps[ serverKey ] : CP.From( serverKey );
 
 			// Notify listeners about to change CP
 			if ( !cp.Equals( oldCp ) )
