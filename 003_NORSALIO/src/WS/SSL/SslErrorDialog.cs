@@ -36,9 +36,10 @@ namespace NORSALIO.WS.SSL
 		private string GetCn(string cn)
 		{
 			// Takes the text after "CN=" up to the next comma, or to the end; e.g. "CN=host,
-			// O=Org" gives "host". A name with no "CN=" makes IndexOf return -1 and the calls
-			// below throw.
+			// O=Org" gives "host". A name with no "CN=" is returned whole.
 			int cnStart = cn.IndexOf("CN=");
+			if (cnStart == -1)
+				return cn;
 			int commaInd = cn.IndexOf(",", cnStart);
 			return cn.Substring(cnStart + 3, commaInd == -1 ? cn.Length - cnStart  - 3: commaInd - cnStart - 3);
 		}
