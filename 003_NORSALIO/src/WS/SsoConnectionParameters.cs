@@ -75,7 +75,7 @@ namespace NORSALIO.WS
 
         public override int GetHashCode()
         {
-            return server.GetHashCode();
+            return TicketServerUrl == null ? 0 : WsUrlUtils.StripLastSlash(TicketServerUrl).GetHashCode();
         }
     }
 }
