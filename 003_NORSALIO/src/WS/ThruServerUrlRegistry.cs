@@ -32,9 +32,12 @@ namespace NORSALIO.WS
 
         public SsoServerKey GetActualTicketServer(SsoServerKey server)
         {
-            if (tickets.ContainsKey(server.TicketServerUrl))
-                return SsoServerKey.FromTicket(server.TicketServerUrl, tickets[server.TicketServerUrl]);
-            return server;
+            lock (this)
+            {
+                if (tickets.ContainsKey(server.TicketServerUrl))
+                    return SsoServerKey.FromTicket(server.TicketServerUrl, tickets[server.TicketServerUrl]);
+                return server;
+            }
         }
 
     }
