@@ -129,7 +129,7 @@ namespace NORSALIO.Controller
             try
             {
                 installStatus = DBUtils.DeployDatabase();
-                return true;
+                return installStatus == DBUtils.InstallStatus.OK;
             }
             catch (DBInstallException ex)
             {
@@ -177,8 +177,10 @@ namespace NORSALIO.Controller
             {
                 return LotusInstallationType.NOT_INSTALLED;    
             }
-            // The MultiUser value is cast straight to int; 0 means single user.
-            return ((int)lotusNotesKey.GetValue("MultiUser") == 0)
+            // The MultiUser value is read as an int; 0 or a missing value means single user.
+            int multiUser;
+            int.TryParse(Convert.ToString(lotusNotesKey.GetValue("MultiUser")), out multiUser);
+            return (multiUser == 0)
                        ? LotusInstallationType.SINGLE_USER
                        : LotusInstallationType.MULTI_USER;
         }
