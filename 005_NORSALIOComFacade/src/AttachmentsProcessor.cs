@@ -100,9 +100,9 @@ namespace NORSALIO.ComFacade
         public void RestoreState()
         {
             attachments.RestoreState();
-            // Restores the field without the Server setter, so the details view keeps its last
+            // Restores through the Server setter, so the details view follows the restored
             // server.
-            server = previousServer;
+            Server = previousServer;
         }
 
         /// <summary>
