@@ -52,10 +52,11 @@ namespace NORSALIO.ComFacade
         {
             lock (registry)
             {
-                // Pushed even if the id was not registered, so removing the same id twice later
-                // hands it out twice.
-                registry.Remove(id);
-                idsToReuse.Push(id);
+                // Pushed only when the id was registered, so each freed id is handed out once.
+                if (registry.Remove(id))
+                {
+                    idsToReuse.Push(id);
+                }
             }
         }
     }
