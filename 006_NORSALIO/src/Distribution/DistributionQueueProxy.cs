@@ -50,7 +50,7 @@ namespace NORSALIO.Distribution
             {
                 queue.Peek(DistributionStatus.PENDING);
             }
-            catch (RemotingException)
+            catch (Exception)
             {
                 // The fallback reads the same user's queue from the file, so queued tasks stay
                 // visible while the remote side is down.

@@ -51,10 +51,10 @@ namespace NORSALIO.Distribution
                 // result is ignored.
                 queue.Peek(DistributionStatus.Open);
             }
-            catch (RemotingException)
+            catch (System.Exception)
             {
-                // Only RemotingException triggers the fallback; other exceptions from the probe
-                // propagate and leave queue set to the remote proxy.
+                // Any failure of the probe, a socket failure too, triggers the fallback, so no
+                // dead remote proxy is kept.
                 queue = new DistributionQueueLoader(userData, filename);
             }
         }
