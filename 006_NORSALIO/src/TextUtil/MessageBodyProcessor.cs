@@ -21,9 +21,8 @@ namespace NORSALIO.TextUtil
                 return body;
 
             Match m = cutHTMLBodyRegex.Match(body);
-            // A failed Match still has one group, so this never throws. A body without body tags
-            // yields an empty string.
-            if (m.Groups.Count == 0)
+            // A body without body tags is rejected.
+            if (!m.Success)
             {
                 throw new ArgumentException("Message body doesn't contain html tags <BODY>...</BODY>:\n" + body);
             }
