@@ -55,7 +55,7 @@ namespace NORSALIO.TransferManager.Config.GUI
 			try
 			{
 				// int.Parse also throws OverflowException for text beyond int range, and that
-				// exception is not caught here.
+				// exception is handled like text that does not parse.
 				int val = int.Parse(text);
 				if( val < 1)
 				{
@@ -63,6 +63,10 @@ namespace NORSALIO.TransferManager.Config.GUI
 				}
 			}
 			catch (FormatException)
+			{
+				ProcessNotAllowedNumber(upDown);
+			}
+			catch (OverflowException)
 			{
 				ProcessNotAllowedNumber(upDown);
 			}
