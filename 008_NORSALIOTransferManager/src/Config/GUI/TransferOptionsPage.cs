@@ -72,15 +72,18 @@ namespace NORSALIO.TransferManager.Config.GUI
         protected override void Dispose(bool disposing)
         {
             // Unhooks exactly the handlers added in Init, so both lists must change together; this
-            // assumes Init ran, since pageControls is otherwise unset.
-            pageControls.restart.CheckedChanged -= OnValueChanged;
-            pageControls.maxDelay.Validated -= OnValueChanged;
-            pageControls.maxDelay.ValueChanged -= OnValueChanged;
-            pageControls.maxDelay.TextChanged -= OnValueChanged;
-            pageControls.retriesCount.Validated -= OnValueChanged;
-            pageControls.retriesCount.ValueChanged -= OnValueChanged;
-            pageControls.retriesCount.TextChanged -= OnValueChanged;
-            pageControls.needOverride.CheckedChanged -= OnValueChanged;
+            // is skipped when Init never ran, since pageControls is then unset.
+            if (pageControls != null)
+            {
+                pageControls.restart.CheckedChanged -= OnValueChanged;
+                pageControls.maxDelay.Validated -= OnValueChanged;
+                pageControls.maxDelay.ValueChanged -= OnValueChanged;
+                pageControls.maxDelay.TextChanged -= OnValueChanged;
+                pageControls.retriesCount.Validated -= OnValueChanged;
+                pageControls.retriesCount.ValueChanged -= OnValueChanged;
+                pageControls.retriesCount.TextChanged -= OnValueChanged;
+                pageControls.needOverride.CheckedChanged -= OnValueChanged;
+            }
             // Base disposal runs only when disposing is true.
             if (disposing) base.Dispose(disposing);                            
         }
