@@ -362,11 +362,14 @@ public class DistributionUploadManager : IDistributionUploadManager, IDistTransf
 									try
 									{
 												uploadQueue.DisableSubsequentItemsStart();
-												ApplyToItems(distr, (transferItem) =>
+												lock (this)
 												{
-															UnregisterLocalAttachmentItem(transferItem);
-															uploadQueue.AbortAndRemove(transferItem);
-												});
+															ApplyToItems(distr, (transferItem) =>
+															{
+																		UnregisterLocalAttachmentItem(transferItem);
+																		uploadQueue.AbortAndRemove(transferItem);
+															});
+												}
 												distr.LocalAttachments
 															.ForEach(att =>
 															{
