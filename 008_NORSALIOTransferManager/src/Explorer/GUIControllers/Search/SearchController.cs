@@ -30,6 +30,7 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers.Search
 		private ErrorHandlersChain handlers;
 		private SearchErrorHandler errorHandler;
 		private SearchFolder lastSearchFolder;
+		private int searchRequest;
 		private bool firstTime;
 		private static int MAX_SEARCH_LENGTH = 7999;
 		
@@ -156,9 +157,10 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers.Search
 		{
 			// The restart is chained to the running loader's AfterModelUpdate, so the new search
 			// starts only after the old one has finished.
+			int request = ++searchRequest;
 			if (searchLoader != null)
 			{
-				searchLoader.AfterModelUpdate += delegate { StartSearch(searchFolder); };		// kind of a callback
+				searchLoader.AfterModelUpdate += delegate { if (request == searchRequest) StartSearch(searchFolder); };		// kind of a callback
 				StopSearch();													// aborts the asynchronous operation
 			}
 			else
@@ -173,11 +175,14 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers.Search
 			lastSearchFolder = searchFolder;
 			
 			searchView.SearchStarted();
-			searchLoader = browser.UpdaterFactory.GetSearchFolderLoader(searchFolder);
+			IModelUpdater loader = browser.UpdaterFactory.GetSearchFolderLoader(searchFolder);
+			searchLoader = loader;
 			// Errors pass through the handler chain; the last handler stops the search.
 			searchLoader.ErrorUpdating += handlers.HandleError;
 			searchLoader.AfterModelUpdate += delegate
 			{
+				// A loader that has already been replaced by a newer search leaves the field alone.
+				if (searchLoader != null && searchLoader != loader) return;
 				// Clearing the field marks that no search is running, so the next Search starts at
 				// once.
 				searchLoader = null;
