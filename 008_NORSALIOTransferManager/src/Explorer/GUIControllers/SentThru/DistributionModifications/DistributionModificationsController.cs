@@ -125,7 +125,8 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers.SentThru.Distribution
          openTimer.Stop();
          // Close timer is not started, so a click-opened panel has no timeout.
          activeToolTip = true;
-         ShowPanel();
+         if ( !distributionModificationPanel.Visible )
+            ShowPanel();
       }
 
       bool activeToolTip = false;
