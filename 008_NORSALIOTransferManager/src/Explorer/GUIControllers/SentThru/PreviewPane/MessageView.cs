@@ -72,8 +72,13 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers.SentThru.PreviewPane
             {
                 OpenBrowser.AtUrl(e.Url.ToString());
                 e.Cancel = true;
+                return;
             }
             navigationAllowed = false;
+            if (this.browser.Document == null)
+            {
+                return;
+            }
             this.browser.Document.Focusing -= FireGotFocus;
             this.browser.Document.LosingFocus -= FireLostFocus;
             this.browser.Document.MouseUp -= FireSelectionChanged;
