@@ -25,7 +25,8 @@ namespace NORSALIO.TransferManager.Explorer.Utils
 
 		public void Visit(IFolder folder)
 		{
-			downloadPossible = TransferUtils.IsDownloadable((THRUFolder)folder);
+			var thruFolder = folder as THRUFolder;
+			downloadPossible = thruFolder != null && TransferUtils.IsDownloadable(thruFolder);
 		}
 
 		/// <summary>
