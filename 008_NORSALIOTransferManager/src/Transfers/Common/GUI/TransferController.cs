@@ -502,6 +502,7 @@ namespace NORSALIO.TransferManager.Transfers.Common.GUI
             // Disposing also clears the queue.
             transferQueue.Clear();
             TransferList.SelectedIndexChanged -= SelectedIndexChanged;
+            ((ListView)transferDisplay.TransferView).ItemActivate -= OnItemActivate;
             detailsRegistry.Clear();
         }
 
