@@ -56,6 +56,7 @@ namespace NORSALIO.TransferManager.Transfers.Common.Items
             {
                 if (service.InProgress)
                 {
+                    UnsubscribeFromService();
                     service.Stop();
                     service = null;
                 }
