@@ -54,6 +54,8 @@ namespace NORSALIO.TransferManager.Transfers.Download
             }
             else
             {
+                bool foundBefore = validItemFound;
+                validItemFound = false;
                 item.Traverse(this);
                 // A folder is kept when a permitted folder was found during its walk. The kept
                 // folder then skips permission checks so its permitted descendants can continue.
@@ -67,7 +69,8 @@ namespace NORSALIO.TransferManager.Transfers.Download
                 {
                     ((IModifiableTransferItem)item).SkipPermissionChecks = true;
                 }
-                // The flag is cleared only after a direct child of the root, so each top-level
+                validItemFound = foundBefore || validItemFound;
+                // The flag is cleared after a direct child of the root, so each top-level
                 // subfolder is judged separately.
                 if (item.Parent == root)
                     validItemFound = false;
