@@ -29,6 +29,8 @@ namespace NORSALIO.TransferManager.Transfers.Download {
       symbols.Add("+");
       symbols.Add("!");
       symbols.Add("?");
+      symbols.Add("{");
+      symbols.Add("}");
     }
 
     public DuplicateFileRenamer(RenamerInfo info) {
