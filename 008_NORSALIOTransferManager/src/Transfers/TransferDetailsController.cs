@@ -59,8 +59,7 @@ namespace NORSALIO.TransferManager.Transfers
             form.SourceFolderPath = paths.SourcePath;
             form.DestinationPath = paths.DestinationPath;
             folderPaths = paths;
-            // The root folder has no row of its own; index -1 makes its first child land at row 0,
-            // because rows are computed as folder index + child index + 1.
+            // The root folder has no row of its own, so it is indexed as -1.
             AddFolderToIndex(folder, -1);
             // пошли по всей папке
             WalkFolder(folder);
@@ -101,16 +100,25 @@ namespace NORSALIO.TransferManager.Transfers
             IFolderTransferItem folder = transferItem.Parent;
             if (folderIndex.ContainsKey(folder))
             {
-                // Example: a folder at row 4 and a file at child index 2 gives row 4 + 2 + 1 = 7.
-                // This only holds if the children were added in the same order as their indexes.
-                index = (int)folderIndex[folder] + index + 1;
-                IconedListViewItem item = view.GetItem(index);
+                // The file's row is looked up by its tag, since subfolder rows may lie between
+                // the folder's row and the file's row.
+                IconedListViewItem item = FindFileRow(transferItem);
                 if (item != null)
                 {
                     item.SetSubItemIconIndex(1, UploadItemDescriptor.GetFileIconIndex(transferItem));
                     item.ToolTipText = GetToolTip(transferItem);
                 }
             }
+        }
+
+        private IconedListViewItem FindFileRow(ITransferItem transferItem)
+        {
+            foreach (IconedListViewItem item in view.Items)
+            {
+                if (ReferenceEquals(item.Tag, transferItem))
+                    return item;
+            }
+            return null;
         }
 
         public void VisitFileTransferItem(IFileTransferItem file)
