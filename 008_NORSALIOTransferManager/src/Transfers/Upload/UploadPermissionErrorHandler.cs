@@ -148,8 +148,8 @@ namespace NORSALIO.TransferManager.Transfers.Upload
         private void EndProcessing(IModifiableTransferItem item)
         {
             uploadQueue.EnableSubsequentItemsStart();
-            // The parent stays disabled even after processing ends; only the queue is re-enabled.
-            if (item.Parent != null) item.Parent.DisableSubsequentItemsStart();
+            // The parent is re-enabled together with the queue once processing ends.
+            if (item.Parent != null) item.Parent.EnableSubsequentItemsStart();
         }
 
         private void StartProcessing(IModifiableTransferItem item)
