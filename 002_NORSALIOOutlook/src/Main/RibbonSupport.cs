@@ -88,7 +88,7 @@ namespace NORSALIO.Outlook.Main
 
         public void StandardButtonClick(IRibbonControl control, ref bool cancelDefault)
         {
-            // The listener returns true when it handled the action, so Outlook's default action is
+            // The listener returns false when it handled the action, so Outlook's default action is
             // cancelled only in that case.
             cancelDefault = !GetRibbonListener(control).ExecuteAction(control.Id);
         }

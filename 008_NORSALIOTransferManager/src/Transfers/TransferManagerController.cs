@@ -327,8 +327,8 @@ namespace NORSALIO.TransferManager.Transfers
 
         /// <summary>
         /// When both queues go idle, the window flashes if any item failed during the session, and
-        /// the error flag is then reset. Otherwise, if no dialog is open, the window is toggled
-        /// back from the tray.
+        /// the error flag is then reset. Otherwise, if no dialog is open, a visible window is hidden
+        /// to the tray.
         /// </summary>
         private void NotifyCompleteIfNeed()
         {

@@ -96,8 +96,8 @@ namespace NORSALIO.Utils
             ShortcutOptions tmDesktopShortcut = new ShortcutOptions(PathHelper.PathToTransferManager(), PathHelper.PathToDesktop(true),
                 TM_SHORTCUT_NAME, PathUtil.InstallationPath(), PathHelper.PathToTransferManager(), "");
 
-            // Single-user client installs get per-user desktop and start-menu shortcuts;
-            // multi-user or missing installs get the common folders.
+            // Single-user client installs get the common (all users) desktop and start-menu
+            // shortcuts; multi-user or missing installs get per-user ones.
             bool singleUser = (installationType == LotusInstallationType.SINGLE_USER);
 
             ShortcutOptions dbDesktopShortcut = SetupDBShortcut(PathHelper.PathToDesktop(singleUser));
