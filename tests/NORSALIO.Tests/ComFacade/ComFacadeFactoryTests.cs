@@ -56,6 +56,9 @@ namespace NORSALIO.Tests.ComFacade
 
             host.Factory.RemoveAttachmentsProcessorWithId(processor.GetId());
             Assert.Throws<KeyNotFoundException>(() => host.Factory.GetAttachmentsProcessorById(processor.GetId()));
+            // Removed twice, the id is still handed out only once.
+            host.Factory.RemoveAttachmentsProcessorWithId(processor.GetId());
+            Assert.NotEqual(host.Factory.GetAttachmentsProcessor().GetId(), host.Factory.GetAttachmentsProcessor().GetId());
         }
 
         /// <summary>

@@ -123,6 +123,19 @@ namespace NORSALIO.Tests.Core
             }
         }
 
+        /// <summary>The explorer's icon views, stored as numbers, load back as the views they were.</summary>
+        [Fact]
+        public void ExplorerIconViewsLoadBackAsSaved()
+        {
+            IPropertyStorer storer = new ListViewViewPropertyStorer(new RegistryAppConfigStorage());
+            PropertyKey viewMode = new PropertyKey("Explorer", "ViewMode", false);
+            foreach (System.Windows.Forms.View view in new[] { System.Windows.Forms.View.SmallIcon, System.Windows.Forms.View.LargeIcon })
+            {
+                storer.Save(view, key, viewMode);
+                Assert.Equal(view, storer.Load(key, viewMode));
+            }
+        }
+
         [Fact]
         public void ModelIsWrittenAndLoadedBackThroughTheStorers()
         {

@@ -1,3 +1,4 @@
+extern alias outlook;
 using System.Linq;
 using System.Windows.Forms;
 using Microsoft.Office.Interop.Outlook;
@@ -104,6 +105,18 @@ namespace NORSALIO.Tests.Outlook
             Assert.False(inspector.Closed);
             Assert.Equal("Drafts", ((MailItemClass)inspector.CurrentItem).Folder.Name);
             inspector.Close(OlInspectorClose.olDiscard);
+        }
+
+        /// <summary>
+        /// The HTML a send takes from the message: the body's content once, an unclosed span too,
+        /// and a body without body tags refused rather than sent empty.
+        /// </summary>
+        [Fact]
+        public void MessageBodyIsTakenOnce()
+        {
+            Assert.Equal("<style>p{}</style>a<span x>b</span>", outlook::NORSALIO.Outlook.Main.MessageBodyProcessor.RemoveOLSpan(
+                outlook::NORSALIO.Outlook.Main.MessageBodyProcessor.ProcessHTMLBody("<head><style>p{}</style></head><body>a<span x>b</body>")));
+            Assert.Throws<System.ArgumentException>(() => outlook::NORSALIO.Outlook.Main.MessageBodyProcessor.ProcessHTMLBody("<p>Hi</p>"));
         }
 
         /// <summary>An empty To field: the add-in's own validation message, and the message stays open in Drafts.</summary>

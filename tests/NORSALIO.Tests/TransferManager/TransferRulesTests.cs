@@ -67,6 +67,10 @@ namespace NORSALIO.Tests.TransferManager
                 File.WriteAllText(Path.Combine(dir.FullName, "report[1].txt"), "");
                 dir.CreateSubdirectory("report[4].txt");
                 string free = Path.Combine(dir.FullName, "other.txt");
+                // Braces in the name are taken as they are, not as a pattern.
+                File.WriteAllText(Path.Combine(dir.FullName, "plan{1}.txt"), "");
+                File.WriteAllText(Path.Combine(dir.FullName, "plan{1}[1].txt"), "");
+                Assert.Equal(Path.Combine(dir.FullName, "plan{1}[2].txt"), new DuplicateFileRenamer(new FileRenamerInfo(Path.Combine(dir.FullName, "plan{1}.txt"))).GetNewName());
 
                 Assert.Equal(Path.Combine(dir.FullName, "report[5].txt"), new DuplicateFileRenamer(new FileRenamerInfo(Path.Combine(dir.FullName, "report.txt"))).GetNewName());
                 Assert.Equal(free, new DuplicateFileRenamer(new FileRenamerInfo(free)).GetNewName());
