@@ -68,18 +68,18 @@ namespace NORSALIO.Config {
         #endregion
 
         /// <summary>
-        /// The add and remove accessors are synchronized, but FireParameterChanged reads ih without
-        /// taking the lock.
+        /// The add and remove accessors are synchronized, but FireParameterChanged reads
+        /// configurationUpdated without taking the lock.
         /// </summary>
-        private ConfigurationUpdatedHandler ih = null;
+        private ConfigurationUpdatedHandler configurationUpdated = null;
         public event ConfigurationUpdatedHandler OnConfigurationUpdated {
             [MethodImpl(MethodImplOptions.Synchronized)]
             add {
-                ih += value;
+                configurationUpdated += value;
             }
             [MethodImpl(MethodImplOptions.Synchronized)]                
             remove { 
-                ih -= value;
+                configurationUpdated -= value;
             }
         }
 
@@ -88,7 +88,7 @@ namespace NORSALIO.Config {
         /// whole model.
         /// </summary>
         public void FireParameterChanged(Dictionary<String, Pair<object, object>> changes) {
-            if (ih != null) ih(this, changes);
+            if (configurationUpdated != null) configurationUpdated(this, changes);
         }
     }
 }

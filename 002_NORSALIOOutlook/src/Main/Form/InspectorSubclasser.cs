@@ -33,8 +33,8 @@ namespace NORSALIO.Outlook.Main.Form
             {
                 log.Debug("Release handle " + id);
                 isDisposed = true;
-                Fire.Event(co, Handle, this);
-                if (co != null) co(Handle, this);
+                Fire.Event(disposedHandlers, Handle, this);
+                if (disposedHandlers != null) disposedHandlers(Handle, this);
                 ReleaseHandle();
                 DestroyHandle();
             }
@@ -84,10 +84,10 @@ namespace NORSALIO.Outlook.Main.Form
         public event BinaryAction<IntPtr, InspectorSubclasser> Disposed
         {
             [MethodImpl(MethodImplOptions.Synchronized)]
-            add { co = (BinaryAction<IntPtr, InspectorSubclasser>)Delegate.Combine(co, value); }
+            add { disposedHandlers = (BinaryAction<IntPtr, InspectorSubclasser>)Delegate.Combine(disposedHandlers, value); }
 
             [MethodImpl(MethodImplOptions.Synchronized)]
-            remove { co = (BinaryAction<IntPtr, InspectorSubclasser>)Delegate.Remove(co, value); }
+            remove { disposedHandlers = (BinaryAction<IntPtr, InspectorSubclasser>)Delegate.Remove(disposedHandlers, value); }
         }
 
         protected override void WndProc(ref Message m)
@@ -145,6 +145,6 @@ namespace NORSALIO.Outlook.Main.Form
         private bool inActivate = false;
         private bool closed = false;
         private IntPtr hWnd;
-        private BinaryAction<IntPtr, InspectorSubclasser> co;
+        private BinaryAction<IntPtr, InspectorSubclasser> disposedHandlers;
     }
 }

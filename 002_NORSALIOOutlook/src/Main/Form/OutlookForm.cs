@@ -17,7 +17,7 @@ namespace NORSALIO.Outlook.Main.Form
 	    /// Default implementation invokes the "Controls" property by name, ignoring case, through
 	    /// reflection.
 	    /// </summary>
-	    static Converter<MSForms.UserForm, MSForms.Controls> cq=
+	    static Converter<MSForms.UserForm, MSForms.Controls> defaultImplementation=
 	        new Converter<MSForms.UserForm, MSForms.Controls>(
 	                delegate (MSForms.UserForm form)
 	                {
@@ -30,6 +30,6 @@ namespace NORSALIO.Outlook.Main.Form
 		/// <summary>
 		/// Public and replaceable, so callers can swap in another converter.
 		/// </summary>
-		public static Converter<MSForms.UserForm, MSForms.Controls> implementation= cq;
+		public static Converter<MSForms.UserForm, MSForms.Controls> implementation= defaultImplementation;
 	}
 }

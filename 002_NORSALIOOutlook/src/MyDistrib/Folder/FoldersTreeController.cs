@@ -155,9 +155,9 @@ namespace NORSALIO.Outlook.MyDistrib.Folder
 				// configuration see the new folder.
 				NORSALIO.Common.CollectionUtils.Fire.Event<Dictionary<string, string>, MAPIFolder, Dictionary<string, string>, MAPIFolder>(FolderChanged, replacementMap, newFolder);
 			}
-			catch(DistFolderContainsInvalidItemsException ivnValidItemsEx)
+			catch(DistFolderContainsInvalidItemsException invalidItemsEx)
 			{
-				newFolder = SelectNewDistFolder(FolderValidityStatus.CONTAINS_INVALID_ITEMS, ivnValidItemsEx.Folder);
+				newFolder = SelectNewDistFolder(FolderValidityStatus.CONTAINS_INVALID_ITEMS, invalidItemsEx.Folder);
 			}				
 
 			return newFolder;

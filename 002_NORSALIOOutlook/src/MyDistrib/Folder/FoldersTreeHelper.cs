@@ -76,11 +76,11 @@ namespace NORSALIO.Outlook.MyDistrib.Folder
 					{
 						// The EntryID has to be read before Move because the moved item gets a new
 						// one.
-						string entryButWaitFirst = mailItem.EntryID;
+						string oldEntryID = mailItem.EntryID;
 						var movedItem = mailItem.Move(newFolder);
 						var movedMailItem = (_MailItem)movedItem;
-						string andThenMap = movedMailItem.EntryID;
-						replacementMap.Add(entryButWaitFirst, andThenMap);
+						string newEntryID = movedMailItem.EntryID;
+						replacementMap.Add(oldEntryID, newEntryID);
 					}
 				}
 				finally

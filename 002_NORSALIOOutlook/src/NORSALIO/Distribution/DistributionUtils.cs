@@ -189,8 +189,8 @@ namespace NORSALIO.Distribution
 
         private string GetFolderPath(IServerKey server, int folderId)
         {
-            NORSALIOFolderData fileData = GetWS(server).GetFolder(folderId);
-            if (fileData.IsDeleted)
+            NORSALIOFolderData folderData = GetWS(server).GetFolder(folderId);
+            if (folderData.IsDeleted)
                 throw new FileFolderDeletedException(true);
             return GetWS(server).GetFolderPath(folderId);
         }

@@ -231,9 +231,9 @@ namespace NORSALIO.WS.Login
                     return s;
                 }
 
-                string[] temp = s.Split(new string[] { ENTER_START_PLACEHOLDER }, 2, StringSplitOptions.None);
-                string[] temp2 = temp[1].Split(new string[] { ENTER_END_PLACEHOLDER }, 2, StringSplitOptions.None);
-                return temp[0] + temp2[1];
+                string[] headAndRest = s.Split(new string[] { ENTER_START_PLACEHOLDER }, 2, StringSplitOptions.None);
+                string[] spanAndTail = headAndRest[1].Split(new string[] { ENTER_END_PLACEHOLDER }, 2, StringSplitOptions.None);
+                return headAndRest[0] + spanAndTail[1];
             }
         }
 

@@ -33,18 +33,18 @@ namespace NORSALIO.TransferManager.Transfers.Download
         /// </summary>
         public void ShowErrorMessage(string message, ITransferItem item)
         {
-            TransferItemTypeRecognizer vis = new TransferItemTypeRecognizer();
-            if (!vis.IsFolder(item) && item.Parent != null)
+            TransferItemTypeRecognizer recognizer = new TransferItemTypeRecognizer();
+            if (!recognizer.IsFolder(item) && item.Parent != null)
             {
                 ShowFolderErrorCausedByFile(message, item);
             }
-            else if (!vis.IsFolder(item) && item.Parent == null)
+            else if (!recognizer.IsFolder(item) && item.Parent == null)
             {
                 ShowFileDownloadError(message, item);
             }
             else
             {
-                if (vis.IsFolder(item))
+                if (recognizer.IsFolder(item))
                 {
                     ShowFolderError(message, item);
                 }

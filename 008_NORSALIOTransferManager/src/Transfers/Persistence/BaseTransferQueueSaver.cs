@@ -22,7 +22,7 @@ namespace NORSALIO.TransferManager.Transfers.Persistence
 
         protected abstract void WriteFolder(XmlTextWriter writer, IFolderTransferItem folder);
 
-        protected abstract void WriteFile(XmlTextWriter writer, IFileTransferItem folder);
+        protected abstract void WriteFile(XmlTextWriter writer, IFileTransferItem file);
 
         public BaseTransferQueueSaver(string fileName, string rootElement)
         {

@@ -295,7 +295,7 @@ namespace NORSALIO.Outlook.Main.Form.GUI
 			}
 		}
 
-		protected virtual void OnActivate(IInspectorSubclasser subklasser)
+		protected virtual void OnActivate(IInspectorSubclasser subclasser)
 		{
 		}
 

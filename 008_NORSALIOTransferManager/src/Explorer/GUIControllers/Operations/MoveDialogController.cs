@@ -66,12 +66,12 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers.Operations
         /// after the modal loop has returned, so the caller sees it on its own stack rather than
         /// inside a WinForms event.
         /// </summary>
-        public void ShowDialog(Selection kontent, IPerformMove mover)
+        public void ShowDialog(Selection content, IPerformMove mover)
         {
             this.mover = mover;
-            content = kontent;
+            this.content = content;
             CreateBrowser();
-            dialog.Caption = GetCaption(kontent);
+            dialog.Caption = GetCaption(content);
             // Reset on every call, because the same controller can show the dialog more than once
             // and an old folder or error must not leak into the next run.
             selectedFolder = null;
@@ -159,10 +159,10 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers.Operations
             explorer.FoldersPaneView.UpdateView();
         }
 
-        private static string GetCaption(Selection kontent)
+        private static string GetCaption(Selection content)
         {
             string captionTemplate = "Select the folder where you want to move {0} to. Then click the Move button.";
-            return FileFolderMessage.Format(captionTemplate, kontent.SelectedItems);
+            return FileFolderMessage.Format(captionTemplate, content.SelectedItems);
         }
 
         /// <summary>
@@ -184,7 +184,7 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers.Operations
 
         #region IMoveResultReceiver Members
 
-        public void MoveComplete(THRUFolder destFolder, Selection kontent)
+        public void MoveComplete(THRUFolder destFolder, Selection content)
         {
             CloseDialog();
         }
@@ -210,7 +210,7 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers.Operations
         /// another folder, and any other error is reported by MoveErrorHelper, closing only on
         /// source access denied.
         /// </summary>
-        public void MoveError(Exception exception, THRUFolder destFolder, Selection kontent)
+        public void MoveError(Exception exception, THRUFolder destFolder, Selection content)
         {
             if (exception is ServerChangedException)
             {
@@ -228,7 +228,7 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers.Operations
                 return;
             }
 
-            MoveErrorType result = MoveErrorHelper.HandleError(exception, destFolder, kontent);
+            MoveErrorType result = MoveErrorHelper.HandleError(exception, destFolder, content);
             if (result == MoveErrorType.SOURCE_ACCESS_DENIED)
             {
                 CloseDialog();

@@ -109,12 +109,12 @@ namespace NORSALIO.TransferManager.Transfers.Common.Items
         {
             // processedSize is this folder's running total, so diff is added to it, not to the
             // child's progress.
-            long tmp = processedSize + diff;
+            long newProcessedSize = processedSize + diff;
             // Percent of the folder size, computed in double and truncated; for example 250 of
             // 1000 bytes gives 25. If Size is 0 the double division gives NaN or infinity, and the
             // int cast does not yield a meaningful percent.
-            int finish = (int)((((double)(100 * tmp)) / (double)Size));
-            SetTransferInfo(tmp, finish); 
+            int finish = (int)((((double)(100 * newProcessedSize)) / (double)Size));
+            SetTransferInfo(newProcessedSize, finish); 
         }
 
 

@@ -20,7 +20,7 @@ namespace NORSALIO.Outlook.Main.Form.GUI.Strategies
         private readonly IMailInspectorUtils mailUtils;
         private readonly IThruToolbarUtils toolbarUtils;
 
-        private NORSALIOMailFormButtons toolbpelteRexs;
+        private NORSALIOMailFormButtons mailFormButtons;
         private NewMessageButtons menuButtons;
 
         private IOLButton insertFile = null;
@@ -43,10 +43,10 @@ namespace NORSALIO.Outlook.Main.Form.GUI.Strategies
             {
                 try
                 {
-                    toolbpelteRexs = toolbarUtils.CreateNORSALIOMailFormButtons(toolbars);
-                    guiManager.RegisterControl(PluginAction.FORWARD_THRU, toolbpelteRexs.Forward);
-                    guiManager.RegisterControl(PluginAction.REPLY_THRU, toolbpelteRexs.Reply);
-                    guiManager.RegisterControl(PluginAction.REPLY_ALL_THRU, toolbpelteRexs.ReplyAll);
+                    mailFormButtons = toolbarUtils.CreateNORSALIOMailFormButtons(toolbars);
+                    guiManager.RegisterControl(PluginAction.FORWARD_THRU, mailFormButtons.Forward);
+                    guiManager.RegisterControl(PluginAction.REPLY_THRU, mailFormButtons.Reply);
+                    guiManager.RegisterControl(PluginAction.REPLY_ALL_THRU, mailFormButtons.ReplyAll);
                 }
                 catch (COMException e)
                 {
@@ -109,7 +109,7 @@ namespace NORSALIO.Outlook.Main.Form.GUI.Strategies
                 }
             }
             NORSALIO.Common.Utils.Safe.Dispose(insertFile);
-            NORSALIO.Common.Utils.Safe.Dispose(toolbpelteRexs);
+            NORSALIO.Common.Utils.Safe.Dispose(mailFormButtons);
             NORSALIO.Common.Utils.Safe.Dispose(menuButtons);
         }
     }
