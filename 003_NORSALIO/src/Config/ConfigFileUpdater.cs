@@ -130,9 +130,8 @@ namespace NORSALIO.Config {
                 file = new IniFile(filePath);
 
                 foreach( IConfigUpdater updater in updaters ) {
-                    IConfigUpdater tmp = updater;
                     try {
-                        tmp.Load( file, configStorage );
+                        updater.Load( file, configStorage );
                     } catch( Exception ex ) {
                         log.Debug( "Can't get config value", ex );
                         error = true;
@@ -153,9 +152,8 @@ namespace NORSALIO.Config {
                     IniFile newFile = new IniFile( filePath );
 
                     foreach( IConfigUpdater updater in updaters ) {
-                        IConfigUpdater tmp = updater;
                         try {
-                            tmp.Save( newFile, configStorage );
+                            updater.Save( newFile, configStorage );
                         } catch( Exception ex ) {
                             log.Error( "Can't write config value", ex );
                         }

@@ -41,8 +41,7 @@ namespace NORSALIO.Distribution
 
         public static DistributionInfo Copy(IServerKey server, NORSALIODistributionData data, DistributionAttachments attachments)
         {
-            DistributionInfo copy = new DistributionInfo(server, data, attachments);
-            return copy;
+            return new DistributionInfo(server, data, attachments);
         }
 
         public static DistributionInfo FromMerge(IServerKey server, NORSALIODistributionData data, DistributionAttachments attachments, DistributionExpirationType expirationType)

@@ -67,8 +67,7 @@ namespace NORSALIO.WS
 		detail.InnerText = "Session has expired";
 		detail.Attributes.Append(attrib);
 
-		SoapException ex = new SoapException(message, new System.Xml.XmlQualifiedName("name"), "actor", detail);
-		return ex;
+		return new SoapException(message, new System.Xml.XmlQualifiedName("name"), "actor", detail);
     }
   }
 

@@ -84,7 +84,7 @@ namespace NORSALIO.Outlook.Main.Form
 		/// </summary>
 		protected MSForms.UserForm GetTab(int idx)
 		{
-			Pages tabs= (Pages)insp.ModifiedFormPages;
+			Pages tabs= insp.ModifiedFormPages;
 			using(NORSALIO.Platform.Com.Object(tabs))
 			{
 				if(tabs.Count >= idx && idx >= MAIL_MSG_TAB)
@@ -99,7 +99,7 @@ namespace NORSALIO.Outlook.Main.Form
 		{
 			try
 			{
-				Pages tabs= (Pages)insp.ModifiedFormPages;
+				Pages tabs= insp.ModifiedFormPages;
 				using(NORSALIO.Platform.Com.Object(tabs))
 				{
 					tabs.Remove(index);

@@ -25,7 +25,7 @@ namespace NORSALIO.Common.GUI
             // The edit control's handle is fetched afresh each time because a new control is
             // created for every edit.
             int hwnd = Win32.SendMessage(handle, getEditCtlMsg, 0, 0);
-            Win32.SendMessage((int) hwnd, Win32.EM_SETLIMITTEXT, maxLength, 0);
+            Win32.SendMessage(hwnd, Win32.EM_SETLIMITTEXT, maxLength, 0);
         }
 
     }

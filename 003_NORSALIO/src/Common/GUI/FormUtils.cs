@@ -108,8 +108,7 @@ namespace NORSALIO.Common.GUI
 			animationInfo.cbSize = Marshal.SizeOf(animationInfo);
 			Win32.SystemParametersInfo(Win32.SPI_GETANIMATION,
 				animationInfo.cbSize, ref animationInfo, 0);
-			bool useAnimation = ( animationInfo.iMinAnimate != 0 );
-			return useAnimation;
+			return animationInfo.iMinAnimate != 0;
 		}
 
 		private static void GetTrayWndRect(ref Win32.RECT lprect)

@@ -153,16 +153,15 @@ namespace NORSALIO.TransferManager.Transfers.Download
             List<DownloadTask> toDownload = new List<DownloadTask>(tasks);
             foreach (var item in items)
             {
-                ITransferItem fileItem = item;
-                if (fileItem.Status == TransferStatus.ACTIVE)
+                if (item.Status == TransferStatus.ACTIVE)
                 {
-                    dialogItems.Add(fileItem);
-                    RemoveTask(toDownload, fileItem, destinationPath);
+                    dialogItems.Add(item);
+                    RemoveTask(toDownload, item, destinationPath);
                 }
-                else if (fileItem.Status == TransferStatus.PENDING)
+                else if (item.Status == TransferStatus.PENDING)
                 {
-                    fileItem.Prepare();
-                    RemoveTask(toDownload, fileItem, destinationPath);
+                    item.Prepare();
+                    RemoveTask(toDownload, item, destinationPath);
                 }
 
             }
@@ -176,9 +175,8 @@ namespace NORSALIO.TransferManager.Transfers.Download
                 {
                     foreach (var item in dialogItems)
                     {
-                        ITransferItem fileItem = item;
-                        if (fileItem.Status == TransferStatus.ACTIVE)
-                            fileItem.Restart();
+                        if (item.Status == TransferStatus.ACTIVE)
+                            item.Restart();
                     }
                 }
             }

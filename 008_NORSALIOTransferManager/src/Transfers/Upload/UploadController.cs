@@ -417,8 +417,7 @@ namespace NORSALIO.TransferManager.Transfers.Upload
 
             foreach (DistributionCreate dist in processedDists)
             {
-                DistributionCreate tmpDist = dist;
-                List<ITransferItem> distItems = distTransferItemsRegistry.GetItemsForDistribution(tmpDist);
+                List<ITransferItem> distItems = distTransferItemsRegistry.GetItemsForDistribution(dist);
                 if (!CollectionUtils.Is.NullOrEmptyList(distItems)) resualt.AddRange(distItems);
             }
             return resualt;

@@ -309,12 +309,11 @@ namespace NORSALIO.TransferManager.Transfers.Upload
                 {
                     foreach (ITransferItem duplicateItem in duplicates)
                     {
-                        ITransferItem duplicate = duplicateItem;
                         // The status is checked again because it may have changed while the dialog
                         // was open.
-                        if (duplicate.Status == TransferStatus.ACTIVE)
+                        if (duplicateItem.Status == TransferStatus.ACTIVE)
                         {
-                            duplicate.Restart();
+                            duplicateItem.Restart();
                         }
                     }
                 }

@@ -250,7 +250,7 @@ namespace NORSALIO.Browser.View.Toolbar
         void OnCopyPath(object sender, EventArgs e)
         {
             IconComboItem item = controls.ComboBox.SelectedItem;
-            Clipboard.SetText((string)item.Text);
+            Clipboard.SetText(item.Text);
         }
         
         class FolderIconComboItem: IconComboItem

@@ -18,8 +18,7 @@ namespace LotusInstallWizard.NORSALIO.Utils
         /// </summary>
         public static string PathToTransferManager()
         {
-            string path = Path.Combine(PathUtil.InstallationPath(), TM_PROGRAM_NAME);
-            return path;
+            return Path.Combine(PathUtil.InstallationPath(), TM_PROGRAM_NAME);
         }
 
         /// <summary>
