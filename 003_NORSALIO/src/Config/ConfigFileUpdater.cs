@@ -299,7 +299,7 @@ namespace NORSALIO.Config {
                 }
                 storage.SetParam( new AppParam( rootRegistryKey, "ProxyMode" ), proxyMode.ToString() );
             } else {
-                storage.SetParam( new AppParam( rootRegistryKey, "ProxyMode" ), "1" );
+                storage.SetParam( new AppParam( rootRegistryKey, "ProxyMode" ), DEFAULT_MODE );
             }
         }
 
@@ -577,7 +577,7 @@ namespace NORSALIO.Config {
             if( expirationInterval >= 1 && expirationInterval <= 365 ) {
                 storage.SetParam( new AppParam( rootRegistryKey, "DefaultExpirationInterval" ), expirationInterval.ToString() );
             } else {
-                storage.SetParam( new AppParam( rootRegistryKey, "DefaultExpirationInterval" ), "7" );
+                storage.SetParam( new AppParam( rootRegistryKey, "DefaultExpirationInterval" ), DEFAULT_EXPIRATION_INTERVAL );
             }
         }
 

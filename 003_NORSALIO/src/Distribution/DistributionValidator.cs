@@ -85,7 +85,7 @@ namespace NORSALIO.Distribution
         private static void ValidateSubject(string subject, MessageCollector msgCollector)
         {
             // A null subject passes. More than 200 characters fails.
-            if (subject != null && subject.Length > 200)
+            if (subject != null && subject.Length > Common.Distribution.DistributionConsts.MAX_SUBJECT_LENGTH)
                 msgCollector.AddMessage(SUBJECT_IS_TOO_LONG);
 
             if (IsContainNewLine(subject))
@@ -214,7 +214,7 @@ namespace NORSALIO.Distribution
             foreach (string email in addresses)
             {
                 // More than 100 characters fails; such an address may also be listed as not valid.
-                if (email.Length > 100)
+                if (email.Length > Common.Distribution.DistributionConsts.MAX_RECIPIENT_ADDRESS_LENGTH)
                     tooLongAddresses.AddMessage(Common.StringUtils.Cut.WithDots(email, 40));
             }
         }

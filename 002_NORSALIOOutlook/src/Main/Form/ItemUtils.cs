@@ -406,7 +406,7 @@ namespace NORSALIO.Outlook.Main.Form
 		public void PrepareReplyItem(MSOUTLOOK._MailItem reply)
 		{
 			// The subject is limited to 200 characters.
-			reply.Subject = StringUtils.Cut.String(reply.Subject, 200);
+			reply.Subject = StringUtils.Cut.String(reply.Subject, DistributionConsts.MAX_SUBJECT_LENGTH);
 			SetPropertyValue(reply, "notifyCollect", true);
 			reply.ExpiryTime = DefaultExpirationDate.LocalTime;
 			reply.Save();

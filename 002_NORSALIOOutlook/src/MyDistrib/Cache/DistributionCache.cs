@@ -123,7 +123,7 @@ namespace NORSALIO.Outlook.MyDistrib.Cache
                 {
                     // Service error 111 removes the distribution from the cache before the
                     // exception is rethrown.
-                    if(WSExceptions.ExtractExceptionId(e) == 111)
+                    if(WSExceptions.ExtractExceptionId(e) == WSExceptions.DISTRIBUTION_NOT_EXISTS)
                     {
                         Remove(distribution);
                     }

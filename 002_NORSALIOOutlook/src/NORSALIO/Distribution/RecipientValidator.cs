@@ -56,7 +56,7 @@ namespace NORSALIO.Distribution
 
             // The limit is 100 characters: a 100-character address passes and a 101-character one
             // is reported.
-            if (smtpAddress != null && smtpAddress.Length > 100)
+            if (smtpAddress != null && smtpAddress.Length > DistributionConsts.MAX_RECIPIENT_ADDRESS_LENGTH)
             {
                 tooLongEmails.Add(smtpAddress);
             }

@@ -67,7 +67,7 @@ namespace NORSALIO.Outlook.Toolbars.Thru
                     , CopyControl(984)
                     , CopyControl(1004)
                     , CopyControl(3775).BeginGroup
-                    , CopyControl(927).BeginGroup
+                    , CopyControl(ButtonConsts.HELP_ABOUT).BeginGroup
                     , CreateButton(ThruButtonType.HELP)
                 )
             );
@@ -118,7 +118,7 @@ namespace NORSALIO.Outlook.Toolbars.Thru
                     , CopyControl(984)
                     , CopyControl(1004)
                     , CopyControl(3775).BeginGroup
-                    , CopyControl(927).BeginGroup
+                    , CopyControl(ButtonConsts.HELP_ABOUT).BeginGroup
                     , CreateButton(ThruButtonType.HELP)
                 )
             );

@@ -266,7 +266,7 @@ namespace NORSALIO.TransferManager.Transfers.Download
             {
                 // A SOAP fault with exception id 1 counts as a permission denial, as in
                 // DownloadPermissionErrorHandler.
-                if (WSExceptions.ExtractExceptionId(sex) == 1)
+                if (WSExceptions.ExtractExceptionId(sex) == WSExceptions.ACCESS_DENIED)
                     ThrowDownloadPermissionError(tasks);
             }
         }

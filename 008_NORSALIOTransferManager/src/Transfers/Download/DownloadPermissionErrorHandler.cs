@@ -54,7 +54,7 @@ namespace NORSALIO.TransferManager.Transfers.Download
             if (ex is SoapException)
             {
                 SoapException sex = (SoapException)ex;
-                return WSExceptions.ExtractExceptionId(sex) == 1;
+                return WSExceptions.ExtractExceptionId(sex) == WSExceptions.ACCESS_DENIED;
             }
             return false;
         }

@@ -45,7 +45,7 @@ namespace NORSALIO.TransferManager.Transfers.Download {
       } catch (SoapException ex) {
         // Only this exception id becomes a DownloadPermissionException; any other SOAP fault is
         // rethrown unchanged.
-        if (WSExceptions.ExtractExceptionId(ex) == 1) { // gather failed items from both result(tasks) and selection(IModelEntry)
+        if (WSExceptions.ExtractExceptionId(ex) == WSExceptions.ACCESS_DENIED) { // gather failed items from both result(tasks) and selection(IModelEntry)
           List<string> failedFiles = new List<string>();
           List<string> failedFolders = new List<string>();
           result.ForEach(obj => {

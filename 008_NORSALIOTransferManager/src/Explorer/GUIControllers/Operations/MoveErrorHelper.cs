@@ -33,14 +33,14 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers.Operations
 
                 string description;
 
-                if (exceptionId == 1001 ||
-                    exceptionId == 1051)
+                if (exceptionId == WSExceptions.FOLDER_ALREADY_EXISTS ||
+                    exceptionId == WSExceptions.FILE_ALREADY_EXISTS)
                 {
                     description = FormatDestinationAccessErrorDescription(content);
                     Show.Error(message + description);
                     return MoveErrorType.DESTINATION_ACCESS_DENIED;
                 }
-                else if (exceptionId == 1)
+                else if (exceptionId == WSExceptions.ACCESS_DENIED)
                 {
                     description = FormatSourceAccessErrorDescription(content);
                     Show.Error(message + description);                    

@@ -34,7 +34,7 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers.SentThru.AddRecipient
 			InitializeComponent();
 			// Must equal the limit in AddRecipientsController.TooLongEmail. The designer text
 			// holds a placeholder.
-			SetLabelText( 100 );
+			SetLabelText( NORSALIO.Common.Distribution.DistributionConsts.MAX_RECIPIENT_ADDRESS_LENGTH );
 		}
 
 		private void SetLabelText( int maxLength )

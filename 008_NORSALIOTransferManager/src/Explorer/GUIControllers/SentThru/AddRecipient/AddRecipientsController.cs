@@ -124,7 +124,7 @@ namespace NORSALIO.TransferManager.Explorer.GUIControllers.SentThru.AddRecipient
 		/// </summary>
 		private static bool TooLongEmail( string email )
 		{
-			return email.Length > 100;
+			return email.Length > NORSALIO.Common.Distribution.DistributionConsts.MAX_RECIPIENT_ADDRESS_LENGTH;
 		}
 
 		private static bool IsValidEmail( string email )
