@@ -126,7 +126,8 @@ namespace NORSALIO.Browser.View.Toolbar
         }
 
         /// <summary>
-        /// fix of #1914 
+        /// Clears the panes' selection when the path combo gets focus, so pane actions do not act
+        /// on stale items.
         /// </summary>
         private void OnGotFocus(object sender, EventArgs e)
         {

@@ -21,7 +21,7 @@ namespace NORSALIO.Common.GUI.ExtListView
         /// Measures on one unbounded line. The width-limited overloads below wrap within a given
         /// width.
         /// </summary>
-        [Obsolete("Please do not use this method as it may hang when string does not fit graphics (see bug #16348)")]
+        [Obsolete("Please do not use this method as it may hang when string does not fit graphics")]
         public SizeF CalcTextSize(string str)
         {
             return gr.MeasureString(str, this.font);
