@@ -14,7 +14,7 @@ namespace NORSALIO.Tests.TransferManager
     public class ExplorerOperationsTests
     {
         /// <summary>
-        /// Job 3, as the properties dialog saves a change: a folder is renamed and its
+        /// As the properties dialog saves a change: a folder is renamed and its
         /// description changed on the server.
         /// </summary>
         [Fact]
@@ -53,7 +53,7 @@ namespace NORSALIO.Tests.TransferManager
         }
 
         /// <summary>
-        /// Job 5, as the properties dialog shows a folder's permissions: full permissions as
+        /// As the properties dialog shows a folder's permissions: full permissions as
         /// "Full Control", others by name in their order.
         /// </summary>
         [Fact]

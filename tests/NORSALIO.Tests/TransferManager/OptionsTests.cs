@@ -14,7 +14,7 @@ using static NORSALIO.Tests.TransferManager.TransferWindowTests;
 namespace NORSALIO.Tests.TransferManager
 {
     /// <summary>
-    /// Job 9: a page of the options dialog, applied as the dialog's OK applies it (validate, save
+    /// A page of the options dialog, applied as the dialog's OK applies it (validate, save
     /// to the model, apply the changes), goes to the user's settings and the next transfer follows
     /// it. The dialog itself is modal: it is tried from the running program (README).
     /// </summary>

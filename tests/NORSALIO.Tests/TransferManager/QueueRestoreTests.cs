@@ -18,7 +18,7 @@ using static NORSALIO.Tests.TransferManager.TransferWindowTests;
 namespace NORSALIO.Tests.TransferManager
 {
     /// <summary>
-    /// Job 10: transfers still queued when the Transfer Manager window exits are saved to
+    /// Transfers still queued when the Transfer Manager window exits are saved to
     /// THRUUploads.xml and THRUDownloads.xml and come back when the window opens again. /FORCE
     /// shows a window another job left in the tray.
     /// </summary>

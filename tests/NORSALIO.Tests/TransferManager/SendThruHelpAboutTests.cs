@@ -14,7 +14,7 @@ using Xunit;
 namespace NORSALIO.Tests.TransferManager
 {
     /// <summary>
-    /// Job 11 in the running Transfer Manager: Send THRU hands the selection to the mail add-in's
+    /// In the running Transfer Manager: Send THRU hands the selection to the mail add-in's
     /// remote object, Help opens the help page, About shows the product's version.
     /// </summary>
     [Collection(RunningTransferManager.Collection)]

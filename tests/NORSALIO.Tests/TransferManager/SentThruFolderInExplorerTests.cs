@@ -32,7 +32,7 @@ namespace NORSALIO.Tests.TransferManager
     public class SentThruFolderInExplorerTests
     {
         /// <summary>
-        /// Job 6: once logged in, the explorer's model holds the "Sent Thru" folder; opening it
+        /// Once logged in, the explorer's model holds the "Sent Thru" folder; opening it
         /// shows the folder's control in place of the files list, listing the server's
         /// distributions; the editor of one names it in its title, and details saved from it (a
         /// recipient added) reach the server, and the list shows them.

@@ -58,7 +58,7 @@ namespace NORSALIO.Tests.TransferManager
         }
 
         /// <summary>
-        /// Job 7, as the Transfer Manager's context joins the distribution system: distributions
+        /// As the Transfer Manager's context joins the distribution system: distributions
         /// the add-in queues are sent by the background processors with CreateDistribution2; the
         /// listener hears of each once, of the sent one as created, of one the server refuses as
         /// an error (the server's, as the add-in reads it).
@@ -162,7 +162,7 @@ namespace NORSALIO.Tests.TransferManager
         }
 
         /// <summary>
-        /// Job 6, as the Transfer Manager's context joins the "Sent Thru" folder: Expire Now of the
+        /// As the Transfer Manager's context joins the "Sent Thru" folder: Expire Now of the
         /// folder's context menu and the Del key, once confirmed, and Refresh reach the server and
         /// the list.
         /// </summary>

@@ -15,7 +15,7 @@ namespace NORSALIO.Tests.TransferManager
     public class SslCertificatePromptTests
     {
         /// <summary>
-        /// Job 12, in the running Transfer Manager (whose context sets the certificate policy):
+        /// In the running Transfer Manager (whose context sets the certificate policy):
         /// logging in to a server whose certificate fails the check (self-signed) asks the user
         /// once; accepted, the login goes through, and the certificate is not asked about again.
         /// </summary>

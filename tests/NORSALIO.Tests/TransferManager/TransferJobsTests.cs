@@ -34,7 +34,7 @@ namespace NORSALIO.Tests.TransferManager
         }
 
         /// <summary>
-        /// Job 1: a file and a folder with a subfolder go through the upload queue and upload.aspx;
+        /// A file and a folder with a subfolder go through the upload queue and upload.aspx;
         /// the folder's structure is made on the server.
         /// </summary>
         [Fact]
@@ -73,7 +73,7 @@ namespace NORSALIO.Tests.TransferManager
         }
 
         /// <summary>
-        /// Job 2: a folder downloaded twice into a chosen folder: its structure is made again, and
+        /// A folder downloaded twice into a chosen folder: its structure is made again, and
         /// the second time the file already there is renamed with [1].
         /// </summary>
         [Fact]

@@ -18,7 +18,7 @@ using Xunit;
 namespace NORSALIO.Tests.TransferManager
 {
     /// <summary>
-    /// Job 8: the Transfer Manager window of the running program (RunningTransferManager), opened
+    /// The Transfer Manager window of the running program (RunningTransferManager), opened
     /// as a second start with /TM /TRAY opens it, and its tray icon's menu. Exit leaves the
     /// explorer open, so the program keeps running.
     /// </summary>
