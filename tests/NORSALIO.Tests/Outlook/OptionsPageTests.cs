@@ -4,6 +4,8 @@ using System.Windows.Forms;
 using Microsoft.Office.Interop.Outlook;
 using NORSALIO.Common.Outlook;
 using NORSALIO.Config;
+using NORSALIO.WS;
+using NORSALIO.WS.Features;
 using Xunit;
 
 namespace NORSALIO.Tests.Outlook
@@ -61,6 +63,54 @@ namespace NORSALIO.Tests.Outlook
             config.NotifyOnCloseNORSALIOEditForm = warn;
             config.ProxyConfig = proxy;
             config.ApplyChanges();
+        }
+
+        /// <summary>
+        /// A server URL changed after another edit still counts at Apply: the new server's
+        /// features are fetched. The saved settings are those the page loads without a change
+        /// (interval 1, no warning, no outbox path).
+        /// </summary>
+        [Fact]
+        public void ServerChangedAfterAnotherEditFetchesItsFeatures()
+        {
+            var locator = ((IConnect)RunningAddin.Host.Addin).Locator;
+            var registry = locator.GetObject<ICPRegistry>("CPRegistry");
+            var features = locator.GetObject<IFeaturesStorage>("FeaturesStorage");
+            var config = locator.GetObject<outlook::NORSALIO.Outlook.Main.Config.IConfigurationManager>("ConfigurationManager");
+            int interval = config.DistCacheReloadInterval;
+            bool warn = config.NotifyOnCloseNORSALIOEditForm;
+            string outbox = config.OutboxFolderPath;
+            config.DistCacheReloadInterval = 1;
+            config.NotifyOnCloseNORSALIOEditForm = false;
+            config.OutboxFolderPath = "";
+            config.ApplyChanges();
+            IConnectionParameters saved = registry.GetDefaultCP();
+            var page = (Control)RunningAddin.App.OpenOptionsDialog().All.Single();
+            try
+            {
+                using (var other = new Server.LocalServer())
+                using (var dialog = new Form())
+                {
+                    page.Dock = DockStyle.Fill;
+                    dialog.Controls.Add(page);
+                    RunningAddin.WithDialogs(() => { dialog.Show(); System.Windows.Forms.Application.DoEvents(); }, DialogResult.OK);
+                    Field<NumericUpDown>(page, "Interval").Value = 2;
+                    TextBox url = Field<TextBox>(page, "Url");
+                    url.Text = other.SiteUrl;
+                    typeof(Control).GetMethod("OnKeyUp", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                        .Invoke(url, new object[] { new KeyEventArgs(Keys.End) });
+                    Assert.Equal("", RunningAddin.WithDialogs(((PropertyPage)page).Apply, DialogResult.OK));
+                    Assert.NotNull(features.GetFeaturesForServer(registry.GetActualServer(ServerKeys.Default)));
+                }
+            }
+            finally
+            {
+                registry.UpdateConnectionParameters(ServerKeys.Default, saved);
+                config.DistCacheReloadInterval = interval;
+                config.NotifyOnCloseNORSALIOEditForm = warn;
+                config.OutboxFolderPath = outbox;
+                config.ApplyChanges();
+            }
         }
 
         /// <summary>

@@ -72,7 +72,7 @@ namespace NORSALIO.Outlook.Main.Config {
             // server.
             ApplyNetworkCredentials();
 
-            // Features are refetched only when a URL was edited while the page was dirty.
+            // Features are refetched only when a URL was edited since the page was loaded.
             if( isServerChanged )
                 featuresProvider.GetFeaturesSilently( ServerKeys.Default, false );
  
@@ -248,13 +248,13 @@ namespace NORSALIO.Outlook.Main.Config {
         }
  
         /// <summary>
-        /// Once dirty, the comparison is skipped, so isServerChanged keeps whatever it held at that
-        /// moment and is not updated by later edits.
+        /// Once dirty, the comparison is skipped; isServerChanged is still updated on every edit,
+        /// so a server change after another edit is kept for Apply.
         /// </summary>
         private void TrackDirty( object sender ) {
+            isServerChanged = IsServerChanged();
             if( !dirty ) {
                 if( IsDirty() ) {
-                    isServerChanged = IsServerChanged(); 
                     MarkDirty();
                 }
             }
