@@ -1,3 +1,4 @@
+extern alias outlook;
 using System;
 using System.IO;
 using System.Linq;
@@ -5,6 +6,7 @@ using System.Windows.Forms;
 using Microsoft.Office.Core;
 using Microsoft.Office.Interop.Outlook;
 using NORSALIO.Common.GUI.ExtListView;
+using NORSALIO.Common.Outlook;
 using NORSALIO.Distribution;
 using NORSALIO.WS;
 using OutlookHost;
@@ -76,6 +78,34 @@ namespace NORSALIO.Tests.Outlook
                 typeof(NORSALIO.Common.Scheduler).GetMethod("OnTimer", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(scheduler, new object[] { null });
                 RunningAddin.Until(() => list.Items.Length == shown + 1 ? "reloaded" : null);
             });
+        }
+
+        /// <summary>
+        /// A Sent THRU folder found out of its place is replaced by the one under the root, and
+        /// each of its tracked mails moves there, also when they follow one another.
+        /// </summary>
+        [Fact]
+        public void TrackedMailsOfAMisplacedFolderAllMove()
+        {
+            var locator = ((IConnect)RunningAddin.Host.Addin).Locator;
+            var config = locator.GetObject<outlook::NORSALIO.Outlook.Main.Config.IConfigurationManager>("ConfigurationManager");
+            MAPIFolder misplaced = RunningAddin.App.Session.GetDefaultFolder(OlDefaultFolders.olFolderInbox).Folders.Add("Old Sent THRU", "IPM.Note");
+            string[] subjects = { "Plan 1", "Plan 2", "Plan 3" };
+            foreach (string subject in subjects)
+            {
+                var mail = (MailItem)RunningAddin.App.CreateItem(OlItemType.olMailItem);
+                mail.MessageClass = "IPM.Note.THRU Message";
+                mail.Subject = subject;
+                mail.Move(misplaced);
+            }
+            config.MyDistribFolderEntryId = misplaced.EntryID;
+            MAPIFolder sentThru = locator.GetObject<outlook::NORSALIO.Outlook.MyDistrib.Folder.ISentThruFolderObtainer>("FoldersTreeController").GetThruMapiFolder();
+            var moved = sentThru.Items.Cast<MailItem>().Where(m => subjects.Contains(m.Subject)).ToList();
+            moved.ForEach(m => m.Delete());
+            misplaced.Delete();
+            Assert.Equal("Sent THRU", sentThru.Name);
+            Assert.Equal(subjects, moved.Select(m => m.Subject).OrderBy(t => t));
+            Assert.Equal(0, misplaced.Items.Count);
         }
 
         /// <summary>

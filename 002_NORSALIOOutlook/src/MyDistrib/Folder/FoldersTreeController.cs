@@ -158,6 +158,9 @@ namespace NORSALIO.Outlook.MyDistrib.Folder
 			catch(DistFolderContainsInvalidItemsException invalidItemsEx)
 			{
 				newFolder = SelectNewDistFolder(FolderValidityStatus.CONTAINS_INVALID_ITEMS, invalidItemsEx.Folder);
+				// The exception's finalizer releases its folder, so it is kept alive while the
+				// folder is in use.
+				GC.KeepAlive(invalidItemsEx);
 			}				
 
 			return newFolder;

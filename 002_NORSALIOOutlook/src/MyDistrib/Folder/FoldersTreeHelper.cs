@@ -62,9 +62,9 @@ namespace NORSALIO.Outlook.MyDistrib.Folder
 			var items = oldFolder.Items;			
 			var replacementMap = new Dictionary<string, string>(items.Count);		
 			
-			// Counts up by index while items leave this collection; every move shrinks
-			// Items.Count, which affects which indices are reached.
-			for (int i=1; i<=items.Count; i++)
+			// Counts down by index, because every move shrinks Items.Count and shifts the items
+			// after the moved one.
+			for (int i=items.Count; i>=1; i--)
 			{
 				var oldItem = items[i];
 				try
