@@ -6,7 +6,7 @@ namespace NORSALIO.Outlook.Common
 {
     /// <summary>
     /// One shared SafeMailItem is reused; each getter attaches the item, reads a value and detaches
-    /// it.
+    /// it, except the recipients getters.
     /// </summary>
     public class RedemptionMailItemPropertyAccessor : ISafeMailItemPropertyAccessor, System.IDisposable
     {
@@ -34,9 +34,9 @@ namespace NORSALIO.Outlook.Common
 
         public ISafeRecipients GetReplyRecipients(_MailItem item)
         {
+            // Left attached, as in GetRecipients, since the recipients read through safeItem.
             safeItem.Item = item;
             var recipients = new RedemptionRecipients(safeItem.ReplyRecipients);
-            safeItem.Item = null;
             return recipients;
         }
 

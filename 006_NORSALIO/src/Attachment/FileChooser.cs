@@ -344,10 +344,10 @@ namespace NORSALIO.Attachment {
     }
 
     protected override void Dispose(bool disposing) {
-      // Runs for both disposing and finalizer calls, so the browser is unhooked and disposed
-      // either way.
-      DoDispose();
+      // Only an explicit dispose unhooks and disposes the browser; the finalizer must not touch
+      // other managed objects.
       if(disposing) {
+        DoDispose();
         if (components != null) {
           components.Dispose();
         }

@@ -15,11 +15,11 @@ namespace NORSALIO.Common.Main
 
         static HelpUrls() {
             chapters = new Dictionary<HelpChapters, string>();
-            chapters[HelpChapters.General] = "general";
-            chapters[HelpChapters.Sendthru] = "sentthru";
-            chapters[HelpChapters.NewEmail] = "newemail";
-            chapters[HelpChapters.EditEmail] = "editemail";
-            chapters[HelpChapters.Attach] = "attach";
+            chapters[HelpChapters.GENERAL] = "general";
+            chapters[HelpChapters.SENTTHRU] = "sentthru";
+            chapters[HelpChapters.NEWEMAIL] = "newemail";
+            chapters[HelpChapters.EDITEMAIL] = "editemail";
+            chapters[HelpChapters.ATTACH] = "attach";
         }
 
         private static string Platform {

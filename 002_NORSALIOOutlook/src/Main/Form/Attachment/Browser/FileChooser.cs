@@ -413,13 +413,11 @@ namespace NORSALIO.Outlook.Main.Form.Attachment.Browser {
 		}
 		
         /// <summary>
-        /// DoDispose runs on both the disposing and finalizer paths, so it touches the explorer
-        /// even when disposing is false. The explorer is assumed to be still alive at that point.
+        /// DoDispose runs only on an explicit dispose; the finalizer must not touch the explorer.
         /// </summary>
         protected override void Dispose(bool disposing) {            
-            DoDispose();
-
             if (disposing) {
+                DoDispose();
                 if (components != null) {
                     components.Dispose();
                 }
