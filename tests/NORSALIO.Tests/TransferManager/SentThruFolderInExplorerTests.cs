@@ -188,7 +188,13 @@ namespace NORSALIO.Tests.TransferManager
                 }).Selected = true;
                 files.Focus();
                 MenuItem move = window.Menu.MenuItems.Cast<MenuItem>().SelectMany(m => m.MenuItems.Cast<MenuItem>()).First(m => m.Text == "&Move To Folder...");
-                Until(() => move.Enabled ? move : null);
+                // A refresh still under way may fill the list anew after the pick: the user picks again.
+                Until(() =>
+                {
+                    ListViewItem item = files.Items.Cast<ListViewItem>().FirstOrDefault(i => i.Text == "Move me");
+                    if (!move.Enabled && item != null) item.Selected = true;
+                    return move.Enabled ? move : null;
+                });
                 List<string> reports = new List<string>();
                 Timer user = new Timer { Interval = 200 };
                 user.Tick += delegate
