@@ -179,9 +179,10 @@ namespace NORSALIO.Tests.TransferManager
                     .SelectMany(f => (IEnumerable<IModelEntry>)model.GetChildren(f) ?? Enumerable.Empty<IModelEntry>()).FirstOrDefault(e => e.Name == LocalServer.User));
                 // The explorer's own first navigation, once logged in, may come after this one.
                 DateTime again = DateTime.MinValue;
+                Func<ListViewItem> moveMe = () => files.Items.Cast<ListViewItem>().FirstOrDefault(i => i.Text == "Move me");
                 Until(() =>
                 {
-                    ListViewItem item = files.Items.Cast<ListViewItem>().FirstOrDefault(i => i.Text == "Move me");
+                    ListViewItem item = moveMe();
                     if (item == null && DateTime.Now > again) explorer.Browser.Navigate(homeFolder, args => explorer.Browser.Refresh(homeFolder));
                     if (DateTime.Now > again) again = DateTime.Now.AddSeconds(3);
                     return item;
@@ -191,7 +192,7 @@ namespace NORSALIO.Tests.TransferManager
                 // A refresh still under way may fill the list anew after the pick: the user picks again.
                 Until(() =>
                 {
-                    ListViewItem item = files.Items.Cast<ListViewItem>().FirstOrDefault(i => i.Text == "Move me");
+                    ListViewItem item = moveMe();
                     if (!move.Enabled && item != null) item.Selected = true;
                     return move.Enabled ? move : null;
                 });
